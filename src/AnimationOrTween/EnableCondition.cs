@@ -1,0 +1,11 @@
+namespace AnimationOrTween
+{
+	public enum EnableCondition
+	{
+		/// <summary>
+		/// DoNothing is the zero default.
+		/// </summary>
+		DoNothing,
+		EnableThenPlay,
+	}
+}

@@ -1,0 +1,10 @@
+public enum CardCategory
+{
+	/// <summary>
+	/// Normal is the zero default category.
+	/// </summary>
+	Normal,
+	LimitBreak,
+	Mix,
+	Gold,
+}

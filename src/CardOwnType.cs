@@ -1,0 +1,9 @@
+public enum CardOwnType
+{
+	/// <summary>
+	/// None is the zero default ownership state.
+	/// </summary>
+	None,
+	Owned,
+	Owning,
+}

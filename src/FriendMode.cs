@@ -1,0 +1,12 @@
+public enum FriendMode
+{
+	/// <summary>
+	/// List is the zero default mode.
+	/// </summary>
+	List,
+	Apply,
+	Reservation,
+	Search,
+	StageSelect,
+	QuestClear,
+}

@@ -1,0 +1,43 @@
+/// <summary>
+/// Same two fields as L_RAID_DECK_SPECIAL_CARD, with -1 defaults; L_PVP_DECK_SPECIAL_CARD defaults
+/// to 0 instead.
+/// </summary>
+public class L_RAID_DECK_EVENT_SPECIAL_CARD : DB_TableBase
+{
+	public L_RAID_DECK_EVENT_SPECIAL_CARD ()
+	{
+		DECK_ID = -1;
+		DECK_ORDER = -1;
+	}
+
+	///////////////////////////////////////////
+	// DB本文
+	///////////////////////////////////////////
+	#region
+	/// <summary>
+	/// デッキID
+	/// </summary>
+	public int DECK_ID
+	{
+		get;
+		set;
+	}
+
+	/// <summary>
+	/// デッキ内順番
+	/// </summary>
+	public int DECK_ORDER
+	{
+		get;
+		set;
+	}
+	#endregion
+	///////////////////////////////////////////
+	// クローン
+	///////////////////////////////////////////
+	public override void copy (object objParam){
+		L_RAID_DECK_EVENT_SPECIAL_CARD src = (L_RAID_DECK_EVENT_SPECIAL_CARD)objParam;
+		this.DECK_ID = src.DECK_ID;
+		this.DECK_ORDER = src.DECK_ORDER;
+	}
+}

@@ -1,0 +1,3214 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Costume list screen shared by the book, box, change, rankup and recycle screens. It filters and
+/// sorts the list, keeps the selection for recycling, and shows the recycle confirmation and its
+/// results.
+/// </summary>
+public class MC_AvatarList : MonoBehaviour
+{
+	public Footer cFooter;
+
+	public string sSceneName;
+
+	public SceneNames cSceneName;
+
+	public GameObject SortBoxPrefab;
+
+	private GameObject AvatarBoxSortMenu;
+
+	private GameObject AvatarTableObj;
+
+	private GameObject RecycleConfirmDialogClusterObj;
+
+	private GameObject RecycleResultDialogClusterObj;
+
+	private GameObject GridForStoreTheResultObj;
+
+	private GameObject RecycleInsentiveClusterObj;
+
+	public AvatarBoxSortMenu AvatarSortControllerInstance;
+
+	public AvatarBoxSort costumeBoxSort;
+
+	public AvatarListType eAvatarListType;
+
+	private int stockAvatarMaxNum;
+
+	private GameObject noAvatarDialog;
+
+	private UnityEngine.UI.Scrollbar uiScrollBar;
+
+	public GameObject StockAvatarNumLabelsObject;
+
+	private UnityEngine.UI.Text stockAvatarNumLabel;
+
+	public GameObject AvatarInfoFooter;
+
+	public GameObject AvatarSelectFooter;
+
+	public GameObject AvatarSellFooter;
+
+	/// <summary>
+	/// These labels are static, so they are shared by every MC_AvatarList and point to the footer
+	/// bound most recently in settingObjects.
+	/// </summary>
+	private static UnityEngine.UI.Text cardSellPriceValueLabel = null;
+
+	private static UnityEngine.UI.Text cardSellSelectValueLabel;
+
+	private static UnityEngine.UI.Text cardSellMedalValueLabel;
+
+	private int getItemCnt;
+
+	private int CostumeMax;
+
+	public bool isCostSort;
+
+	public bool isTapStatus;
+
+	public int SelectedId;
+
+	private bool isDestroy;
+
+	private Dictionary<int, L_USER_AVATAR_BOOK> lAvatarItemBooks = new Dictionary<int, L_USER_AVATAR_BOOK>();
+
+	public Dictionary<int, GameObject> RecycleItems = new Dictionary<int, GameObject>();
+
+	private List<string> ResultItemNames = new List<string>();
+
+	private const string StockAvatarNumLabelObjectName = "Text";
+
+	private const string StockAvatarNumText = "StockCardNumText";
+
+	private const string UIAssetPath = "uiparts";
+
+	/// <summary>
+	/// The denominator of the selection label. The confirm dialog has the same number of thumbnail
+	/// slots.
+	/// </summary>
+	private const int RECYCLE_LIMIT_NUM = 20;
+
+	/// <summary>
+	/// Success reads the INT_LIST rows at 0 for stone, 1 for gold and 2 for yell points.
+	/// </summary>
+	private const int INT_LIST_STONE = 0;
+
+	private const int INT_LIST_GOLD = 1;
+
+	private const int INT_LIST_YELL_POINT = 2;
+
+	private const int INT_LIST_CARD = 3;
+
+	private const int INT_LIST_AVATAR_ITEM = 4;
+
+	private const int INT_LIST_AVATAR_MATERIAL = 5;
+
+	public Dictionary<int, UserAvatar> selectedUserAvatarDic = new Dictionary<int, UserAvatar>();
+
+	public Dictionary<int, AvatarSprite> selectedAvatarSpriteComponentDic = new Dictionary<int, AvatarSprite>();
+
+	private bool isAllowClick = true;
+
+	/// <summary>
+	/// 1 is also the value ResetScrollBarValue uses. It stays until SaveScrollBarValue records
+	/// another value.
+	/// </summary>
+	private float lastScrollValue = 1f;
+
+	private bool isInit = true;
+
+	private string OptionButtomLabel = string.Empty;
+
+	public List<UserAvatar> ShowAvatarList
+	{
+		get;
+		set;
+	}
+
+	public List<L_USER_AVATAR_ITEM> ActiveUserAvatar
+	{
+		get;
+		set;
+	}
+
+	public List<L_USER_AVATAR_BOOK> ActiveUserBook
+	{
+		get;
+		set;
+	}
+
+	public List<UserAvatar> SelectedUserAvatarList
+	{
+		get;
+		set;
+	}
+
+	public List<AvatarSprite> AvatarSpriteComponentList
+	{
+		get;
+		private set;
+	}
+
+	public List<AvatarSprite> SelectedAvatarSpriteComponentList
+	{
+		get;
+		private set;
+	}
+
+	public Sprite NewMark
+	{
+		get;
+		set;
+	}
+
+	public Sprite FavoriteMark
+	{
+		get;
+		set;
+	}
+
+	public Sprite CheckedMark
+	{
+		get;
+		set;
+	}
+
+	public int SelectedAvatarMaxCount
+	{
+		get;
+		set;
+	}
+
+	public bool DenySelectFavoriteAvatars
+	{
+		get;
+		set;
+	}
+
+	public bool IsGrayOutAvatarToSelectLimit
+	{
+		get;
+		set;
+	}
+
+	public bool IsShowStockAvatarNumHeader
+	{
+		get;
+		set;
+	}
+
+	public bool IsShowAvatarBookHeader
+	{
+		get;
+		set;
+	}
+
+	public bool IsShowAvatarInfoFooter
+	{
+		get;
+		set;
+	}
+
+	public bool IsShowAvatarSelectFooter
+	{
+		get;
+		set;
+	}
+
+	public bool IsShowAvatarSellFooter
+	{
+		get;
+		set;
+	}
+
+	public bool IsShowDeckMultiSelectFooter
+	{
+		get;
+		set;
+	}
+
+	public int AllowAvatarCost
+	{
+		get;
+		set;
+	}
+
+	public bool IsClearSelectAvatars
+	{
+		get;
+		set;
+	}
+
+	public string ListType
+	{
+		get;
+		set;
+	}
+
+	public bool IsSelectAvatarLimit
+	{
+		get;
+		set;
+	}
+
+	public bool IsTempMoveScene
+	{
+		get;
+		set;
+	}
+
+	public UnityEngine.UI.ScrollRect UiScrollView
+	{
+		get;
+		private set;
+	}
+
+	private void Awake()
+	{
+	}
+
+	public void Start()
+	{
+
+		Singleton<MC_IconConnect>.getInstance.draw();
+		if (this.cSceneName != SceneNames.AvatarChange)
+		{
+			this.cFooter = GameObject.Find("Footer").GetComponent<Footer>();
+			this.cFooter.onEndTap = new Footer.OnEndTapCallback(this.OnEndTap);
+		}
+		if (this.cSceneName == SceneNames.AvatarBook)
+		{
+			// The book and the box keep their sort settings under separate PlayerPrefs keys,
+			// "avatarBookSort" and "avatarBoxSort".
+			string bookSort = UnityEngine.PlayerPrefs.GetString("avatarBookSort", string.Empty);
+			if (bookSort != string.Empty)
+			{
+				Singleton<MC_Config>.getInstance.avatarBoxSort = Singleton<MC_PlayerPrefs>.getInstance.Deserialize<AvatarBoxSort>(UnityEngine.PlayerPrefs.GetString("avatarBookSort", string.Empty));
+				if (Singleton<MC_Config>.getInstance.avatarBoxSort != null)
+				{
+					this.costumeBoxSort = Singleton<MC_Config>.getInstance.avatarBoxSort;
+				}
+				else
+				{
+					this.costumeBoxSort = new AvatarBoxSort();
+				}
+			}
+			else if (this.costumeBoxSort == null)
+			{
+				this.costumeBoxSort = new AvatarBoxSort();
+			}
+			if (this.lAvatarItemBooks.Count == 0)
+			{
+				this.GetAvatarItemBook();
+			}
+		}
+		else
+		{
+			string boxSort = UnityEngine.PlayerPrefs.GetString("avatarBoxSort", string.Empty);
+			if (boxSort != string.Empty)
+			{
+				Singleton<MC_Config>.getInstance.avatarBoxSort = Singleton<MC_PlayerPrefs>.getInstance.Deserialize<AvatarBoxSort>(UnityEngine.PlayerPrefs.GetString("avatarBoxSort", string.Empty));
+				if (Singleton<MC_Config>.getInstance.avatarBoxSort != null)
+				{
+					this.costumeBoxSort = Singleton<MC_Config>.getInstance.avatarBoxSort;
+					// A stored setting with a null or empty SortType gets the default {0, 1, 0,
+					// 0}. SetSort's AvatarChange filter reads that default as type 2 only.
+					if (this.costumeBoxSort.SortType == null)
+					{
+						this.costumeBoxSort.SortType = new int[4];
+						this.costumeBoxSort.SortType[0] = 0;
+						this.costumeBoxSort.SortType[1] = 1;
+						this.costumeBoxSort.SortType[2] = 0;
+						this.costumeBoxSort.SortType[3] = 0;
+					}
+					if (this.costumeBoxSort.SortType != null && this.costumeBoxSort.SortType.Length == 0)
+					{
+						this.costumeBoxSort.SortType = new int[4];
+						this.costumeBoxSort.SortType[0] = 0;
+						this.costumeBoxSort.SortType[1] = 1;
+						this.costumeBoxSort.SortType[2] = 0;
+						this.costumeBoxSort.SortType[3] = 0;
+					}
+				}
+				else
+				{
+					this.costumeBoxSort = new AvatarBoxSort();
+				}
+				// In AvatarChange, SortItme is cleared so that the item-type filter comes only
+				// from SortType.
+				if (this.cSceneName == SceneNames.AvatarChange)
+				{
+					this.costumeBoxSort.SortItme[0] = 0;
+					this.costumeBoxSort.SortItme[1] = 0;
+					this.costumeBoxSort.SortItme[2] = 0;
+					if (this.costumeBoxSort.SortType == null)
+					{
+						this.costumeBoxSort.SortType = new int[4];
+						this.costumeBoxSort.SortType[0] = 0;
+						this.costumeBoxSort.SortType[1] = 1;
+						this.costumeBoxSort.SortType[2] = 0;
+						this.costumeBoxSort.SortType[3] = 0;
+					}
+					if (this.costumeBoxSort.SortType != null && this.costumeBoxSort.SortType.Length == 0)
+					{
+						this.costumeBoxSort.SortType = new int[4];
+						this.costumeBoxSort.SortType[0] = 0;
+						this.costumeBoxSort.SortType[1] = 1;
+						this.costumeBoxSort.SortType[2] = 0;
+						this.costumeBoxSort.SortType[3] = 0;
+					}
+				}
+			}
+			else
+			{
+				this.costumeBoxSort = new AvatarBoxSort();
+			}
+			if (this.cSceneName == SceneNames.AvatarChange)
+			{
+				this.costumeBoxSort.SortItme[0] = 0;
+				this.costumeBoxSort.SortItme[1] = 0;
+				this.costumeBoxSort.SortItme[2] = 0;
+				if (this.costumeBoxSort.SortType == null)
+				{
+					this.costumeBoxSort.SortType = new int[4];
+					this.costumeBoxSort.SortType[0] = 0;
+					this.costumeBoxSort.SortType[1] = 1;
+					this.costumeBoxSort.SortType[2] = 0;
+					this.costumeBoxSort.SortType[3] = 0;
+				}
+				if (this.costumeBoxSort.SortType != null && this.costumeBoxSort.SortType.Length == 0)
+				{
+					this.costumeBoxSort.SortType = new int[4];
+					this.costumeBoxSort.SortType[0] = 0;
+					this.costumeBoxSort.SortType[1] = 1;
+					this.costumeBoxSort.SortType[2] = 0;
+					this.costumeBoxSort.SortType[3] = 0;
+				}
+			}
+		}
+		this.RecycleConfirmDialogClusterObj = GameObject.Find("RecycleConfirmDialogCluster");
+		this.RecycleResultDialogClusterObj = GameObject.Find("RecycleResultDialogCluster");
+		this.GridForStoreTheResultObj = GameObject.Find("GridForStoreTheResult");
+		this.RecycleInsentiveClusterObj = GameObject.Find("RecycleInsentiveCluster");
+		// The MC_Costume sprites are registered here, before loadAvatarModelAsset reads the marks
+		// from them at the end of Start.
+		Singleton<GX_Sprite>.getInstance.add("MC_Costume", Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts").LoadAssetWithSubAssets<Sprite>("MC_Costume"), GX_Sprite.E_LOAD_TYPE.GAME);
+		this.InitLoadView();
+		if (this.StockAvatarNumLabelsObject != null)
+		{
+			Transform transform = this.StockAvatarNumLabelsObject.gameObject.transform.Find("Text");
+			if (transform != null)
+			{
+				this.stockAvatarNumLabel = transform.GetComponent<UnityEngine.UI.Text>();
+			}
+		}
+		this.IsTempMoveScene = false;
+		this.IsSelectAvatarLimit = false;
+		this.AvatarTableObj = GameObject.Find("AvatarTable");
+		if (this.ListType == "AvatarBook")
+		{
+			if (this.ActiveUserBook == null)
+			{
+				this.ActiveUserBook = this.GetAvatarBookList();
+				// The table's item count is set from the loaded list. The lists are loaded only
+				// while still null, so values set before Start are kept.
+				if (this.AvatarTableObj.GetComponent<ItemControllerLimited>() != null)
+				{
+					this.AvatarTableObj.GetComponent<ItemControllerLimited>().max = this.ActiveUserBook.Count;
+					this.AvatarTableObj.GetComponent<ItemControllerLimited>().sSceneName = this.sSceneName;
+				}
+			}
+		}
+		else if (this.ActiveUserAvatar == null)
+		{
+			this.ActiveUserAvatar = this.GetUserAvatarList();
+			if (this.AvatarTableObj.GetComponent<ItemControllerLimited>() != null)
+			{
+				this.AvatarTableObj.GetComponent<ItemControllerLimited>().max = this.ActiveUserAvatar.Count;
+				this.AvatarTableObj.GetComponent<ItemControllerLimited>().sSceneName = this.sSceneName;
+			}
+		}
+		this.stockAvatarMaxNum = this.GetAvatarMaxStockCount();
+		this.selectedUserAvatarDic = new Dictionary<int, UserAvatar>();
+		this.selectedAvatarSpriteComponentDic = new Dictionary<int, AvatarSprite>();
+		this.SelectedAvatarSpriteComponentList = new List<AvatarSprite>();
+		if (this.SelectedUserAvatarList == null)
+		{
+			this.SelectedUserAvatarList = new List<UserAvatar>();
+		}
+		this.AvatarSpriteComponentList = new List<AvatarSprite>();
+		// The no-avatar message requires the child path Content/NoAvatarDialog.
+		GameObject gameObject = base.gameObject.transform.Find("Content").transform.Find("NoAvatarDialog").gameObject;
+		if (gameObject != null)
+		{
+			this.setLabelText(gameObject, Singleton<MC_CommonText>.getInstance.Get("Message_NoAvatar", new string[0]));
+		}
+		// The sell confirmation dialog is hidden on screens that do not show the sell footer.
+		if (!this.IsShowAvatarSellFooter && GameObject.Find("AvatarSellConfirmDialog") != null)
+		{
+			GameObject.Find("AvatarSellConfirmDialog").SetActive(false);
+		}
+		this.loadAvatarModelAsset();
+		Singleton<MC_IconConnect>.getInstance.hide(false);
+	}
+
+	public void Init()
+	{
+		this.isAllowClick = true;
+		switch (this.eAvatarListType)
+		{
+		case AvatarListType.AvatarBook:
+			base.gameObject.transform.Find("NavigationBar").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_CostumeBook", new string[0]);
+			break;
+		case AvatarListType.AvatarBox:
+			base.gameObject.transform.Find("NavigationBar").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_CostumeBox", new string[0]);
+			break;
+		case AvatarListType.AvatarRankup:
+			base.gameObject.transform.Find("NavigationBar").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_CostumeEnhance", new string[0]);
+			break;
+		case AvatarListType.AvatarRecycle:
+			base.gameObject.transform.Find("NavigationBar").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_CostumeRecycle", new string[0]);
+			break;
+		}
+		this.checkUiScrollView();
+		this.checkNoAvatarDialog();
+		this.checkUiScrollBar();
+		this.instantiateMemberVariable();
+		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
+		Sprite sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Number_Background"));
+		if (this.StockAvatarNumLabelsObject != null)
+		{
+			this.StockAvatarNumLabelsObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		}
+		// settingObjects runs only on the first Init of each instance, which binds the static
+		// value labels once.
+		if (this.isInit)
+		{
+			this.settingObjects();
+			this.isInit = false;
+		}
+		if (base.gameObject.transform.Find("SceneFooter") != null)
+		{
+			this.AvatarInfoFooter = base.gameObject.transform.Find("SceneFooter").transform.Find("AvatarInfoFooter").gameObject;
+		}
+		this.TurnOffAvatarInfoFooter();
+		this.TurnOffAvatarSelectFooter();
+		this.TurnOffAvatarSellFooter();
+		if (this.IsShowStockAvatarNumHeader || this.IsShowAvatarBookHeader)
+		{
+			this.TurnOnStockAvatarNumLabel();
+			if (this.IsShowStockAvatarNumHeader)
+			{
+				this.stockAvatarMaxNum = this.GetAvatarMaxStockCount();
+			}
+		}
+		else
+		{
+			this.TurnOffStockAvatarNumLabel();
+		}
+		if (this.IsShowAvatarInfoFooter)
+		{
+			this.TurnOnAvatarInfoFooter();
+		}
+		else
+		{
+			this.TurnOffAvatarInfoFooter();
+		}
+		if (this.IsShowAvatarSelectFooter)
+		{
+			this.TurnOnAvatarSelectFooter();
+		}
+		else
+		{
+			this.TurnOffAvatarSelectFooter();
+		}
+		if (this.IsShowAvatarSellFooter)
+		{
+			this.TurnOnAvatarSellFooter();
+		}
+		else
+		{
+			this.TurnOffAvatarSellFooter();
+		}
+		// Selections are kept when the screen returns from a temporary move, such as the detail
+		// view opened by a long press.
+		if (this.IsClearSelectAvatars && !this.IsTempMoveScene)
+		{
+			this.ClearSelectedAvatars();
+		}
+		// When there are no slots, the no-avatar dialog is shown and no sort is started.
+		if (this.AvatarSpriteComponentList == null || this.AvatarSpriteComponentList.Count == 0)
+		{
+			this.ShowNoAvatarDialog();
+		}
+		else
+		{
+			this.HideNoAvatarDialog();
+			// setupSort does not yield before it ends, so StartCoroutine runs the whole list setup
+			// before returning.
+			base.StartCoroutine(this.setupSort());
+		}
+	}
+
+	private void InitLoadView()
+	{
+		GameObject gameObject = GameObject.Find("RecycleConfirmDialog");
+		if (gameObject == null)
+		{
+			return;
+		}
+		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
+		Sprite sprite = null;
+		sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_L_Background"));
+		gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		gameObject.transform.Find("Label01RecyleDialogTitle").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Costume_Recycle_MessageConfirmation", new string[0]);
+		gameObject.transform.Find("Label02RecyleDialogMessage").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Costume_Recycle_DialogMessage", new string[0]);
+		sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_Button_No"));
+		gameObject.transform.Find("Button01Cancel").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		gameObject.transform.Find("Button01Cancel").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Cancel", new string[0]);
+		sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_Button_Yes"));
+		gameObject.transform.Find("Button02OK").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		gameObject.transform.Find("Button02OK").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
+		this.RecycleResultDialogClusterObj.SetActive(false);
+		this.RecycleConfirmDialogClusterObj.SetActive(false);
+	}
+
+	private void instantiateMemberVariable()
+	{
+		if (this.SelectedAvatarSpriteComponentList == null)
+		{
+			this.SelectedAvatarSpriteComponentList = new List<AvatarSprite>();
+		}
+		if (this.SelectedUserAvatarList == null)
+		{
+			this.SelectedUserAvatarList = new List<UserAvatar>();
+		}
+		if (this.AvatarSpriteComponentList == null)
+		{
+			this.AvatarSpriteComponentList = new List<AvatarSprite>();
+		}
+		if (this.AvatarSpriteComponentList.Count == 0)
+		{
+			AvatarSprite[] componentsInChildren = this.AvatarTableObj.GetComponentsInChildren<AvatarSprite>();
+			for (int i = 0; i < componentsInChildren.Length; i++)
+			{
+				this.AvatarSpriteComponentList.Add(componentsInChildren[i]);
+			}
+		}
+	}
+
+	private void OnDestroy()
+	{
+		this.disposeMemberVariable();
+		if (this.IsShowAvatarInfoFooter)
+		{
+			this.TurnOffAvatarInfoFooter();
+		}
+		if (this.IsShowAvatarSelectFooter)
+		{
+			this.TurnOffAvatarSelectFooter();
+		}
+		if (this.IsShowAvatarSellFooter)
+		{
+			this.TurnOffAvatarSellFooter();
+		}
+		// isDestroy lets OnEndTap ignore footer callbacks that arrive after destruction.
+		this.isDestroy = true;
+	}
+
+	/// <summary>
+	/// A button click sets isAllowClick to false, and it is restored here after each frame. The
+	/// footer buttons therefore ignore further clicks only within the same frame.
+	/// </summary>
+	private void LateUpdate()
+	{
+		if (!this.isAllowClick)
+		{
+			this.isAllowClick = true;
+		}
+	}
+
+	public void Initialize()
+	{
+		this.IsGrayOutAvatarToSelectLimit = false;
+		this.DenySelectFavoriteAvatars = false;
+		this.IsShowStockAvatarNumHeader = false;
+		this.IsShowAvatarBookHeader = false;
+		this.IsShowAvatarInfoFooter = false;
+		this.IsShowAvatarSelectFooter = false;
+		this.IsShowAvatarSellFooter = false;
+		this.IsShowDeckMultiSelectFooter = false;
+		this.IsTempMoveScene = false;
+		this.ClearSelectedAvatars();
+		this.SetAvatarSellFooterLabel();
+		if (this.IsShowAvatarInfoFooter)
+		{
+			this.TurnOffAvatarInfoFooter();
+		}
+		if (this.IsShowAvatarSelectFooter)
+		{
+			this.TurnOffAvatarSelectFooter();
+		}
+		if (this.IsShowAvatarSellFooter)
+		{
+			this.TurnOffAvatarSellFooter();
+		}
+		if (this.AvatarSpriteComponentList != null)
+		{
+			for (int i = 0; i < this.AvatarSpriteComponentList.Count; i++)
+			{
+				this.AvatarSpriteComponentList[i].gameObject.SetActive(true);
+			}
+		}
+	}
+
+	private void OnEndTap(string menuname)
+	{
+		if (this.isDestroy)
+		{
+			return;
+		}
+		// Object.Destroy takes effect at the end of the frame, so setupAvatarList below still runs
+		// on this instance.
+		UnityEngine.Object.Destroy(base.gameObject);
+		this.setupAvatarList();
+	}
+
+	public void SetEndTap()
+	{
+		this.cFooter.onEndTap = new Footer.OnEndTapCallback(this.OnEndTap);
+	}
+
+	/// <summary>
+	/// The list is shown and hidden by sliding it to x 0 or x 2000 over 0.2 s with iTween; the
+	/// object stays active.
+	/// </summary>
+	public void SetActive(bool isActive)
+	{
+		if (isActive)
+		{
+			iTween.MoveTo(base.gameObject, new Vector3(0f, 0f, 0f), 0.2f);
+		}
+		else
+		{
+			iTween.MoveTo(base.gameObject, new Vector3(2000f, 0f, 0f), 0.2f);
+		}
+	}
+
+	public string getOptionButtomLabel()
+	{
+		return this.OptionButtomLabel;
+	}
+
+	public void OnOptionButtonClick()
+	{
+		this.isTapStatus = true;
+		GameObject gameObject = base.gameObject;
+		this.AvatarBoxSortMenu = UnityEngine.Object.Instantiate<GameObject>(this.SortBoxPrefab);
+		this.AvatarBoxSortMenu.GetComponent<AvatarBoxSortMenu>().pageParent = this.sSceneName;
+		this.AvatarBoxSortMenu.name = "AvatarBoxSortMenu";
+		this.AvatarBoxSortMenu.SetActive(true);
+		this.AvatarBoxSortMenu.transform.SetParent(gameObject.transform);
+		this.AvatarBoxSortMenu.transform.localScale = Vector3.one;
+		// The sort menu is parented under this list and shifted 45 units down from its prefab
+		// position.
+		this.AvatarBoxSortMenu.transform.localPosition -= new Vector3(0f, 45f, 0f);
+	}
+
+	public void SetSortMenuClose(bool isSort)
+	{
+		// The list is rebuilt only when isSort is true; closing the menu without sorting keeps the
+		// current order.
+		if (isSort)
+		{
+			base.StartCoroutine(this.setupSort());
+		}
+		UnityEngine.Object.Destroy(this.AvatarBoxSortMenu);
+	}
+
+	public List<UserAvatar> SetSort()
+	{
+		List<UserAvatar> list = new List<UserAvatar>();
+		List<L_USER_AVATAR_ITEM> list2 = new List<L_USER_AVATAR_ITEM>();
+		if (this.cSceneName == SceneNames.AvatarChange)
+		{
+			if (this.costumeBoxSort == null)
+			{
+				this.costumeBoxSort = new AvatarBoxSort();
+			}
+			// AvatarChange prepares its own sort settings only once, and isFirstSortEnd marks when
+			// that has been done.
+			if (!base.GetComponent<AvatarChange>().isFirstSortEnd)
+			{
+				base.GetComponent<AvatarChange>().SetCostumeBoxSort();
+				base.GetComponent<AvatarChange>().isFirstSortEnd = true;
+			}
+			this.costumeBoxSort.SortItme[0] = 0;
+			this.costumeBoxSort.SortItme[1] = 0;
+			this.costumeBoxSort.SortItme[2] = 0;
+			if (this.costumeBoxSort.SortType == null)
+			{
+				this.costumeBoxSort.SortType = new int[4];
+				this.costumeBoxSort.SortType[0] = 0;
+				this.costumeBoxSort.SortType[1] = 1;
+				this.costumeBoxSort.SortType[2] = 0;
+				this.costumeBoxSort.SortType[3] = 0;
+			}
+			if (this.costumeBoxSort.SortType != null && this.costumeBoxSort.SortType.Length == 0)
+			{
+				this.costumeBoxSort.SortType = new int[4];
+				this.costumeBoxSort.SortType[0] = 0;
+				this.costumeBoxSort.SortType[1] = 1;
+				this.costumeBoxSort.SortType[2] = 0;
+				this.costumeBoxSort.SortType[3] = 0;
+			}
+			// From here on the filters and ordering read the AvatarChange component's sort object,
+			// not the one defaulted above.
+			this.costumeBoxSort = base.GetComponent<AvatarChange>().costumeBoxSort;
+		}
+		List<int> list3 = new List<int>();
+		// The character bits map to ids as follows: SortCharacter[0] to [5] select character ids 1
+		// to 6, and SortCharacter[6] selects id 20. Example: bits {1,0,1,0,0,0,1} give [1, 3, 20].
+		if (this.costumeBoxSort.SortCharacter[0] == 1)
+		{
+			list3.Add(1);
+		}
+		if (this.costumeBoxSort.SortCharacter[1] == 1)
+		{
+			list3.Add(2);
+		}
+		if (this.costumeBoxSort.SortCharacter[2] == 1)
+		{
+			list3.Add(3);
+		}
+		if (this.costumeBoxSort.SortCharacter[3] == 1)
+		{
+			list3.Add(4);
+		}
+		if (this.costumeBoxSort.SortCharacter[4] == 1)
+		{
+			list3.Add(5);
+		}
+		if (this.costumeBoxSort.SortCharacter[5] == 1)
+		{
+			list3.Add(6);
+		}
+		if (this.costumeBoxSort.SortCharacter[6] == 1)
+		{
+			list3.Add(20);
+		}
+		int[] charactarIdToTargetSetIds = base.GetComponent<MC_AvatarItem>().GetCharactarIdToTargetSetIds(list3);
+		// When no set id matches, the array becomes a single 0, so only items whose TARGET_SET_ID
+		// is 0 pass the filter below. Array.IndexOf finds nothing in an empty array, so without
+		// this nothing would pass.
+		if (charactarIdToTargetSetIds.Length == 0)
+		{
+			charactarIdToTargetSetIds = new int[1];
+		}
+		List<int> list4 = new List<int>();
+		if (this.cSceneName != SceneNames.AvatarChange)
+		{
+			// SortItme[2] selects two item types, 3 and 4, at once.
+			if (this.costumeBoxSort.SortItme[0] == 1)
+			{
+				list4.Add(1);
+			}
+			if (this.costumeBoxSort.SortItme[1] == 1)
+			{
+				list4.Add(2);
+			}
+			if (this.costumeBoxSort.SortItme[2] == 1)
+			{
+				list4.Add(3);
+				list4.Add(4);
+			}
+		}
+		if (this.cSceneName == SceneNames.AvatarChange && this.costumeBoxSort.SortType != null)
+		{
+			// In AvatarChange the type filter comes from SortType, where index 0 adds type 1,
+			// index 1 adds type 2, index 2 adds type 4 and index 3 adds type 3. SortItme was
+			// zeroed above, so it adds nothing on this screen.
+			if (this.costumeBoxSort.SortType[0] == 1)
+			{
+				list4.Add(1);
+			}
+			if (this.costumeBoxSort.SortType[1] == 1)
+			{
+				list4.Add(2);
+			}
+			if (this.costumeBoxSort.SortType[2] == 1)
+			{
+				list4.Add(4);
+			}
+			if (this.costumeBoxSort.SortType[3] == 1)
+			{
+				list4.Add(3);
+			}
+		}
+		// With no type selected, the list holds only 0, so only items of type 0 pass.
+		if (list4.Count <= 0)
+		{
+			list4.Add(0);
+		}
+		if (Singleton<MC_GameData>.getInstance.listL_UserAvatarItem != null)
+		{
+			if (Singleton<MC_GameData>.getInstance.listL_UserAvatarItem.Count > 0)
+			{
+				list2 = Singleton<MC_GameData>.getInstance.listL_UserAvatarItem;
+			}
+			else
+			{
+				list2 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
+			}
+		}
+		else
+		{
+			list2 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
+		}
+		foreach (L_USER_AVATAR_ITEM item in list2)
+		{
+			if (Array.IndexOf<int>(charactarIdToTargetSetIds, item.TARGET_SET_ID) != -1 && list4.IndexOf(item.AVATAR_ITEM_TYPE) != -1)
+			{
+				list.Add(new UserAvatar(item));
+			}
+		}
+		// CostumeMax takes the size of the first filtered result and keeps it on later calls while
+		// it is non-zero.
+		if (this.CostumeMax == 0)
+		{
+			this.CostumeMax = list.Count;
+		}
+		Order order;
+		// SortSetting 0 is ascending; any other value is descending.
+		if (this.costumeBoxSort.SortSetting == 0)
+		{
+			order = Order.Asc;
+		}
+		else
+		{
+			order = Order.Desc;
+		}
+		string text = Singleton<MC_CommonText>.getInstance.Get("Sort", new string[0]) + "\n";
+		string text2 = string.Empty;
+		this.isCostSort = false;
+		// SortColumn 0 orders by Id, 1 by ItemCost, 2 by Rank and 3 by Favorite, and the label key
+		// changes to match. Only cost ordering sets isCostSort, which makes the tiles show the
+		// cost instead of the star rank.
+		switch (this.costumeBoxSort.SortColumn)
+		{
+		case 0:
+			text2 = Singleton<MC_CommonText>.getInstance.Get("GotDateSort", new string[0]);
+			if (order == Order.Asc)
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.Id - mca2.Id);
+			}
+			else
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.Id - mca1.Id);
+			}
+			break;
+		case 1:
+			text2 = Singleton<MC_CommonText>.getInstance.Get("Costume_Cost", new string[0]);
+			this.isCostSort = true;
+			if (order == Order.Asc)
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.ItemCost - mca2.ItemCost);
+			}
+			else
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.ItemCost - mca1.ItemCost);
+			}
+			break;
+		case 2:
+			text2 = Singleton<MC_CommonText>.getInstance.Get("Costume_Rank", new string[0]);
+			if (order == Order.Asc)
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.Rank - mca2.Rank);
+			}
+			else
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.Rank - mca1.Rank);
+			}
+			break;
+		case 3:
+			text2 = Singleton<MC_CommonText>.getInstance.Get("Favorite", new string[0]);
+			if (order == Order.Asc)
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.Favorite - mca2.Favorite);
+			}
+			else
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.Favorite - mca1.Favorite);
+			}
+			break;
+		}
+		// The option button label is the Sort text and the column name, on two lines.
+		this.OptionButtomLabel = text + text2;
+		return list;
+	}
+
+	public List<UserAvatar> SetSortMaster()
+	{
+		List<UserAvatar> list = new List<UserAvatar>();
+		List<M_AVATAR_ITEM> list2 = new List<M_AVATAR_ITEM>();
+		List<L_USER_AVATAR_BOOK> list3 = new List<L_USER_AVATAR_BOOK>();
+		List<int> list4 = new List<int>();
+		if (this.costumeBoxSort.SortCharacter[0] == 1)
+		{
+			list4.Add(1);
+		}
+		if (this.costumeBoxSort.SortCharacter[1] == 1)
+		{
+			list4.Add(2);
+		}
+		if (this.costumeBoxSort.SortCharacter[2] == 1)
+		{
+			list4.Add(3);
+		}
+		if (this.costumeBoxSort.SortCharacter[3] == 1)
+		{
+			list4.Add(4);
+		}
+		if (this.costumeBoxSort.SortCharacter[4] == 1)
+		{
+			list4.Add(5);
+		}
+		if (this.costumeBoxSort.SortCharacter[5] == 1)
+		{
+			list4.Add(6);
+		}
+		if (this.costumeBoxSort.SortCharacter[6] == 1)
+		{
+			list4.Add(20);
+		}
+		int[] charactarIdToTargetSetIds = base.GetComponent<MC_AvatarItem>().GetCharactarIdToTargetSetIds(list4);
+		if (charactarIdToTargetSetIds.Length == 0)
+		{
+			charactarIdToTargetSetIds = new int[1];
+		}
+		List<int> list5 = new List<int>();
+		if (this.costumeBoxSort.SortItme[0] == 1)
+		{
+			list5.Add(1);
+		}
+		if (this.costumeBoxSort.SortItme[1] == 1)
+		{
+			list5.Add(2);
+		}
+		if (this.costumeBoxSort.SortItme[2] == 1)
+		{
+			list5.Add(3);
+			list5.Add(4);
+		}
+		if (list5.Count <= 0)
+		{
+			list5.Add(0);
+		}
+		list2 = Singleton<MC_LocalData>.getInstance.loadData<M_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
+		List<L_USER_AVATAR_BOOK> list6 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_BOOK>(null, MC_LocalData.E_CONDITION.AND);
+		if (list2 != null)
+		{
+			foreach (M_AVATAR_ITEM mavatarItem in list2)
+			{
+				// Master items that pass the filter are listed whether the player owns them or
+				// not. Book entries are collected separately and are used only for the count.
+				if (Array.IndexOf<int>(charactarIdToTargetSetIds, mavatarItem.TARGET_SET_ID) != -1 && list5.IndexOf(mavatarItem.AVATAR_ITEM_TYPE) != -1)
+				{
+					list.Add(new UserAvatar(mavatarItem));
+				}
+			}
+		}
+		if (list6 != null)
+		{
+			foreach (L_USER_AVATAR_BOOK luseravatarBook in list6)
+			{
+				if (Array.IndexOf<int>(charactarIdToTargetSetIds, luseravatarBook.TARGET_SET_ID) != -1 && list5.IndexOf(luseravatarBook.AVATAR_ITEM_TYPE) != -1)
+				{
+					list3.Add(luseravatarBook);
+				}
+			}
+		}
+		// CostumeMax counts every master item whatever the filter, while getItemCnt counts only
+		// the book entries that pass it. The book header shows getItemCnt/CostumeMax, for example
+		// 12/80.
+		this.CostumeMax = list2.Count;
+		this.getItemCnt = list3.Count;
+		Order order;
+		if (this.costumeBoxSort.SortSetting == 0)
+		{
+			order = Order.Asc;
+		}
+		else
+		{
+			order = Order.Desc;
+		}
+		string text = Singleton<MC_CommonText>.getInstance.Get("Sort", new string[0]) + "\n";
+		string text2 = string.Empty;
+		int sortColumn = this.costumeBoxSort.SortColumn;
+		// Only SortColumn 0 reorders the catalogue. Any other column keeps the load order but
+		// shows the same label.
+		if (sortColumn == 0)
+		{
+			text2 = Singleton<MC_CommonText>.getInstance.Get("SortMenu_CostumeID", new string[0]);
+			if (order == Order.Asc)
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.BookId - mca2.BookId);
+			}
+			else
+			{
+				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.BookId - mca1.BookId);
+			}
+		}
+		else
+		{
+			text2 = Singleton<MC_CommonText>.getInstance.Get("SortMenu_CostumeID", new string[0]);
+		}
+		this.OptionButtomLabel = text + text2;
+		return list;
+	}
+
+	/// <summary>
+	/// Rebuilds the filtered list, fills the slots, updates the option label and restores the
+	/// scroll position after a temporary move.
+	/// </summary>
+	public IEnumerator setupSort()
+	{
+		this.setupAvatarList();
+		this.setup();
+		GameObject navigationBar = base.gameObject.transform.Find("NavigationBar").gameObject;
+		GameObject sortButton = navigationBar.transform.Find("OptionButton").gameObject;
+		sortButton.transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = this.OptionButtomLabel;
+		this.updateAvatarListScrollView();
+		yield break;
+	}
+
+	public void setupAvatarList()
+	{
+		if (this.eAvatarListType == AvatarListType.AvatarBook)
+		{
+			this.ShowAvatarList = this.SetSortMaster();
+		}
+		else
+		{
+			this.ShowAvatarList = this.SetSort();
+		}
+		if (this.IsShowAvatarBookHeader)
+		{
+			this.SetStockAvatarNumLabelText(this.getItemCnt, this.CostumeMax);
+		}
+		else if (this.IsShowStockAvatarNumHeader)
+		{
+			// A max of 0 triggers a reload. A max of -1, meaning no status row, is kept.
+			if (this.stockAvatarMaxNum == 0)
+			{
+				this.stockAvatarMaxNum = this.GetAvatarMaxStockCount();
+			}
+			this.SetStockAvatarNumLabelText(this.ShowAvatarList.Count, this.stockAvatarMaxNum);
+		}
+		this.AvatarTableObj.GetComponent<ItemControllerLimited>().max = this.ShowAvatarList.Count;
+		this.AvatarTableObj.GetComponent<ItemControllerLimited>().OnPostSetupItems();
+	}
+
+	public void setupAvatarListComponent()
+	{
+		this.CheckGrayOutAvatarToSelectLimit();
+	}
+
+	public void setupAvatarListBook(int index, GameObject cardObject)
+	{
+		if (this.eAvatarListType == AvatarListType.AvatarBook)
+		{
+			cardObject.GetComponent<UnityEngine.UI.Image>().sprite = null;
+			string text = string.Empty;
+			text = this.ShowAvatarList[index].AvatarItemId.ToString() + "_Icon";
+			cardObject.GetComponent<AvatarBoxItem>().ItemId = this.ShowAvatarList[index].AvatarItemId;
+			cardObject.GetComponent<AvatarBoxItem>().ParentSceneName = base.gameObject.name;
+			cardObject.GetComponent<MC_AvatarIcon>().setup(this.ShowAvatarList[index].AvatarItemId.ToString(), text, SceneNames.AvatarBook);
+			cardObject.GetComponent<LongPress>().enabled = true;
+			L_USER_AVATAR_BOOK uAvatarBook = new L_USER_AVATAR_BOOK();
+			// TryGetValue sets uAvatarBook to null when the item id has no book entry, so the
+			// instance created on the line above is thrown away. A null book makes SetUiSprite
+			// draw the secret placeholder and disable the tile's button.
+			this.lAvatarItemBooks.TryGetValue(this.ShowAvatarList[index].AvatarItemId, out uAvatarBook);
+			this.SetUiSprite(cardObject, this.ShowAvatarList[index], uAvatarBook);
+		}
+	}
+
+	/// <summary>
+	/// Restores selection, gray-out and labels for a slot that was given new data; a slot without
+	/// data is skipped.
+	/// </summary>
+	public void setupAvatarListObject(GameObject cardObject)
+	{
+		AvatarSprite component = cardObject.GetComponent<AvatarSprite>();
+		if (component.AvatarData == null)
+		{
+			return;
+		}
+		// A slot reused for an avatar that is already selected gets its check mark back. The
+		// number shown is that avatar's position in SelectedUserAvatarList.
+		for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
+		{
+			if (this.SelectedUserAvatarList[i].Id == component.AvatarData.Id)
+			{
+				component.IsSelected = true;
+				component.AvatarData.IsSelected = true;
+				component.AllowSelect = true;
+				break;
+			}
+		}
+		if (component.AvatarData.IsSelected)
+		{
+			if (this.SelectedUserAvatarList != null)
+			{
+				for (int j = 0; j < this.SelectedUserAvatarList.Count; j++)
+				{
+					if (this.SelectedUserAvatarList[j].Id == component.AvatarData.Id)
+					{
+						component.IsSelected = true;
+						component.AvatarData.IsSelected = true;
+						component.AllowSelect = true;
+						cardObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(cardObject, this.CheckedMark, j, true);
+						break;
+					}
+				}
+			}
+		}
+		else
+		{
+			component.IsSelected = false;
+			component.AvatarData.IsSelected = false;
+			component.AllowSelect = true;
+			cardObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(cardObject, this.CheckedMark, 0, false);
+		}
+		this.setupAvatarSpriteComponent(component);
+		// On the rankup screen, avatars at max rank are grayed.
+		if (this.cSceneName == SceneNames.AvatarRankup)
+		{
+			if (component.AvatarData != null && component.AvatarData.Rank == component.AvatarData.MaxRank)
+			{
+				component.gameObject.GetComponent<MC_AvatarIcon>().setGrayout(true);
+			}
+		}
+		this.SetUiSprite(cardObject, component.AvatarData, this.isCostSort);
+	}
+
+	/// <summary>
+	/// Styles an owned-avatar tile for the current screen. AvatarChange uses its own child set, and
+	/// every other screen uses the box layout.
+	/// </summary>
+	public void SetUiSprite(GameObject Obj, UserAvatar vAvatarItem, bool isCostSort)
+	{
+		bool flag = false;
+		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
+		Sprite sprite = null;
+		Obj.GetComponent<UnityEngine.UI.Button>().interactable = true;
+		if (this.cSceneName == SceneNames.AvatarChange)
+		{
+			Obj.transform.Find("Lock").gameObject.SetActive(false);
+			Obj.transform.Find("select").gameObject.SetActive(false);
+			Obj.transform.Find("curtain").gameObject.SetActive(false);
+			Obj.transform.Find("Wear").gameObject.SetActive(false);
+			Obj.transform.Find("Outline").gameObject.SetActive(false);
+			Obj.transform.Find("New").gameObject.SetActive(false);
+			// Each item is registered with AvatarChange once, by Id, both as data and as its tile
+			// object.
+			if (!base.GetComponent<AvatarChange>().nowSetItems.ContainsKey(vAvatarItem.Id))
+			{
+				base.GetComponent<AvatarChange>().nowSetItems.Add(vAvatarItem.Id, new L_USER_AVATAR_ITEM(vAvatarItem));
+			}
+			if (!base.GetComponent<AvatarChange>().nowSetItemObjs.ContainsKey(vAvatarItem.Id))
+			{
+				base.GetComponent<AvatarChange>().nowSetItemObjs.Add(vAvatarItem.Id, Obj);
+			}
+			Obj.transform.Find("CostRankLabel").gameObject.SetActive(true);
+			if (isCostSort)
+			{
+				Obj.transform.Find("CostRankLabel").GetComponent<UnityEngine.UI.Text>().text = vAvatarItem.ItemCost.ToString();
+			}
+			else
+			{
+				Obj.transform.Find("CostRankLabel").GetComponent<UnityEngine.UI.Text>().text = "★" + vAvatarItem.Rank;
+			}
+			Obj.transform.Find("New").gameObject.SetActive(false);
+			if (vAvatarItem.Status == 1 && vAvatarItem.Isnew == 1)
+			{
+				Obj.transform.Find("New").gameObject.SetActive(true);
+			}
+			if (vAvatarItem.Favorite == 1)
+			{
+				Obj.transform.Find("Lock").gameObject.SetActive(true);
+			}
+			else
+			{
+				Obj.transform.Find("Lock").gameObject.SetActive(false);
+			}
+			List<int> list = new List<int>();
+			list.Add(vAvatarItem.TargetSetId);
+			int[] targetSetIdToCharacterIds = base.GetComponent<MC_AvatarItem>().GetTargetSetIdToCharacterIds(list.ToArray());
+			// flag2 becomes true when the item's target set includes AvatarChange's current
+			// character.
+			bool flag2 = false;
+			for (int i = 0; i < targetSetIdToCharacterIds.Length; i++)
+			{
+				if (targetSetIdToCharacterIds[i] == base.GetComponent<AvatarChange>().characterId)
+				{
+					flag2 = true;
+					break;
+				}
+			}
+			Obj.GetComponent<UnityEngine.UI.Image>().enabled = true;
+			targetSetIdToCharacterIds = new int[0];
+			// Worn items (Status 2) show the Wear mark. The first one whose character matches the
+			// current character becomes SelectedId while none is selected yet.
+			if (vAvatarItem.Status == 2)
+			{
+				Obj.transform.Find("Wear").gameObject.SetActive(true);
+				Obj.transform.Find("Character").gameObject.SetActive(true);
+				int num = Obj.GetComponent<MC_AvatarIcon>().SetCharacterIcon(vAvatarItem.AvatarItemType, vAvatarItem.Id);
+				if (num == base.GetComponent<AvatarChange>().characterId)
+				{
+					base.GetComponent<AvatarChange>().turnIconsDisplay(Obj, true);
+					if (this.SelectedId == 0)
+					{
+						this.SelectedId = vAvatarItem.Id;
+					}
+				}
+				else
+				{
+					base.GetComponent<AvatarChange>().turnIconsDisplay(Obj, false);
+				}
+			}
+			else if (vAvatarItem.Status == 1)
+			{
+				Obj.transform.Find("Wear").gameObject.SetActive(false);
+				Obj.transform.Find("Character").gameObject.SetActive(false);
+				// Owned items that are not worn (Status 1) show their icons only when their set
+				// fits the current character.
+				if (flag2)
+				{
+					base.GetComponent<AvatarChange>().turnIconsDisplay(Obj, true);
+				}
+				else
+				{
+					base.GetComponent<AvatarChange>().turnIconsDisplay(Obj, false);
+				}
+			}
+			// SelectedId 0 means nothing is selected, so no tile gets the select frame.
+			if (vAvatarItem.Id == this.SelectedId && this.SelectedId != 0)
+			{
+				Obj.transform.Find("select").gameObject.SetActive(true);
+			}
+			else
+			{
+				Obj.transform.Find("select").gameObject.SetActive(false);
+			}
+		}
+		else
+		{
+			Obj.transform.Find("Character").gameObject.SetActive(false);
+			Obj.transform.Find("SetOn").gameObject.SetActive(false);
+			Obj.transform.Find("New").gameObject.SetActive(false);
+			Obj.transform.Find("Lock").gameObject.SetActive(false);
+			Obj.transform.Find("SelectorNo").gameObject.SetActive(false);
+			Obj.transform.Find("CostRankText").gameObject.SetActive(false);
+			// Worn items get the SetOn mark and the character icon. The New mark is checked only
+			// for items that are not worn.
+			if (vAvatarItem.Status == 2)
+			{
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_StatusIcon_Equipment"));
+				Obj.transform.Find("SetOn").gameObject.SetActive(true);
+				Obj.transform.Find("SetOn").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				Obj.transform.Find("SetOn").GetComponent<UnityEngine.UI.Image>().sprite.name = sprite.name;
+				Obj.transform.Find("Character").gameObject.SetActive(true);
+				Obj.GetComponent<MC_AvatarIcon>().SetCharacterIcon(vAvatarItem.AvatarItemType, vAvatarItem.Id);
+				if (this.cSceneName == SceneNames.AvatarRecycle)
+				{
+					flag = true;
+				}
+			}
+			else if (vAvatarItem.Isnew == 1)
+			{
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_StatusIcon_New"));
+				Obj.transform.Find("New").gameObject.SetActive(true);
+				Obj.transform.Find("New").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				Obj.transform.Find("New").GetComponent<UnityEngine.UI.Image>().sprite.name = sprite.name;
+			}
+			if (vAvatarItem.Favorite == 1)
+			{
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_Recycle_Icon_Lock"));
+				Obj.transform.Find("Lock").gameObject.SetActive(true);
+				Obj.transform.Find("Lock").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				Obj.transform.Find("Lock").GetComponent<UnityEngine.UI.Image>().sprite.name = sprite.name;
+				// On the recycle screen, worn and favorite items are grayed and their buttons made
+				// non-interactable; on the rankup screen, max-rank items are.
+				if (this.cSceneName == SceneNames.AvatarRecycle)
+				{
+					flag = true;
+				}
+			}
+			if (this.cSceneName == SceneNames.AvatarRankup && vAvatarItem.Rank == vAvatarItem.MaxRank)
+			{
+				flag = true;
+			}
+			Obj.transform.Find("CostRankText").gameObject.SetActive(true);
+			if (isCostSort)
+			{
+				Obj.transform.Find("CostRankText").GetComponent<UnityEngine.UI.Text>().text = vAvatarItem.ItemCost.ToString();
+			}
+			else
+			{
+				Obj.transform.Find("CostRankText").GetComponent<UnityEngine.UI.Text>().text = "★" + vAvatarItem.Rank;
+			}
+			if (flag)
+			{
+				Obj.GetComponent<UnityEngine.UI.Button>().interactable = false;
+				Obj.GetComponent<MC_AvatarIcon>().setGrayout(true);
+			}
+			else
+			{
+				Obj.GetComponent<UnityEngine.UI.Button>().interactable = true;
+				Obj.GetComponent<MC_AvatarIcon>().setGrayout(false);
+			}
+		}
+		assetBundle = null;
+		sprite = null;
+	}
+
+	/// <summary>
+	/// Styles a catalogue tile from its book entry, or as a locked placeholder when there is none.
+	/// </summary>
+	public void SetUiSprite(GameObject Obj, UserAvatar mItem, L_USER_AVATAR_BOOK uBook)
+	{
+		string text = "uiparts";
+		string text2 = "Card_Card_Box_Secret";
+		// Without a book entry, the tile shows Card_Card_Box_Secret from uiparts. With an entry,
+		// the icon bundle path is lower-cased, and the max-rank icon is used when IS_MAX_RANK is
+		// 1.
+		if (uBook != null)
+		{
+			text = uBook.ICON_ASSET_PATH.ToLower();
+			if (uBook.IS_MAX_RANK == 1)
+			{
+				text2 = uBook.AVATAR_ITEM_ID.ToString() + "_Max_Icon";
+			}
+			else
+			{
+				text2 = uBook.AVATAR_ITEM_ID.ToString() + "_Icon";
+			}
+		}
+		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(text);
+		Sprite sprite = null;
+		if (assetBundle != null)
+		{
+			sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", text2));
+		}
+		if (sprite != null)
+		{
+			Obj.GetComponent<UnityEngine.UI.Image>().enabled = true;
+			Obj.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+			Obj.GetComponent<UnityEngine.UI.Image>().color = new Color(255f, 255f, 255f, 255f);
+		}
+		if (uBook == null)
+		{
+			Obj.GetComponent<UnityEngine.UI.Button>().enabled = false;
+		}
+		else
+		{
+			Obj.GetComponent<UnityEngine.UI.Button>().enabled = true;
+		}
+		// Placeholder tiles lose long press and their Loading child.
+		if (text2 == "Card_Card_Box_Secret")
+		{
+			Obj.GetComponent<LongPress>().enabled = false;
+			if (Obj.transform.Find("Loading") != null)
+			{
+				GameObject gameObject = Obj.transform.Find("Loading").gameObject;
+				if (gameObject != null)
+				{
+					UnityEngine.Object.Destroy(gameObject);
+				}
+			}
+		}
+		else
+		{
+			Obj.GetComponent<LongPress>().enabled = true;
+		}
+		Obj.transform.Find("Text").gameObject.SetActive(true);
+		Obj.transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = "No." + mItem.BookId;
+		if (uBook != null && uBook.IS_NEW == 1)
+		{
+			assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
+			sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_StatusIcon_New"));
+			Obj.transform.Find("New").gameObject.SetActive(true);
+			Obj.transform.Find("New").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		}
+		else
+		{
+			Obj.transform.Find("New").gameObject.SetActive(false);
+		}
+		Obj.transform.Find("Lock").gameObject.SetActive(false);
+		Obj.transform.Find("SetOn").gameObject.SetActive(false);
+		Obj.transform.Find("Character").gameObject.SetActive(false);
+		Obj.transform.Find("CostRankText").gameObject.SetActive(false);
+	}
+
+	public void setup()
+	{
+		int num = 0;
+		this.selectedUserAvatarDic = new Dictionary<int, UserAvatar>();
+		// The id dictionary is rebuilt from SelectedUserAvatarList on every setup, and a duplicate
+		// id is added only once. The sprite dictionary keeps its old entries and gets a null value
+		// for each id it does not hold yet.
+		for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
+		{
+			if (!this.selectedUserAvatarDic.ContainsKey(this.SelectedUserAvatarList[i].Id))
+			{
+				this.selectedUserAvatarDic.Add(this.SelectedUserAvatarList[i].Id, this.SelectedUserAvatarList[i]);
+			}
+			if (!this.selectedAvatarSpriteComponentDic.ContainsKey(this.SelectedUserAvatarList[i].Id))
+			{
+				this.selectedAvatarSpriteComponentDic.Add(this.SelectedUserAvatarList[i].Id, null);
+			}
+		}
+		if (this.selectedUserAvatarDic != null)
+		{
+			using (Dictionary<int, UserAvatar>.KeyCollection.Enumerator enumerator = this.selectedUserAvatarDic.Keys.GetEnumerator())
+			{
+				// Selected avatars that the current filter left out are appended to
+				// ShowAvatarList. A selection therefore survives a change of filter or sort and
+				// stays visible, so it can still be unselected.
+				while (enumerator.MoveNext())
+				{
+					int key = enumerator.Current;
+					if (!this.ShowAvatarList.Exists((UserAvatar obj) => obj.Id == key))
+					{
+						this.ShowAvatarList.Add(this.selectedUserAvatarDic[key]);
+					}
+				}
+			}
+		}
+		for (int j = 0; j < this.ShowAvatarList.Count; j++)
+		{
+			if (j < this.AvatarSpriteComponentList.Count)
+			{
+				GameObject gameObject = this.AvatarSpriteComponentList[j].gameObject;
+				// The slot index is parsed from the GameObject name, so every slot must be named
+				// "AvatarSprite" followed by a number, or int.Parse throws. A slot shows the
+				// ShowAvatarList entry at that parsed index, not the entry at its position in
+				// AvatarSpriteComponentList.
+				int num2 = int.Parse(this.AvatarSpriteComponentList[j].gameObject.name.Replace("AvatarSprite", string.Empty));
+				if (num2 < this.ShowAvatarList.Count && num2 >= 0)
+				{
+					gameObject.SetActive(true);
+					gameObject.GetComponent<UnityEngine.UI.Image>().sprite = null;
+					gameObject.GetComponent<AvatarBoxItem>().ParentSceneName = base.gameObject.name;
+					if (this.eAvatarListType == AvatarListType.AvatarBook)
+					{
+						string text = string.Empty;
+						text = this.ShowAvatarList[num2].AvatarItemId.ToString() + "_Icon";
+						gameObject.GetComponent<AvatarBoxItem>().ItemId = this.ShowAvatarList[num2].AvatarItemId;
+						gameObject.GetComponent<MC_AvatarIcon>().setup(this.ShowAvatarList[num2].AvatarItemId.ToString(), text, SceneNames.AvatarBook);
+						gameObject.GetComponent<LongPress>().enabled = true;
+					}
+					else
+					{
+						string text2 = string.Empty;
+						// Owned tiles use the max-rank icon when Rank equals MaxRank, in the same
+						// way as the recycle dialogs.
+						if (this.ShowAvatarList[num2].Rank == this.ShowAvatarList[num2].MaxRank)
+						{
+							text2 = this.ShowAvatarList[num2].AvatarItemId.ToString() + "_Max_Icon";
+						}
+						else
+						{
+							text2 = this.ShowAvatarList[num2].AvatarItemId.ToString() + "_Icon";
+						}
+						SceneNames sceneNames = SceneNames.AvatarBox;
+						switch (this.eAvatarListType)
+						{
+						case AvatarListType.AvatarBox:
+							sceneNames = SceneNames.AvatarBox;
+							break;
+						case AvatarListType.AvatarChange:
+							sceneNames = SceneNames.AvatarChange;
+							// AvatarChange slots get a ChangeItem on first use; later passes only
+							// update its ItemId.
+							if (gameObject.GetComponent<ChangeItem>() == null)
+							{
+								gameObject.AddComponent<ChangeItem>();
+								gameObject.GetComponent<ChangeItem>().ItemId = this.ShowAvatarList[num2].Id;
+							}
+							else
+							{
+								gameObject.GetComponent<ChangeItem>().ItemId = this.ShowAvatarList[num2].Id;
+							}
+							break;
+						case AvatarListType.AvatarRankup:
+							sceneNames = SceneNames.AvatarRankup;
+							break;
+						case AvatarListType.AvatarRecycle:
+							sceneNames = SceneNames.AvatarRecycle;
+							break;
+						}
+						// On owned lists ItemId holds the user item Id, while the book stores
+						// AvatarItemId.
+						gameObject.GetComponent<AvatarBoxItem>().ItemId = this.ShowAvatarList[num2].Id;
+						gameObject.GetComponent<MC_AvatarIcon>().setup(this.ShowAvatarList[num2].AvatarItemId.ToString(), text2, sceneNames);
+					}
+					this.AvatarSpriteComponentList[j].SetAvatarData(this.ShowAvatarList[num2]);
+					this._setShortAction(gameObject);
+					this._setLongPressAction(gameObject);
+					this.setupAvatarSpriteComponent(this.AvatarSpriteComponentList[j]);
+					if (num < num2)
+					{
+						num = num2;
+					}
+				}
+			}
+		}
+		for (int k = 0; k < this.AvatarSpriteComponentList.Count; k++)
+		{
+			int num3 = int.Parse(this.AvatarSpriteComponentList[k].gameObject.name.Replace("AvatarSprite", string.Empty));
+			// Slots above the highest index filled in the loop above are emptied and hidden, and
+			// so is every slot when the list is empty. Example: five avatars fill AvatarSprite0 to
+			// AvatarSprite4, num ends at 4, and AvatarSprite5 and higher are hidden.
+			if (num3 > num || num3 < 0 || this.ShowAvatarList.Count == 0)
+			{
+				this.AvatarSpriteComponentList[k].SetAvatarData(null);
+				this.AvatarSpriteComponentList[k].gameObject.SetActive(false);
+			}
+		}
+		this.CheckGrayOutAvatarToSelectLimit();
+		if (this.cSceneName == SceneNames.AvatarRankup)
+		{
+			for (int l = 0; l < this.AvatarSpriteComponentList.Count; l++)
+			{
+				if (this.AvatarSpriteComponentList[l].AvatarData != null && this.AvatarSpriteComponentList[l].AvatarData.Rank == this.AvatarSpriteComponentList[l].AvatarData.MaxRank)
+				{
+					this.AvatarSpriteComponentList[l].gameObject.GetComponent<MC_AvatarIcon>().setGrayout(true);
+				}
+			}
+		}
+		// The per-slot styling runs after the gray-out passes above and sets the gray-out again
+		// for each tile.
+		for (int m = 0; m < this.AvatarSpriteComponentList.Count; m++)
+		{
+			if (this.cSceneName == SceneNames.AvatarBook)
+			{
+				this.setupAvatarListBook(m, this.AvatarSpriteComponentList[m].gameObject);
+			}
+			else
+			{
+				this.setupAvatarListObject(this.AvatarSpriteComponentList[m].gameObject);
+			}
+		}
+	}
+
+	private void settingObjects()
+	{
+		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
+		Sprite sprite = null;
+		if (this.AvatarSelectFooter != null)
+		{
+			GameObject gameObject = null;
+			gameObject = this.AvatarSelectFooter.transform.Find("OkButton").gameObject;
+			if (gameObject != null)
+			{
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_Yes"));
+				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				gameObject = gameObject.transform.Find("Text").gameObject;
+				if (gameObject != null)
+				{
+					UnityEngine.UI.Text componentInChildren = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (componentInChildren != null)
+					{
+						componentInChildren.text = Singleton<MC_CommonText>.getInstance.Get("Costume_RecycleShortName", new string[0]);
+					}
+				}
+			}
+			gameObject = this.AvatarSelectFooter.transform.Find("ClearButton").gameObject;
+			if (gameObject != null)
+			{
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_No"));
+				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				gameObject = gameObject.transform.Find("Text").gameObject;
+				if (gameObject != null)
+				{
+					UnityEngine.UI.Text componentInChildren = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (componentInChildren != null)
+					{
+						componentInChildren.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
+					}
+				}
+			}
+			gameObject = this.AvatarSelectFooter.transform.Find("Background").gameObject;
+			if (gameObject != null)
+			{
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Background"));
+				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+			}
+		}
+		if (this.AvatarInfoFooter != null)
+		{
+			GameObject gameObject;
+			gameObject = this.AvatarInfoFooter.transform.Find("Background").gameObject;
+			if (gameObject != null)
+			{
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Background"));
+				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+			}
+		}
+		this.AvatarSellFooter = GameObject.Find("AvatarSellFooter");
+		if (this.AvatarSellFooter != null)
+		{
+			GameObject gameObject;
+			gameObject = this.AvatarSellFooter.transform.Find("OkButton").gameObject;
+			if (gameObject != null)
+			{
+				// The OK button starts disabled while nothing is selected.
+				if (this.SelectedUserAvatarList.Count == 0)
+				{
+					gameObject.GetComponent<UnityEngine.UI.Button>().interactable = false;
+					gameObject.transform.Find("Text").GetComponent<UnityEngine.UI.Outline>().enabled = false;
+				}
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_Yes"));
+				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				gameObject = gameObject.transform.Find("Text").gameObject;
+				if (gameObject != null)
+				{
+					UnityEngine.UI.Text componentInChildren2 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (componentInChildren2 != null)
+					{
+						componentInChildren2.text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
+					}
+				}
+			}
+			gameObject = this.AvatarSellFooter.transform.Find("ClearButton").gameObject;
+			if (gameObject != null)
+			{
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_No"));
+				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				gameObject = gameObject.transform.Find("Text").gameObject;
+				if (gameObject != null)
+				{
+					UnityEngine.UI.Text componentInChildren2 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (componentInChildren2 != null)
+					{
+						componentInChildren2.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
+					}
+				}
+			}
+			gameObject = this.AvatarSellFooter.transform.Find("Background").gameObject;
+			if (gameObject != null)
+			{
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Background"));
+				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+			}
+			Transform transform = this.AvatarSellFooter.transform.Find("AvatarSelect");
+			if (transform != null)
+			{
+				gameObject = transform.transform.Find("Value").gameObject;
+				if (gameObject != null)
+				{
+					cardSellSelectValueLabel = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+				}
+				gameObject = transform.transform.Find("Text").gameObject;
+				if (gameObject != null)
+				{
+					UnityEngine.UI.Text componentInChildren3 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (componentInChildren3 != null)
+					{
+						componentInChildren3.text = Singleton<MC_CommonText>.getInstance.Get("SelectCnt", new string[0]) + " : ";
+					}
+				}
+			}
+			Transform transform2 = this.AvatarSellFooter.transform.Find("AvatarSellPrice");
+			if (transform2 != null)
+			{
+				gameObject = transform2.transform.Find("Value").gameObject;
+				if (gameObject != null)
+				{
+					cardSellPriceValueLabel = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+				}
+				gameObject = transform2.transform.Find("Text").gameObject;
+				if (gameObject != null)
+				{
+					UnityEngine.UI.Text componentInChildren4 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (componentInChildren4 != null)
+					{
+						componentInChildren4.text = Singleton<MC_CommonText>.getInstance.Get("AvatarSellPrice", new string[0]);
+					}
+				}
+			}
+			Transform transform3 = this.AvatarSellFooter.transform.Find("AvatarSellMedal");
+			if (transform3 != null)
+			{
+				gameObject = transform3.transform.Find("Value").gameObject;
+				if (gameObject != null)
+				{
+					cardSellMedalValueLabel = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+				}
+				gameObject = transform3.transform.Find("Text").gameObject;
+				if (gameObject != null)
+				{
+					UnityEngine.UI.Text componentInChildren5 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (componentInChildren5 != null)
+					{
+						componentInChildren5.text = Singleton<MC_CommonText>.getInstance.Get("AvatarSellMedal", new string[0]);
+					}
+				}
+			}
+		}
+		assetBundle = null;
+		sprite = null;
+	}
+
+	private void loadAvatarModelAsset()
+	{
+		if (this.NewMark == null)
+		{
+			this.NewMark = Singleton<GX_Sprite>.getInstance.getSprite("MC_Costume", "_UI_StatusIcon_New.png");
+		}
+		if (this.FavoriteMark == null)
+		{
+			this.FavoriteMark = Singleton<GX_Sprite>.getInstance.getSprite("MC_Costume", "Costume_Recycle_Icon_Lock.png");
+		}
+		if (this.CheckedMark == null)
+		{
+			this.CheckedMark = Singleton<GX_Sprite>.getInstance.getSprite("MC_Costume", "Costume_ChangeOfClothes_Select.png");
+		}
+	}
+
+	/// <summary>
+	/// OverlapPoint returns a single collider at the point, or null when there is none.
+	/// </summary>
+	private AvatarSprite getAvatarSpriteObjectFromPosition(Vector2 worldPos)
+	{
+		AvatarSprite result = null;
+		Collider2D collider2D = Physics2D.OverlapPoint(worldPos);
+		if (collider2D != null)
+		{
+			result = collider2D.gameObject.GetComponent<AvatarSprite>();
+		}
+		return result;
+	}
+
+	private void setLabelText(GameObject obj, string text)
+	{
+		if (obj != null)
+		{
+			UnityEngine.UI.Text componentInChildren = obj.GetComponentInChildren<UnityEngine.UI.Text>();
+			if (componentInChildren != null)
+			{
+				componentInChildren.text = text;
+			}
+		}
+	}
+
+	public void setupAvatarSpriteComponent(AvatarSprite cardSpriteComponent)
+	{
+		if (cardSpriteComponent.AvatarData != null)
+		{
+			cardSpriteComponent.ButtonClickSoundType = ClickSoundType.OK;
+		}
+		// Worn items (Status 2) are never un-grayed here. When DenySelectFavoriteAvatars is set,
+		// favorites are grayed and blocked whatever the branch above did.
+		if (!this.IsSelectAvatarLimit && cardSpriteComponent.AvatarData.Status != 2)
+		{
+			cardSpriteComponent.gameObject.GetComponent<MC_AvatarIcon>().setGrayout(false);
+			cardSpriteComponent.AllowSelect = true;
+		}
+		if (cardSpriteComponent.AvatarData != null && this.DenySelectFavoriteAvatars && cardSpriteComponent.AvatarData.Favorite == 1)
+		{
+			cardSpriteComponent.gameObject.GetComponent<MC_AvatarIcon>().setGrayout(true);
+			cardSpriteComponent.AllowSelect = false;
+		}
+		// While IsClearSelectAvatars is set, every setup drops the slot's selection flags.
+		if (this.IsClearSelectAvatars)
+		{
+			cardSpriteComponent.IsSelected = false;
+			cardSpriteComponent.AvatarData.IsSelected = false;
+		}
+	}
+
+	private void updateAvatarListScrollView()
+	{
+		bool isTempMoveScene = this.IsTempMoveScene;
+		if (isTempMoveScene)
+		{
+			this.RecoveryScrollBarValue();
+			this.IsTempMoveScene = false;
+		}
+	}
+
+	private string getAvatarListTitle(string listType)
+	{
+		return Singleton<MC_CommonText>.getInstance.Get("Title_" + listType, new string[0]);
+	}
+
+	private void footerValIni()
+	{
+		// Resets all three sell footer values to 0.
+		this.SetAvatarSellSelectValue(0);
+		this.SetAvatarSellPriceValue(0);
+		this.SetAvatarSellMedalValue(0);
+	}
+
+	private bool checkUiScrollView()
+	{
+		if (this.UiScrollView == null)
+		{
+			GameObject gameObject = GameObject.Find("AvatarTable");
+			// AvatarTable must carry a ScrollRect.
+			this.UiScrollView = gameObject.GetComponent<UnityEngine.UI.ScrollRect>();
+		}
+		return this.UiScrollView != null;
+	}
+
+	private bool checkNoAvatarDialog()
+	{
+		if (this.noAvatarDialog == null)
+		{
+			this.noAvatarDialog = GameObject.Find("NoAvatarDialog");
+		}
+		return this.noAvatarDialog != null;
+	}
+
+	private bool checkUiScrollBar()
+	{
+		if (this.uiScrollBar == null)
+		{
+			GameObject gameObject = GameObject.Find("AvatarListScrollbar");
+			if (gameObject != null)
+			{
+				this.uiScrollBar = gameObject.GetComponent<UnityEngine.UI.Scrollbar>();
+			}
+		}
+		return this.uiScrollBar != null;
+	}
+
+	public List<L_USER_AVATAR_ITEM> GetUserAvatarList()
+	{
+		List<L_USER_AVATAR_ITEM> list = new List<L_USER_AVATAR_ITEM>();
+		// The in-memory list is preferred when it has entries; a null or empty one falls back to
+		// local data. The in-memory list is returned as the same instance, not copied.
+		if (Singleton<MC_GameData>.getInstance.listL_UserAvatarItem != null)
+		{
+			if (Singleton<MC_GameData>.getInstance.listL_UserAvatarItem.Count > 0)
+			{
+				list = Singleton<MC_GameData>.getInstance.listL_UserAvatarItem;
+			}
+			else
+			{
+				list = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
+			}
+		}
+		else
+		{
+			list = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
+		}
+		return list;
+	}
+
+	public List<L_USER_AVATAR_BOOK> GetAvatarBookList()
+	{
+		List<L_USER_AVATAR_BOOK> list = new List<L_USER_AVATAR_BOOK>();
+		// The same source rule applies to the book list.
+		if (Singleton<MC_GameData>.getInstance.listL_UserAvatarBook != null)
+		{
+			if (Singleton<MC_GameData>.getInstance.listL_UserAvatarBook.Count > 0)
+			{
+				list = Singleton<MC_GameData>.getInstance.listL_UserAvatarBook;
+			}
+			else
+			{
+				list = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_BOOK>(null, MC_LocalData.E_CONDITION.AND);
+			}
+		}
+		else
+		{
+			list = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_BOOK>(null, MC_LocalData.E_CONDITION.AND);
+		}
+		return list;
+	}
+
+	private void GetAvatarItemBook()
+	{
+		List<L_USER_AVATAR_BOOK> list = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_BOOK>(null, MC_LocalData.E_CONDITION.AND);
+		if (list != null && list.Count > 0)
+		{
+			foreach (L_USER_AVATAR_BOOK luseravatarBook in list)
+			{
+				// The first book entry for each AVATAR_ITEM_ID is kept.
+				if (!this.lAvatarItemBooks.ContainsKey(luseravatarBook.AVATAR_ITEM_ID))
+				{
+					this.lAvatarItemBooks.Add(luseravatarBook.AVATAR_ITEM_ID, luseravatarBook);
+				}
+			}
+		}
+	}
+
+	public void ClearSelectedAvatars()
+	{
+		// Clears the flags on the slots and on the ShowAvatarList entries, then empties the three
+		// selection collections. AvatarSellFooter must be bound, because its OK button is always
+		// looked up afterwards.
+		if (this.SelectedAvatarSpriteComponentList != null && this.SelectedUserAvatarList != null)
+		{
+			for (int i = 0; i < this.AvatarSpriteComponentList.Count; i++)
+			{
+				this.AvatarSpriteComponentList[i].gameObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(this.AvatarSpriteComponentList[i].gameObject, this.CheckedMark, i, false);
+				this.AvatarSpriteComponentList[i].IsSelected = false;
+				if (this.AvatarSpriteComponentList[i].AvatarData != null)
+				{
+					this.AvatarSpriteComponentList[i].AvatarData.IsSelected = false;
+				}
+				this.AvatarSpriteComponentList[i].AllowSelect = true;
+			}
+			for (int j = 0; j < this.ShowAvatarList.Count; j++)
+			{
+				this.ShowAvatarList[j].IsSelected = false;
+			}
+			this.selectedAvatarSpriteComponentDic.Clear();
+			this.SelectedAvatarSpriteComponentList.Clear();
+			this.SelectedUserAvatarList.Clear();
+		}
+		if (this.SelectedUserAvatarList.Count == 0)
+		{
+			this.AvatarSellFooter.transform.Find("OkButton").GetComponent<UnityEngine.UI.Button>().interactable = false;
+			this.AvatarSellFooter.transform.Find("OkButton").Find("Text").GetComponent<UnityEngine.UI.Outline>().enabled = false;
+		}
+		this.CheckGrayOutAvatarToSelectLimit();
+	}
+
+	public void disposeMemberVariable()
+	{
+		this.SelectedAvatarSpriteComponentList = null;
+		if (this.AvatarSpriteComponentList != null)
+		{
+			for (int i = 0; i < this.AvatarSpriteComponentList.Count; i++)
+			{
+				// Destroy takes effect later, so the data cleared right after it still reaches a
+				// live component.
+				UnityEngine.Object.Destroy(this.AvatarSpriteComponentList[i].gameObject);
+				this.AvatarSpriteComponentList[i].SetAvatarData(null);
+			}
+			this.AvatarSpriteComponentList.Clear();
+			this.AvatarSpriteComponentList = null;
+		}
+	}
+
+	public void OnSortButtonClick()
+	{
+		if (this.AvatarSortControllerInstance.gameObject.activeSelf)
+		{
+		}
+	}
+
+	public int SetAvatarSellFooterLabel()
+	{
+		if (this.SelectedUserAvatarList == null)
+		{
+			return 0;
+		}
+		this.SetAvatarSellSelectValue(this.SelectedUserAvatarList.Count);
+		return this.SelectedUserAvatarList.Count;
+	}
+
+	public void SelectAvatarTapEvent(AvatarSprite cardSpriteComponent)
+	{
+		if (cardSpriteComponent == null)
+		{
+			return;
+		}
+		if (cardSpriteComponent.AvatarData == null)
+		{
+			return;
+		}
+		// A tap toggles the selection. A selected avatar is unselected, and an unselected one is
+		// added only while fewer than SelectedAvatarMaxCount are selected, so taps at the limit
+		// are ignored.
+		if (cardSpriteComponent.AllowSelect)
+		{
+			bool flag = false;
+			for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
+			{
+				if (this.SelectedUserAvatarList[i].Id == cardSpriteComponent.AvatarData.Id)
+				{
+					flag = true;
+					break;
+				}
+			}
+			if (flag)
+			{
+				this.unsetAvatarSelectMark(cardSpriteComponent);
+			}
+			else if (this.SelectedUserAvatarList.Count < this.SelectedAvatarMaxCount)
+			{
+				this.setAvatarSelectMark(cardSpriteComponent);
+			}
+			this.CheckGrayOutAvatarToSelectLimit();
+		}
+	}
+
+	public void setAvatarSelectMark(AvatarSprite cardSpriteComponent)
+	{
+		bool flag = false;
+		int num = 0;
+		for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
+		{
+			if (this.SelectedUserAvatarList[i].Id == cardSpriteComponent.AvatarData.Id)
+			{
+				flag = true;
+				num = i;
+				break;
+			}
+		}
+		if (!flag)
+		{
+			AvatarSprite avatarSprite = cardSpriteComponent;
+			avatarSprite.IsSelected = true;
+			avatarSprite.AvatarData.IsSelected = true;
+			avatarSprite.AllowSelect = true;
+			this.SelectedAvatarSpriteComponentList.Add(avatarSprite);
+			this.SelectedUserAvatarList.Add(avatarSprite.AvatarData);
+			// The check-mark number is the avatar's position in the selection, so the first pick
+			// gets 0.
+			num = this.SelectedUserAvatarList.Count - 1;
+		}
+		cardSpriteComponent.gameObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(cardSpriteComponent.gameObject, this.CheckedMark, num, true);
+		// Any selection enables the sell footer's OK button and its text outline. AvatarSellFooter
+		// must already be bound.
+		if (this.SelectedUserAvatarList.Count > 0)
+		{
+			this.AvatarSellFooter.transform.Find("OkButton").GetComponent<UnityEngine.UI.Button>().interactable = true;
+			this.AvatarSellFooter.transform.Find("OkButton").Find("Text").GetComponent<UnityEngine.UI.Outline>().enabled = true;
+		}
+	}
+
+	private void unsetAvatarSelectMark(AvatarSprite cardSpriteComponent)
+	{
+		if (cardSpriteComponent != null)
+		{
+			int num = this.AvatarSpriteComponentList.FindIndex((AvatarSprite obj) => obj.Equals(cardSpriteComponent));
+			if (num != -1)
+			{
+				this.AvatarSpriteComponentList[num].gameObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(this.AvatarSpriteComponentList[num].gameObject, this.CheckedMark, num, false);
+				num = this.SelectedUserAvatarList.FindIndex((UserAvatar obj) => obj.Id == cardSpriteComponent.AvatarData.Id);
+				cardSpriteComponent.IsSelected = false;
+				cardSpriteComponent.AvatarData.IsSelected = false;
+				if (this.SelectedUserAvatarList.Count > num && num != -1)
+				{
+					this.SelectedUserAvatarList.RemoveAt(num);
+				}
+				// The remaining selections are renumbered by their new positions. Example: with A,
+				// B and C selected as 0, 1 and 2, removing B gives C the number 1.
+				for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
+				{
+					for (int j = 0; j < this.AvatarSpriteComponentList.Count; j++)
+					{
+						if (this.AvatarSpriteComponentList[j].AvatarData != null && this.AvatarSpriteComponentList[j].AvatarData.Id == this.SelectedUserAvatarList[i].Id)
+						{
+							this.AvatarSpriteComponentList[j].IsSelected = true;
+							this.AvatarSpriteComponentList[j].AvatarData.IsSelected = true;
+							this.AvatarSpriteComponentList[j].AllowSelect = true;
+							this.AvatarSpriteComponentList[j].gameObject.GetComponent<MC_AvatarIcon>().resetCheckedMark(this.AvatarSpriteComponentList[j].gameObject, this.CheckedMark, i);
+							break;
+						}
+					}
+				}
+			}
+		}
+		// With nothing selected, the sell footer's OK button and its text outline are switched
+		// off.
+		if (this.SelectedUserAvatarList.Count == 0)
+		{
+			this.AvatarSellFooter.transform.Find("OkButton").GetComponent<UnityEngine.UI.Button>().interactable = false;
+			this.AvatarSellFooter.transform.Find("OkButton").Find("Text").GetComponent<UnityEngine.UI.Outline>().enabled = false;
+		}
+	}
+
+	public void CheckGrayOutAvatarToSelectLimit()
+	{
+		// Only screens with IsGrayOutAvatarToSelectLimit set act here. The limit counts as reached
+		// only when the selection equals SelectedAvatarMaxCount, and then every unselected tile is
+		// grayed.
+		if (this.IsGrayOutAvatarToSelectLimit)
+		{
+			if (this.SelectedUserAvatarList != null)
+			{
+				this.IsSelectAvatarLimit = (this.SelectedUserAvatarList.Count == this.SelectedAvatarMaxCount);
+			}
+			if (this.IsSelectAvatarLimit)
+			{
+				if (this.SelectedUserAvatarList != null)
+				{
+					if (this.SelectedUserAvatarList.Count < this.SelectedAvatarMaxCount)
+					{
+						for (int i = 0; i < this.AvatarSpriteComponentList.Count; i++)
+						{
+							if (!this.AvatarSpriteComponentList[i].IsSelected)
+							{
+								this.AvatarSpriteComponentList[i].gameObject.GetComponent<MC_AvatarIcon>().setGrayout(false);
+							}
+						}
+					}
+					else if (this.SelectedUserAvatarList.Count == this.SelectedAvatarMaxCount)
+					{
+						for (int j = 0; j < this.AvatarSpriteComponentList.Count; j++)
+						{
+							bool flag = false;
+							for (int k = 0; k < this.SelectedUserAvatarList.Count; k++)
+							{
+								if (this.AvatarSpriteComponentList[j].AvatarData != null && this.SelectedUserAvatarList[k].Id == this.AvatarSpriteComponentList[j].AvatarData.Id)
+								{
+									flag = true;
+									this.AvatarSpriteComponentList[j].gameObject.GetComponent<MC_AvatarIcon>().setGrayout(false);
+									break;
+								}
+							}
+							if (!flag)
+							{
+								this.AvatarSpriteComponentList[j].gameObject.GetComponent<MC_AvatarIcon>().setGrayout(true);
+							}
+						}
+					}
+				}
+			}
+			else if (this.AvatarSpriteComponentList != null)
+			{
+				// Below the limit, tiles that are not worn are un-grayed and
+				// setupAvatarSpriteComponent runs again. Favorites therefore stay gray where they
+				// are denied.
+				for (int l = 0; l < this.AvatarSpriteComponentList.Count; l++)
+				{
+					if (this.AvatarSpriteComponentList[l].AvatarData != null && this.AvatarSpriteComponentList[l].AvatarData.Status != 2)
+					{
+						this.AvatarSpriteComponentList[l].gameObject.GetComponent<MC_AvatarIcon>().setGrayout(false);
+						this.setupAvatarSpriteComponent(this.AvatarSpriteComponentList[l]);
+					}
+				}
+			}
+		}
+	}
+
+	public void OnAvatarSelectOkButtonClick()
+	{
+		if (this.isAllowClick)
+		{
+			this.isAllowClick = false;
+			// The click sound comes from the Home component found in the parents.
+			Home componentInParent = base.GetComponentInParent<Home>();
+			componentInParent.GetComponent<Home>().playSe_Button(true);
+		}
+	}
+
+	public void OnAvatarSelectClearButtonClick()
+	{
+		if (this.isAllowClick)
+		{
+			this.isAllowClick = false;
+			Home componentInParent = base.GetComponentInParent<Home>();
+			componentInParent.GetComponent<Home>().playSe_Button(true);
+			this.ClearSelectedAvatars();
+			this.SetAvatarSellSelectValue(0);
+		}
+	}
+
+	public void OnAvatarSellSelectClearButtonClick()
+	{
+		if (this.isAllowClick)
+		{
+			this.isAllowClick = false;
+			Home componentInParent = base.GetComponentInParent<Home>();
+			componentInParent.GetComponent<Home>().playSe_Button(true);
+			this.ClearSelectedAvatars();
+			this.footerValIni();
+		}
+	}
+
+	public void OnAvatarSellButtonClick()
+	{
+		if (this.isAllowClick)
+		{
+			this.isAllowClick = false;
+			Home componentInParent = base.GetComponentInParent<Home>();
+			componentInParent.GetComponent<Home>().playSe_Button(true);
+			this.OnRecycleViewButton();
+		}
+	}
+
+	public void OnRecycleViewButton()
+	{
+		if (this.SelectedUserAvatarList.Count == 0)
+		{
+			return;
+		}
+		this.RecycleConfirmDialogClusterObj.SetActive(true);
+		// The dialog position is captured before SetSelectItems fills the thumbnails. The callback
+		// that SetSelectItems calls synchronously at its end puts it back.
+		Vector3 pos = this.RecycleConfirmDialogClusterObj.transform.localPosition;
+		this.isTapStatus = true;
+		List<int> list = new List<int>();
+		for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
+		{
+			list.Add(this.SelectedUserAvatarList[i].Id);
+		}
+		MC_AvatarItem component = base.GetComponent<MC_AvatarItem>();
+		int num = 0;
+		if (num == 0)
+		{
+			// num is still 0 at this check, so the user id always comes from the first U_STATUS
+			// row. U_STATUS must hold at least one row.
+			U_STATUS u_STATUS = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND)[0];
+			num = u_STATUS.USER_ID;
+		}
+		List<L_USER_AVATAR_ITEM> avatarItemsData = component.GetAvatarItemsData(num, list.ToArray(), true);
+		this.SetSelectItems(this.RecycleConfirmDialogClusterObj, avatarItemsData, delegate
+		{
+			this.RecycleConfirmDialogClusterObj.transform.localPosition = pos;
+		});
+		// The result dialog's scrollbar is reset to 1 before a new confirmation, the same value
+		// SetScrollBarValue sets after the results are built.
+		this.RecycleResultDialogClusterObj.transform.Find("RecycleResultDialog").transform.Find("Scroll View").transform.Find("Scrollbar Vertical").GetComponent<UnityEngine.UI.Scrollbar>().value = 1f;
+	}
+
+	public void OnRecycleButton()
+	{
+		if (this.SelectedUserAvatarList.Count == 0)
+		{
+			return;
+		}
+		List<int> list = new List<int>();
+		for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
+		{
+			list.Add(this.SelectedUserAvatarList[i].Id);
+		}
+		// The selected ids go to RecycleAvatarItemAPI. The confirm dialog closes as soon as the
+		// request is sent, and the reply is handled in _onRecycleAvatarItemAPI.
+		this.RankUpAvatarItemApi(list);
+		this.RecycleConfirmDialogClusterObj.SetActive(false);
+	}
+
+	public void InitRecycleConfirmDialogCluster(GameObject obj)
+	{
+		GameObject gameObject = GameObject.Find("GridforCostumeThumbnails");
+		string str = string.Empty;
+		// All twenty thumbnails are reset to the shadow placeholder before the cluster is hidden,
+		// so the next confirmation starts from empty slots.
+		for (int i = 0; i < 20; i++)
+		{
+			int num = i + 1;
+			str = "CostumeThumbnail" + num.ToString("D2");
+			UnityEngine.UI.Image image = gameObject.transform.Find(str).GetComponent<UnityEngine.UI.Image>();
+			if (image != null)
+			{
+				AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
+				image.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_CardShadow_S"));
+			}
+		}
+		obj.SetActive(false);
+	}
+
+	public void OnRecycleCancelButton()
+	{
+		this.InitRecycleConfirmDialogCluster(GameObject.Find("RecycleConfirmDialogCluster"));
+		this.isTapStatus = false;
+	}
+
+	public void RankUpAvatarItemApi(List<int> itemIds)
+	{
+		RecycleAvatarItemAPI api = new RecycleAvatarItemAPI(itemIds, new MC_ApiBase.OnSuccess(this._onRecycleAvatarItemAPI));
+		Singleton<MC_ApiMng>.getInstance.createApi("RecycleAvatarItemAPI", api);
+		Singleton<MC_ApiMng>.getInstance.request("RecycleAvatarItemAPI");
+	}
+
+	/// <summary>
+	/// Requests the user's avatar items again. _onGetUserAvatarItemAPI then clears the result rows
+	/// and the selection and rebuilds the list.
+	/// </summary>
+	public void doReload()
+	{
+		GetUserAvatarItemAPI api = new GetUserAvatarItemAPI(new MC_ApiBase.OnSuccess(this._onGetUserAvatarItemAPI));
+		Singleton<MC_ApiMng>.getInstance.createApi("GetUserAvatarItemAPI", api);
+		Singleton<MC_ApiMng>.getInstance.request("GetUserAvatarItemAPI");
+	}
+
+	public void ResultRecycle()
+	{
+		string text = string.Empty;
+		string text2 = Singleton<MC_CommonText>.getInstance.Get("Costume_Recycle", new string[0]) + Singleton<MC_CommonText>.getInstance.Get("Error", new string[0]);
+		bool flag = false;
+		bool flag2 = false;
+		// Codes 0 and 100 both count as success. Code 100 first shows a one-button window, and the
+		// rewards appear only after onWindowClick. Any other code only clears isTapStatus here.
+		switch (Singleton<MC_GameMaster>.getInstance.nAvatarErrCode)
+		{
+		case 0:
+			flag = true;
+			break;
+		case 100:
+			flag = true;
+			flag2 = true;
+			text = Singleton<MC_CommonText>.getInstance.Get("Message_QuestClear_SystemLimitOver", new string[0]);
+			break;
+		case 608:
+			text = Singleton<MC_CommonText>.getInstance.Get("CostumeErrCodeRecycleIsSetOn", new string[0]);
+			break;
+		case 609:
+			text = Singleton<MC_CommonText>.getInstance.Get("CostumeErrCodeRecycleIsLock", new string[0]);
+			break;
+		default:
+			text = Singleton<MC_CommonText>.getInstance.Get("CostumeErrCodeRecycleNG", new string[0]) + " ErrorCode : " + Singleton<MC_GameMaster>.getInstance.nAvatarErrCode;
+			break;
+		}
+		if (flag)
+		{
+			if (flag2)
+			{
+				Dictionary<string, string> dictionary = new Dictionary<string, string>();
+				dictionary.Add(MC_WindowMng.KEY_TITLE, text2);
+				dictionary.Add(MC_WindowMng.KEY_MESSAGE, text);
+				dictionary.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]));
+				Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, "RecycleResult", dictionary, MC_WindowMng.E_BTN_TYPE.ONE, 0f, new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick));
+			}
+			else
+			{
+				// For code 0 the recycled avatar items come from MC_GameMaster.listU_AvatarItem.
+				// The window path in onWindowClick reads them from local L_USER_AVATAR_ITEM data
+				// instead.
+				base.StartCoroutine(this.Success(Singleton<MC_GameMaster>.getInstance.listU_AvatarItem, Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_MATERIAL>(null, MC_LocalData.E_CONDITION.AND), Singleton<MC_LocalData>.getInstance.loadData<INT_LIST>(null, MC_LocalData.E_CONDITION.AND), Singleton<MC_LocalData>.getInstance.loadData<CNT_LIST>(null, MC_LocalData.E_CONDITION.AND)));
+			}
+		}
+		else
+		{
+			this.isTapStatus = false;
+		}
+	}
+
+	/// <summary>
+	/// Builds one reward row per stone, avatar item, material, yell point and gold amount.
+	/// </summary>
+	private IEnumerator Success(List<L_USER_AVATAR_ITEM> uAvatarItem, List<L_USER_AVATAR_MATERIAL> uAvatarMaterial, List<INT_LIST> intList, List<CNT_LIST> cntList)
+	{
+		this.RecycleResultDialogClusterObj.SetActive(true);
+		// The incentive cluster is the template cloned for every reward row. It is switched on so
+		// the clones start active, and switched off again once the rows are built.
+		this.RecycleInsentiveClusterObj.SetActive(true);
+		GameObject ResultObj = this.RecycleResultDialogClusterObj;
+		GameObject RetObj = GameObject.Find("RecycleResultDialog").gameObject;
+		GameObject Obj = GameObject.Find("GridForStoreTheResult").gameObject;
+		// TotalCnt stays at -1 until the first reward row is added. That row gets number 1, so its
+		// object is named RecycleInsentiveCluster001, and each later row adds one.
+		int TotalCnt = -1;
+		int EndCnt = 0;
+		this.SetResultView(ResultObj, delegate
+		{
+			string AssetPath = string.Empty;
+			string AssetName = string.Empty;
+			string Name = string.Empty;
+			int Cnt = 0;
+			// Reward rows are added in this order: stone (intList[0]), avatar items, materials,
+			// yell points (intList[2]) and gold (intList[1]). These indices match INT_LIST_STONE,
+			// INT_LIST_YELL_POINT and INT_LIST_GOLD.
+			if (intList.Count > 0 && intList[0].KEY > 0)
+			{
+				if (TotalCnt < 0)
+				{
+					TotalCnt = 1;
+				}
+				else
+				{
+					TotalCnt++;
+				}
+				GameObject parent = this.InstantiateResultObject(Obj, TotalCnt);
+				AssetPath = "uiparts";
+				AssetName = "_UI_Item_MikuCoin_L";
+				Name = Singleton<MC_CommonText>.getInstance.Get("Stone", new string[0]);
+				Cnt = intList[0].KEY;
+				this.SetResultViewDetail(parent, AssetPath, AssetName, Name, Cnt, true, string.Empty, delegate
+				{
+					EndCnt++;
+				});
+			}
+			if (uAvatarItem.Count > 0 && uAvatarItem.Count > 0)
+			{
+				foreach (L_USER_AVATAR_ITEM luseravatarItem in uAvatarItem)
+				{
+					if (luseravatarItem.ENABLE == 1)
+					{
+						if (TotalCnt < 0)
+						{
+							TotalCnt = 1;
+						}
+						else
+						{
+							TotalCnt++;
+						}
+						GameObject parent2 = this.InstantiateResultObject(Obj, TotalCnt);
+						AssetPath = luseravatarItem.ICON_ASSET_PATH;
+						if (luseravatarItem.RANK == luseravatarItem.MAX_RANK)
+						{
+							AssetName = luseravatarItem.AVATAR_ITEM_ID.ToString() + "_Max_Icon";
+						}
+						else
+						{
+							AssetName = luseravatarItem.AVATAR_ITEM_ID.ToString() + "_Icon";
+						}
+						Name = luseravatarItem.ITEM_NAME;
+						Cnt = 1;
+						EndCnt++;
+						this.SetResultViewDetail(parent2, AssetPath, AssetName, Name, Cnt, false, "avatar", delegate
+						{
+							EndCnt++;
+						});
+					}
+				}
+			}
+			if (uAvatarMaterial.Count > 0)
+			{
+				List<int> list = new List<int>();
+				foreach (L_USER_AVATAR_MATERIAL luseravatarMaterial in uAvatarMaterial)
+				{
+					if (luseravatarMaterial.ENABLE == 1)
+					{
+						list.Add(luseravatarMaterial.MATERIAL_ID);
+					}
+				}
+				// Materials are listed only when at least one of them is enabled. Each row's
+				// amount comes from the CNT_LIST entry with the same ID, and a row whose amount
+				// stays 0 creates no object.
+				if (list.Count > 0)
+				{
+					foreach (L_USER_AVATAR_MATERIAL luseravatarMaterial2 in uAvatarMaterial)
+					{
+						Cnt = 0;
+						if (TotalCnt < 0)
+						{
+							TotalCnt = 1;
+						}
+						else
+						{
+							TotalCnt++;
+						}
+						foreach (CNT_LIST cnt_LIST in cntList)
+						{
+							// The first CNT_LIST entry with a matching ID supplies the amount.
+							if (cnt_LIST.ID == luseravatarMaterial2.ID)
+							{
+								Cnt = cnt_LIST.CNT;
+								break;
+							}
+						}
+						if (Cnt != 0)
+						{
+							GameObject parent3 = this.InstantiateResultObject(Obj, TotalCnt);
+							AssetPath = luseravatarMaterial2.ASSET_PATH;
+							AssetName = luseravatarMaterial2.ASSET_NAME;
+							Name = luseravatarMaterial2.MATERIAL_NAME;
+							this.SetResultViewDetail(parent3, AssetPath, AssetName, Name, Cnt, false, string.Empty, delegate
+							{
+								EndCnt++;
+							});
+						}
+					}
+				}
+			}
+			// Reading index 2 requires intList to hold at least three rows whenever it holds any
+			// rows.
+			if (intList.Count > 0 && intList[2].KEY > 0)
+			{
+				if (TotalCnt < 0)
+				{
+					TotalCnt = 1;
+				}
+				else
+				{
+					TotalCnt++;
+				}
+				GameObject parent4 = this.InstantiateResultObject(Obj, TotalCnt);
+				AssetPath = "UIParts";
+				AssetName = "_UI_Item_YellP_L";
+				Name = Singleton<MC_CommonText>.getInstance.Get("YellP", new string[0]);
+				Cnt = intList[2].KEY;
+				this.SetResultViewDetail(parent4, AssetPath, AssetName, Name, Cnt, true, string.Empty, delegate
+				{
+					EndCnt++;
+				});
+			}
+			if (intList.Count > 0 && intList[1].KEY > 0)
+			{
+				if (TotalCnt < 0)
+				{
+					TotalCnt = 1;
+				}
+				else
+				{
+					TotalCnt++;
+				}
+				GameObject parent5 = this.InstantiateResultObject(Obj, TotalCnt);
+				AssetPath = "uiparts";
+				AssetName = "_UI_Item_GP_L";
+				Name = Singleton<MC_CommonText>.getInstance.Get("Gold", new string[0]);
+				Cnt = intList[1].KEY;
+				this.SetResultViewDetail(parent5, AssetPath, AssetName, Name, Cnt, true, "GP", delegate
+				{
+					EndCnt++;
+				});
+			}
+		});
+		this.RecycleInsentiveClusterObj.SetActive(false);
+		// The loop yields one frame at a time until EndCnt equals TotalCnt. Only after that is the
+		// confirm dialog hidden and the scroll position reset.
+		if (intList.Count > 0 || cntList.Count > 0)
+		{
+			while (TotalCnt != EndCnt)
+			{
+				yield return 0;
+			}
+			this.RecycleConfirmDialogClusterObj.SetActive(false);
+		}
+		base.StartCoroutine(this.SetScrollBarValue());
+		yield break;
+	}
+
+	private IEnumerator SetScrollBarValue()
+	{
+		// The scrollbar is set after the end of the frame, once the rows added in this frame are
+		// in place.
+		yield return new WaitForEndOfFrame();
+		this.RecycleResultDialogClusterObj.transform.Find("RecycleResultDialog").transform.Find("Scroll View").transform.Find("Scrollbar Vertical").GetComponent<UnityEngine.UI.Scrollbar>().value = 1f;
+		yield break;
+	}
+
+	public void SetResultView(GameObject Obj, Action callback)
+	{
+		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
+		Sprite sprite = null;
+		sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_L_Background"));
+		Obj.transform.Find("RecycleResultDialog").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		Obj.transform.Find("RecycleResultDialog").transform.Find("Label01RecyleDialogTitle").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Costume_RecycleShortName", new string[0]) + Singleton<MC_CommonText>.getInstance.Get("Result", new string[0]);
+		sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_Button_OK"));
+		Obj.transform.Find("RecycleResultDialog").transform.Find("ButtonOK").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		Obj.transform.Find("RecycleResultDialog").transform.Find("ButtonOK").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
+		callback();
+	}
+
+	/// <summary>
+	/// Fills one reward row and calls the callback synchronously at its end. Asset paths are
+	/// lower-cased before the bundle lookup.
+	/// </summary>
+	public void SetResultViewDetail(GameObject GmObj, string AssetPath, string AssetName, string Name, int Cnt, bool isValue, string unit, Action callback)
+	{
+		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(AssetPath.ToLower());
+		Sprite sprite = null;
+		if (unit == "avatar")
+		{
+			GmObj.transform.Find("MaterialImage").gameObject.GetComponent<MC_AvatarIcon>().setup(AssetName, AssetPath.ToLower(), SceneNames.AvatarRecycle);
+		}
+		else
+		{
+			sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", AssetName));
+			GmObj.transform.Find("MaterialImage").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+			GmObj.transform.Find("MaterialImage").GetComponent<UnityEngine.UI.Image>().enabled = true;
+		}
+		GmObj.transform.Find("Label1MaterialName").GetComponent<UnityEngine.UI.Text>().text = Name;
+		// Value rows show a single label with the unit appended, so 500 with unit "GP" shows
+		// "500GP". Other rows show the dots text and the count followed by the Unit_Number text.
+		if (isValue)
+		{
+			GmObj.transform.Find("Label2threeDots").gameObject.SetActive(false);
+			GmObj.transform.Find("Label3Amount").gameObject.SetActive(false);
+			GmObj.transform.Find("Label4Value").gameObject.SetActive(true);
+			GmObj.transform.Find("Label4Value").GetComponent<UnityEngine.UI.Text>().text = Cnt.ToString() + unit;
+		}
+		else
+		{
+			GmObj.transform.Find("Label2threeDots").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("ThreeDots", new string[0]);
+			GmObj.transform.Find("Label3Amount").GetComponent<UnityEngine.UI.Text>().text = Cnt.ToString() + Singleton<MC_CommonText>.getInstance.Get("Unit_Number", new string[0]);
+		}
+		callback();
+	}
+
+	private GameObject InstantiateResultObject(GameObject parent, int ResultCnt)
+	{
+		GameObject gameObject = GameObject.Find("GridForStoreTheResult");
+		GameObject gameObject2 = null;
+		gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.RecycleInsentiveClusterObj);
+		gameObject2.transform.parent = gameObject.transform;
+		gameObject2.transform.localScale = Vector3.one;
+		// "D3" pads the row number to three digits, so row 7 is named RecycleInsentiveCluster007.
+		// The name is recorded so the row can be destroyed after a reload.
+		gameObject2.name = "RecycleInsentiveCluster" + ResultCnt.ToString("D3");
+		this.ResultItemNames.Add(gameObject2.name);
+		return gameObject2;
+	}
+
+	/// <summary>
+	/// Fills the confirm dialog's thumbnails from the selected items in selection order.
+	/// </summary>
+	public void SetSelectItems(GameObject Obj, List<L_USER_AVATAR_ITEM> vItems, Action callback)
+	{
+		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
+		Sprite sprite = null;
+		GameObject gameObject = GameObject.Find("GridforCostumeThumbnails");
+		string str = string.Empty;
+		string text = string.Empty;
+		string str2 = string.Empty;
+		int rank = 0;
+		// There are twenty thumbnail slots, CostumeThumbnail01 to CostumeThumbnail20 ("D2" pads to
+		// two digits), matching RECYCLE_LIMIT_NUM. Slots past vItems.Count show the
+		// _UI_CardShadow_S placeholder, and items past the twentieth are not shown.
+		for (int i = 0; i < 20; i++)
+		{
+			int num = i + 1;
+			str = "CostumeThumbnail" + num.ToString("D2");
+			text = string.Empty;
+			str2 = string.Empty;
+			rank = 0;
+			sprite = null;
+			if (num > vItems.Count)
+			{
+				text = "uiparts";
+				str2 = "_UI_CardShadow_S";
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_CardShadow_S"));
+			}
+			else
+			{
+				rank = vItems[i].RANK;
+				text = vItems[i].ICON_ASSET_PATH;
+				// Max-rank items use their own icon name. Item 1234 at max rank uses
+				// "1234_Max_Icon"; at any other rank it uses "1234_Icon".
+				if (vItems[i].RANK == vItems[i].MAX_RANK)
+				{
+					str2 = vItems[i].AVATAR_ITEM_ID.ToString() + "_Max_Icon";
+				}
+				else
+				{
+					str2 = vItems[i].AVATAR_ITEM_ID.ToString() + "_Icon";
+				}
+			}
+			// When the icon bundle is not loaded, the item id and icon name are handed to the
+			// slot's MC_AvatarIcon instead of loading the sprite directly.
+			if (Singleton<AssetBundleMng>.getInstance.isAssetBundle(text.ToLower()))
+			{
+				assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(text.ToLower());
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", str2));
+				UnityEngine.UI.Image image = gameObject.transform.Find(str).GetComponent<UnityEngine.UI.Image>();
+				if (image != null)
+				{
+					image.sprite = sprite;
+					image.enabled = true;
+				}
+			}
+			else
+			{
+				gameObject.transform.Find(str).gameObject.GetComponent<MC_AvatarIcon>().setup(vItems[i].AVATAR_ITEM_ID.ToString(), str2, SceneNames.AvatarRecycle);
+			}
+		}
+		callback();
+	}
+
+	public void ShowNoAvatarDialog()
+	{
+		if (this.checkNoAvatarDialog())
+		{
+			this.noAvatarDialog.SetActive(true);
+		}
+	}
+
+	public void HideNoAvatarDialog()
+	{
+		if (this.checkNoAvatarDialog())
+		{
+			this.noAvatarDialog.SetActive(false);
+		}
+	}
+
+	public void SaveScrollBarValue()
+	{
+		if (this.uiScrollBar != null)
+		{
+			this.lastScrollValue = this.uiScrollBar.value;
+		}
+	}
+
+	public void RecoveryScrollBarValue()
+	{
+		// Requires uiScrollBar, which checkUiScrollBar finds by the name AvatarListScrollbar.
+		this.uiScrollBar.value = this.lastScrollValue;
+	}
+
+	public void ResetScrollBarValue()
+	{
+		this.uiScrollBar.value = 1f;
+	}
+
+	public void TurnOnStockAvatarNumLabel()
+	{
+		this.StockAvatarNumLabelsObject.SetActive(true);
+	}
+
+	public void TurnOffStockAvatarNumLabel()
+	{
+		this.StockAvatarNumLabelsObject.SetActive(false);
+	}
+
+	public void SetStockAvatarNumLabelText(int val, int max)
+	{
+		if (this.stockAvatarNumLabel != null)
+		{
+			// ActiveUserAvatar is reloaded on every call, so the owned total used below is
+			// current.
+			this.ActiveUserAvatar = this.GetUserAvatarList();
+			// A max of -1, meaning no U_STATUS row, is displayed as "???".
+			string arg = (max != -1) ? max.ToString() : "???";
+			if (this.eAvatarListType == AvatarListType.AvatarBook)
+			{
+				this.stockAvatarNumLabel.text = Singleton<MC_CommonText>.getInstance.Get("Costume_BookColects", new string[0]) + val + "/" + arg;
+			}
+			else if (this.ActiveUserAvatar.Count != val)
+			{
+				this.stockAvatarNumLabel.text = Singleton<MC_CommonText>.getInstance.Get(StockAvatarNumText, new string[]
+				{
+					val.ToString(),
+					max.ToString()
+				}) + "（絞り込み検索中）";
+			}
+			else
+			{
+				this.stockAvatarNumLabel.text = Singleton<MC_CommonText>.getInstance.Get(StockAvatarNumText, new string[]
+				{
+					val.ToString().PadLeft(arg.Length, ' '),
+					arg
+				});
+			}
+		}
+	}
+
+	public void TurnOnAvatarInfoFooter()
+	{
+		if (this.AvatarInfoFooter != null)
+		{
+			this.AvatarInfoFooter.SetActive(true);
+		}
+	}
+
+	public void TurnOffAvatarInfoFooter()
+	{
+		if (this.AvatarInfoFooter != null)
+		{
+			this.AvatarInfoFooter.SetActive(false);
+		}
+	}
+
+	public void TurnOnAvatarSelectFooter()
+	{
+		if (this.AvatarSelectFooter != null)
+		{
+			this.AvatarSelectFooter.SetActive(true);
+		}
+	}
+
+	public void TurnOffAvatarSelectFooter()
+	{
+		if (this.AvatarSelectFooter != null)
+		{
+			this.AvatarSelectFooter.SetActive(false);
+		}
+	}
+
+	public void TurnOnAvatarSellFooter()
+	{
+		if (this.AvatarSellFooter != null)
+		{
+			this.AvatarSellFooter.SetActive(true);
+		}
+	}
+
+	public void TurnOffAvatarSellFooter()
+	{
+		if (this.AvatarSellFooter != null)
+		{
+			this.AvatarSellFooter.SetActive(false);
+		}
+	}
+
+	public void SetAvatarSellSelectValue(int val)
+	{
+		if (cardSellSelectValueLabel != null)
+		{
+			// Example: three selections show "3/20".
+			cardSellSelectValueLabel.text = val + "/" + RECYCLE_LIMIT_NUM;
+		}
+	}
+
+	public void SetAvatarSellPriceValue(int val)
+	{
+		if (cardSellPriceValueLabel != null)
+		{
+			cardSellPriceValueLabel.text = val + Singleton<MC_CommonText>.getInstance.Get("Unit_Gp", new string[0]);
+		}
+	}
+
+	public void SetAvatarSellMedalValue(int val)
+	{
+		if (cardSellMedalValueLabel != null)
+		{
+			cardSellMedalValueLabel.text = val + Singleton<MC_CommonText>.getInstance.Get("Unit_Per", new string[0]);
+		}
+	}
+
+	public int GetAvatarMaxStockCount()
+	{
+		// Returns -1 when U_STATUS has no row.
+		int result = -1;
+		List<U_STATUS> list = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND);
+		if (list != null && list.Count > 0)
+		{
+			result = list[0].COSTUME_MAX;
+		}
+		return result;
+	}
+
+	public void onAvatarTap(GameObject cardSpriteComponent)
+	{
+		Home componentInParent = base.GetComponentInParent<Home>();
+		componentInParent.GetComponent<Home>().playSe_Button(true);
+		this.SelectAvatarTapEvent(cardSpriteComponent.GetComponent<AvatarSprite>());
+		this.SetAvatarSellFooterLabel();
+	}
+
+	private void _onShortTap(GameObject go)
+	{
+		Home componentInParent = base.GetComponentInParent<Home>();
+		string text = string.Empty;
+		int itemId = 0;
+		itemId = go.GetComponent<AvatarBoxItem>().ItemId;
+		if (this.eAvatarListType == AvatarListType.AvatarChange)
+		{
+			base.GetComponent<Avatar>().avatarView(false);
+		}
+		else
+		{
+			// Recycle tiles are bound to onAvatarTap instead, so the short tap never opens a
+			// detail view on that screen.
+			if (this.eAvatarListType == AvatarListType.AvatarRecycle)
+			{
+				return;
+			}
+			if (this.eAvatarListType == AvatarListType.AvatarRankup)
+			{
+				// Rankup reuses an existing AvatarRankupDetail when there is one, and slides the
+				// AvatarRankup list off screen to x 3000.
+				GameObject gameObject = GameObject.Find("AvatarRankupDetail");
+				GameObject gameObject2;
+				if (gameObject == null)
+				{
+					gameObject2 = (UnityEngine.Object.Instantiate(Resources.Load("Graphics/Avatar/Prefab/AvatarRankupDetail")) as GameObject);
+				}
+				else
+				{
+					gameObject2 = gameObject;
+				}
+				gameObject2.transform.SetParent(componentInParent.goLayout.transform);
+				gameObject2.transform.localPosition = new Vector3(3000f, 0f, 0f);
+				gameObject2.transform.localScale = Vector3.one;
+				gameObject2.name = "AvatarRankupDetail";
+				GameObject.Find("AvatarRankup").transform.localPosition = new Vector3(3000f, 0f, 0f);
+				AvatarRankupDetail avatarRankupDetail = gameObject2.GetComponent<AvatarRankupDetail>();
+				if (avatarRankupDetail == null)
+				{
+					avatarRankupDetail = gameObject2.AddComponent<AvatarRankupDetail>();
+				}
+				avatarRankupDetail.ItemId = itemId;
+				avatarRankupDetail.Type = "AvatarRankup";
+				avatarRankupDetail.Init();
+				return;
+			}
+		}
+		switch (this.eAvatarListType)
+		{
+		case AvatarListType.AvatarBook:
+			text = "AvatarBook";
+			break;
+		case AvatarListType.AvatarBox:
+			text = "AvatarBox";
+			break;
+		case AvatarListType.AvatarChange:
+			text = "AvatarChange";
+			break;
+		case AvatarListType.AvatarRankup:
+			text = "AvatarRankup";
+			break;
+		case AvatarListType.AvatarRecycle:
+			text = "AvatarRecycle";
+			break;
+		}
+		GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Graphics/Avatar/Prefab/AvatarDetail") as GameObject);
+		gameObject3.GetComponent<AvatarDetail>().ItemId = itemId;
+		gameObject3.GetComponent<AvatarDetail>().Type = text;
+		gameObject3.transform.SetParent(componentInParent.goLayout.transform);
+		gameObject3.transform.localScale = Vector3.one;
+		gameObject3.name = "AvatarDetail";
+		// The new flag is cleared through the MC_AvatarItem on the GameObject named after the list
+		// type. The book clears it in the book data.
+		MC_AvatarItem component = GameObject.Find(text).GetComponent<MC_AvatarItem>();
+		if (this.eAvatarListType == AvatarListType.AvatarBook)
+		{
+			component.UpdateBookIsNewOff(itemId);
+		}
+		else
+		{
+			component.UpdateIsNewOff(itemId);
+		}
+	}
+
+	private void _onLongTap(GameObject go)
+	{
+		Home componentInParent = base.GetComponentInParent<Home>();
+		GameObject gameObject = GameObject.Find("AvatarDetail");
+		// A second long press while an AvatarDetail is open is ignored.
+		if (gameObject != null)
+		{
+			return;
+		}
+		// IsTempMoveScene and the saved scroll value let the next setupSort restore the scroll
+		// position and let Init keep the selection.
+		this.IsTempMoveScene = true;
+		this.SaveScrollBarValue();
+		if (this.eAvatarListType == AvatarListType.AvatarChange)
+		{
+			base.GetComponent<Avatar>().avatarView(false);
+		}
+		string text = string.Empty;
+		int itemId = 0;
+		switch (this.eAvatarListType)
+		{
+		case AvatarListType.AvatarBook:
+			text = "AvatarBook";
+			break;
+		case AvatarListType.AvatarBox:
+			text = "AvatarBox";
+			break;
+		case AvatarListType.AvatarChange:
+			text = "AvatarChange";
+			break;
+		case AvatarListType.AvatarRankup:
+			text = "AvatarRankup";
+			break;
+		case AvatarListType.AvatarRecycle:
+			text = "AvatarRecycle";
+			break;
+		}
+		itemId = go.GetComponent<AvatarBoxItem>().ItemId;
+		GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Graphics/Avatar/Prefab/AvatarDetail") as GameObject);
+		gameObject2.GetComponent<AvatarDetail>().ItemId = itemId;
+		gameObject2.GetComponent<AvatarDetail>().Type = text;
+		gameObject2.transform.SetParent(componentInParent.goLayout.transform);
+		gameObject2.transform.localScale = Vector3.one;
+		gameObject2.name = "AvatarDetail";
+		MC_AvatarItem component = GameObject.Find(text).GetComponent<MC_AvatarItem>();
+		if (this.eAvatarListType == AvatarListType.AvatarBook)
+		{
+			component.UpdateBookIsNewOff(itemId);
+		}
+		else
+		{
+			component.UpdateIsNewOff(itemId);
+		}
+	}
+
+	private void _setShortAction(GameObject go)
+	{
+		// Slots are reused on every setup, so old listeners are removed first to keep a single
+		// handler per tap.
+		go.GetComponent<UnityEngine.UI.Button>().onClick.RemoveAllListeners();
+		switch (this.eAvatarListType)
+		{
+		case AvatarListType.AvatarBox:
+			go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate()
+			{
+				this._onShortTap(go);
+			});
+			break;
+		case AvatarListType.AvatarBook:
+			go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate()
+			{
+				this._onShortTap(go);
+			});
+			break;
+		case AvatarListType.AvatarChange:
+			go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate()
+			{
+				go.GetComponent<ChangeItem>().ShortTap(go);
+			});
+			break;
+		case AvatarListType.AvatarRankup:
+			go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate()
+			{
+				this._onShortTap(go);
+			});
+			break;
+		case AvatarListType.AvatarRecycle:
+			go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate()
+			{
+				this.onAvatarTap(go);
+			});
+			break;
+		}
+	}
+
+	private void _setLongPressAction(GameObject go)
+	{
+		// Long press opens the detail view on every list type.
+		go.GetComponent<LongPress>().onLongPress.RemoveAllListeners();
+		go.GetComponent<LongPress>().onLongPress.AddListener(delegate()
+		{
+			this._onLongTap(go);
+		});
+	}
+
+	public void onWindowClick(GameObject go, MC_WindowMng.E_BTN_TYPE eBtnType)
+	{
+		// Only the window named RecycleResult leads here. It is closed before the reward list is
+		// built.
+		if (go.name == "RecycleResult")
+		{
+			Singleton<MC_WindowMng>.getInstance.closeWindow(0);
+			base.StartCoroutine(this.Success(Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND), Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_MATERIAL>(null, MC_LocalData.E_CONDITION.AND), Singleton<MC_LocalData>.getInstance.loadData<INT_LIST>(null, MC_LocalData.E_CONDITION.AND), Singleton<MC_LocalData>.getInstance.loadData<CNT_LIST>(null, MC_LocalData.E_CONDITION.AND)));
+		}
+	}
+
+	private void _onGetUserAvatarItemAPI(bool bConnect)
+	{
+		if (!bConnect)
+		{
+			return;
+		}
+		// Reward rows are looked up by the names recorded in InstantiateResultObject and destroyed
+		// before the dialogs close. The name list is then emptied for the next recycle.
+		foreach (string str in this.ResultItemNames)
+		{
+			UnityEngine.Object.Destroy(this.GridForStoreTheResultObj.transform.Find(str).gameObject);
+		}
+		this.ResultItemNames.Clear();
+		this.RecycleResultDialogClusterObj.SetActive(false);
+		this.RecycleConfirmDialogClusterObj.SetActive(false);
+		this.ClearSelectedAvatars();
+		this.SetAvatarSellSelectValue(0);
+		Home componentInParent = base.GetComponentInParent<Home>();
+		componentInParent.UpdateUserStatus();
+		if (this.ListType == "AvatarBook")
+		{
+			if (this.ActiveUserBook == null)
+			{
+				this.ActiveUserBook = this.GetAvatarBookList();
+				if (this.AvatarTableObj.GetComponent<ItemControllerLimited>() != null)
+				{
+					this.AvatarTableObj.GetComponent<ItemControllerLimited>().max = this.ActiveUserBook.Count;
+					this.AvatarTableObj.GetComponent<ItemControllerLimited>().sSceneName = this.sSceneName;
+				}
+			}
+		}
+		else if (this.ActiveUserAvatar == null)
+		{
+			this.ActiveUserAvatar = this.GetUserAvatarList();
+			if (this.AvatarTableObj.GetComponent<ItemControllerLimited>() != null)
+			{
+				this.AvatarTableObj.GetComponent<ItemControllerLimited>().max = this.ActiveUserAvatar.Count;
+				this.AvatarTableObj.GetComponent<ItemControllerLimited>().sSceneName = this.sSceneName;
+			}
+		}
+		this.stockAvatarMaxNum = this.GetAvatarMaxStockCount();
+		// Init runs before setupSort, so the slots, footers and labels are set up when the list is
+		// rebuilt.
+		this.Init();
+		base.StartCoroutine(this.setupSort());
+	}
+
+	private void _onRecycleAvatarItemAPI(bool bConnect)
+	{
+		// On a failed connection the dialogs are left as they are and no result is shown.
+		if (!bConnect)
+		{
+			return;
+		}
+		// ResultRecycle runs only once the "material" bundle is available. When that bundle is not
+		// loaded yet, it is downloaded first and _onGetAssetBundleMaterial continues from there.
+		if (!Singleton<AssetBundleMng>.getInstance.isAssetBundle("material"))
+		{
+			M_ASSET_BUNDLE_LIST_2 m_ASSET_BUNDLE_LIST_ = Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2["material"];
+			GetAssetBundleAPI api = new GetAssetBundleAPI(m_ASSET_BUNDLE_LIST_, new MC_ApiBase.OnAssetSuccess(this._onGetAssetBundleMaterial));
+			Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_Material", api);
+			Singleton<MC_ApiAssetMng>.getInstance.request("GetAssetBundleAPI_Material");
+		}
+		else
+		{
+			this.ResultRecycle();
+		}
+	}
+
+	private void _onGetAssetBundleMaterial(string sKey, AssetBundle assetBundle)
+	{
+		this.ResultRecycle();
+	}
+
+	/// <summary>
+	/// Which screen the list serves; this decides tap handling, titles and tile styling.
+	/// </summary>
+	public enum AvatarListType
+	{
+		AvatarBook,
+		AvatarBox,
+		AvatarChange,
+		AvatarRankup,
+		AvatarRecycle
+	}
+
+	private struct ResourceName
+	{
+		public const string NewMarkFile = "_UI_StatusIcon_New.png";
+
+		public const string FavoriteMarkFile = "Costume_Recycle_Icon_Lock.png";
+
+		public const string CheckedMarkFile = "Costume_ChangeOfClothes_Select.png";
+
+		public const string StockAvatarNumBackground = "_UI_Number_Background";
+
+		public const string UIDialogSButtonYes = "_UI_Dialog_S_Button_Yes";
+
+		public const string AvatarFooterBackground = "_UI_Dialog_S_Background";
+
+		public const string UIDialogSButtonNo = "_UI_Dialog_S_Button_No";
+
+		public const string AvatarBoxSecret = "Card_Card_Box_Secret";
+	}
+
+	private struct TextName
+	{
+		public const string Sort = "Sort";
+
+		public const string SortButton = "SortButtonText";
+	}
+
+	public enum ClickSoundType
+	{
+		None,
+		OK,
+		Cancel
+	}
+}

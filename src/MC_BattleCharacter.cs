@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+using LitJson;
+
+// キャラ状態.
+public class MC_BattleCharacter {
+}

@@ -1,0 +1,32 @@
+using BrireFen;
+
+/// <summary>
+/// 規約のシーンのコントローラです。
+/// </summary>
+public class RuleSceneController : SceneController
+{
+	private bool isBackButton;
+
+	#region implemented abstract members of SceneController
+
+	public override void InitializeScene ()
+	{
+		isBackButton = false;
+		CommonRootView.Instance.TurnOnNavigationBackButton ();
+	}
+
+	/// <summary>
+	/// 戻るボタン押下したときの処理を記述して下さい
+	/// </summary>
+	public override void OnBackButtonClick ()
+	{
+		if (isBackButton == false) {
+			isBackButton = true;
+			// 前にいたシーンに戻る
+			if (MainSceneController.Instance.ChangeScene ("EtcMenu") == false) {
+				isBackButton = false;
+			}
+		}
+	}
+	#endregion
+}
