@@ -1,6 +1,5 @@
 using UnityEngine;
 using BrireFen.WebApi;
-using BrireFen.Application;
 
 /// <summary>
 /// ScreenType.Announce に対応したクラスです。

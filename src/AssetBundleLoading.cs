@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using BrireFen.Dialog;
 using BrireFen.WebApi;
-using UI.Common;
 using UnityEngine;
 
 public class AssetBundleLoading : ArcMonoBehaviour

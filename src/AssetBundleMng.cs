@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using UnityEngine.Assertions;
 
 public class AssetBundleMng : Singleton<AssetBundleMng>
 {

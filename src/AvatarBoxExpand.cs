@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using MC_DataBaseAPI;
-using MC_MasterDataAPI;
 
 
 /// <summary>

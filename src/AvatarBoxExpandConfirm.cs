@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MC_DataBaseAPI;
-using MC_MasterDataAPI;
 using UnityEngine.UI;
 
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using BrireFen.Dialog;
 using BrireFen.WebApi;
 using BrireFen.Package;
-using BrireFen.Tutorial;
 using UnityEngine;
 /// <summary>
 /// バトル場を管理するクラス。

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using BrireFen.WebApi;
-using ArcUnity.UI;
 using UnityEngine;
 
 /// <summary>

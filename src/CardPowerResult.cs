@@ -1,9 +1,7 @@
-using mcn;
 using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using ProtocolDefines;
 
 public class CardPowerResult : PageBase
 {

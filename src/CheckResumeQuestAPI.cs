@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 
 /// <summary>
 /// Asks whether the given quest can be resumed and records the answer in the game master.

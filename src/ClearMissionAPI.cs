@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 
 /// <summary>
 /// Reports a mission clear and records the mission id and clear flag the server returns.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Net_www;
 using System;
 
 /**

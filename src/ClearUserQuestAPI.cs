@@ -1,4 +1,3 @@
-using MasterConst;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

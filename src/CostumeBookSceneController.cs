@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using BrireFen;
-using BrireFen.Asset;
-using BrireFen.UI;
 using BrireFen.WebApi;
 
 public class CostumeBookSceneController : SceneController

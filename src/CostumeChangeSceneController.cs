@@ -1,11 +1,9 @@
-using Gaming.Helpers;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using BrireFen.Dialog;
 using BrireFen.WebApi;
-using AppControl;
 using BrireFen.Sound;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using BrireFen.WebApi;
-using BrireFen.Model;
 using BrireFen.Dialog;
 
 /// <summary>

@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using BrireFen.WebApi;
 using BrireFen.Dialog;
 using BrireFen.Sound;
-using Resolution;
 using BrireFen;
-using BrireFen.Parameters;
 
 
 public partial class CostumeEnhanceDetailSceneController : SceneController

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using BrireFen;
 using BrireFen.WebApi;
-using TypeExtensions;
-using BrireFen.Parameters;
-using Resolution;
 
 public class CostumeEnhanceSceneController : CostumeItemListController
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BrireFen;
 using BrireFen.Dialog;
 using BrireFen.WebApi;
-using P31RestKit;
 using UnityEngine;
 
 /// <summary>

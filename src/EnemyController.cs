@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using P31RestKit.MiniJSON;
 using BrireFen.WebApi;
 
 public class EnemyController : ArcMonoBehaviour {

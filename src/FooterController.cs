@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BrireFen.Util;
 using BrireFen.WebApi;
 using System.Runtime.CompilerServices;
 using UnityEngine;

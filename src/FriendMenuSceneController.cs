@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BrireFen;
-using BrireFen.NGUI;
 using BrireFen.WebApi;
 using BrireFen.Dialog;
 using UnityEngine;

@@ -1,10 +1,5 @@
 using System.Collections.Generic;
-using MasterConst;
 using UnityEngine;
-using RequestResponse;
-using Message;
-using NI.JSON;
-using NI.Common.Json;
 
 
 /// <summary>

@@ -1,9 +1,4 @@
-using MasterConst;
 using UnityEngine;
-using RequestResponse;
-using Message;
-using NI.JSON;
-using NI.Common.Json;
 
 
 /// <summary>

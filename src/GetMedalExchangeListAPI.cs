@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using dbo;
 public class GetMedalExchangeListAPI : MC_ApiBase
 {
 	//	P_EXCHANGE GetMedalExchangeListAPI

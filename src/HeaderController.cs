@@ -1,7 +1,6 @@
 using BrireFen.WebApi;
 using System;
 using System.Runtime.CompilerServices;
-using BrireFen.Util;
 using BrireFen.Dialog;
 using UnityEngine;
 

@@ -3,12 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using BrireFen.WebApi;
 using BrireFen;
-using BrireFen.Dialog.StageClear;
-using BrireFen.Notice;
 using BrireFen.AssetBundleSystem;
 using BrireFen.Dialog;
-using BrireFen.Loading;
-using BrireFen.Achievement;
 /// <summary>
 /// View for the invite-code entry screen; it fills labels and loads sprites from the UIParts asset
 /// bundle.

@@ -1,4 +1,3 @@
-using CommonDefine;
 using System.Xml.Serialization;
 
 //----------------------------------------------------

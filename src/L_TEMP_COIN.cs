@@ -1,5 +1,4 @@
 using UnityEngine;
-using dbo;
 
 public class L_TEMP_COIN : DB_TableBase {
 	public		L_TEMP_COIN()

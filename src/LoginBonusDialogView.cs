@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using BrireFen.WebApi;
-using BrireFen.Util;
 using BrireFen.AssetBundleSystem;
 
 /// <summary>

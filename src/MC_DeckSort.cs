@@ -1,4 +1,3 @@
-using JsonObject;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;

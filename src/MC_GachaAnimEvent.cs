@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using Wizard;
 using System;
 using System.Collections;
 using System.Collections.Generic;

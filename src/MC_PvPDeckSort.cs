@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PvpProperty;
 
 public class MC_PvPDeckSort : MonoBehaviour {
 

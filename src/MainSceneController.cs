@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BrireFen.Asset;
 using BrireFen.AssetBundleSystem;
-using BrireFen.Debugger.Demo;
 using BrireFen.Dialog;
-using BrireFen.Rest;
 using BrireFen.Sound;
 using BrireFen.WebApi;
 using UnityEngine;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using BrireFen;
-using BRANELOR.Scene;
-using BRANELOR.DataStore;
 
 using BrireFen.WebApi;
 using BrireFen.Dialog;

@@ -4,7 +4,6 @@
 /// </summary>
 using System;
 
-using BRANELOR.Scene;
 
 using BrireFen;
 using BrireFen.WebApi;

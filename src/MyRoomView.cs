@@ -2,11 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using BrireFen.WebApi;
-using BrireFen.GameData;
-using BrireFen.Message;
 
 using WebApi = BrireFen.WebApi;
-using GameData = BrireFen.GameData;
 using BrireFen.AssetBundleSystem;
 
 public class MyRoomView : ArcMonoBehaviour

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using BrireFen;
 using BrireFen.AssetBundleSystem;
-using BrireFen.KeyValueDataStore;
 using BrireFen.Sound;
 using BrireFen.WebApi;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Define;
 using System.Collections.Generic;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
-using RalvoVan;
 
 public class PvPDeckSelect : MonoBehaviour
 {

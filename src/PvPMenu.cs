@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using MC_PvPDef;
+using static MC_PvPDef;
 
 public class PvPMenu : PageBase
 {

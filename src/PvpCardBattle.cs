@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using MC_PvPDef;
+using static MC_PvPDef;
 
 /**
  * PVPカード戦闘シーン

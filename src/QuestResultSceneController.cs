@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using BrireFen.AssetBundleSystem;
 using BrireFen.WebApi;
-using BrireFen.COSTUME;
 using System;
 using System.Linq;
 using BrireFen.Sound;

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using MasterDataTable;
-using LocalDataTable;
-using CommonCBinding;
 
 using StringOperationUtil;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI.Extensions;
 using UnityEngine.UI;
-using Fenlaria.Common.Master;
-using Fenlaria.Common.GameParameter;
 
 public partial class QuestStageSelect : PageBase
 {

@@ -5,8 +5,6 @@ using UnityEngine.SceneManagement;
 using System.Collections.Generic;	// List<>を使用するために必要
 using UnityEngine.Events;	// AddListlenerメソッドを利用するために必要
 using System;
-using Coffee.UIExtensions;
-using DG.Tweening;
 
 /// <summary>
 /// クエスト開始画面

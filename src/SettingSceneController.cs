@@ -1,4 +1,3 @@
-using Ling.Scripts;
 using UnityEngine;
 
 public class SettingSceneController : SceneController {

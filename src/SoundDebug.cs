@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using GameUtil.Singleton;
 using BrireFen.Sound;
 
 /// <summary>

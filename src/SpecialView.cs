@@ -3,13 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using BrireFen.WebApi;
 using BrireFen;
-using BrireFen.Dialog.Card;
-using BrireFen.Dialog.StageClear;
-using BrireFen.Notice;
 using BrireFen.AssetBundleSystem;
 using BrireFen.Dialog;
-using BrireFen.Loading;
-using BrireFen.Achievement;
 public class SpecialView : ArcMonoBehaviour {
 	/// <summary>
 	/// isInvited decides whether the button to the invite page is shown; true hides it without

@@ -1,7 +1,5 @@
 using UnityEngine;
 using BrireFen.WebApi;
-using BrireFen.WebApi.Result;
-using BrireFen.UI.Window.Texture;
 
 /// <summary>
 /// ステージセレクトデバッグクラス

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using BrireFen;
-using BrireFen.Api;
 using BrireFen.Dialog;
-using BrireFen.Network;
 using BrireFen.WebApi;
 
 /// <summary>

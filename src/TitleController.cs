@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using BrireFen;
-using BrireFen.Api;
 using BrireFen.Dialog;
 using BrireFen.WebApi;
 using BrireFen.Sound;

@@ -1,7 +1,6 @@
 using System.Text.RegularExpressions;
 using UnityEngine;
 using BrireFen;
-using BrireFen.Api;
 using BrireFen.Dialog;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using BrireFen.Asset;
 using BrireFen.Dialog;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network;
 using BrireFen.Dialog;
 using BrireFen.AssetBundleSystem;
 using System;

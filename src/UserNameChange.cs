@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using MC_PARAM;
-using MC_PvPDef;
+using static MC_PvPDef;
 
 /// <summary>
 /// ユーザー名変更.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network;
 using LitJson;
 using BrireFen.Dialog;
 using BrireFen.WebApi;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
-using MiniJSON;
 
 /// <summary>
 /// 利用規約ダイアログ.

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
-using MiniJSON;
 
 public class WebViewDialog : MC_WinBase
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using zApp;
 
 /// <summary>
 /// One row of rank-up material data for an avatar item. It carries both the material's fields and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using zApp;
 
 /// <summary>
 /// One row of the battle sound table, pairing a battle type with a sound effect key and name.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using zApp;
 
 /// <summary>
 /// One row of the character sound table, keyed by ID and SOUND_TYPE.

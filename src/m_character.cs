@@ -1,5 +1,4 @@
 using UnityEngine;
-using zApp;
 
 /// <summary>
 /// One row of the character table, holding both a Japanese and an English full name.

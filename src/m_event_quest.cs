@@ -1,5 +1,4 @@
 using UnityEngine;
-using zApp;
 
 /// <summary>
 /// One row of the event quest table, keyed by EVENT_ID, EVENT_QUEST_ID and EVENT_QUEST_SUB_ID.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using JsonFx.Json;
-using P31RestKit;
 
 namespace BrireFen
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using BrireFen.WebApi;
-using P31RestKit;
 
 namespace BrireFen.AssetBundleSystem
 {

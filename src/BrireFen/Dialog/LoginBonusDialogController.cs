@@ -1,4 +1,3 @@
-using BrireFen.Util;
 
 
 namespace BrireFen.Dialog

@@ -1,6 +1,5 @@
 using System;
 using LitJson;
-using P31RestKit;
 
 namespace BrireFen.WebApi {
     /// <summary>

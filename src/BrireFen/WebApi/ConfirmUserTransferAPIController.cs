@@ -1,5 +1,4 @@
 using System;
-using BrireFen.TableAccess;
 
 namespace BrireFen.WebApi
 {

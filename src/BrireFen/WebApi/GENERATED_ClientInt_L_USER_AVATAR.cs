@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BrireFen.MsgPack;
 using LitJson;
 
 namespace BrireFen.WebApi

@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 
 using BrireFen.WebApi;
-using AppLogicalData;
 using LitJson;
 
 namespace BrireFen.WebApi

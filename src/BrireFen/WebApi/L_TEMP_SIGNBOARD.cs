@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using Battle;
-using Common.Enum;
 using BrireFen.WebApi;
 
 namespace BrireFen.WebApi

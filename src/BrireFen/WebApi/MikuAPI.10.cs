@@ -1,5 +1,4 @@
 using LitJson;
-using P31RestKit;
 using System;
 using System.Collections.Generic;
 using System.Collections;

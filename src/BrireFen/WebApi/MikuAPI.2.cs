@@ -4,7 +4,6 @@ using LitJson;
 using System.Collections;
 using UnityEngine;
 using EncryptDecrypt;
-using BrireFen.API;
 using UnityORM;
 
 namespace BrireFen.WebApi

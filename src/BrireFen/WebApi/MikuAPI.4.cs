@@ -1,6 +1,5 @@
 using EncryptDecrypt;
 using LitJson;
-using P31RestKit;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,10 +2,8 @@ namespace BrireFen.WebApi {
     using System;                             
     using System.Collections;                 
     using System.Collections.Generic;         
-    using P31.WebApi.JsonClasses;             
                                               
     using LitJson;                            
-    using P31.RestKit;   
 
     public partial class MikuAPIDummyServer : MikuAPIInterface, IResponseRaiser {
         

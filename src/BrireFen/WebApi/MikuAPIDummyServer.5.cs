@@ -4,7 +4,6 @@
 //
 //
 using LitJson;
-using P31RestKit;
 using System;
 using System.Collections;
 using System.Collections.Generic;

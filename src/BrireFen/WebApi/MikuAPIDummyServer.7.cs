@@ -3,7 +3,6 @@ namespace BrireFen.WebApi
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using Workarounds;
 	using LitJson;
 	using BrireFen.Rpcoder;
 

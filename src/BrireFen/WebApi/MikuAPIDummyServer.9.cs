@@ -3,10 +3,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
 using MikuAPI;
-using RestKit;
 using System.Linq;
 using MikuAPI.JsonData;
-using ExitGames.Client.Photon;
 
 namespace BrireFen.WebApi
 {

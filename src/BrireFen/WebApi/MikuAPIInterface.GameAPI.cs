@@ -1,5 +1,4 @@
 using LitJson;
-using P31RestKit;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

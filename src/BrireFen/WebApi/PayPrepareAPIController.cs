@@ -1,7 +1,4 @@
 using System;
-using ArcCore;
-using ArcUI;
-using ArcEnum;
 
 namespace BrireFen.WebApi
 {

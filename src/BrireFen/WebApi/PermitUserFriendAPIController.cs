@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ArcCore;
-using ArcUI;
-using ArcEnum;
 
 namespace BrireFen.WebApi
 {

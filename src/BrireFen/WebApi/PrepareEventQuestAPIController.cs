@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ArcCore;
-using ArcUI;
-using ArcEnum;
 
 namespace BrireFen.WebApi
 {

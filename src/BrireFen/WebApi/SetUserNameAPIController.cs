@@ -1,8 +1,5 @@
-using DuelUserPalette;
 
-using ProjectPalette.GameStateRoot;
 
-using SimpleJSON;
 
 using System;
 

@@ -1,8 +1,5 @@
-using SimpleJSON;
 
 using System;
-using ProjectPalette.Attributes;
-using ProjectPalette.GameStateRoot;
 
 using UnityEngine;
 namespace BrireFen.WebApi

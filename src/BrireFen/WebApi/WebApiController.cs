@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using UnityEngine;
 
-using Arc;
 using BrireFen.WebApi;
-using BrireFen.Common;
 
 namespace BrireFen.WebApi
 {

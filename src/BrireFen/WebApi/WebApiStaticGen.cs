@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MiniORM;
-using P31RestKit;
 using LitJson;
 
 namespace BrireFen.WebApi

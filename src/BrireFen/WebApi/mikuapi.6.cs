@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BrireFen.WebApi;
-using Evtevio.WebApi;
 using UnityORM;
 
 namespace BrireFen.WebApi {
