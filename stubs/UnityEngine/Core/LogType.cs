@@ -1,0 +1,5 @@
+// Stand-in for Unity's LogType: the kind of a log message.
+namespace UnityEngine
+{
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+}

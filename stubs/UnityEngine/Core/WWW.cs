@@ -1,0 +1,65 @@
+// Stand-in for Unity's WWW: a real HTTP request (or a local file read) on a background task; the Player waits for it at the end of the frame.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        readonly Task task;
+        byte[] data;
+        string err;
+
+        public WWW(string url) : this(url, null) { }
+        public WWW(string url, byte[] postData)
+        {
+            this.url = url;
+            task = Task.Run(() => Fetch(url, postData));
+            Player.downloads.Add(task);
+        }
+        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
+        public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc) => new WWW(url);
+
+        async Task Fetch(string url, byte[] postData)
+        {
+            try
+            {
+                if (!url.StartsWith("http:") && !url.StartsWith("https:"))
+                {
+                    var path = url.StartsWith("file://") ? "/" + Uri.UnescapeDataString(url.Substring(7)).TrimStart('/') : url;
+                    if (File.Exists(path)) data = File.ReadAllBytes(path);
+                    else err = "Couldn't open file " + path;
+                    return;
+                }
+                var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+                if (postData != null)
+                {
+                    req.Content = new ByteArrayContent(postData);
+                    req.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+                }
+                using (var res = await http.SendAsync(req))
+                {
+                    data = await res.Content.ReadAsByteArrayAsync();
+                    if (!res.IsSuccessStatusCode) err = (int)res.StatusCode + " " + res.ReasonPhrase;
+                }
+            }
+            catch (Exception e) { err = e.InnerException?.Message ?? e.Message; }
+        }
+
+        readonly string url;
+        public bool isDone => task.IsCompleted;
+        public override bool keepWaiting => !isDone;
+        public float progress => isDone ? 1 : 0;
+        public string error => isDone ? err : null;
+        public byte[] bytes => isDone ? data ?? new byte[0] : null;
+        public string text => isDone && data != null ? Encoding.UTF8.GetString(data) : "";
+        public AssetBundle assetBundle => isDone && err == null ? AssetBundle.Named(url) : null;
+        public void Dispose() { }
+
+        public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
+    }
+}

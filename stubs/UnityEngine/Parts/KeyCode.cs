@@ -1,0 +1,5 @@
+// Stand-in for Unity's KeyCode (the keys the scripts ask about).
+namespace UnityEngine
+{
+    public enum KeyCode { None = 0, Escape = 27 }
+}
