@@ -241,10 +241,10 @@ using UnityEngine;
             foreach (System.Reflection.PropertyInfo param in typeof(T).GetProperties())
             {
                 // オブジェクトのプロパティ名にRESULTというプロパティがあるか調べる
-                if (param.PropertyType == typeof(RESULT))
+                if (param.PropertyType == typeof(BrireFen.WebApi.RESULT))
                 {
                     // RESULT型プロパティに値がある場合プロパティを抽出する
-                    RESULT res = (RESULT)param.GetValue(message,null);
+                    BrireFen.WebApi.RESULT res = (BrireFen.WebApi.RESULT)param.GetValue(message,null);
 
                     //親アプリのサーババージョンを格納する
                     setServerAppVersion(res.APPVERSION);

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using BrireFen;
 using BrireFen.WebApi;
 
-public class MyRoomComponent : BrireFen.SingletonMonoBehaviour<MyRoomComponent>
+public class MyRoomComponent : SingletonMonoBehaviour<MyRoomComponent>
 {
 	/// <summery>
 	/// マイルーム表示View
@@ -27,7 +27,7 @@ public class MyRoomComponent : BrireFen.SingletonMonoBehaviour<MyRoomComponent>
 		SqlCondition cond = new SqlCondition();
 		//デッキID1を取得
 		cond.Where("DECK_ID", 1);
-		List<U_DECK> deckList = LocalDataController.GetData<U_DECK>(cond);
+		List<BrireFen.WebApi.U_DECK> deckList = LocalDataController.GetData<BrireFen.WebApi.U_DECK>(cond);
 
 		//デッキに所属するカードを更新
 		StartCoroutine(this.mRoomView.SetDeckCard(deckList, () =>{

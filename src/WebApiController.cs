@@ -61,7 +61,7 @@ public class WebApiController : SingletonMonoBehaviour<WebApiController>
     /// <summary>
     /// アカウント情報
     /// </summary>
-    public U_STATUS uSTATUS
+    public BrireFen.WebApi.U_STATUS uSTATUS
     {
         get;
         private set;
@@ -361,7 +361,7 @@ public class WebApiController : SingletonMonoBehaviour<WebApiController>
         uSTATUS = model.GetLocalUserStatus();
         if (uSTATUS == null)
         {
-            uSTATUS = new U_STATUS();
+            uSTATUS = new BrireFen.WebApi.U_STATUS();
             uSTATUS.USERID = 0;
             uSTATUS.UUID = null;
 
@@ -598,7 +598,7 @@ public class WebApiController : SingletonMonoBehaviour<WebApiController>
         return obj;
     }
 
-    public void SetUserStatus(U_STATUS u_STATUS)
+    public void SetUserStatus(BrireFen.WebApi.U_STATUS u_STATUS)
     {
         uSTATUS = u_STATUS;
     }

@@ -47,6 +47,10 @@ namespace BrireFen.Dialog {
             closeDialog(true);
         }
 
+        public virtual void CloseDialog() {
+            closeDialog();
+        }
+
         protected void closeDialog(bool enableEffect) {
             // The dialog leaves the managed lists right away, so it no longer counts as open while
             // the close animation plays.

@@ -23,7 +23,7 @@ namespace BrireFen.Dialog
 
 
 		//報酬リストダイアログ表示
-		public void InitScrollViewDialog (List<L_REWARD> lRewardList)
+		public void InitScrollViewDialog (List<WebApi.L_REWARD> lRewardList)
 		{
 			// Nothing is shown for a null or empty list; the view returns before setting any
 			// labels.

@@ -49,7 +49,7 @@ namespace BrireFen.Dialog
         /// <summary>
         /// ダイアログの表示
         /// </summary>
-        public void InitDialog(GachaTimesType type, List<L_SPECIAL_GACHA>specialGachaList, string message)
+        public void InitDialog(GachaTimesType type, List<WebApi.L_SPECIAL_GACHA>specialGachaList, string message)
         {
             if (ItemGrid == null)
             {

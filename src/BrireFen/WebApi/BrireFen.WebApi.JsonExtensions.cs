@@ -6,6 +6,23 @@ namespace BrireFen.WebApi {
   using LitJson;
 
   public static partial class JsonExtensions {
+    // A key that is present hands back its value (null for a JSON null); a missing key gives false and null.
+    public static bool TryGetValue(this JsonData jsonData, string key, out JsonData value) {
+      value = jsonData.ContainsKey(key) ? jsonData[key] : null;
+      return jsonData.ContainsKey(key);
+    }
+
+    public static JsonData GetValueOrDefault(this JsonData jsonData, string key) {
+      JsonData value;
+      jsonData.TryGetValue(key, out value);
+      return value;
+    }
+
+    // Create<T>(jsonData) and Create<T>(jsonData, null) hand on to the Create overload written for T.
+    public static T Create<T>(this JsonData jsonData, T dummy = default(T)) {
+      return (T) typeof(JsonExtensions).GetMethod("Create", new[] { typeof(JsonData), typeof(T) }).Invoke(null, new object[] { jsonData, dummy });
+    }
+
     public static JsonData ToJsonData(this int item) {
       return (JsonData) item;
     }

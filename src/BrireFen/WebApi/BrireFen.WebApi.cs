@@ -265,11 +265,57 @@ namespace BrireFen.WebApi{
 			return objectVariable;
 		}
 	}
+	public class CheckLoginBonusAPIResponse{
+		public CheckLoginBonusAPIResponse(){
+		}
+		public L_LOGIN_BONUS[] LLOGINBONUS{get;set;}
+		public L_ITEM_INFO[] LITEMINFO{get;set;}
+		public int LOGINMONTH{get;set;}
+		public int LOGINCOUNT{get;set;}
+		public string BACKGROUND{get;set;}
+		public RESULT RESULT{get;set;}
+		public override string ToString() {
+			string[] stringArray = new string[6];
+			stringArray[0] = "\"L_LOGIN_BONUS\":" + JsonExtensions.ToJson(LLOGINBONUS);
+			stringArray[1] = "\"L_ITEM_INFO\":" + JsonExtensions.ToJson(LITEMINFO);
+			stringArray[2] = "\"LOGIN_MONTH\":" + JsonExtensions.ToJson(LOGINMONTH);
+			stringArray[3] = "\"LOGIN_COUNT\":" + JsonExtensions.ToJson(LOGINCOUNT);
+			stringArray[4] = "\"BACKGROUND\":" + JsonExtensions.ToJson(BACKGROUND);
+			stringArray[5] = "\"RESULT\":" + JsonExtensions.ToJson(RESULT);
+			return "{" + string.Join(",", stringArray) + "}";
+		}
+	
+		public static CheckLoginBonusAPIResponse Parse(JsonData jsonData){
+			return JsonExtensions.Create(jsonData, (CheckLoginBonusAPIResponse) null);
+		}
+	}
+	public class CheckRookieBonusAPIResponse{
+		public CheckRookieBonusAPIResponse(){
+		}
+		public L_ROOKIE_BONUS[] LROOKIEBONUS{get;set;}
+		public L_ITEM_INFO[] LITEMINFO{get;set;}
+		public int LOGINCOUNT{get;set;}
+		public string BACKGROUND{get;set;}
+		public RESULT RESULT{get;set;}
+		public override string ToString() {
+			string[] stringArray = new string[5];
+			stringArray[0] = "\"L_ROOKIE_BONUS\":" + JsonExtensions.ToJson(LROOKIEBONUS);
+			stringArray[1] = "\"L_ITEM_INFO\":" + JsonExtensions.ToJson(LITEMINFO);
+			stringArray[2] = "\"LOGIN_COUNT\":" + JsonExtensions.ToJson(LOGINCOUNT);
+			stringArray[3] = "\"BACKGROUND\":" + JsonExtensions.ToJson(BACKGROUND);
+			stringArray[4] = "\"RESULT\":" + JsonExtensions.ToJson(RESULT);
+			return "{" + string.Join(",", stringArray) + "}";
+		}
+	
+		public static CheckRookieBonusAPIResponse Parse(JsonData jsonData){
+			return JsonExtensions.Create(jsonData, (CheckRookieBonusAPIResponse) null);
+		}
+	}
 	/// <summary>
 	/// This controller exposes the login bonus reply as lists that are never null once success has
 	/// run.
 	/// </summary>
-	public class CheckLoginBonusAPIController: BrireFen.WebApi.ApiController<CheckLoginBonusAPIResponse>{
+	public class CheckLoginBonusAPIController: ApiController<CheckLoginBonusAPIResponse>{
 		public CheckLoginBonusAPIController():this(null)
 		{
 		}
@@ -338,7 +384,7 @@ namespace BrireFen.WebApi{
 	/// This controller exposes the rookie bonus reply. Its setup and transaction handling match the
 	/// login bonus controller.
 	/// </summary>
-	public class CheckRookieBonusAPIController: BrireFen.WebApi.ApiController<CheckRookieBonusAPIResponse>{
+	public class CheckRookieBonusAPIController: ApiController<CheckRookieBonusAPIResponse>{
 		public CheckRookieBonusAPIController():this(null)
 		{
 		}
@@ -394,7 +440,7 @@ namespace BrireFen.WebApi{
 		}
 	}
 
-	public class ExecExchangeAPIController: BrireFen.WebApi.ApiController<ExecExchangeAPIResponse>{
+	public class ExecExchangeAPIController: ApiController<ExecExchangeAPIResponse>{
 		public ExecExchangeAPIController(int EXCHANGEID):this(null,EXCHANGEID)
 		{
 		}
@@ -572,7 +618,7 @@ namespace BrireFen.WebApi{
 	/// This controller holds the exchange list and the exchange item list from the reply. Both are
 	/// never null after success.
 	/// </summary>
-	public class GetEventExchangeListAPIController: BrireFen.WebApi.ApiController<GetEventExchangeListAPIResponse>{
+	public class GetEventExchangeListAPIController: ApiController<GetEventExchangeListAPIResponse>{
 		public GetEventExchangeListAPIController():this(null)
 		{
 		}

@@ -45,7 +45,7 @@ namespace BrireFen.WebApi
             }
         }
         public int MAINDECKID { get; set; }
-        public BrireFen.RESULT RESULT { get; set; }
+        public RESULT RESULT { get; set; }
         protected override void success(ChangeDeckAPIResponse message)
         {
             base.success(message);

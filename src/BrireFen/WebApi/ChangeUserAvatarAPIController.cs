@@ -44,7 +44,7 @@ namespace BrireFen.WebApi
         }
         public int USERID { get; set; }
         public List<L_USER_AVATAR> LUSERAVATAR { get; set; }
-        public BrireFen.RESULT RESULT { get; set; }
+        public RESULT RESULT { get; set; }
         protected override void success(ChangeUserAvatarAPIResponse message)
         {
             base.success(message);

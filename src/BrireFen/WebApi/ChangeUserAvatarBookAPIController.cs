@@ -43,7 +43,7 @@ namespace BrireFen.WebApi
         }
         public int USERID { get; set; }
         public List<L_USER_AVATAR_BOOK> LUSERAVATARBOOK { get; set; }
-        public BrireFen.RESULT RESULT { get; set; }
+        public RESULT RESULT { get; set; }
         protected override void success(ChangeUserAvatarBookAPIResponse message)
         {
             base.success(message);

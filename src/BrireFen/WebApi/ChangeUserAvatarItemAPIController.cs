@@ -44,7 +44,7 @@ namespace BrireFen.WebApi
         public int USERID { get; set; }
         public List<L_USER_AVATAR_ITEM> LUSERAVATARITEM { get; set; }
         public List<L_USER_AVATAR_BOOK> LUSERAVATARBOOK { get; set; }
-        public BrireFen.RESULT RESULT { get; set; }
+        public RESULT RESULT { get; set; }
         protected override void success(ChangeUserAvatarItemAPIResponse message)
         {
             base.success(message);

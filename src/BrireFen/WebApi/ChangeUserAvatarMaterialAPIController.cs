@@ -46,7 +46,7 @@ namespace BrireFen.WebApi
         }
         public int USERID { get; set; }
         public List<L_USER_AVATAR_MATERIAL> LUSERAVATARMATERIAL { get; set; }
-        public BrireFen.RESULT RESULT { get; set; }
+        public RESULT RESULT { get; set; }
         protected override void success(ChangeUserAvatarMaterialAPIResponse message)
         {
             base.success(message);

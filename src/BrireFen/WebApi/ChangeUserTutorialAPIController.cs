@@ -43,7 +43,7 @@ namespace BrireFen.WebApi
         }
         public int USERID { get; set; }
         public List<U_TUTORIAL> UTUTORIAL { get; set; }
-        public BrireFen.RESULT RESULT { get; set; }
+        public RESULT RESULT { get; set; }
         protected override void success(ChangeUserTutorialAPIResponse message)
         {
             base.success(message);

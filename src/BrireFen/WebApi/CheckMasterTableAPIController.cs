@@ -45,7 +45,7 @@ namespace BrireFen.WebApi
             }
         }
         public List<M_MASTER_MANAGEMENT> MMASTERMANAGEMENT { get; set; }
-        public BrireFen.RESULT RESULT { get; set; }
+        public RESULT RESULT { get; set; }
         protected override void success(CheckMasterTableAPIResponse message)
         {
             base.success(message);

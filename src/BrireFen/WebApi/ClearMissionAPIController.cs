@@ -44,7 +44,7 @@ namespace BrireFen.WebApi
         public int MISSIONID { get; set; }
         public int ISCLEAR { get; set; }
         public string MOVEURL { get; set; }
-        public BrireFen.RESULT RESULT { get; set; }
+        public RESULT RESULT { get; set; }
         protected override void success(ClearMissionAPIResponse message)
         {
             base.success(message);

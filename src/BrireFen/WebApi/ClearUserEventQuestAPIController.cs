@@ -58,7 +58,7 @@ namespace BrireFen.WebApi
         public List<U_TUTORIAL> UTUTORIAL { get; set; }
         public int ITEMSTATUS { get; set; }
         public int EXTRASTATUS { get; set; }
-        public BrireFen.RESULT RESULT { get; set; }
+        public RESULT RESULT { get; set; }
         protected override void success(ClearUserEventQuestAPIResponse message)
         {
             base.success(message);

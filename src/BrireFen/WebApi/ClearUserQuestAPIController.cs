@@ -29,11 +29,11 @@ namespace BrireFen.WebApi
 				// null or empty gets a new ID built from the current user ID and UUID.
 				if (string.IsNullOrEmpty(transactionid))
 				{
-					this.TRANSACTIONID  =  this.CreateTransactionID( BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID );
+					this.TRANSACTIONID  =  this.CreateTransactionID( SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID );
 				}
 				// The order here is the argument order the API method receives: user ID, UUID,
 				// transaction ID, then the quest fields in constructor order.
-				this.ApiParamaters  =  new object[] {  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  aREAID,  sTAGEID,  qUESTID,  eXP,  gP,  nOTECOUNT,  tREASURECOUNT,  mIKUCOINCOUNT,  fRIENDID,  cARDIDLIST,  aVATARIDLIST,  mATERIALIDLIST,  lTEMPTREASURE,  uTUTORIAL};
+				this.ApiParamaters  =  new object[] {  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  aREAID,  sTAGEID,  qUESTID,  eXP,  gP,  nOTECOUNT,  tREASURECOUNT,  mIKUCOINCOUNT,  fRIENDID,  cARDIDLIST,  aVATARIDLIST,  mATERIALIDLIST,  lTEMPTREASURE,  uTUTORIAL};
 				// The transaction is recorded locally before anything is sent, so a record exists
 				// even if the request never completes.
 				LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() {

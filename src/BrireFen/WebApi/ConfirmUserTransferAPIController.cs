@@ -23,10 +23,10 @@ namespace BrireFen.WebApi
 				this.TRANSACTIONID  =  transactionid;
 				if (string.IsNullOrEmpty(transactionid))
 				{
-					this.TRANSACTIONID  =  this.CreateTransactionID( BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID );
+					this.TRANSACTIONID  =  this.CreateTransactionID( SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID );
 				}
 				// The password goes into the request parameters as plain text, in the given order.
-				this.ApiParamaters  =  new object[] {  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  cUSTOMERID,  pASSWORD};
+				this.ApiParamaters  =  new object[] {  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  cUSTOMERID,  pASSWORD};
 				LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() {
 					TRANSACTIONID = this.TRANSACTIONID, API = "ConfirmUserTransferAPI", DODATE = this.CreateDate()
 				});

@@ -23,10 +23,10 @@ namespace BrireFen.WebApi
 				this.TRANSACTIONID  =  transactionid;
 				if (string.IsNullOrEmpty(transactionid))
 				{
-					this.TRANSACTIONID  =  this.CreateTransactionID( BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID );
+					this.TRANSACTIONID  =  this.CreateTransactionID( SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID );
 				}
 				// The stone count follows user ID, UUID and transaction ID in the request.
-				this.ApiParamaters  =  new object[] {  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  sTONECNT};
+				this.ApiParamaters  =  new object[] {  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  sTONECNT};
 				LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() {
 					TRANSACTIONID = this.TRANSACTIONID, API = "ContinueBattleAPI", DODATE = this.CreateDate()
 				});

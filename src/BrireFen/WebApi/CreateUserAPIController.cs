@@ -25,9 +25,9 @@ namespace BrireFen.WebApi
 				{
 					// On first launch the user ID and UUID in the shared status may not yet be
 					// set; both still go into the transaction ID and the request.
-					this.TRANSACTIONID  =  this.CreateTransactionID( BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID );
+					this.TRANSACTIONID  =  this.CreateTransactionID( SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID );
 				}
-				this.ApiParamaters  =  new object[] {  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  aPPVERSION,  pLATFORMTYPE};
+				this.ApiParamaters  =  new object[] {  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  aPPVERSION,  pLATFORMTYPE};
 				LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() {
 					TRANSACTIONID = this.TRANSACTIONID, API = "CreateUserAPI", DODATE = this.CreateDate()
 				});

@@ -24,11 +24,11 @@ namespace BrireFen.WebApi
 				this.TRANSACTIONID  =  transactionid;
 				if (string.IsNullOrEmpty(transactionid))
 				{
-					this.TRANSACTIONID  =  this.CreateTransactionID( BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID );
+					this.TRANSACTIONID  =  this.CreateTransactionID( SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID );
 				}
 				// The four gacha values follow user ID, UUID and transaction ID, in constructor
 				// order.
-				this.ApiParamaters  =  new object[] {  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.USERID ,  BrireFen.WebApi.SingletonMonoBehaviour<BrireFen.WebApi.WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  gACHAID,  gIVENLIMIT,  oWNEDPOINT,  oWNEDSTONE};
+				this.ApiParamaters  =  new object[] {  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID ,  SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.UUID ,  this.TRANSACTIONID,  gACHAID,  gIVENLIMIT,  oWNEDPOINT,  oWNEDSTONE};
 				LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() {
 					TRANSACTIONID = this.TRANSACTIONID, API = "ExecGachaAPI", DODATE = this.CreateDate()
 				});

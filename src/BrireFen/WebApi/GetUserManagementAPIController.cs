@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using mivario.battle.webapi.response;
 
 namespace BrireFen.WebApi
 {
     /// <summary>
     /// ユーザー管理情報取得APIのコントローラクラスです。
     /// </summary>
-    public class GetUserManagementAPIController : WebApi.ApiController<GetUserManagementAPIResponse>
+    public class GetUserManagementAPIController : ApiController<GetUserManagementAPIResponse>
     {
         /// <summary>
         /// コンストラクタです。
@@ -47,15 +46,15 @@ namespace BrireFen.WebApi
             }
             catch (System.Exception e)
             {
-                EA_Cutin.Log4u.Log("Exception:::::Exception");
-                EA_Cutin.Log4u.Log(e.ToString());
+                Log4u.Log("Exception:::::Exception");
+                Log4u.Log(e.ToString());
             }
         }
 
         /// <summary>
         /// ユーザー管理テーブル
         /// </summary>
-        public List<mivario.battle.webapi.response.M_USER_MANAGEMENT> MUSERMANAGEMENT { get; set; }
+        public List<M_USER_MANAGEMENT> MUSERMANAGEMENT { get; set; }
 
         /// <summary>
         /// RESULT
@@ -72,7 +71,7 @@ namespace BrireFen.WebApi
 
             // A fresh list is always assigned, so callers see an empty list rather than null when
             // the response carries no rows.
-            this.MUSERMANAGEMENT = new List<mivario.battle.webapi.response.M_USER_MANAGEMENT>();
+            this.MUSERMANAGEMENT = new List<M_USER_MANAGEMENT>();
             if (null != message.MUSERMANAGEMENT)
             {
                 this.MUSERMANAGEMENT.AddRange(message.MUSERMANAGEMENT);

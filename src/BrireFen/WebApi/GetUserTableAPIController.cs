@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using mivario.battle.webapi.response;
 
 namespace BrireFen.WebApi
 {
     /// <summary>
     /// ユーザー情報テーブルのコントローラクラスです。
     /// </summary>
-    public class GetUserTableAPIController : WebApi.ApiController<GetUserTableAPIResponse>
+    public class GetUserTableAPIController : ApiController<GetUserTableAPIResponse>
     {
         /// <summary>
         /// コンストラクタです。
@@ -54,67 +53,67 @@ namespace BrireFen.WebApi
         /// <summary>
         /// L_USER_AVATAR
         /// </summary>
-        public List<mivario.battle.webapi.response.L_USER_AVATAR> LUSERAVATAR { get; set; }
+        public List<L_USER_AVATAR> LUSERAVATAR { get; set; }
         /// <summary>
         /// L_USER_AVATAR_BOOK
         /// </summary>
-        public List<mivario.battle.webapi.response.L_USER_AVATAR_BOOK> LUSERAVATARBOOK { get; set; }
+        public List<L_USER_AVATAR_BOOK> LUSERAVATARBOOK { get; set; }
         /// <summary>
         /// L_USER_AVATAR_ITEM
         /// </summary>
-        public List<mivario.battle.webapi.response.L_USER_AVATAR_ITEM> LUSERAVATARITEM { get; set; }
+        public List<L_USER_AVATAR_ITEM> LUSERAVATARITEM { get; set; }
         /// <summary>
         /// L_USER_AVATAR_MATERIAL
         /// </summary>
-        public List<mivario.battle.webapi.response.L_USER_AVATAR_MATERIAL> LUSERAVATARMATERIAL { get; set; }
+        public List<L_USER_AVATAR_MATERIAL> LUSERAVATARMATERIAL { get; set; }
         /// <summary>
         /// L_BOOK
         /// </summary>
-        public List<mivario.battle.webapi.response.L_BOOK> LBOOK { get; set; }
+        public List<L_BOOK> LBOOK { get; set; }
         /// <summary>
         /// CARD
         /// </summary>
-        public List<mivario.battle.webapi.response.L_CARD> LCARD { get; set; }
+        public List<L_CARD> LCARD { get; set; }
         /// <summary>
         /// DECK
         /// </summary>
-        public List<mivario.battle.webapi.response.U_DECK> UDECK { get; set; }
+        public List<U_DECK> UDECK { get; set; }
         /// <summary>
         /// DECKSTATUS
         /// </summary>
-        public List<mivario.battle.webapi.response.U_DECK_STATUS> UDECKSTATUS { get; set; }
+        public List<U_DECK_STATUS> UDECKSTATUS { get; set; }
         /// <summary>
         /// MATERIAL
         /// </summary>
-        public List<mivario.battle.webapi.response.U_MATERIAL> UMATERIAL { get; set; }
+        public List<U_MATERIAL> UMATERIAL { get; set; }
         /// <summary>
         /// QUEST
         /// </summary>
-        public List<mivario.battle.webapi.response.U_QUEST> UQUEST { get; set; }
+        public List<U_QUEST> UQUEST { get; set; }
         /// <summary>
         /// USERQUESTDETAIL
         /// </summary>
-        public List<mivario.battle.webapi.response.U_QUEST_DETAIL> UQUESTDETAIL { get; set; }
+        public List<U_QUEST_DETAIL> UQUESTDETAIL { get; set; }
         /// <summary>
         /// ステータス情報
         /// </summary>
-        public List<mivario.battle.webapi.response.U_STATUS> USTATUS { get; set; }
+        public List<U_STATUS> USTATUS { get; set; }
         /// <summary>
         /// テュートリアル進行情報テーブル
         /// </summary>
-        public List<mivario.battle.webapi.response.U_TUTORIAL> UTUTORIAL { get; set; }
+        public List<U_TUTORIAL> UTUTORIAL { get; set; }
         /// <summary>
         /// フレンドテーブル
         /// </summary>
-        public List<mivario.battle.webapi.response.L_FRIEND> LFRIEND { get; set; }
+        public List<L_FRIEND> LFRIEND { get; set; }
         /// <summary>
         /// ユーザイベント情報テーブル
         /// </summary>
-        public List<mivario.battle.webapi.response.U_EVENT> UEVENT { get; set; }
+        public List<U_EVENT> UEVENT { get; set; }
         /// <summary>
         /// ユーザイベント向けクエストテーブル
         /// </summary>
-        public List<mivario.battle.webapi.response.U_EVENT_DETAIL> UEVENTDETAIL { get; set; }
+        public List<U_EVENT_DETAIL> UEVENTDETAIL { get; set; }
         /// <summary>
         /// テーブル名
         /// </summary>
@@ -133,83 +132,83 @@ namespace BrireFen.WebApi
             // Every list is replaced with a new non-null list, so transferData can rely on each
             // one existing, even when the response left it out.
             base.success(message);
-            LUSERAVATAR = new List<mivario.battle.webapi.response.L_USER_AVATAR>();
+            LUSERAVATAR = new List<L_USER_AVATAR>();
             if (null != message.LUSERAVATAR)
             {
                 LUSERAVATAR.AddRange(message.LUSERAVATAR);
             }
-            LUSERAVATARBOOK = new List<mivario.battle.webapi.response.L_USER_AVATAR_BOOK>();
+            LUSERAVATARBOOK = new List<L_USER_AVATAR_BOOK>();
             if (null != message.LUSERAVATARBOOK)
             {
                 LUSERAVATARBOOK.AddRange(message.LUSERAVATARBOOK);
             }
-            LUSERAVATARITEM = new List<mivario.battle.webapi.response.L_USER_AVATAR_ITEM>();
+            LUSERAVATARITEM = new List<L_USER_AVATAR_ITEM>();
             if (null != message.LUSERAVATARITEM)
             {
                 LUSERAVATARITEM.AddRange(message.LUSERAVATARITEM);
             }
-            LUSERAVATARMATERIAL = new List<mivario.battle.webapi.response.L_USER_AVATAR_MATERIAL>();
+            LUSERAVATARMATERIAL = new List<L_USER_AVATAR_MATERIAL>();
             if (null != message.LUSERAVATARMATERIAL)
             {
                 LUSERAVATARMATERIAL.AddRange(message.LUSERAVATARMATERIAL);
             }
-            LBOOK = new List<mivario.battle.webapi.response.L_BOOK>();
+            LBOOK = new List<L_BOOK>();
             if (null != message.LBOOK)
             {
                 LBOOK.AddRange(message.LBOOK);
             }
-            LCARD = new List<mivario.battle.webapi.response.L_CARD>();
+            LCARD = new List<L_CARD>();
             if (null != message.LCARD)
             {
                 LCARD.AddRange(message.LCARD);
             }
-            this.UDECK = new List<mivario.battle.webapi.response.U_DECK>();
+            this.UDECK = new List<U_DECK>();
             if (null != message.UDECK)
             {
                 this.UDECK.AddRange(message.UDECK);
             }
-            UDECKSTATUS = new List<mivario.battle.webapi.response.U_DECK_STATUS>();
+            UDECKSTATUS = new List<U_DECK_STATUS>();
             if (null != message.UDECKSTATUS)
             {
                 UDECKSTATUS.AddRange(message.UDECKSTATUS);
             }
 
-            UMATERIAL = new List<mivario.battle.webapi.response.U_MATERIAL>();
+            UMATERIAL = new List<U_MATERIAL>();
             if (null != message.UMATERIAL)
             {
                 UMATERIAL.AddRange(message.UMATERIAL);
             }
-            this.UQUEST = new List<mivario.battle.webapi.response.U_QUEST>();
+            this.UQUEST = new List<U_QUEST>();
             if (null != message.UQUEST)
             {
                 this.UQUEST.AddRange(message.UQUEST);
             }
-            UQUESTDETAIL = new List<mivario.battle.webapi.response.U_QUEST_DETAIL>();
+            UQUESTDETAIL = new List<U_QUEST_DETAIL>();
             if (null != message.UQUESTDETAIL)
             {
                 UQUESTDETAIL.AddRange(message.UQUESTDETAIL);
             }
-            this.USTATUS = new List<mivario.battle.webapi.response.U_STATUS>();
+            this.USTATUS = new List<U_STATUS>();
             if (null != message.USTATUS)
             {
                 this.USTATUS.AddRange(message.USTATUS);
             }
-            this.UTUTORIAL = new List<mivario.battle.webapi.response.U_TUTORIAL>();
+            this.UTUTORIAL = new List<U_TUTORIAL>();
             if (null != message.UTUTORIAL)
             {
                 this.UTUTORIAL.AddRange(message.UTUTORIAL);
             }
-            this.LFRIEND = new List<mivario.battle.webapi.response.L_FRIEND>();
+            this.LFRIEND = new List<L_FRIEND>();
             if (null != message.LFRIEND)
             {
                 this.LFRIEND.AddRange(message.LFRIEND);
             }
-            this.UEVENT = new List<mivario.battle.webapi.response.U_EVENT>();
+            this.UEVENT = new List<U_EVENT>();
             if (null != message.UEVENT)
             {
                 this.UEVENT.AddRange(message.UEVENT);
             }
-            this.UEVENTDETAIL = new List<mivario.battle.webapi.response.U_EVENT_DETAIL>();
+            this.UEVENTDETAIL = new List<U_EVENT_DETAIL>();
             if (null != message.UEVENTDETAIL)
             {
                 this.UEVENTDETAIL.AddRange(message.UEVENTDETAIL);

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using mivario.battle.webapi.response;
 
 namespace BrireFen.WebApi
 {
     /// <summary>
     /// テュートリアル進行情報取得APIのコントローラクラスです。
     /// </summary>
-    public class GetUserTutorialAPIController : WebApi.ApiController<GetUserTutorialAPIResponse>
+    public class GetUserTutorialAPIController : ApiController<GetUserTutorialAPIResponse>
     {
         /// <summary>
         /// コンストラクタです。
@@ -47,8 +46,8 @@ namespace BrireFen.WebApi
             }
             catch (System.Exception e)
             {
-                EA_Cutin.Log4u.Log("Exception:::::Exception");
-                EA_Cutin.Log4u.Log(e.ToString());
+                Log4u.Log("Exception:::::Exception");
+                Log4u.Log(e.ToString());
             }
         }
         /// <summary>
@@ -58,7 +57,7 @@ namespace BrireFen.WebApi
         /// <summary>
         /// USERTUTORIAL
         /// </summary>
-        public List<mivario.battle.webapi.response.U_TUTORIAL> UTUTORIAL { get; set; }
+        public List<U_TUTORIAL> UTUTORIAL { get; set; }
         /// <summary>
         /// RESULT
         /// </summary>
@@ -75,7 +74,7 @@ namespace BrireFen.WebApi
             base.success(message);
             USERID = message.USERID;
             // An empty list, never null, is left when the response has no tutorial rows.
-            UTUTORIAL = new List<mivario.battle.webapi.response.U_TUTORIAL>();
+            UTUTORIAL = new List<U_TUTORIAL>();
             if (null != message.UTUTORIAL)
             {
                 UTUTORIAL.AddRange(message.UTUTORIAL);

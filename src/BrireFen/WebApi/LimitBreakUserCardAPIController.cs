@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using mivario.battle.webapi.response;
 
 namespace BrireFen.WebApi
 {
@@ -7,7 +6,7 @@ namespace BrireFen.WebApi
     /// <summary>
     /// カード限界突破APIのコントローラクラスです。
     /// </summary>
-    public class LimitBreakUserCardAPIController : WebApi.ApiController<LimitBreakUserCardAPIResponse>
+    public class LimitBreakUserCardAPIController : ApiController<LimitBreakUserCardAPIResponse>
     {
         /// <summary>
         /// コンストラクタです。
@@ -61,17 +60,17 @@ namespace BrireFen.WebApi
         /// <summary>
         /// 空欄埋めIDリスト
         /// </summary>
-        public List<mivario.battle.webapi.response.ID_LIST> IDLIST { get; set; }
+        public List<ID_LIST> IDLIST { get; set; }
 
         /// <summary>
         /// ユーザー所持デッキのステータス情報
         /// </summary>
-        public List<mivario.battle.webapi.response.U_DECK_STATUS> UDECKSTATUS { get; set; }
+        public List<U_DECK_STATUS> UDECKSTATUS { get; set; }
 
         /// <summary>
         /// ステータス情報
         /// </summary>
-        public mivario.battle.webapi.response.U_STATUS USTATUS { get; set; }
+        public U_STATUS USTATUS { get; set; }
 
         /// <summary>
         /// SUCCESS
@@ -93,13 +92,13 @@ namespace BrireFen.WebApi
 
             this.LCARD = message.LCARD;
 
-            this.IDLIST = new List<mivario.battle.webapi.response.ID_LIST>();
+            this.IDLIST = new List<ID_LIST>();
             if (null != message.IDLIST)
             {
                 this.IDLIST.AddRange(message.IDLIST);
             }
 
-            this.UDECKSTATUS = new List<mivario.battle.webapi.response.U_DECK_STATUS>();
+            this.UDECKSTATUS = new List<U_DECK_STATUS>();
             if (null != message.UDECKSTATUS)
             {
                 this.UDECKSTATUS.AddRange(message.UDECKSTATUS);

@@ -3,7 +3,7 @@ namespace BrireFen.WebApi
     /// <summary>
     /// LOG送信APIのコントローラクラスです。
     /// </summary>
-    public class LogAPIController : WebApi.ApiController<LogAPIResponse>
+    public class LogAPIController : ApiController<LogAPIResponse>
     {
         /// <summary>
         /// コンストラクタです。
@@ -46,8 +46,8 @@ namespace BrireFen.WebApi
             }
             catch (System.Exception e)
             {
-                EA_Cutin.Log4u.Log("Exception:::::Exception");
-                EA_Cutin.Log4u.Log(e.ToString());
+                Log4u.Log("Exception:::::Exception");
+                Log4u.Log(e.ToString());
             }
         }
 

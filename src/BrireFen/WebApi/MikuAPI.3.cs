@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System;
 using LitJson;
 using UnityEngine;
-using Rpcoder;
 
 namespace BrireFen.WebApi
 {
-	public partial class MikuAPI : MikuAPIInterface, Rpcoder.IResponseRaiser
+	public partial class MikuAPI : MikuAPIInterface, IResponseRaiser
 	{
 		/// <summary>
 		/// Sends USER_ID, UUID, TRANSACTIONID and PRODUCT_ID to prepare a purchase. Like the other
@@ -56,7 +55,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -151,7 +150,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -232,7 +231,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -308,7 +307,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -382,7 +381,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -453,7 +452,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -527,7 +526,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -599,7 +598,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -671,7 +670,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -741,7 +740,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);
@@ -814,7 +813,7 @@ namespace BrireFen.WebApi
 					"TIMEOUT",
 					DefaultErrorMessage +
 					(Debug.isDebugBuild
-						? "\n" + BaseUrl + path + " " + Rpcoder.JsonExtensions.ToJson(s) + "\n" + errorText
+						? "\n" + BaseUrl + path + " " + JsonExtensions.ToJson(s) + "\n" + errorText
 						: string.Empty),
 					null
 				);

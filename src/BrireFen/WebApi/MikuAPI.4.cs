@@ -95,8 +95,8 @@ namespace BrireFen.WebApi
 			// Reached only when no transport error was reported; ParseResponse gets the raw text
 			// and decides between the success and error callbacks.
 			this.ParseResponse (
-				name: "GetMasterSkillGrowthAPI",
-				response: response,
+				methodName: "GetMasterSkillGrowthAPI",
+				jsonText: response,
 				parser: (jsonData) => GetMasterSkillGrowthAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error
@@ -156,8 +156,8 @@ namespace BrireFen.WebApi
 			}
 
 			this.ParseResponse (
-				name: "GetMasterSkillTargetAPI",
-				response: response,
+				methodName: "GetMasterSkillTargetAPI",
+				jsonText: response,
 				parser: (jsonData) => GetMasterSkillTargetAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error
@@ -217,8 +217,8 @@ namespace BrireFen.WebApi
 			}
 
 			this.ParseResponse (
-				name: "GetMasterAvatarItemAPI",
-				response: response,
+				methodName: "GetMasterAvatarItemAPI",
+				jsonText: response,
 				parser: (jsonData) => GetMasterAvatarItemAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error
@@ -278,8 +278,8 @@ namespace BrireFen.WebApi
 			}
 
 			this.ParseResponse (
-				name: "GetMasterAvatarItemRankUpMaterialItemAPI",
-				response: response,
+				methodName: "GetMasterAvatarItemRankUpMaterialItemAPI",
+				jsonText: response,
 				parser: (jsonData) => GetMasterAvatarItemRankUpMaterialItemAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error
@@ -353,8 +353,8 @@ namespace BrireFen.WebApi
 			}
 
 			this.ParseResponse (
-				name: "RequireRankUpMaterialListAPI",
-				response: response,
+				methodName: "RequireRankUpMaterialListAPI",
+				jsonText: response,
 				parser: (jsonData) => RequireRankUpMaterialListAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error
@@ -413,8 +413,8 @@ namespace BrireFen.WebApi
 			}
 
 			this.ParseResponse (
-				name: "GetMasterSoundAPI",
-				response: response,
+				methodName: "GetMasterSoundAPI",
+				jsonText: response,
 				parser: (jsonData) => GetMasterSoundAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error
@@ -474,8 +474,8 @@ namespace BrireFen.WebApi
 			}
 
 			this.ParseResponse (
-				name: "GetMasterTutorialNaviListAPI",
-				response: response,
+				methodName: "GetMasterTutorialNaviListAPI",
+				jsonText: response,
 				parser: (jsonData) => GetMasterTutorialNaviListAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error
@@ -535,8 +535,8 @@ namespace BrireFen.WebApi
 			}
 
 			this.ParseResponse (
-				name: "GetMasterAttributeAPI",
-				response: response,
+				methodName: "GetMasterAttributeAPI",
+				jsonText: response,
 				parser: (jsonData) => GetMasterAttributeAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error
@@ -596,8 +596,8 @@ namespace BrireFen.WebApi
 			}
 
 			this.ParseResponse (
-				name: "GetMasterCharacterAPI",
-				response: response,
+				methodName: "GetMasterCharacterAPI",
+				jsonText: response,
 				parser: (jsonData) => GetMasterCharacterAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error
@@ -657,8 +657,8 @@ namespace BrireFen.WebApi
 			}
 
 			this.ParseResponse (
-				name: "GetMasterTargetSetAPI",
-				response: response,
+				methodName: "GetMasterTargetSetAPI",
+				jsonText: response,
 				parser: (jsonData) => GetMasterTargetSetAPIResponse.Parse (jsonData),
 				success: (x) => success (x),
 				error: error

@@ -6,7 +6,6 @@ namespace BrireFen.WebApi
     using System.Collections;
     using System.Collections.Generic;
     using LitJson;
-    using Rpc;
 
     public partial class MikuAPIDummyServer : MikuAPIInterface, IResponseRaiser
     {
@@ -31,7 +30,7 @@ namespace BrireFen.WebApi
         {
             // The casts on the nulls select the seven-argument overload; without them the call
             // would be ambiguous with the params overload.
-            return GetMasterManagementAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterManagementAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         /// <summary>
         /// Full overload that every other GetMasterManagementAPI overload ends in. The handler is
@@ -79,7 +78,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetUserManagementAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetUserManagementAPIResponse> success)
         {
-            return GetUserManagementAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetUserManagementAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetUserManagementAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetUserManagementAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -108,7 +107,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterSkillAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSkillAPIResponse> success)
         {
-            return GetMasterSkillAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterSkillAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterSkillAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSkillAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -135,7 +134,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterSkillDetailAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSkillDetailAPIResponse> success)
         {
-            return GetMasterSkillDetailAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterSkillDetailAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterSkillDetailAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSkillDetailAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -160,7 +159,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterSkillGrowthAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSkillGrowthAPIResponse> success)
         {
-            return GetMasterSkillGrowthAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterSkillGrowthAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterSkillGrowthAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSkillGrowthAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -185,7 +184,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterSkillTargetAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSkillTargetAPIResponse> success)
         {
-            return GetMasterSkillTargetAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterSkillTargetAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterSkillTargetAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSkillTargetAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -210,7 +209,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterAvatarItemAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterAvatarItemAPIResponse> success)
         {
-            return GetMasterAvatarItemAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterAvatarItemAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterAvatarItemAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterAvatarItemAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -236,7 +235,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterAvatarItemRankUpMaterialItemAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterAvatarItemRankUpMaterialItemAPIResponse> success)
         {
-            return GetMasterAvatarItemRankUpMaterialItemAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterAvatarItemRankUpMaterialItemAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterAvatarItemRankUpMaterialItemAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterAvatarItemRankUpMaterialItemAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -267,7 +266,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator RequireRankUpMaterialListAPI(int uSERID,int uITEMID,int mAVATARITEMID,int rANK,string uUID,string tRANSACTIONID,Action<RequireRankUpMaterialListAPIResponse> success)
         {
-            return RequireRankUpMaterialListAPI(uSERID,uITEMID,mAVATARITEMID,rANK,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return RequireRankUpMaterialListAPI(uSERID,uITEMID,mAVATARITEMID,rANK,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator RequireRankUpMaterialListAPI(int uSERID,int uITEMID,int mAVATARITEMID,int rANK,string uUID,string tRANSACTIONID,Action<RequireRankUpMaterialListAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -296,7 +295,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterSoundAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSoundAPIResponse> success)
         {
-            return GetMasterSoundAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterSoundAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterSoundAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterSoundAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -321,7 +320,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterTutorialNaviListAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterTutorialNaviListAPIResponse> success)
         {
-            return GetMasterTutorialNaviListAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterTutorialNaviListAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterTutorialNaviListAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterTutorialNaviListAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -346,7 +345,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterAttributeAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterAttributeAPIResponse> success)
         {
-            return GetMasterAttributeAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterAttributeAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterAttributeAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterAttributeAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -371,7 +370,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterCharacterAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterCharacterAPIResponse> success)
         {
-            return GetMasterCharacterAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterCharacterAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterCharacterAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterCharacterAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -396,7 +395,7 @@ namespace BrireFen.WebApi
         }
         public IEnumerator GetMasterTargetSetAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterTargetSetAPIResponse> success)
         {
-            return GetMasterTargetSetAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterTargetSetAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
         public IEnumerator GetMasterTargetSetAPI(int uSERID,string uUID,string tRANSACTIONID,Action<GetMasterTargetSetAPIResponse> success,RpcoderErrorHandler error,Action throwIfCancelRequested,Action<float> reportProgress)
         {
@@ -425,7 +424,7 @@ namespace BrireFen.WebApi
         {
             // Null error, cancellation and progress are passed on, so failures fall back to
             // ErrorHandler.
-            return GetMasterTargetAPI(uSERID,uUID,tRANSACTIONID,success,(Rpc.RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
+            return GetMasterTargetAPI(uSERID,uUID,tRANSACTIONID,success,(RpcoderErrorHandler)null,(Action)null,(Action<float>)null);
         }
     }
 }

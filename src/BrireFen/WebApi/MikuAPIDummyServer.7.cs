@@ -4,7 +4,6 @@ namespace BrireFen.WebApi
 	using System.Collections.Generic;
 	using System.Linq;
 	using LitJson;
-	using BrireFen.Rpcoder;
 
 	public partial class MikuAPIDummyServer : MikuAPIInterface, IResponseRaiser
 	{

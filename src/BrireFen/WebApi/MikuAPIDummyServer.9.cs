@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using MikuAPI;
 using System.Linq;
-using MikuAPI.JsonData;
 
 namespace BrireFen.WebApi
 {
@@ -48,7 +46,7 @@ namespace BrireFen.WebApi
             public int USERID { get; set; }
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
-            public System.Action<MikuAPI.GetUserAvatarBookAPIResponse> Success { get; set; }
+            public System.Action<GetUserAvatarBookAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             /// <summary>
             /// Builds the same three-key header as the other requests. A test response for this
@@ -73,8 +71,8 @@ namespace BrireFen.WebApi
             /// The list goes in whole as one JSON value. Its element order and contents take part
             /// in the match, so the same avatars in a different order give a different key.
             /// </summary>
-            public List<MikuAPI.JsonData.U_AVATAR> UAVATAR { get; set; }
-            public System.Action<MikuAPI.SetUserAvatarAPIResponse> Success { get; set; }
+            public List<U_AVATAR> UAVATAR { get; set; }
+            public System.Action<SetUserAvatarAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             /// <summary>
             /// U_AVATAR comes after the three header keys. Moving it ahead of them changes the key
@@ -100,8 +98,8 @@ namespace BrireFen.WebApi
             /// As with U_AVATAR, the whole item list is written into the key, so every field the
             /// serializer emits for each element affects matching.
             /// </summary>
-            public List<MikuAPI.JsonData.U_AVATAR_ITEM> UAVATARITEM { get; set; }
-            public System.Action<MikuAPI.SetUserAvatarItemAPIResponse> Success { get; set; }
+            public List<U_AVATAR_ITEM> UAVATARITEM { get; set; }
+            public System.Action<SetUserAvatarItemAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -122,8 +120,8 @@ namespace BrireFen.WebApi
             /// <summary>
             /// The material list is serialized in place, and its order is kept in the key.
             /// </summary>
-            public List<MikuAPI.JsonData.U_AVATAR_MATERIAL> UAVATARMATERIAL { get; set; }
-            public System.Action<MikuAPI.SetUserAvatarMaterialAPIResponse> Success { get; set; }
+            public List<U_AVATAR_MATERIAL> UAVATARMATERIAL { get; set; }
+            public System.Action<SetUserAvatarMaterialAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -145,8 +143,8 @@ namespace BrireFen.WebApi
             /// The book entries are written in list order. A canned response must use the same
             /// order to be found.
             /// </summary>
-            public List<MikuAPI.JsonData.U_AVATAR_BOOK> UAVATARBOOK { get; set; }
-            public System.Action<MikuAPI.SetUserAvatarBookAPIResponse> Success { get; set; }
+            public List<U_AVATAR_BOOK> UAVATARBOOK { get; set; }
+            public System.Action<SetUserAvatarBookAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -169,8 +167,8 @@ namespace BrireFen.WebApi
             public int USERID { get; set; }
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
-            public List<MikuAPI.JsonData.U_AVATAR> UAVATAR { get; set; }
-            public System.Action<MikuAPI.ChangeUserAvatarAPIResponse> Success { get; set; }
+            public List<U_AVATAR> UAVATAR { get; set; }
+            public System.Action<ChangeUserAvatarAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -192,8 +190,8 @@ namespace BrireFen.WebApi
             public int USERID { get; set; }
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
-            public List<MikuAPI.JsonData.U_AVATAR_ITEM> UAVATARITEM { get; set; }
-            public System.Action<MikuAPI.ChangeUserAvatarItemAPIResponse> Success { get; set; }
+            public List<U_AVATAR_ITEM> UAVATARITEM { get; set; }
+            public System.Action<ChangeUserAvatarItemAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -214,8 +212,8 @@ namespace BrireFen.WebApi
             public int USERID { get; set; }
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
-            public List<MikuAPI.JsonData.U_AVATAR_MATERIAL> UAVATARMATERIAL { get; set; }
-            public System.Action<MikuAPI.ChangeUserAvatarMaterialAPIResponse> Success { get; set; }
+            public List<U_AVATAR_MATERIAL> UAVATARMATERIAL { get; set; }
+            public System.Action<ChangeUserAvatarMaterialAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -236,8 +234,8 @@ namespace BrireFen.WebApi
             public int USERID { get; set; }
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
-            public List<MikuAPI.JsonData.U_AVATAR_BOOK> UAVATARBOOK { get; set; }
-            public System.Action<MikuAPI.ChangeUserAvatarBookAPIResponse> Success { get; set; }
+            public List<U_AVATAR_BOOK> UAVATARBOOK { get; set; }
+            public System.Action<ChangeUserAvatarBookAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -259,7 +257,7 @@ namespace BrireFen.WebApi
             public int USERID { get; set; }
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
-            public System.Action<MikuAPI.GetMasterGachaListAPIResponse> Success { get; set; }
+            public System.Action<GetMasterGachaListAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -279,7 +277,7 @@ namespace BrireFen.WebApi
             public int USERID { get; set; }
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
-            public System.Action<MikuAPI.GetLocalGachaRateAPIResponse> Success { get; set; }
+            public System.Action<GetLocalGachaRateAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -301,7 +299,7 @@ namespace BrireFen.WebApi
             /// listed in a different order produces a different key.
             /// </summary>
             public List<int> CARDIDLIST { get; set; }
-            public System.Action<MikuAPI.SellCardAPIResponse> Success { get; set; }
+            public System.Action<SellCardAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -325,7 +323,7 @@ namespace BrireFen.WebApi
             /// </summary>
             public int MIXCARDID { get; set; }
             public List<int> CARDIDLIST { get; set; }
-            public System.Action<MikuAPI.MixUserCardAPIResponse> Success { get; set; }
+            public System.Action<MixUserCardAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -350,7 +348,7 @@ namespace BrireFen.WebApi
             public string TRANSACTIONID { get; set; }
             public int MIXCARDID { get; set; }
             public List<int> CARDIDLIST { get; set; }
-            public System.Action<MikuAPI.LimitBreakUserCardAPIResponse> Success { get; set; }
+            public System.Action<LimitBreakUserCardAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -374,7 +372,7 @@ namespace BrireFen.WebApi
             /// recorded under the same password value.
             /// </summary>
             public string PASSWORD { get; set; }
-            public System.Action<MikuAPI.PublishUserTransferAPIResponse> Success { get; set; }
+            public System.Action<PublishUserTransferAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -397,7 +395,7 @@ namespace BrireFen.WebApi
             /// </summary>
             public string CUSTOMERID { get; set; }
             public string PASSWORD { get; set; }
-            public System.Action<MikuAPI.ConfirmUserTransferAPIResponse> Success { get; set; }
+            public System.Action<ConfirmUserTransferAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -424,7 +422,7 @@ namespace BrireFen.WebApi
             /// </summary>
             public string APPVERSION { get; set; }
             public int PLATFORMTYPE { get; set; }
-            public System.Action<MikuAPI.StartUserTransferAPIResponse> Success { get; set; }
+            public System.Action<StartUserTransferAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             /// <summary>
             /// This is the longest key in the file, with seven entries. Keep this order when
@@ -449,7 +447,7 @@ namespace BrireFen.WebApi
             public int USERID { get; set; }
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
-            public System.Action<MikuAPI.GetEventScheduleAPIResponse> Success { get; set; }
+            public System.Action<GetEventScheduleAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -476,7 +474,7 @@ namespace BrireFen.WebApi
             /// false.
             /// </summary>
             public int ISPLAYING { get; set; }
-            public System.Action<MikuAPI.PrepareQuestAPIResponse> Success { get; set; }
+            public System.Action<PrepareQuestAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -511,7 +509,7 @@ namespace BrireFen.WebApi
             public int DECKID { get; set; }
             public int FRIENDID { get; set; }
             public int ISPLAYING { get; set; }
-            public System.Action<MikuAPI.PrepareEventQuestAPIResponse> Success { get; set; }
+            public System.Action<PrepareEventQuestAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -542,7 +540,7 @@ namespace BrireFen.WebApi
             /// friend chosen do not affect which start response is found.
             /// </summary>
             public int ISPLAYING { get; set; }
-            public System.Action<MikuAPI.StartQuestAPIResponse> Success { get; set; }
+            public System.Action<StartQuestAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -570,7 +568,7 @@ namespace BrireFen.WebApi
             /// This has no deck or friend entries, like StartQuestAPIRequest.
             /// </summary>
             public int ISPLAYING { get; set; }
-            public System.Action<MikuAPI.StartEventQuestAPIResponse> Success { get; set; }
+            public System.Action<StartEventQuestAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -591,7 +589,7 @@ namespace BrireFen.WebApi
             public int USERID { get; set; }
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
-            public System.Action<MikuAPI.GetPresentListAPIResponse> Success { get; set; }
+            public System.Action<GetPresentListAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -612,7 +610,7 @@ namespace BrireFen.WebApi
             /// The present ids are written as a JSON array in list order.
             /// </summary>
             public List<int> PRESENTIDLIST { get; set; }
-            public System.Action<MikuAPI.ReceivePresentAPIResponse> Success { get; set; }
+            public System.Action<ReceivePresentAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -633,9 +631,9 @@ namespace BrireFen.WebApi
             /// <summary>
             /// U_AVATAR is written before U_AVATAR_ITEM. Both whole lists are part of the key.
             /// </summary>
-            public List<MikuAPI.JsonData.U_AVATAR> UAVATAR { get; set; }
-            public List<MikuAPI.JsonData.U_AVATAR_ITEM> UAVATARITEM { get; set; }
-            public System.Action<MikuAPI.ChangeCostumeAPIResponse> Success { get; set; }
+            public List<U_AVATAR> UAVATAR { get; set; }
+            public List<U_AVATAR_ITEM> UAVATARITEM { get; set; }
+            public System.Action<ChangeCostumeAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -658,8 +656,8 @@ namespace BrireFen.WebApi
             /// This uses the same key shape as SetUserAvatarAPIRequest and
             /// ChangeUserAvatarAPIRequest.
             /// </summary>
-            public List<MikuAPI.JsonData.U_AVATAR> UAVATAR { get; set; }
-            public System.Action<MikuAPI.ChangeCharacterAPIResponse> Success { get; set; }
+            public List<U_AVATAR> UAVATAR { get; set; }
+            public System.Action<ChangeCharacterAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
             public override string ToString()
             {
@@ -682,7 +680,7 @@ namespace BrireFen.WebApi
             public string UUID { get; set; }
             public string TRANSACTIONID { get; set; }
             public int CHARACTERID { get; set; }
-            public System.Action<MikuAPI.CreateUserAvatarAPIResponse> Success { get; set; }
+            public System.Action<CreateUserAvatarAPIResponse> Success { get; set; }
             public RpcoderErrorHandler Error { get; set; }
         }
         #endregion

@@ -4,7 +4,7 @@ namespace BrireFen.WebApi
     /// <summary>
     /// アイテムバイング購入完了APIのコントローラクラスです。
     /// </summary>
-    public class PayBuyingAPIController : WebApi.ApiController<PayBuyingAPIResponse>
+    public class PayBuyingAPIController : ApiController<PayBuyingAPIResponse>
     {
         /// <summary>
         /// コンストラクタです。
@@ -55,8 +55,8 @@ namespace BrireFen.WebApi
             }
             catch (System.Exception e)
             {
-                EA_Cutin.Log4u.Log("Exception:::::Exception");
-                EA_Cutin.Log4u.Log(e.ToString());
+                Log4u.Log("Exception:::::Exception");
+                Log4u.Log(e.ToString());
             }
         }
 

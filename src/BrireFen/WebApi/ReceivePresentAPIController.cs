@@ -47,7 +47,7 @@ namespace BrireFen.WebApi
                 ApiParamaters = new object[] { WebApiController.Instance.uSTATUS.USERID, WebApiController.Instance.uSTATUS.UUID, TRANSACTIONID, pRESENTIDLIST };
                 // The transaction is written to the local store when the controller is built,
                 // before any server reply. The API field names the call for this record.
-                LocalDataController.SetData<WebAPILocalDB.APITRANSACTION>(new WebAPILocalDB.APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "ReceivePresentAPI", DODATE = CreateDate() });
+                LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "ReceivePresentAPI", DODATE = CreateDate() });
             }
             catch (System.Exception ex)
             {

@@ -39,7 +39,7 @@ namespace BrireFen.WebApi
                 }
                 // Parameter order is user ID, UUID, transaction ID, then the stone count to spend.
                 ApiParamaters = new object[] { WebApiController.Instance.uSTATUS.USERID, WebApiController.Instance.uSTATUS.UUID, TRANSACTIONID, sTONECNT };
-                LocalDataController.SetData<WebAPILocalDB.APITRANSACTION>(new WebAPILocalDB.APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "RecoveryUserStaminaAPI", DODATE = CreateDate() });
+                LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "RecoveryUserStaminaAPI", DODATE = CreateDate() });
             }
             catch (System.Exception ex)
             {

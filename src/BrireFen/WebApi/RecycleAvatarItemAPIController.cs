@@ -40,7 +40,7 @@ namespace BrireFen.WebApi
                 }
                 // The item ID list goes last, after user ID, UUID and transaction ID.
                 ApiParamaters = new object[] { WebApiController.Instance.uSTATUS.USERID, WebApiController.Instance.uSTATUS.UUID, TRANSACTIONID, iD };
-                LocalDataController.SetData<WebAPILocalDB.APITRANSACTION>(new WebAPILocalDB.APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "RecycleAvatarItemAPI", DODATE = CreateDate() });
+                LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "RecycleAvatarItemAPI", DODATE = CreateDate() });
             }
             catch (System.Exception ex)
             {
@@ -240,7 +240,7 @@ namespace BrireFen.WebApi
                     // WHERE on an empty ID set.
                     if (deletingId.Count > 0)
                     {
-                        WebAPILocalDB.SqlCondition condition = new WebAPILocalDB.SqlCondition();
+                        SqlCondition condition = new SqlCondition();
                         condition.Where("ID", deletingId.ToArray());
                         LocalDataController.DeleteData<L_USER_AVATAR_ITEM>(condition);
                     }

@@ -47,7 +47,7 @@ namespace BrireFen.WebApi
                 ApiParamaters = new object[] { WebApiController.Instance.uSTATUS.USERID, uITEMID, mAVATARITEMID, rANK, WebApiController.Instance.uSTATUS.UUID, TRANSACTIONID };
                 // The transaction is still recorded locally, even though the reply is only kept in
                 // properties.
-                LocalDataController.SetData<WebAPILocalDB.APITRANSACTION>(new WebAPILocalDB.APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "RequireRankUpMaterialListAPI", DODATE = CreateDate() });
+                LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "RequireRankUpMaterialListAPI", DODATE = CreateDate() });
             }
             catch (System.Exception ex)
             {

@@ -40,7 +40,7 @@ namespace BrireFen.WebApi
                 }
                 // The card ID list goes last, after user ID, UUID and transaction ID.
                 ApiParamaters = new object[] { WebApiController.Instance.uSTATUS.USERID, WebApiController.Instance.uSTATUS.UUID, TRANSACTIONID, cARDIDLIST };
-                LocalDataController.SetData<WebAPILocalDB.APITRANSACTION>(new WebAPILocalDB.APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "SellCardAPI", DODATE = CreateDate() });
+                LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "SellCardAPI", DODATE = CreateDate() });
             }
             catch (System.Exception ex)
             {
@@ -120,7 +120,7 @@ namespace BrireFen.WebApi
             
             // Local cards are deleted by the IDs the server returned, not the IDs that were sent.
             // For example, a returned IDLIST of {5, 9} deletes only cards 5 and 9.
-            WebAPILocalDB.SqlCondition condition = new WebAPILocalDB.SqlCondition();
+            SqlCondition condition = new SqlCondition();
             int[] id = new int[IDLIST.Count];
             for (int i = 0; i < IDLIST.Count; ++i)
             {

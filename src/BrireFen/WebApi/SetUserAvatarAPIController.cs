@@ -40,7 +40,7 @@ namespace BrireFen.WebApi
                 }
                 // The avatar list to save goes last, after user ID, UUID and transaction ID.
                 ApiParamaters = new object[] { WebApiController.Instance.uSTATUS.USERID, WebApiController.Instance.uSTATUS.UUID, TRANSACTIONID, uAVATAR };
-                LocalDataController.SetData<WebAPILocalDB.APITRANSACTION>(new WebAPILocalDB.APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "SetUserAvatarAPI", DODATE = CreateDate() });
+                LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "SetUserAvatarAPI", DODATE = CreateDate() });
             }
             catch (System.Exception ex)
             {

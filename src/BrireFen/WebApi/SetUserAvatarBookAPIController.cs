@@ -40,7 +40,7 @@ namespace BrireFen.WebApi
                 }
                 // The book list to save goes last, after user ID, UUID and transaction ID.
                 ApiParamaters = new object[] { WebApiController.Instance.uSTATUS.USERID, WebApiController.Instance.uSTATUS.UUID, TRANSACTIONID, uAVATARBOOK };
-                LocalDataController.SetData<WebAPILocalDB.APITRANSACTION>(new WebAPILocalDB.APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "SetUserAvatarBookAPI", DODATE = CreateDate() });
+                LocalDataController.SetData<APITRANSACTION>(new APITRANSACTION() { TRANSACTIONID = TRANSACTIONID, API = "SetUserAvatarBookAPI", DODATE = CreateDate() });
             }
             catch (System.Exception ex)
             {
