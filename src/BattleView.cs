@@ -1390,7 +1390,7 @@ public class BattleView : ArcMonoBehaviour {
 	private IEnumerator loadAudioFileFromAssetBundle(string audioClipName) {
 		SqlCondition reqData = new SqlCondition();
 		reqData.Where("ASSET_NAME", audioClipName);
-		var soundPath = LocalDataController.GetData<M_SOUND>(reqData);
+		var soundPath = LocalDataController.GetData<BrireFen.WebApi.M_SOUND>(reqData);
 		// The asset path comes from the M_SOUND table; names not in it are never loaded and play
 		// silently.
 		if(soundPath.Count > 0) {

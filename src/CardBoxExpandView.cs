@@ -17,7 +17,7 @@ public class CardBoxExpandView : ArcMonoBehaviour {
     /// On success and at the limit, _u_status[0] has to exist; any code not listed leaves the
     /// message null.
     /// </summary>
-    public void DisplayConfirmDialog(int SuccessOrFailure, List<U_STATUS> _u_status) {
+    public void DisplayConfirmDialog(int SuccessOrFailure, List<BrireFen.WebApi.U_STATUS> _u_status) {
         string mes = null;
         switch (SuccessOrFailure) {
         default:
@@ -46,7 +46,7 @@ public class CardBoxExpandView : ArcMonoBehaviour {
     }
 
     private void ReloadStatus() {
-        List<U_STATUS> _u_status = LocalDataController.GetData<U_STATUS>();
+        List<BrireFen.WebApi.U_STATUS> _u_status = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
         gameObject.SearchChild("DescriptionLabel").GetComponent<UILabel>().text = CommonText.Get("CardBoxExpand_messageBefore", _u_status[0].CARDMAX.ToString());
 
         // Clears the pressed flag so the expand button works again after the dialog closes.

@@ -16,7 +16,7 @@ public class CostumeBoxExpandView : ArcMonoBehaviour {
     //Call from Controller & manage all the response while the expand API faield or succeed
     //received parameter indicates -> the condition of API failure
 
-    public void DisplayConfirmDialog(int SuccessOrFailure, List<U_STATUS> _u_status) {
+    public void DisplayConfirmDialog(int SuccessOrFailure, List<BrireFen.WebApi.U_STATUS> _u_status) {
         string mes = null;
         switch (SuccessOrFailure) {
         default:
@@ -45,7 +45,7 @@ public class CostumeBoxExpandView : ArcMonoBehaviour {
     }
 
     private void ReloadStatus() {
-        List<U_STATUS> _u_status = LocalDataController.GetData<U_STATUS>();
+        List<BrireFen.WebApi.U_STATUS> _u_status = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
         gameObject.SearchChild("DescriptionLabel").GetComponent<UILabel>().text = CommonText.Get("CostumeBoxExpand_messageBefore", _u_status[0].COSTUMEMAX.ToString());
 
         gameObject.GetComponent<CostumeBoxExpandSceneController>().isButtonPressed = false;

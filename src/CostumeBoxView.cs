@@ -77,7 +77,7 @@ public class CostumeBoxView : ArcMonoBehaviour
 	/// Sets up one costume icon. Every badge and the label are hidden first, so an icon reused for
 	/// another item shows no leftover marks.
 	/// </summary>
-	public IEnumerator SetUiSprite(GameObject Obj, L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort)
+	public IEnumerator SetUiSprite(GameObject Obj, BrireFen.WebApi.L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort)
 	{
 		while (this.isLoad)
 		{

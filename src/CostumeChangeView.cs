@@ -19,7 +19,7 @@ public class CostumeChangeView : ArcMonoBehaviour
     private int NowPage;
     private int PrevPage;
 
-    private Dictionary<int, L_USER_AVATAR_ITEM> nowSetItems = new Dictionary<int, L_USER_AVATAR_ITEM>();
+    private Dictionary<int, BrireFen.WebApi.L_USER_AVATAR_ITEM> nowSetItems = new Dictionary<int, BrireFen.WebApi.L_USER_AVATAR_ITEM>();
     private Dictionary<int, GameObject> nowSetItemObjs = new Dictionary<int, GameObject>();
 
     private void Start()
@@ -172,7 +172,7 @@ public class CostumeChangeView : ArcMonoBehaviour
     }
 
     // アイテム表示
-    public IEnumerator SetTabPageList(int characterId, List<L_USER_AVATAR_ITEM> datas, int listPage, int selectId, bool isItem, bool isCostSort, Action callback)
+    public IEnumerator SetTabPageList(int characterId, List<BrireFen.WebApi.L_USER_AVATAR_ITEM> datas, int listPage, int selectId, bool isItem, bool isCostSort, Action callback)
     {
 		// Short delay before the list is filled.
 		yield return new WaitForSeconds(0.25f);
@@ -360,7 +360,7 @@ public class CostumeChangeView : ArcMonoBehaviour
         if(itemId == 0) {
             data = string.Empty;
         } else {
-            L_USER_AVATAR_ITEM target;
+            BrireFen.WebApi.L_USER_AVATAR_ITEM target;
             this.nowSetItems.TryGetValue(itemId, out target);
             if(target == null) {
                 data = string.Empty;

@@ -73,7 +73,7 @@ public class CostumeEnhanceView : ArcMonoBehaviour
 	/// vAvatarItem 格納データ
 	/// sprite画像
 	/// isCostSort 真：コストで降順　偽：レア度で降順
-	public IEnumerator SetUiSprite(GameObject Obj, L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort)
+	public IEnumerator SetUiSprite(GameObject Obj, BrireFen.WebApi.L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort)
 	{
 		while (isLoad)
 		{

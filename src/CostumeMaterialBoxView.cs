@@ -283,7 +283,7 @@ public class CostumeMaterialBoxView : ArcMonoBehaviour
 
 	// 「1つ」の素材ボタンの所持数文字描画
 	// 最初のマテリアル画面の準備のため、素材持数を表示するために一度に読んであげる。
-	public void ShowMaterailsQuantity(L_USER_AVATAR_MATERIAL avatarMaterial, string materialButtonName)
+	public void ShowMaterailsQuantity(BrireFen.WebApi.L_USER_AVATAR_MATERIAL avatarMaterial, string materialButtonName)
 	{
 		// materialButtonNameのボタンの子である「MaterialQuantityLabel」の文字を書き出す
 		this.gameObject.SearchChild(materialButtonName).SearchChild("MaterialQuantityLabel").GetComponent<UILabel>().text = avatarMaterial.MATERIALCNT.ToString();
@@ -300,7 +300,7 @@ public class CostumeMaterialBoxView : ArcMonoBehaviour
 	}
 	
 	// 「素材情報のウインドウ」の表示
-	public IEnumerator ShowMaterialDetailWindow(L_USER_AVATAR_MATERIAL avatarMaterial)
+	public IEnumerator ShowMaterialDetailWindow(BrireFen.WebApi.L_USER_AVATAR_MATERIAL avatarMaterial)
 	{
 		// 一時保存先
 		Sprite tmpSpr = null;

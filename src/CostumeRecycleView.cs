@@ -122,7 +122,7 @@ public class CostumeRecycleView : ArcMonoBehaviour
 	/// so they can't be picked. Equipped takes precedence over New, but Lock can show alongside
 	/// either.
 	/// </summary>
-	public IEnumerator SetUiSprite(GameObject Obj, L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort)
+	public IEnumerator SetUiSprite(GameObject Obj, BrireFen.WebApi.L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort)
 	{
 		bool notSelect = false;
 		while (isLoad)
@@ -251,7 +251,7 @@ public class CostumeRecycleView : ArcMonoBehaviour
 	/// Fills the ten confirm slots in order. Slots past vItems.Count get the shadow, so with 3
 	/// items slots 04 to 10 are empty. Items beyond the tenth are not shown.
 	/// </summary>
-	public IEnumerator SetSelectItems(GameObject Obj, List<L_USER_AVATAR_ITEM> vItems, Action callback)
+	public IEnumerator SetSelectItems(GameObject Obj, List<BrireFen.WebApi.L_USER_AVATAR_ITEM> vItems, Action callback)
 	{
 		Sprite temp2d = null;
 		GameObject obj = Obj.SearchChild("GridforCostumeThumbnails");

@@ -77,7 +77,7 @@ public class FriendListView : ArcMonoBehaviour
 
     public GameObject TableObj { get; set; }
     public GameObject NoFriendDialogObj { get; set; }
-    public System.Collections.Generic.List<L_FRIEND> FriendList { get; set; }
+    public System.Collections.Generic.List<BrireFen.WebApi.L_FRIEND> FriendList { get; set; }
 
     // Use this for initialization
     public void Start()
@@ -632,8 +632,8 @@ public class FriendListView : ArcMonoBehaviour
         FriendModel friend = new FriendModel();
         GameObject rowObj = null;
         QuestModel quest = new QuestModel();
-        List<M_CARD> cardDataList = LocalDataController.GetData<M_CARD>();
-        M_CARD cardData = null;
+        List<BrireFen.WebApi.M_CARD> cardDataList = LocalDataController.GetData<BrireFen.WebApi.M_CARD>();
+        BrireFen.WebApi.M_CARD cardData = null;
         for (int i = 0; i < friendRowObjectList.Count; i++)
         {
             rowObj = friendRowObjectList[i];
@@ -673,7 +673,7 @@ public class FriendListView : ArcMonoBehaviour
                         // Find runs immediately, so capturing the loop variable i is evaluated
                         // with the current index. If no card with LEADERCARDID exists, the card
                         // sprite keeps whatever it already shows.
-                        cardData = cardDataList.Find(delegate(M_CARD data)
+                        cardData = cardDataList.Find(delegate(BrireFen.WebApi.M_CARD data)
                         {
                             return data.CARDID == FriendList[i].LEADERCARDID;
                         });

@@ -22,7 +22,7 @@ public class FriendSearchView : ArcMonoBehaviour
     public GameObject SearchInput { get; set; }
     public GameObject SearchInputLabel { get; set; }
 
-    public List<U_STATUS> uStatus { get; set; }
+    public List<BrireFen.WebApi.U_STATUS> uStatus { get; set; }
 
     void Start()
     {

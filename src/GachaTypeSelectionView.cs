@@ -85,7 +85,7 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
     }
 
 	/// <summary>---data to view setting---</summary>
-    public void ShowGachaBannerAndButtons(M_GACHA_LIST gachaEvents)
+    public void ShowGachaBannerAndButtons(BrireFen.WebApi.M_GACHA_LIST gachaEvents)
     {
         GameObject _gObjTamble = gameObject.SearchChild("Table");
 		// Use the normal gacha button
@@ -139,7 +139,7 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
 
     /// <summary>Deploy a banner image to the object. Rare gacha banner is such Select table banner type.</summary>
     /// <param name="mGachaEvent">ガチャのパスを含む情報</param>
-    IEnumerator BannerSpriteLoad(M_GACHA_LIST mGachaEvent)
+    IEnumerator BannerSpriteLoad(BrireFen.WebApi.M_GACHA_LIST mGachaEvent)
     {
         // Get the name of the gatja type A or the B from the gacha ID and then set the object name
         string gachaEventName = mGachaEvent.GACHAID.ToString();
@@ -188,7 +188,7 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
     }
 
     /// <summary>-gacha detail dialog open view--</summary>
-    public void ShowGachaDetailWindow(DialogType type, M_GACHA_LIST mGachaEvent, U_STATUS userStatus)
+    public void ShowGachaDetailWindow(DialogType type, BrireFen.WebApi.M_GACHA_LIST mGachaEvent, BrireFen.WebApi.U_STATUS userStatus)
     {
         // This copies a component from this same GameObject into the public field and replaces any
         // reference assigned in the inspector.
@@ -300,7 +300,7 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
 
                 var whr = new SqlCondition();
                 whr.Where("GACHA_ID", mGachaEvent.GACHAID);
-                List<L_GACHA_RATE> activeGachaRarityList = LocalDataController.GetData<L_GACHA_RATE>(whr);
+                List<BrireFen.WebApi.L_GACHA_RATE> activeGachaRarityList = LocalDataController.GetData<BrireFen.WebApi.L_GACHA_RATE>(whr);
 
                 // The description label is cleared before being cloned, so the clone starts as a
                 // blank template for each rarity and rate cell.
@@ -526,7 +526,7 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
     /// </summary>
     /// <param name="_lCard">表示するカード</param>
     /// <param name="cardCnt">カードの番号</param>
-    public IEnumerator CreatecardThumbnail(L_CARD _lCard, int cardCnt)
+    public IEnumerator CreatecardThumbnail(BrireFen.WebApi.L_CARD _lCard, int cardCnt)
     {
         GameObject _gachaResultBackGround = gameObject.SearchChild("GachaResultBackGround");
 
@@ -545,7 +545,7 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
         CardThumbnailObj.name = "CardThumbnail" + cardCnt;
     }
 
-    public IEnumerator ShowTheCardThumbnailEgg(L_CARD _lCard, int cardCnt, List<ID_LIST> IDLIST, int whichYouGonnaShow)
+    public IEnumerator ShowTheCardThumbnailEgg(BrireFen.WebApi.L_CARD _lCard, int cardCnt, List<ID_LIST> IDLIST, int whichYouGonnaShow)
     {
         // Waits one frame before anything runs, presumably so objects created in the same frame
         // are findable by name.
@@ -925,7 +925,7 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
         yield return 0;
     }
 
-    IEnumerator atThefirstTimeWeMet(GameObject targetObj, L_CARD _lCard)
+    IEnumerator atThefirstTimeWeMet(GameObject targetObj, BrireFen.WebApi.L_CARD _lCard)
     {
         yield return new WaitForSeconds(0.2f);
         //-----back to thumbnail--------
@@ -1190,7 +1190,7 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
         _cardDetailImageObj.SearchChild("CardDetail_Author_text").GetComponent<UILabel>().text = CommonText.Get("Illustrator");
     }
 
-    public IEnumerator setCardInfoToCardDetailCluster(L_CARD _lCard, GameObject _cardDetailImageObj)
+    public IEnumerator setCardInfoToCardDetailCluster(BrireFen.WebApi.L_CARD _lCard, GameObject _cardDetailImageObj)
     {
         Sprite image = null;
 

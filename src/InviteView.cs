@@ -76,7 +76,7 @@ public class InviteView : ArcMonoBehaviour {
 	/// On success the reward dialog lists lRewardList and its OK button moves to the PresentList
 	/// scene; on failure only message is shown with one OK button.
 	/// </summary>
-	public void ShowPresentDialog(List<L_REWARD> lRewardList ,bool isSuccess, string message)
+	public void ShowPresentDialog(List<BrireFen.WebApi.L_REWARD> lRewardList ,bool isSuccess, string message)
 	{
 		if(isSuccess){
 			RewardDialogController controller = CommonDialogs.CreateRewardDialogLarge(lRewardList);

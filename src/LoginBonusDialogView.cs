@@ -207,7 +207,7 @@ public class LoginBonusDialogView : ArcMonoBehaviour
         string itemString = string.Empty;
         if (LoginModelInstance.CheckLoginBonusAPI.LITEMINFO.Count > 0)
         {
-            foreach (L_ITEM_INFO value in LoginModelInstance.CheckLoginBonusAPI.LITEMINFO)
+            foreach (BrireFen.WebApi.L_ITEM_INFO value in LoginModelInstance.CheckLoginBonusAPI.LITEMINFO)
             {
                 // Each item adds a line, e.g. two items give "\nA x1\nB x2".
                 itemString = itemString + "\n" + string.Format(messageTemplate, value.ITEMNAME, value.ITEMCOUNT);
@@ -232,7 +232,7 @@ public class LoginBonusDialogView : ArcMonoBehaviour
     /// <returns>The sheet.</returns>
     public virtual IEnumerator SetSheet()
     {
-		List<L_LOGIN_BONUS> bonusList = LoginModelInstance.CheckLoginBonusAPI.LLOGINBONUS;
+		List<BrireFen.WebApi.L_LOGIN_BONUS> bonusList = LoginModelInstance.CheckLoginBonusAPI.LLOGINBONUS;
 
 		if (bonusList.Count > 0)
         {

@@ -122,7 +122,7 @@ public class MissionListView : ArcMonoBehaviour
 	/// <param name="receiveItemObj">Receive item object.</param>
 	/// <param name="lMISSION">L mission.</param>
 	/// <param name="lMISSIONREWARD">L mission reward.</param>
-	public IEnumerator InitReceiveItemObject(GameObject receiveItemObj, L_MISSION lMISSION, L_REWARD lMISSIONREWARD)
+	public IEnumerator InitReceiveItemObject(GameObject receiveItemObj, BrireFen.WebApi.L_MISSION lMISSION, BrireFen.WebApi.L_REWARD lMISSIONREWARD)
 	{
 		receiveItemObj.SearchChild("TitleLabel").GetComponent<UILabel>().text	= lMISSION.MISSIONTITLE;
 		receiveItemObj.SearchChild("CountLabel").GetComponent<UILabel>().text	= "× " + lMISSIONREWARD.ITEMCOUNT.ToString();

@@ -460,7 +460,7 @@ public class MyRoomView : ArcMonoBehaviour
 
 				// Matches the deck entry's IDCARDID against the L_CARD ID. A card with no match
 				// leaves its slot on the unknown thumbnail.
-				cardData = userCardList.Find(delegate (L_CARD data) {
+				cardData = userCardList.Find(delegate (BrireFen.WebApi.L_CARD data) {
 
 					return data.ID == uDecks[i].IDCARDID;
 				});
@@ -485,7 +485,7 @@ public class MyRoomView : ArcMonoBehaviour
 	/// <summary>
 	/// A null status leaves every label as it is.
 	/// </summary>
-	public void SetDeckStatus(U_DECK_STATUS uDeckStatus)
+	public void SetDeckStatus(BrireFen.WebApi.U_DECK_STATUS uDeckStatus)
 	{
 		if (uDeckStatus != null)
 		{
@@ -592,7 +592,7 @@ public class MyRoomView : ArcMonoBehaviour
 		}
 	}
 
-	public void RefreshSubMenuCount(U_STATUS uStatus)
+	public void RefreshSubMenuCount(BrireFen.WebApi.U_STATUS uStatus)
 	{
 		// A null status leaves the badges in their current state.
 		if (uStatus == null)
@@ -666,7 +666,7 @@ public class MyRoomView : ArcMonoBehaviour
 		}
 	}
 
-	public IEnumerator InitBannerView(GameObject cloneBannerObj, M_HOME_BANNER mHomeBanner)
+	public IEnumerator InitBannerView(GameObject cloneBannerObj, BrireFen.WebApi.M_HOME_BANNER mHomeBanner)
 	{
 		// Banners with no asset path or name are left unchanged.
 		if (mHomeBanner.ASSETPATH != null && mHomeBanner.ASSETNAME != null)

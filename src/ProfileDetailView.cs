@@ -101,7 +101,7 @@ public class ProfileDetailView : ArcMonoBehaviour {
 	/// <summary>
 	/// ユーザーステータス情報
 	/// </summary>
-	public U_STATUS uStatus { get; set; }
+	public BrireFen.WebApi.U_STATUS uStatus { get; set; }
 
 	/// <summary>
 	/// デッキステータス情報

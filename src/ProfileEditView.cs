@@ -15,7 +15,7 @@ public class ProfileEditView : ArcMonoBehaviour {
     //---------------------------------------
 	public GameObject Comment { get; set; }
 
-	public List<U_STATUS> userInfo { get; set; }
+	public List<BrireFen.WebApi.U_STATUS> userInfo { get; set; }
 
 	//---------------------------------------
     // MonoBehaviour

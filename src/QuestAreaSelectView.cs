@@ -105,7 +105,7 @@ public class QuestAreaSelectView : ArcMonoBehaviour {
     /// 曲情報をセットする
     /// </summary>
     /// <param name="mMusic">M_music.</param>
-    public void SetMusicDetail(M_MUSIC mMusic)
+    public void SetMusicDetail(BrireFen.WebApi.M_MUSIC mMusic)
 	{
 		string url = mMusic.URL;
 		if(url.IndexOf("http://") > -1 || url.IndexOf("https://") > -1)

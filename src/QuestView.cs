@@ -155,7 +155,7 @@ public class QuestView : ArcMonoBehaviour {
     /// アイテムアイコンの追加
     /// </summary>
     /// <param name="getItam">クエスト情報:クエスト結果戦利品</param>
-    public void AddItemIcon(L_TEMP_GET_ITEM getItam) {
+    public void AddItemIcon(BrireFen.WebApi.L_TEMP_GET_ITEM getItam) {
         StartCoroutine(AddItemIcon(getItam.ICONASSETNAME, getItam.ICONASSETPATH));
     }
 

@@ -101,7 +101,7 @@ public class RewardDialogView : ArcMonoBehaviour
 	/**
 	 * ビュー作成
 	 */
-	public IEnumerator InitView (List<L_REWARD> lRewardList)
+	public IEnumerator InitView (List<BrireFen.WebApi.L_REWARD> lRewardList)
 	{
 		// Returns before the title and OK label are set, and the template row is neither cloned
 		// nor destroyed.
@@ -113,7 +113,7 @@ public class RewardDialogView : ArcMonoBehaviour
 		SetOkButtonLabel (CommonText.Get ("OkButtonText"));
 
 		for (int i = 0; i < lRewardList.Count; i++) {
-			L_REWARD lReward = lRewardList [i];
+			BrireFen.WebApi.L_REWARD lReward = lRewardList [i];
 
 			// The clone is parented directly under the table so that UIGrid lays it out.
 			GameObject itemObjClone = Instantiate (itemBaseObj, itemListTableObj);

@@ -28,7 +28,7 @@ public class RookieBonusDialogView : LoginBonusDialogView
     /// <returns>The sheet.</returns>
     public override IEnumerator SetSheet()
     {
-        List<L_ROOKIE_BONUS> bonusList = LoginModelInstance.CheckRookieBonusAPI.LROOKIEBONUS;
+        List<BrireFen.WebApi.L_ROOKIE_BONUS> bonusList = LoginModelInstance.CheckRookieBonusAPI.LROOKIEBONUS;
 
         if (bonusList.Count > 0)
         {
@@ -54,7 +54,7 @@ public class RookieBonusDialogView : LoginBonusDialogView
         string itemString = string.Empty;
         if (LoginModelInstance.CheckRookieBonusAPI.LITEMINFO.Count > 0)
         {
-            foreach (L_ITEM_INFO value in LoginModelInstance.CheckRookieBonusAPI.LITEMINFO)
+            foreach (BrireFen.WebApi.L_ITEM_INFO value in LoginModelInstance.CheckRookieBonusAPI.LITEMINFO)
             {
                 itemString = itemString + "\n" + string.Format(messageTemplate, value.ITEMNAME, value.ITEMCOUNT);
             }

@@ -87,7 +87,7 @@ public class SpecialView : ArcMonoBehaviour {
 	/// On success the OK button of the reward dialog moves to the PresentList scene; otherwise only
 	/// message is shown.
 	/// </summary>
-	public void ShowPresentDialog(List<L_REWARD> lRewardList ,bool isSuccess, string message)
+	public void ShowPresentDialog(List<BrireFen.WebApi.L_REWARD> lRewardList ,bool isSuccess, string message)
 	{
 		if(isSuccess){
 			RewardDialogController controller = CommonDialogs.CreateRewardDialogLarge(lRewardList);

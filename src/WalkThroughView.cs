@@ -39,11 +39,11 @@ public class WalkThroughView : ArcMonoBehaviour
 		SingletonMonoBehaviour<CommonRootView>.Instance.TurnOnNavigationBackButton();
 		SingletonMonoBehaviour<CommonRootView>.Instance.TurnOffOpitonButton();
 		GameObject cloneObj = null;
-		M_INFORMATION mInformation = null;
-		List<M_INFORMATION> mInformationOriginalList = LocalDataController.GetData<M_INFORMATION>();
-		List<M_INFORMATION> mInformationList = new List<M_INFORMATION>();
+		BrireFen.WebApi.M_INFORMATION mInformation = null;
+		List<BrireFen.WebApi.M_INFORMATION> mInformationOriginalList = LocalDataController.GetData<BrireFen.WebApi.M_INFORMATION>();
+		List<BrireFen.WebApi.M_INFORMATION> mInformationList = new List<BrireFen.WebApi.M_INFORMATION>();
 		DateTime nowDate = DateTime.Now;
-		foreach(M_INFORMATION mInformationOriginal in mInformationOriginalList)
+		foreach(BrireFen.WebApi.M_INFORMATION mInformationOriginal in mInformationOriginalList)
 		{
 			DateTime startDate;
 			if(!DateTime.TryParse(mInformationOriginal.STARTDATE,out startDate))
@@ -67,7 +67,7 @@ public class WalkThroughView : ArcMonoBehaviour
 		{
 			// Sorts by ascending ORDERNUM. When ORDERNUM is equal, the higher INFORMATIONID comes
 			// first.
-			mInformationList.Sort(delegate(M_INFORMATION a, M_INFORMATION b)
+			mInformationList.Sort(delegate(BrireFen.WebApi.M_INFORMATION a, BrireFen.WebApi.M_INFORMATION b)
 			{
 				if (a.ORDERNUM < b.ORDERNUM)
 				{
@@ -109,7 +109,7 @@ public class WalkThroughView : ArcMonoBehaviour
 		StartCoroutine(waitResetPosition(true));
 	}
 	
-	private void setInfoBannerParameter(GameObject cloneObj,M_INFORMATION mInformation)
+	private void setInfoBannerParameter(GameObject cloneObj,BrireFen.WebApi.M_INFORMATION mInformation)
 	{
 		InfoBannerParameterComponent infoBannerParameterComponent = cloneObj.GetComponent<InfoBannerParameterComponent>();
 		if(infoBannerParameterComponent == null)
@@ -146,7 +146,7 @@ public class WalkThroughView : ArcMonoBehaviour
 		}
 	}
 	
-	public IEnumerator InitInfoBannerView(GameObject cloneBannerObj,M_INFORMATION mInformation) 
+	public IEnumerator InitInfoBannerView(GameObject cloneBannerObj,BrireFen.WebApi.M_INFORMATION mInformation) 
 	{
 		UI2DSprite cloneBannerSprite = cloneBannerObj.GetComponent<UI2DSprite>();
 		if(cloneBannerSprite == null)
