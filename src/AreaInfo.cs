@@ -13,7 +13,7 @@ public class AreaInfo
     public bool IsClear;
     public int NoteCount;
     public CharacterType[] AreaCharacterTypes;
-    public M_MUSIC MasterMusicData;
+    public BrireFen.WebApi.M_MUSIC MasterMusicData;
     public string AreaMusicPath;
     public string AreaMusicFileName;
     public int DayOfWeek;

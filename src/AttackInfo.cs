@@ -14,7 +14,7 @@ public class AttackInfo
         {
         }
 
-        public EffectSet(List<M_EFFECT> mEffect)
+        public EffectSet(List<BrireFen.WebApi.M_EFFECT> mEffect)
         {
             //まずは、全てのデータをセットする
             setEffects(mEffect);
@@ -69,10 +69,10 @@ public class AttackInfo
         /// the explosion. Any entries past the third are ignored, and with fewer than three the
         /// later slots stay null.
         /// </summary>
-        private void setEffects(List<M_EFFECT> mEffect)
+        private void setEffects(List<BrireFen.WebApi.M_EFFECT> mEffect)
         {
             int i = 0;
-            foreach (M_EFFECT effect in mEffect)
+            foreach (BrireFen.WebApi.M_EFFECT effect in mEffect)
             {
                 i++;
                 switch (i)
@@ -122,7 +122,7 @@ public class AttackInfo
     /// An empty effects list still adds an EffectSet with all fields null, so each call adds
     /// exactly one entry.
     /// </summary>
-    public void AddData(CastModel castModel ,List<M_EFFECT> effects)
+    public void AddData(CastModel castModel ,List<BrireFen.WebApi.M_EFFECT> effects)
     {
         // 攻撃時EffectSetをDictionaryに保持
         CastComponent component = castModel.ReturnComponent();
@@ -164,7 +164,7 @@ public class AttackInfo
     /// <summary>
     /// Returns an EffectSet with null fields for an empty list. A null list throws on Count.
     /// </summary>
-    private EffectSet getEffect(List<M_EFFECT> effects)
+    private EffectSet getEffect(List<BrireFen.WebApi.M_EFFECT> effects)
     {
         if (0 < effects.Count)
         {

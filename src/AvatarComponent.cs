@@ -44,7 +44,7 @@ public class AvatarComponent : ArcMonoBehaviour
 
 	#region インスペクタ指定
 	// アバターの力・素早さ・スタミナ等ステータス情報です
-	public L_USER_AVATAR activeAvatar;
+	public BrireFen.WebApi.L_USER_AVATAR activeAvatar;
 
 	// 着替え用API
 	public ChangeCostumeAPIController changeCostumeAPIController;
@@ -919,7 +919,7 @@ public class AvatarComponent : ArcMonoBehaviour
 		callback();
 	}
 	// フレンドアバターを生成する
-	public void CreateFriendAvatar(L_FRIEND lFriend)
+	public void CreateFriendAvatar(BrireFen.WebApi.L_FRIEND lFriend)
 	{
 		isFriendEnd = false;
 
@@ -969,7 +969,7 @@ public class AvatarComponent : ArcMonoBehaviour
 		StartCoroutine(ChangeAvatarFace(memberId, avatarId, () =>
 		{
 
-			L_USER_AVATAR tempAvatar = avatarModel.GetUserAvatar(memberId, 0, avatarId);
+			BrireFen.WebApi.L_USER_AVATAR tempAvatar = avatarModel.GetUserAvatar(memberId, 0, avatarId);
 			System.Collections.Generic.List<int> itemList = new System.Collections.Generic.List<int>();
 			itemList.Add(tempAvatar.HAIRID);
 			itemList.Add(tempAvatar.CLOTHEID);
@@ -1058,7 +1058,7 @@ public class AvatarComponent : ArcMonoBehaviour
 	// アバター表情変更
 	private IEnumerator ChangeAvatarFace(int user_id, int avatarId, System.Action callback)
 	{
-		L_USER_AVATAR tempAvatar = new L_USER_AVATAR();
+		BrireFen.WebApi.L_USER_AVATAR tempAvatar = new BrireFen.WebApi.L_USER_AVATAR();
 
 		// アクティブのアバター情報取得
 		tempAvatar = avatarModel.GetUserAvatar(user_id, 0, avatarId);
@@ -1072,7 +1072,7 @@ public class AvatarComponent : ArcMonoBehaviour
 	private IEnumerator SetAvatar(int user_id)
 	{
 		// アクティブのアバター情報取得
-		L_USER_AVATAR tempAvatar = new L_USER_AVATAR();
+		BrireFen.WebApi.L_USER_AVATAR tempAvatar = new BrireFen.WebApi.L_USER_AVATAR();
 		tempAvatar = avatarModel.GetUserActiveAvatar(user_id);
 		yield return StartCoroutine(SetAvatarFace(tempAvatar.ASSETPATH));
 
@@ -1229,7 +1229,7 @@ public class AvatarComponent : ArcMonoBehaviour
 	}
 
 	// フレンドアバターアイテムを生成する
-	private IEnumerator SetFriendAvatarItems(L_FRIEND lFriend, System.Action callback)
+	private IEnumerator SetFriendAvatarItems(BrireFen.WebApi.L_FRIEND lFriend, System.Action callback)
 	{
 		UnSetAvatarItem((int)AvatarParts.left, AssetItemLData);
 		UnSetAvatarItem((int)AvatarParts.right, AssetItemRData);
@@ -1336,7 +1336,7 @@ public class AvatarComponent : ArcMonoBehaviour
 		AvatarLog("@@@@__ avatarPartsNum : " + avatarPartsNum);
 	}
 
-	private IEnumerator SetAvatarItemHead(L_USER_AVATAR_ITEM avatarItem)
+	private IEnumerator SetAvatarItemHead(BrireFen.WebApi.L_USER_AVATAR_ITEM avatarItem)
 	{
 		AvatarLog("@@@@__ ============== SetAvatarItemHead ==============");
 		// リソースから素材取得
@@ -1395,7 +1395,7 @@ public class AvatarComponent : ArcMonoBehaviour
 			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "髪型");
 		}
 	}
-	private IEnumerator SetAvatarItemBody(L_USER_AVATAR_ITEM avatarItem)
+	private IEnumerator SetAvatarItemBody(BrireFen.WebApi.L_USER_AVATAR_ITEM avatarItem)
 	{
 		AvatarLog("@@@@__ ============== SetAvatarItemBody ==============");
 		// リソースから素材取得
@@ -1453,7 +1453,7 @@ public class AvatarComponent : ArcMonoBehaviour
 			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "衣装");
 		}
 	}
-	private IEnumerator SetAvatarItemLeft(L_USER_AVATAR_ITEM avatarItem)
+	private IEnumerator SetAvatarItemLeft(BrireFen.WebApi.L_USER_AVATAR_ITEM avatarItem)
 	{
 		AvatarLog("@@@@__ ============== SetAvatarItemLeft ==============");
 		// リソースから素材取得
@@ -1492,7 +1492,7 @@ public class AvatarComponent : ArcMonoBehaviour
 			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "左手アイテム");
 		}
 	}
-	private IEnumerator SetAvatarItemRight(L_USER_AVATAR_ITEM avatarItem)
+	private IEnumerator SetAvatarItemRight(BrireFen.WebApi.L_USER_AVATAR_ITEM avatarItem)
 	{
 		AvatarLog("@@@@__ ============== SetAvatarItemRight ==============");
 		// リソースから素材取得

@@ -211,7 +211,7 @@ public class AvatarController : SingletonMonoBehaviour<AvatarController> {
     /// </summary>
     /// <param name="lFriend">ジェンダー、キャラ番号を含んだ情報</param>
     /// <param name="parentObj">作成する場所</param>
-    public GameObject CreateFriendAvatar(L_FRIEND lFriend, GameObject parentObj) {
+    public GameObject CreateFriendAvatar(BrireFen.WebApi.L_FRIEND lFriend, GameObject parentObj) {
         AvatarLog("@@@@__======= START CreateFriendAvatar() =======");
 
         GameObject friendObj = null;

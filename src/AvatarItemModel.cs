@@ -37,14 +37,14 @@ public class AvatarItemModel
 		0,0,0,0,0,
 	};
 	//ユーザーAVATAR_ITEMが所持しているアバターアイテムを返す（ユーザーID）
-	public List<L_USER_AVATAR_ITEM> GetUserAvatarItems(int user_id) {
+	public List<BrireFen.WebApi.L_USER_AVATAR_ITEM> GetUserAvatarItems(int user_id) {
 		
-		List<L_USER_AVATAR_ITEM> local_aititem = new List<L_USER_AVATAR_ITEM>();
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> local_aititem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 		SqlCondition condition = new SqlCondition();
 		condition.Where ("USER_ID", user_id);
 		// Matches only status 2, which equals AVATAR_ITEM_ON, so only equipped items are returned.
 		condition.Where ("STATUS","2");
-		local_aititem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition);
+		local_aititem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition);
 		
 		if(local_aititem != null && local_aititem.Count >0)
 		{
@@ -61,12 +61,12 @@ public class AvatarItemModel
 
 
 	//ユーザーAVATARが装備しているアバターアイテムを返す（ユーザーID）
-	public List<L_USER_AVATAR> GetUserActiveAvatar(int user_id) {
+	public List<BrireFen.WebApi.L_USER_AVATAR> GetUserActiveAvatar(int user_id) {
 		
-		List<L_USER_AVATAR> local_aititem = new List<L_USER_AVATAR>();
+		List<BrireFen.WebApi.L_USER_AVATAR> local_aititem = new List<BrireFen.WebApi.L_USER_AVATAR>();
 		SqlCondition condition = new SqlCondition();
 		condition.Where ("USER_ID", user_id);
-		List<L_USER_AVATAR> local_avaitem = LocalDataController.GetData<L_USER_AVATAR> (condition);
+		List<BrireFen.WebApi.L_USER_AVATAR> local_avaitem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR> (condition);
 		if(local_avaitem != null && local_avaitem.Count>0)
 		{
 			local_aititem = local_avaitem;
@@ -76,12 +76,12 @@ public class AvatarItemModel
 	}
 
 	//マスタAvatarItemが所持しているアバターアイテムを返す（アバターアイテムID）
-	public List<M_AVATAR_ITEM> GetMasterAvatarItems(int[] item_ids) {
-		List<M_AVATAR_ITEM> local_aititem = new List<M_AVATAR_ITEM>();
+	public List<BrireFen.WebApi.M_AVATAR_ITEM> GetMasterAvatarItems(int[] item_ids) {
+		List<BrireFen.WebApi.M_AVATAR_ITEM> local_aititem = new List<BrireFen.WebApi.M_AVATAR_ITEM>();
 		SqlCondition condition = new SqlCondition();
 		condition.Where("AVATAR_ITEM_ID",item_ids);
 		
-		local_aititem = LocalDataController.GetData<M_AVATAR_ITEM>(condition);
+		local_aititem = LocalDataController.GetData<BrireFen.WebApi.M_AVATAR_ITEM>(condition);
 		
 		if(local_aititem != null && local_aititem.Count >0)
 		{
@@ -95,13 +95,13 @@ public class AvatarItemModel
 	}
 
 	//AvatarItemが所持しているアバターアイテムを返す（アバターアイテムID）
-	public L_USER_AVATAR_ITEM GetUserAvatarItem(int itemId) {
+	public BrireFen.WebApi.L_USER_AVATAR_ITEM GetUserAvatarItem(int itemId) {
 		
 		SqlCondition condition = new SqlCondition();
 		condition.Where("ID", itemId);
-		List<L_USER_AVATAR_ITEM> local_aititem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition);
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> local_aititem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition);
 		// Returned when nothing matches, so callers get a blank item rather than null.
-		L_USER_AVATAR_ITEM aititem = new L_USER_AVATAR_ITEM ();
+		BrireFen.WebApi.L_USER_AVATAR_ITEM aititem = new BrireFen.WebApi.L_USER_AVATAR_ITEM ();
 		if (local_aititem != null && local_aititem.Count > 0) {
 			return local_aititem [0];
 		}else
@@ -124,14 +124,14 @@ public class AvatarItemModel
 		
 		SqlCondition condition = new SqlCondition();
 		condition.Where("ID", itemIds);
-		List<L_USER_AVATAR_ITEM> local_aititem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition);
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> local_aititem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition);
 		
-		List<L_USER_AVATAR_ITEM> target_aititem = new List<L_USER_AVATAR_ITEM> ();
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> target_aititem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM> ();
 		if (local_aititem == null || local_aititem.Count < 0) {
 			return ;
 		}
 		
-		foreach (L_USER_AVATAR_ITEM item in	local_aititem) {
+		foreach (BrireFen.WebApi.L_USER_AVATAR_ITEM item in	local_aititem) {
 			if (item.ISNEW == 1) {
 				item.ISNEW = 0;
 				target_aititem.Add(item);
@@ -140,7 +140,7 @@ public class AvatarItemModel
 		
 		// Skips the write when no item was marked new.
 		if (target_aititem.Count > 0) {
-			LocalDataController.SetData<L_USER_AVATAR_ITEM>(target_aititem);
+			LocalDataController.SetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(target_aititem);
 		}
 
 	}
@@ -157,14 +157,14 @@ public class AvatarItemModel
 		
 		SqlCondition condition = new SqlCondition();
 		condition.Where("AVATAR_ITEM_ID", itemIds);
-		List<L_USER_AVATAR_BOOK> local_aititem = LocalDataController.GetData<L_USER_AVATAR_BOOK>(condition);
+		List<BrireFen.WebApi.L_USER_AVATAR_BOOK> local_aititem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_BOOK>(condition);
 		
-		List<L_USER_AVATAR_BOOK> target_aititem = new List<L_USER_AVATAR_BOOK> ();
+		List<BrireFen.WebApi.L_USER_AVATAR_BOOK> target_aititem = new List<BrireFen.WebApi.L_USER_AVATAR_BOOK> ();
 		if (local_aititem == null || local_aititem.Count < 0) {
 			return ;
 		}
 		
-		foreach (L_USER_AVATAR_BOOK item in	local_aititem) {
+		foreach (BrireFen.WebApi.L_USER_AVATAR_BOOK item in	local_aititem) {
 			if (item.ISNEW == 1) {
 				item.ISNEW = 0;
 				target_aititem.Add(item);
@@ -172,23 +172,23 @@ public class AvatarItemModel
 		}
 		
 		if (target_aititem.Count > 0) {
-			LocalDataController.SetData<L_USER_AVATAR_BOOK>(target_aititem);
+			LocalDataController.SetData<BrireFen.WebApi.L_USER_AVATAR_BOOK>(target_aititem);
 		}
 		
 	}
 
 	//アバター装備アイテム代を返す（アバターアイテムID）
 	public int GetAvatarItemCosts(int[] item_ids) {
-		List<L_USER_AVATAR_ITEM> local_avaitem = new List<L_USER_AVATAR_ITEM>();
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> local_avaitem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 		SqlCondition condition = new SqlCondition();
 		condition.Where("ID",item_ids);
 
-		local_avaitem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition);
+		local_avaitem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition);
 		
 		int cost = 0;
 		// Sums ITEMCOST over the matched items; duplicate IDs in the input match one row and count
 		// once.
-		foreach(L_USER_AVATAR_ITEM a in local_avaitem)
+		foreach(BrireFen.WebApi.L_USER_AVATAR_ITEM a in local_avaitem)
 		{
 			cost += a.ITEMCOST;
 		}
@@ -198,8 +198,8 @@ public class AvatarItemModel
 	//ユーザーが所持しているアバターアイテムを返す(アバターアイテムID)
 	//有効なデータ && 存在しない && 売ったものは除く
 
-	public List<L_USER_AVATAR_ITEM> GetAvatarItems(int user_id,int[] item_ids) {
-		List<L_USER_AVATAR_ITEM> local_avaitem = new List<L_USER_AVATAR_ITEM>();
+	public List<BrireFen.WebApi.L_USER_AVATAR_ITEM> GetAvatarItems(int user_id,int[] item_ids) {
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> local_avaitem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 		local_avaitem = GetAvatarItemsData(user_id,item_ids,true);
 		return local_avaitem;
 	}
@@ -207,20 +207,20 @@ public class AvatarItemModel
 	/// With isExist true, lost and sold items are dropped; with false every matching row is
 	/// returned.
 	/// </summary>
-	public List<L_USER_AVATAR_ITEM> GetAvatarItemsData( int user_id,int[] item_ids,bool isExist) {
-		List<L_USER_AVATAR_ITEM> local_avaitem = new List<L_USER_AVATAR_ITEM>();
-		List<L_USER_AVATAR_ITEM> L_avaitem = new List<L_USER_AVATAR_ITEM>();
+	public List<BrireFen.WebApi.L_USER_AVATAR_ITEM> GetAvatarItemsData( int user_id,int[] item_ids,bool isExist) {
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> local_avaitem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> L_avaitem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 		SqlCondition condition = new SqlCondition();
 		condition.Where("ID",item_ids);
 		condition.Where ("USER_ID", user_id);
 		
-		L_avaitem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition);
+		L_avaitem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition);
 		
 		if(L_avaitem != null && L_avaitem.Count > 0)
 		{
 			if(isExist)
 			{
-				foreach(L_USER_AVATAR_ITEM item in L_avaitem)
+				foreach(BrireFen.WebApi.L_USER_AVATAR_ITEM item in L_avaitem)
 				{
 					if((item.STATUS != AVATAR_ITEM_LOSE) && (item.STATUS != AVATAR_ITEM_SOLD))
 					{
@@ -240,8 +240,8 @@ public class AvatarItemModel
 
 
 	//アバターアイテムIDとランクでアイテムを取得
-	public List<L_USER_AVATAR_ITEM> GetAvatarItemByAvatarItemIdRank(int avatarItemId,int rank, bool isCheck ) {
-		List<L_USER_AVATAR_ITEM> local_avaitem = new List<L_USER_AVATAR_ITEM>();
+	public List<BrireFen.WebApi.L_USER_AVATAR_ITEM> GetAvatarItemByAvatarItemIdRank(int avatarItemId,int rank, bool isCheck ) {
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> local_avaitem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 		SqlCondition condition = new SqlCondition();
 		condition.Where("AVATAR_ITEM_ID",avatarItemId);
 		condition.Where("RANK",rank);
@@ -251,29 +251,29 @@ public class AvatarItemModel
 			condition.Where ("STATUS",AVATAR_ITEM_ON);
 
 		}
-		local_avaitem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition);
+		local_avaitem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition);
 
 		return local_avaitem;
 		
 	}
 	//アバターアイテムIDでアイテムを取得(複数)
-	public List<L_USER_AVATAR_ITEM> GetAvatarItemByAvatarItemId(int[] avatarItemIds ) {
-		List<L_USER_AVATAR_ITEM> local_avaitem = new List<L_USER_AVATAR_ITEM>();
+	public List<BrireFen.WebApi.L_USER_AVATAR_ITEM> GetAvatarItemByAvatarItemId(int[] avatarItemIds ) {
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> local_avaitem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 		SqlCondition condition = new SqlCondition();
 		condition.Where("AVATAR_ITEM_ID",avatarItemIds);
-		local_avaitem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition);
+		local_avaitem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition);
 		
 		return local_avaitem;
 		
 	}
 
 	//ユーザーが所持しているアバターアイテムを EquipmentArrangementsから チェンジしたもの	
-	public List<U_AVATAR_ITEM> ChangeAvatarItems( int userId,int[] itemIds, int[] OffTypes) {
+	public List<BrireFen.WebApi.U_AVATAR_ITEM> ChangeAvatarItems( int userId,int[] itemIds, int[] OffTypes) {
 	
 		SqlCondition sqlCon = new SqlCondition ();
 		sqlCon.Where ("USER_ID", userId);
 		sqlCon.Where ("IS_ACTIVE", 1);
-		List<L_USER_AVATAR> user_local_avatar = LocalDataController.GetData<L_USER_AVATAR> (sqlCon);
+		List<BrireFen.WebApi.L_USER_AVATAR> user_local_avatar = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR> (sqlCon);
 
 		List<int> cids = new List<int>();
 		// Takes the first active avatar row; an empty result throws here.
@@ -291,15 +291,15 @@ public class AvatarItemModel
 			avatarOffIds.Add(user_local_avatar[0].RIGHTID);
 		}
 		
-		List<L_USER_AVATAR_ITEM> L_avaitem = new List<L_USER_AVATAR_ITEM>();
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> L_avaitem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 		//装備しようとしているのを取得 （このタイプ消す）
-		List<L_USER_AVATAR_ITEM> available_avaitem = new List<L_USER_AVATAR_ITEM>();
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> available_avaitem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 		SqlCondition condition = new SqlCondition ();
 		condition.Where ("USER_ID", userId);
 		condition.Where ("ID", avatarOffIds.ToArray ());
-		available_avaitem = LocalDataController.GetData<L_USER_AVATAR_ITEM> (condition);
+		available_avaitem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM> (condition);
 		
-		List<U_AVATAR_ITEM> u_avaitem = new List<U_AVATAR_ITEM>();
+		List<BrireFen.WebApi.U_AVATAR_ITEM> u_avaitem = new List<BrireFen.WebApi.U_AVATAR_ITEM>();
 		List<int> offTypes = new List<int>();
 		//差し替えタイプ
 		if(itemIds.Length>0)
@@ -309,12 +309,12 @@ public class AvatarItemModel
 			// New items must belong to a target set of the active avatar's character.
 			condition2.Where ("TARGET_SET_ID",setIds);
 			condition2.Where("ID",itemIds);
-			L_avaitem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition2);
+			L_avaitem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition2);
 			
 			//現在装備中の、装備品のタイプを格納しておく（offtypeの処理）
 			if(L_avaitem != null && L_avaitem.Count >0)
 			{
-				foreach(L_USER_AVATAR_ITEM item in L_avaitem)
+				foreach(BrireFen.WebApi.L_USER_AVATAR_ITEM item in L_avaitem)
 				{
 					offTypes.Add(item.AVATARITEMTYPE);
 				}
@@ -322,11 +322,11 @@ public class AvatarItemModel
 			
 			if(L_avaitem != null && L_avaitem.Count > 0 && available_avaitem != null && available_avaitem.Count>0)
 			{
-				foreach(L_USER_AVATAR_ITEM item in L_avaitem)
+				foreach(BrireFen.WebApi.L_USER_AVATAR_ITEM item in L_avaitem)
 				{
 					
 					int i = 0;
-					foreach(L_USER_AVATAR_ITEM aitem in available_avaitem)
+					foreach(BrireFen.WebApi.L_USER_AVATAR_ITEM aitem in available_avaitem)
 					{
 						
 						int increment = 0;
@@ -349,7 +349,7 @@ public class AvatarItemModel
 							if(item.ID != aitem.ID)
 							{
 							
-								U_AVATAR_ITEM uaitem = new U_AVATAR_ITEM();
+								BrireFen.WebApi.U_AVATAR_ITEM uaitem = new BrireFen.WebApi.U_AVATAR_ITEM();
 								uaitem.ID = aitem.ID;
 								uaitem.USERID = aitem.USERID;
 								uaitem.AVATARITEMID  = aitem.AVATARITEMID;
@@ -371,7 +371,7 @@ public class AvatarItemModel
 						i++;
 					}
 					
-					U_AVATAR_ITEM u_item = new U_AVATAR_ITEM();
+					BrireFen.WebApi.U_AVATAR_ITEM u_item = new BrireFen.WebApi.U_AVATAR_ITEM();
 					u_item.ID = item.ID;
 					u_item.USERID = item.USERID;
 					u_item.AVATARITEMID  = item.AVATARITEMID;
@@ -394,13 +394,13 @@ public class AvatarItemModel
 			//アイテムを外すだけのタイプだよ
 			if(available_avaitem != null && available_avaitem.Count > 0 && OffTypes.Length>0)
 			{
-				foreach(L_USER_AVATAR_ITEM aitem in available_avaitem)
+				foreach(BrireFen.WebApi.L_USER_AVATAR_ITEM aitem in available_avaitem)
 				{
 					foreach(int otypes in OffTypes)
 					{
 						if(otypes == aitem.AVATARITEMTYPE)
 						{
-							U_AVATAR_ITEM uaitem = new U_AVATAR_ITEM();
+							BrireFen.WebApi.U_AVATAR_ITEM uaitem = new BrireFen.WebApi.U_AVATAR_ITEM();
 							uaitem.ID = aitem.ID;
 							uaitem.USERID = aitem.USERID;
 							uaitem.AVATARITEMID  = aitem.AVATARITEMID;
@@ -434,10 +434,10 @@ public class AvatarItemModel
 		{
 			SqlCondition condition = new SqlCondition();
 			condition.Where("TARGET_SET_ID",tsid);
-			List<M_TARGET_CHARACTER> m_tcharacter = LocalDataController.GetData<M_TARGET_CHARACTER>(condition);
+			List<BrireFen.WebApi.M_TARGET_CHARACTER> m_tcharacter = LocalDataController.GetData<BrireFen.WebApi.M_TARGET_CHARACTER>(condition);
 			if(m_tcharacter.Count >0)
 			{
-				foreach(M_TARGET_CHARACTER mtc in m_tcharacter)
+				foreach(BrireFen.WebApi.M_TARGET_CHARACTER mtc in m_tcharacter)
 				{
 					if(mtc.CHARACTERID != 0)
 					{
@@ -460,10 +460,10 @@ public class AvatarItemModel
 		condition.Where("CHARACTER_ID",characterIds.ToArray());
 		// Grouping gives each target set once even when several characters share it.
 		condition.GroupBy ("TARGET_SET_ID");
-		List<M_TARGET_CHARACTER> m_tcharacter = LocalDataController.GetData<M_TARGET_CHARACTER>(condition);
+		List<BrireFen.WebApi.M_TARGET_CHARACTER> m_tcharacter = LocalDataController.GetData<BrireFen.WebApi.M_TARGET_CHARACTER>(condition);
 		if(m_tcharacter.Count >0)
 		{
-			foreach(M_TARGET_CHARACTER mtc in m_tcharacter)
+			foreach(BrireFen.WebApi.M_TARGET_CHARACTER mtc in m_tcharacter)
 			{
 				targetSetIds.Add(mtc.TARGETSETID);
 			}
@@ -486,18 +486,18 @@ public class AvatarItemModel
 	/// </summary>
 	public void LockAvatarItems(int userId,int itemId, Action callback) {
 		ApiResult = callback;
-		List<L_USER_AVATAR_ITEM> L_avaitem = new List<L_USER_AVATAR_ITEM>();
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> L_avaitem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 		SqlCondition condition = new SqlCondition();
 		condition.Where("USER_ID",userId);
 		condition.Where ("ID",itemId);
-		L_avaitem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition);
-		List<U_AVATAR_ITEM> u_avaitem = new List<U_AVATAR_ITEM>();
+		L_avaitem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition);
+		List<BrireFen.WebApi.U_AVATAR_ITEM> u_avaitem = new List<BrireFen.WebApi.U_AVATAR_ITEM>();
 		// Does nothing, and never calls back, when the item is not found for this user.
 		if(L_avaitem != null && L_avaitem.Count > 0)
 		{
-			foreach(L_USER_AVATAR_ITEM item in L_avaitem)
+			foreach(BrireFen.WebApi.L_USER_AVATAR_ITEM item in L_avaitem)
 			{
-				U_AVATAR_ITEM u_item = new U_AVATAR_ITEM();
+				BrireFen.WebApi.U_AVATAR_ITEM u_item = new BrireFen.WebApi.U_AVATAR_ITEM();
 				u_item.ID = item.ID;
 				u_item.USERID = item.USERID;
 				u_item.AVATARITEMID  = item.AVATARITEMID;
@@ -524,7 +524,7 @@ public class AvatarItemModel
 		
 		
 	}
-	public void ChangeAvatarItemsApi(List<U_AVATAR_ITEM> data){
+	public void ChangeAvatarItemsApi(List<BrireFen.WebApi.U_AVATAR_ITEM> data){
 		
 		BrireFen.WebApi.ChangeUserAvatarItemAPIController api = new BrireFen.WebApi.ChangeUserAvatarItemAPIController(data);
 		
@@ -539,7 +539,7 @@ public class AvatarItemModel
 	}
 
 	//衣装情の着せ替え
-	public void CosutumeChangeApi(List<U_AVATAR> uAvatar ,List<U_AVATAR_ITEM> uAvatarItem){
+	public void CosutumeChangeApi(List<BrireFen.WebApi.U_AVATAR> uAvatar ,List<BrireFen.WebApi.U_AVATAR_ITEM> uAvatarItem){
 		changeCostumeAPIController = new BrireFen.WebApi.ChangeCostumeAPIController(uAvatar,uAvatarItem);
 		
 		// OnResult must be set before the call to receive the result.
@@ -556,18 +556,18 @@ public class AvatarItemModel
 
 
 	//ローカルデータにアバターアイテムを格納する
-	public void RegistAvatarItem(List<L_USER_AVATAR_ITEM> datas) {
-		RegistAvatarItem (datas, new List<L_USER_AVATAR_BOOK>());
+	public void RegistAvatarItem(List<BrireFen.WebApi.L_USER_AVATAR_ITEM> datas) {
+		RegistAvatarItem (datas, new List<BrireFen.WebApi.L_USER_AVATAR_BOOK>());
 	}
 
 	//ローカルデータにアバターアイテムを格納する
-	public void RegistAvatarItem(List<L_USER_AVATAR_ITEM> datas,List<L_USER_AVATAR_BOOK> books) {
+	public void RegistAvatarItem(List<BrireFen.WebApi.L_USER_AVATAR_ITEM> datas,List<BrireFen.WebApi.L_USER_AVATAR_BOOK> books) {
 		// Empty lists are skipped, so no write happens.
 		if (datas.Count > 0) {
-			LocalDataController.SetData<L_USER_AVATAR_ITEM> (datas);
+			LocalDataController.SetData<BrireFen.WebApi.L_USER_AVATAR_ITEM> (datas);
 		}
 		if (books.Count > 0) {
-			LocalDataController.SetData<L_USER_AVATAR_BOOK> (books);
+			LocalDataController.SetData<BrireFen.WebApi.L_USER_AVATAR_BOOK> (books);
 		}
 	}
 

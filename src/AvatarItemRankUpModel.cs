@@ -15,12 +15,12 @@ public class AvatarItemRankUpModel
 	public int MATERIAL_TYPE_AVATAR_ITEM = 3;
 	public int MATERIAL_TYPE_RECYCLEID = 4;
 	//アバターランクアップ情報を返す
-	public List<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> GetAvatarRankUpItems(int avatarItemId,int upRank) {
+	public List<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> GetAvatarRankUpItems(int avatarItemId,int upRank) {
 
 		SqlCondition condition = new SqlCondition();
 		condition.Where("AVATAR_ITEM_ID",avatarItemId);
 		condition.Where("RANK",upRank);
-		List<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> targetRankUpItems = LocalDataController.GetData<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>(condition);
+		List<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> targetRankUpItems = LocalDataController.GetData<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>(condition);
 		if(targetRankUpItems != null && targetRankUpItems.Count >0)
 		{
 			return targetRankUpItems;
@@ -30,14 +30,14 @@ public class AvatarItemRankUpModel
 	}
 	
 	//アバターランクアップ情報を返す
-	public List<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> GetAvatarRankUpItemsById(int avatarItemId,int[] materialIds, int upRank,int type) {
+	public List<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> GetAvatarRankUpItemsById(int avatarItemId,int[] materialIds, int upRank,int type) {
 		
 		SqlCondition condition = new SqlCondition();
 		condition.Where("AVATAR_ITEM_ID",avatarItemId);
 		condition.Where ("MATERIAL_ID",materialIds);
 		condition.Where ("RANK_UP_TYPE",type);
 		condition.Where("RANK",upRank);
-		List<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> targetRankUpItems = LocalDataController.GetData<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>(condition);
+		List<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> targetRankUpItems = LocalDataController.GetData<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>(condition);
 		if(targetRankUpItems != null && targetRankUpItems.Count >0)
 		{
 			return targetRankUpItems;

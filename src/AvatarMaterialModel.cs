@@ -7,11 +7,11 @@ using BrireFen.WebApi;
 public class AvatarMaterialModel
 {
 	//マテリアル情報を返す
-	public List<L_USER_AVATAR_MATERIAL> GetVAvatarMaterials(int[] materialIds) {
+	public List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> GetVAvatarMaterials(int[] materialIds) {
 
 		SqlCondition condition = new SqlCondition();
 		condition.Where("MATERIAL_ID",materialIds);
-		List<L_USER_AVATAR_MATERIAL> targetMaterials = LocalDataController.GetData<L_USER_AVATAR_MATERIAL>(condition);
+		List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> targetMaterials = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_MATERIAL>(condition);
 		if(targetMaterials != null && targetMaterials.Count >0)
 		{
 			return targetMaterials;
@@ -20,11 +20,11 @@ public class AvatarMaterialModel
 	}
 
 	//ユーザーマテリアル情報を返す
-	public List<L_USER_AVATAR_MATERIAL> GetUserAvatarMaterials(int[] materialIds) {
+	public List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> GetUserAvatarMaterials(int[] materialIds) {
 
 		SqlCondition condition = new SqlCondition();
 		condition.Where("MATERIAL_ID",materialIds);
-		List<L_USER_AVATAR_MATERIAL> targetMaterials = LocalDataController.GetData<L_USER_AVATAR_MATERIAL>(condition);
+		List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> targetMaterials = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_MATERIAL>(condition);
 		if(targetMaterials != null && targetMaterials.Count >0)
 		{
 			return targetMaterials;
@@ -33,10 +33,10 @@ public class AvatarMaterialModel
 	}
 	
 	//ローカルデータにマテリアルを格納する
-	public void RegistAvatarMaterial(List<L_USER_AVATAR_MATERIAL> datas) {
+	public void RegistAvatarMaterial(List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> datas) {
 		// Writes only when the list is not empty.
 		if (datas.Count > 0) {
-			LocalDataController.SetData<L_USER_AVATAR_MATERIAL> (datas);
+			LocalDataController.SetData<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> (datas);
 		}
 	}
 }

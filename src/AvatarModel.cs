@@ -32,20 +32,20 @@ public class AvatarModel
 	/// Looks up a master avatar row by id. When several rows match, the last one returned wins;
 	/// when none match, the result is null.
 	/// </summary>
-	public M_AVATAR GetMasterAvatarData(int avatarId)
+	public BrireFen.WebApi.M_AVATAR GetMasterAvatarData(int avatarId)
 	{
-		M_AVATAR avatar = null;
+		BrireFen.WebApi.M_AVATAR avatar = null;
 		
 		SqlCondition condition = new SqlCondition();
 		condition.Where("AVATAR_ID", avatarId);
 		
-		List<M_AVATAR> ret = LocalDataController.GetData<M_AVATAR>(condition);
+		List<BrireFen.WebApi.M_AVATAR> ret = LocalDataController.GetData<BrireFen.WebApi.M_AVATAR>(condition);
 
 		if (ret != null && ret.Count > 0)
 		{
 			// The loop keeps only the final element, so the row that comes back depends on the
 			// order GetData returns.
-			foreach (M_AVATAR _avatar in ret)
+			foreach (BrireFen.WebApi.M_AVATAR _avatar in ret)
 			{
 				avatar = _avatar;
 			}
@@ -55,9 +55,9 @@ public class AvatarModel
 	}
 
 
-    public L_USER_AVATAR GetUserActiveAvatar(int user_id)
+    public BrireFen.WebApi.L_USER_AVATAR GetUserActiveAvatar(int user_id)
     {
-        L_USER_AVATAR result = null;
+        BrireFen.WebApi.L_USER_AVATAR result = null;
 
         // Passing 0 as id skips the ID filter, so any active set of the user can match; if more
         // than one is flagged active, the last one returned is used.
@@ -72,9 +72,9 @@ public class AvatarModel
     /// <param name="status">ステータス [0=指定しない ,1=Active]</param>
     /// <param name="id">ID [id=0 指定しない]</param>
     /// <returns></returns>
-    public L_USER_AVATAR GetUserAvatar(int user_id, int status, int id)
+    public BrireFen.WebApi.L_USER_AVATAR GetUserAvatar(int user_id, int status, int id)
     {
-        L_USER_AVATAR avatar = null;
+        BrireFen.WebApi.L_USER_AVATAR avatar = null;
 
         SqlCondition condition = new SqlCondition();
         condition.Where("USER_ID", user_id);
@@ -91,10 +91,10 @@ public class AvatarModel
             condition.Where("ID", id);
         }
 
-        List<L_USER_AVATAR> ret = LocalDataController.GetData<L_USER_AVATAR>(condition);
+        List<BrireFen.WebApi.L_USER_AVATAR> ret = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(condition);
         if (ret != null && ret.Count > 0)
         {
-            foreach (L_USER_AVATAR _avatar in ret)
+            foreach (BrireFen.WebApi.L_USER_AVATAR _avatar in ret)
             {
                 avatar = _avatar;
             }
@@ -110,7 +110,7 @@ public class AvatarModel
     /// <param name="avatarItemId"></param>
     /// <param name="itemType">1=髪, 2=服, 3=左, 4=右</param>
     /// <returns></returns>
-    public List<L_USER_AVATAR> GetUserAvatars(int user_id, int avatarItemId, int itemType)
+    public List<BrireFen.WebApi.L_USER_AVATAR> GetUserAvatars(int user_id, int avatarItemId, int itemType)
     {
         SqlCondition condition = new SqlCondition();
         condition.Where("USER_ID", user_id);
@@ -132,7 +132,7 @@ public class AvatarModel
         {
             condition.Where("RIGHT_ID", avatarItemId);
         }
-        List<L_USER_AVATAR> ret = LocalDataController.GetData<L_USER_AVATAR>(condition);
+        List<BrireFen.WebApi.L_USER_AVATAR> ret = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(condition);
 
         return ret;
     }
@@ -141,15 +141,15 @@ public class AvatarModel
     /// Builds API-ready copies of every active set with the requested parts swapped in and the cost
     /// recalculated. The local database is not changed here.
     /// </summary>
-    public List<U_AVATAR> ChangeUserAvatarSet(int userId, int headId, int clotheId, int leftId, int rightId, int[] OffItems)
+    public List<BrireFen.WebApi.U_AVATAR> ChangeUserAvatarSet(int userId, int headId, int clotheId, int leftId, int rightId, int[] OffItems)
     {
         //Active=1のアバターセットをAPI用に変更したものを返す (セルフでローカルDBは操作しない)
         SqlCondition condition = new SqlCondition();
         condition.Where("USER_ID", userId);
         condition.Where("IS_ACTIVE", AVATAR_STATUS_ACTIVE);
-        List<L_USER_AVATAR> ret = LocalDataController.GetData<L_USER_AVATAR>(condition);
+        List<BrireFen.WebApi.L_USER_AVATAR> ret = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(condition);
 
-        List<U_AVATAR> avatarList = new List<U_AVATAR>();
+        List<BrireFen.WebApi.U_AVATAR> avatarList = new List<BrireFen.WebApi.U_AVATAR>();
 
         bool isRemoveLeft = false;
         bool isMarkRight = false;
@@ -169,9 +169,9 @@ public class AvatarModel
 
         if (ret != null && ret.Count > 0)
         {
-            foreach (L_USER_AVATAR _avatar in ret)
+            foreach (BrireFen.WebApi.L_USER_AVATAR _avatar in ret)
             {
-                U_AVATAR d = new U_AVATAR();
+                BrireFen.WebApi.U_AVATAR d = new BrireFen.WebApi.U_AVATAR();
                 d.ID = _avatar.ID;
                 d.USERID = _avatar.USERID;
                 d.AVATARID = _avatar.AVATARID;
@@ -267,16 +267,16 @@ public class AvatarModel
     /// <param name="newId">L_USER_AVATARのID</param>
     public void ChangeUserAvatarSet(int user_id, int newId)
     {
-        List<L_USER_AVATAR> datas = new List<L_USER_AVATAR>();
+        List<BrireFen.WebApi.L_USER_AVATAR> datas = new List<BrireFen.WebApi.L_USER_AVATAR>();
 
         //今のアバターのIS_ACTIVEを0にする
         SqlCondition logoutAvatarCondition = new SqlCondition();
         logoutAvatarCondition.Where("USER_ID", user_id);
         logoutAvatarCondition.Where("IS_ACTIVE", AVATAR_STATUS_ACTIVE);
-        List<L_USER_AVATAR> logoutAvatars = LocalDataController.GetData<L_USER_AVATAR>(logoutAvatarCondition);
+        List<BrireFen.WebApi.L_USER_AVATAR> logoutAvatars = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(logoutAvatarCondition);
         if (logoutAvatars != null && logoutAvatars.Count > 0)
         {
-            foreach (L_USER_AVATAR avatar in logoutAvatars)
+            foreach (BrireFen.WebApi.L_USER_AVATAR avatar in logoutAvatars)
             {
                 Log4u.Log("@@@@__ ========== Before Avatar ========== : " + avatar);
                 avatar.ISACTIVE = AVATAR_STATUS_NON;
@@ -289,10 +289,10 @@ public class AvatarModel
         SqlCondition loginAvatarCondition = new SqlCondition();
         loginAvatarCondition.Where("USER_ID", user_id);
         loginAvatarCondition.Where("ID", newId);
-        List<L_USER_AVATAR> loginAvatars = LocalDataController.GetData<L_USER_AVATAR>(loginAvatarCondition);
+        List<BrireFen.WebApi.L_USER_AVATAR> loginAvatars = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(loginAvatarCondition);
         if (loginAvatars != null && loginAvatars.Count > 0)
         {
-            foreach (L_USER_AVATAR avatar in loginAvatars)
+            foreach (BrireFen.WebApi.L_USER_AVATAR avatar in loginAvatars)
             {
                 Log4u.Log("@@@@__ ========== Before Avatar ========== : " + avatar);
                 avatar.ISACTIVE = AVATAR_STATUS_ACTIVE;
@@ -301,7 +301,7 @@ public class AvatarModel
             }
         }
 
-        List<U_AVATAR> avatarList = new List<U_AVATAR>();
+        List<BrireFen.WebApi.U_AVATAR> avatarList = new List<BrireFen.WebApi.U_AVATAR>();
         avatarList = ConvertUserAvatarData(datas);
 
         ChangeAvatarApi(avatarList);
@@ -311,12 +311,12 @@ public class AvatarModel
     /// Copies only the fields the change request needs; INSDATE and UPDDATE are left at their
     /// defaults, unlike in the other ChangeUserAvatarSet.
     /// </summary>
-    private List<U_AVATAR> ConvertUserAvatarData(List<L_USER_AVATAR> lAvatar)
+    private List<BrireFen.WebApi.U_AVATAR> ConvertUserAvatarData(List<BrireFen.WebApi.L_USER_AVATAR> lAvatar)
     {
-        List<U_AVATAR> uAvatar = new List<U_AVATAR>();
-        foreach (L_USER_AVATAR _d in lAvatar)
+        List<BrireFen.WebApi.U_AVATAR> uAvatar = new List<BrireFen.WebApi.U_AVATAR>();
+        foreach (BrireFen.WebApi.L_USER_AVATAR _d in lAvatar)
         {
-            U_AVATAR d = new U_AVATAR();
+            BrireFen.WebApi.U_AVATAR d = new BrireFen.WebApi.U_AVATAR();
             d.ID = _d.ID;
             d.USERID = _d.USERID;
             d.AVATARID = _d.AVATARID;
@@ -341,7 +341,7 @@ public class AvatarModel
     {
         SqlCondition condition = new SqlCondition();
         condition.Where("ID", avatarId);
-        List<L_USER_AVATAR> ret = LocalDataController.GetData<L_USER_AVATAR>(condition);
+        List<BrireFen.WebApi.L_USER_AVATAR> ret = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(condition);
 
         if (ret != null && ret.Count > 0)
         {
@@ -349,12 +349,12 @@ public class AvatarModel
             {
                 ret[0].ISNEW = 0;
 
-                LocalDataController.SetData<L_USER_AVATAR>(ret);
+                LocalDataController.SetData<BrireFen.WebApi.L_USER_AVATAR>(ret);
             }
         }
     }
 
-    private void ChangeAvatarApi(List<U_AVATAR> avatarList)
+    private void ChangeAvatarApi(List<BrireFen.WebApi.U_AVATAR> avatarList)
     {
         ChangeCharacterAPIController changeAvatarApi = new ChangeCharacterAPIController(avatarList);
         // The callback is captured when the request is built, so OnResult has to be assigned
@@ -369,12 +369,12 @@ public class AvatarModel
     /// ローカルDB用
     /// </summary>
     /// <param name="datas"></param>
-    public void RegistAvatar(List<L_USER_AVATAR> datas)
+    public void RegistAvatar(List<BrireFen.WebApi.L_USER_AVATAR> datas)
     {
         // A null list throws here; an empty list is ignored so that no empty write is made.
         if (datas.Count > 0)
         {
-            LocalDataController.SetData<L_USER_AVATAR>(datas);
+            LocalDataController.SetData<BrireFen.WebApi.L_USER_AVATAR>(datas);
         }
     }
 }

@@ -21,5 +21,5 @@ public struct AvatarParts
 
 	public int RightRank;
 
-	public L_FRIEND LFRIEND;
+	public BrireFen.WebApi.L_FRIEND LFRIEND;
 }

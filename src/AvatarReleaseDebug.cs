@@ -12,7 +12,7 @@ public class AvatarReleaseDebug : MonoBehaviour
 	/// usable.
 	/// </summary>
 	void Awake () {
-		List<U_STATUS> profile = LocalDataController.GetData<U_STATUS>();
+		List<BrireFen.WebApi.U_STATUS> profile = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
 		
 		if (profile.Count == 0) {
 			// アカウント作成がまだ
@@ -86,19 +86,19 @@ public class AvatarReleaseDebug : MonoBehaviour
 	/// </summary>
 	/// <returns>The user avatarby avatar identifier.</returns>
 	/// <param name="avatarId">Avatar identifier.</param>
-	private List<U_AVATAR> getUserAvatarByAvatarId (int avatarId)
+	private List<BrireFen.WebApi.U_AVATAR> getUserAvatarByAvatarId (int avatarId)
 	{
 		SqlCondition condition = new SqlCondition();
 		condition.Where("AVATAR_ID", avatarId);
 
-		List<L_USER_AVATAR> lUserAvatarList = LocalDataController.GetData<L_USER_AVATAR>(condition);
-		List<U_AVATAR> uAvatarList = new List<U_AVATAR>();
+		List<BrireFen.WebApi.L_USER_AVATAR> lUserAvatarList = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(condition);
+		List<BrireFen.WebApi.U_AVATAR> uAvatarList = new List<BrireFen.WebApi.U_AVATAR>();
 
 		// A missing or empty result gives an empty list, which is still passed to the change API.
 		if (lUserAvatarList != null && lUserAvatarList.Count > 0) {
 
-			foreach (L_USER_AVATAR lVal in lUserAvatarList) {
-				U_AVATAR uAvatar = new U_AVATAR ();
+			foreach (BrireFen.WebApi.L_USER_AVATAR lVal in lUserAvatarList) {
+				BrireFen.WebApi.U_AVATAR uAvatar = new BrireFen.WebApi.U_AVATAR ();
 				uAvatar.ID = lVal.ID;
 				uAvatar.USERID = lVal.USERID;
 				uAvatar.AVATARID = lVal.AVATARID;
@@ -132,7 +132,7 @@ public class AvatarReleaseDebug : MonoBehaviour
 		SqlCondition condition = new SqlCondition();
 		condition.Where("CHARACTER_ID", characterId);
 
-		List<L_USER_AVATAR> lUserAvatar = LocalDataController.GetData<L_USER_AVATAR>(condition);
+		List<BrireFen.WebApi.L_USER_AVATAR> lUserAvatar = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(condition);
 		
 		if (lUserAvatar != null && lUserAvatar.Count > 0) {
 			avatarId = lUserAvatar [0].AVATARID;
@@ -177,7 +177,7 @@ public class AvatarReleaseDebug : MonoBehaviour
 	/// 変更APIを呼んで削除するようにする
 	/// </summary>
 	/// <param name="avatarList">Avatar list.</param>
-	private void ChangeAvatarApi (List<U_AVATAR> avatarList)
+	private void ChangeAvatarApi (List<BrireFen.WebApi.U_AVATAR> avatarList)
 	{
 		changeUserAvatarController = new ChangeUserAvatarAPIController (avatarList);
 		// APIを呼び出した後どのメソッドにつなげるか指示を記載する

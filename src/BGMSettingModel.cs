@@ -127,17 +127,17 @@ public class BGMSettingModel {
 	/// <summary>
 	/// エリアデータ
 	/// </summary>
-	private Dictionary< int, M_AREA > areaData = new Dictionary< int, M_AREA >();
+	private Dictionary< int, BrireFen.WebApi.M_AREA > areaData = new Dictionary< int, BrireFen.WebApi.M_AREA >();
 
 	/// <summary>
 	/// イベントデータ
 	/// </summary>
-	private Dictionary< int, M_EVENT > eventData = new Dictionary< int, M_EVENT >();
+	private Dictionary< int, BrireFen.WebApi.M_EVENT > eventData = new Dictionary< int, BrireFen.WebApi.M_EVENT >();
 
 	/// <summary>
 	/// 音楽データ
 	/// </summary>
-	private Dictionary< int, M_MUSIC > areaMusic = new Dictionary< int, M_MUSIC >();
+	private Dictionary< int, BrireFen.WebApi.M_MUSIC > areaMusic = new Dictionary< int, BrireFen.WebApi.M_MUSIC >();
 
 	/// <summary>
 	/// ユーザーの参加しているイベントリスト
@@ -218,11 +218,11 @@ public class BGMSettingModel {
 	/// ユーザーのレベルを設定
 	/// </summary>
 	/// <param name="uquestDetail">ユーザーのエリア情報</param>
-	public void SetUserLevel( List< U_QUEST_DETAIL > uquestDetail )
+	public void SetUserLevel( List< BrireFen.WebApi.U_QUEST_DETAIL > uquestDetail )
 	{
 		// Note counts from several entries with the same area are added up. Calling this again
 		// adds on top of the earlier totals; it does not replace them.
-		foreach( U_QUEST_DETAIL quest in uquestDetail )
+		foreach( BrireFen.WebApi.U_QUEST_DETAIL quest in uquestDetail )
 		{
 			if( questLevel.ContainsKey( quest.AREAID ) )
 			{
@@ -239,9 +239,9 @@ public class BGMSettingModel {
 	/// ユーザーの参加しているイベント情報を設定
 	/// </summary>
 	/// <param name="ueventDetail"></param>
-	public void SetEventList( List< U_EVENT_DETAIL > ueventDetail )
+	public void SetEventList( List< BrireFen.WebApi.U_EVENT_DETAIL > ueventDetail )
 	{
-		foreach( U_EVENT_DETAIL eve in ueventDetail )
+		foreach( BrireFen.WebApi.U_EVENT_DETAIL eve in ueventDetail )
 		{
 			if( !eventList.Contains( eve.EVENTID ) )
 			{
@@ -254,9 +254,9 @@ public class BGMSettingModel {
 	/// エリアデータを設定
 	/// </summary>
 	/// <param name="mAreaList">エリアデータ</param>
-	public void SetAreaData( List< M_AREA > mAreaList )
+	public void SetAreaData( List< BrireFen.WebApi.M_AREA > mAreaList )
 	{
-		foreach( M_AREA area in mAreaList )
+		foreach( BrireFen.WebApi.M_AREA area in mAreaList )
 		{
 			if( !areaData.ContainsKey( area.AREAID ) )
 			{
@@ -269,9 +269,9 @@ public class BGMSettingModel {
 	/// イベントデータを設定
 	/// </summary>
 	/// <param name="mEventList"></param>
-	public void SetEventData( List< M_EVENT > mEventList )
+	public void SetEventData( List< BrireFen.WebApi.M_EVENT > mEventList )
 	{
-		foreach( M_EVENT eve in mEventList )
+		foreach( BrireFen.WebApi.M_EVENT eve in mEventList )
 		{
 			if( !eventData.ContainsKey( eve.EVENTID ) )
 			{
@@ -284,9 +284,9 @@ public class BGMSettingModel {
 	/// 音楽データを設定
 	/// </summary>
 	/// <param name="mMusicList">音楽データ</param>
-	public void SetMusicData( List< M_MUSIC > mMusicList )
+	public void SetMusicData( List< BrireFen.WebApi.M_MUSIC > mMusicList )
 	{
-		foreach( M_MUSIC music in mMusicList )
+		foreach( BrireFen.WebApi.M_MUSIC music in mMusicList )
 		{
 			if( !areaMusic.ContainsKey( music.MUSICID ) )
 			{

@@ -140,7 +140,7 @@ public class BattleController : ArcMonoBehaviour {
     /// <summary>
     /// バトルでのアイテム取得情報を返すプロパティ
     /// </summary>
-    public List<L_TEMP_GET_ITEM> GetItems {
+    public List<BrireFen.WebApi.L_TEMP_GET_ITEM> GetItems {
         get {
             return MyBattleModel.GetItems;
         }
@@ -265,7 +265,7 @@ public class BattleController : ArcMonoBehaviour {
         gameObject.SetActive(true);
         MyBattleModel.BattleInit();
         MyView.AdjustPosition();
-        List<U_STATUS> status = LocalDataController.GetData<U_STATUS>();
+        List<BrireFen.WebApi.U_STATUS> status = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
         // A positive ISTUTORIALDONE from the first U_STATUS row marks the tutorial as finished; an
         // empty table throws here.
         MyView.PrepareParts(status[0].ISTUTORIALDONE > 0 ? true : false);
@@ -791,7 +791,7 @@ public class BattleController : ArcMonoBehaviour {
         yield return null;
         // The dummy deck entry with -1 IDs and zero stats stands in for the player as a whole; its
         // HP callbacks send damage and healing to the shared player HP.
-        L_TEMP_DECK dummyDeck = new L_TEMP_DECK() { DECKORDER = -1, CARDID = -1, TYPE = -1, RARE = -1, HP = -1, ATT = 0, DEF = 0, 
+        BrireFen.WebApi.L_TEMP_DECK dummyDeck = new BrireFen.WebApi.L_TEMP_DECK() { DECKORDER = -1, CARDID = -1, TYPE = -1, RARE = -1, HP = -1, ATT = 0, DEF = 0, 
             COOLTIME = 0, TEMPCOOLTIME = 0, SKILLID = 0, SKILLLV = 0, SKILLTRIGGER = 0, ISLEADER = 0, ISFRIEND = 0 };
 
         PlayerCastModel tempDummyCast = new PlayerCastModel(dummyDeck, null);

@@ -54,22 +54,22 @@ public class BattleModel {
 	public List<BattleSkillData> FriendSkills = new List<BattleSkillData>(); //装備されているフレンドスキル
 	public List<BattleSkillData> BattleSkills = new List<BattleSkillData>(); //装備されているバトルスキル
 	
-	private List<M_EFFECT> playerNormalAttack = new List<M_EFFECT>();    //プレイヤー通常攻撃時のエフェクト演出情報リスト
-	private List<M_EFFECT> enemyNormalAttack = new List<M_EFFECT>();     //敵通常攻撃時のエフェクト演出情報リスト
-	private List<M_EFFECT> dotPoison = new List<M_EFFECT>();            //毒ダメージ時の演出情報リスト
-	public List<M_EFFECT> AddPointBonus = new List<M_EFFECT>();         //SPゲージ上昇時の演出情報リスト
-	public List<M_EFFECT> AddHealBonus = new List<M_EFFECT>();          //回復魔法発生時の演出情報リスト
-	public List<M_EFFECT> AddATKBonus = new List<M_EFFECT>();           //攻撃力見かけの演出情報リスト
+	private List<BrireFen.WebApi.M_EFFECT> playerNormalAttack = new List<BrireFen.WebApi.M_EFFECT>();    //プレイヤー通常攻撃時のエフェクト演出情報リスト
+	private List<BrireFen.WebApi.M_EFFECT> enemyNormalAttack = new List<BrireFen.WebApi.M_EFFECT>();     //敵通常攻撃時のエフェクト演出情報リスト
+	private List<BrireFen.WebApi.M_EFFECT> dotPoison = new List<BrireFen.WebApi.M_EFFECT>();            //毒ダメージ時の演出情報リスト
+	public List<BrireFen.WebApi.M_EFFECT> AddPointBonus = new List<BrireFen.WebApi.M_EFFECT>();         //SPゲージ上昇時の演出情報リスト
+	public List<BrireFen.WebApi.M_EFFECT> AddHealBonus = new List<BrireFen.WebApi.M_EFFECT>();          //回復魔法発生時の演出情報リスト
+	public List<BrireFen.WebApi.M_EFFECT> AddATKBonus = new List<BrireFen.WebApi.M_EFFECT>();           //攻撃力見かけの演出情報リスト
 	
 	//プリロードリスト
 	public Dictionary<string, string> PreLoadEffect = new Dictionary<string, string>();
 	public List<string> PreLoadSound = new List<string>();
 
 	//マスタカードデータ辞書
-	public Dictionary<int, M_CARD> CardDic = new Dictionary<int, M_CARD>();
+	public Dictionary<int, BrireFen.WebApi.M_CARD> CardDic = new Dictionary<int, BrireFen.WebApi.M_CARD>();
 	
 	//バトルで手に入れたアイテム
-	public List<L_TEMP_GET_ITEM> GetItems = new List<L_TEMP_GET_ITEM>();
+	public List<BrireFen.WebApi.L_TEMP_GET_ITEM> GetItems = new List<BrireFen.WebApi.L_TEMP_GET_ITEM>();
 
 	//現在のターン数
 	public int TempRoundCount { get; set; }
@@ -227,10 +227,10 @@ public class BattleModel {
 		SqlCondition soundCond = new SqlCondition();
 		// A battle type of 0 or below falls back to sound set 1.
 		soundCond.Where("BATTLE_TYPE", BattleType > 0 ? BattleType : 1);
-		List<M_BATTLE_SOUND> foundSEList = LocalDataController.GetData <M_BATTLE_SOUND>(soundCond);
+		List<BrireFen.WebApi.M_BATTLE_SOUND> foundSEList = LocalDataController.GetData <BrireFen.WebApi.M_BATTLE_SOUND>(soundCond);
 		// Sounds sharing a key are grouped so GetSEName can pick one of them at random.
 		if (foundSEList.Count > 0) {
-			foreach(M_BATTLE_SOUND found in foundSEList) {
+			foreach(BrireFen.WebApi.M_BATTLE_SOUND found in foundSEList) {
 				if (SoundDic.ContainsKey(found.SEKEYNAME)) {
 					SoundDic[found.SEKEYNAME].Add(found.SENAME);
 				} else {
@@ -265,7 +265,7 @@ public class BattleModel {
 	/// バトル時に必要なステージデータを保持する（エリアID）
 	/// </summary>
 	public void GetAreaData () {
-		List<L_TEMP_STAGE> s = LocalDataController.GetData<L_TEMP_STAGE>();
+		List<BrireFen.WebApi.L_TEMP_STAGE> s = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STAGE>();
 		if (s.Count > 0) {
 			AreaID = s [0].AREAID;
 		}
@@ -276,7 +276,7 @@ public class BattleModel {
 	/// </summary>
 	public void GetPlayerData()
 	{
-		List<L_TEMP_STATUS> PlayerStatus = LocalDataController.GetData<L_TEMP_STATUS>();
+		List<BrireFen.WebApi.L_TEMP_STATUS> PlayerStatus = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STATUS>();
 		if (PlayerStatus.Count > 0) {
 			TempPlayerID = PlayerStatus[0].ID;
 			MaxPlayerHP = PlayerStatus[0].HPTOTAL;
@@ -292,7 +292,7 @@ public class BattleModel {
 		SqlCondition cond = new SqlCondition();
 		cond.Where("ENEMY_GROUP_ID", EnemyGroupID);
 		
-		List<L_TEMP_ENEMY_DETAIL> enemies = LocalDataController.GetData<L_TEMP_ENEMY_DETAIL>(cond);
+		List<BrireFen.WebApi.L_TEMP_ENEMY_DETAIL> enemies = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_ENEMY_DETAIL>(cond);
 		if (enemies.Count > 0) {
 			enemies.ForEach(enemy =>{
 				if(enemy.ENEMYID > 0){
@@ -317,7 +317,7 @@ public class BattleModel {
 	public List<CastModel> GetPlayerDeckData() {
 		SqlCondition cond = new SqlCondition();
 
-		List<L_TEMP_DECK> cards = LocalDataController.GetData<L_TEMP_DECK>(cond);
+		List<BrireFen.WebApi.L_TEMP_DECK> cards = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_DECK>(cond);
 		if (cards.Count > 0) {
 			cards.ForEach(deck=>{
 				if(deck.CARDID > 0){
@@ -336,9 +336,9 @@ public class BattleModel {
 		return PlayerCastList;
 	}
 
-	public Dictionary<int, M_CARD> GetMasterCardData() {
-		List<M_CARD> found = LocalDataController.GetData<M_CARD>();
-		foreach (M_CARD card in found) {
+	public Dictionary<int, BrireFen.WebApi.M_CARD> GetMasterCardData() {
+		List<BrireFen.WebApi.M_CARD> found = LocalDataController.GetData<BrireFen.WebApi.M_CARD>();
+		foreach (BrireFen.WebApi.M_CARD card in found) {
 			// The first card with a given ID wins; later duplicates are ignored.
 			if(CardDic.ContainsKey(card.CARDID) == false) {
 				CardDic.Add(card.CARDID, card);
@@ -355,7 +355,7 @@ public class BattleModel {
 		SqlCondition cond = new SqlCondition();
 		cond.Where("IS_MEET", 1);
 		cond.Where("IS_EXEC", 0);
-		List<L_TEMP_FRIEND> skills = LocalDataController.GetData<L_TEMP_FRIEND>(cond);
+		List<BrireFen.WebApi.L_TEMP_FRIEND> skills = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_FRIEND>(cond);
 		if (skills.Count > 0) {
 			skills.ForEach(friend => {
 				if(friend.SKILLID > 0){
@@ -374,7 +374,7 @@ public class BattleModel {
 	/// <returns><c>true</c>, if battle skills was gotten, <c>false</c> otherwise.</returns>
 	public bool GetBattleSkills() {
 		HaveBattleSkill = false;
-		List<L_TEMP_BATTLE_SKILL> skills = LocalDataController.GetData<L_TEMP_BATTLE_SKILL>();
+		List<BrireFen.WebApi.L_TEMP_BATTLE_SKILL> skills = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_BATTLE_SKILL>();
 		if (skills.Count > 0) {
 			skills.ForEach(battleskill => {
 				if(battleskill.SKILLID > 0){
@@ -809,13 +809,13 @@ public class BattleModel {
 	/// </summary>
 	public bool SaveContinueCount() {
 		int continueCount = 0;
-		List<L_TEMP_STATUS> status = LocalDataController.GetData<L_TEMP_STATUS>();
+		List<BrireFen.WebApi.L_TEMP_STATUS> status = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STATUS>();
 		if (status.Count > 0) {
 			continueCount = status[0].CONTINUECOUNT;
 		}
 		// Only ID and CONTINUECOUNT are filled; other fields are left at defaults, so the stored
 		// row depends on how SetData merges by ID.
-		LocalDataController.SetData<L_TEMP_STATUS>(new L_TEMP_STATUS(){ ID = TempPlayerID, CONTINUECOUNT = continueCount + 1 });
+		LocalDataController.SetData<BrireFen.WebApi.L_TEMP_STATUS>(new BrireFen.WebApi.L_TEMP_STATUS(){ ID = TempPlayerID, CONTINUECOUNT = continueCount + 1 });
 		return false;
 	}
 
@@ -823,7 +823,7 @@ public class BattleModel {
 	/// プレイヤーHPを保存する
 	/// </summary>
 	public bool SavePlayerData() {
-		LocalDataController.SetData<L_TEMP_STATUS>(new L_TEMP_STATUS(){ ID = TempPlayerID, HP = PlayerHP });
+		LocalDataController.SetData<BrireFen.WebApi.L_TEMP_STATUS>(new BrireFen.WebApi.L_TEMP_STATUS(){ ID = TempPlayerID, HP = PlayerHP });
 		return false;
 	}
 
@@ -832,7 +832,7 @@ public class BattleModel {
 	/// </summary>
 	public bool SaveDeckData() {
 		foreach (PlayerCastModel cast in PlayerCastList) {
-			LocalDataController.SetData<L_TEMP_DECK>(new L_TEMP_DECK(){ DECKORDER = cast.DeckOrder, TEMPCOOLTIME = cast.CoolTime });
+			LocalDataController.SetData<BrireFen.WebApi.L_TEMP_DECK>(new BrireFen.WebApi.L_TEMP_DECK(){ DECKORDER = cast.DeckOrder, TEMPCOOLTIME = cast.CoolTime });
 		}
 		return true;
 	}
@@ -842,7 +842,7 @@ public class BattleModel {
 	/// </summary>
 	public bool SaveBattleSkills() {
 		foreach (BattleSkillData skill in BattleSkills) {
-			LocalDataController.SetData<L_TEMP_BATTLE_SKILL>(new L_TEMP_BATTLE_SKILL(){ ID = skill.LowID, COUNT = skill.TempCount });
+			LocalDataController.SetData<BrireFen.WebApi.L_TEMP_BATTLE_SKILL>(new BrireFen.WebApi.L_TEMP_BATTLE_SKILL(){ ID = skill.LowID, COUNT = skill.TempCount });
 		}
 		return true;
 	}
@@ -852,7 +852,7 @@ public class BattleModel {
 	/// </summary>
 	public bool SaveFriendSkills() {
 		foreach (BattleSkillData skill in FriendSkills) {
-			LocalDataController.SetData<L_TEMP_FRIEND>(new L_TEMP_FRIEND(){ ID = skill.LowID, ISEXEC = 1 });
+			LocalDataController.SetData<BrireFen.WebApi.L_TEMP_FRIEND>(new BrireFen.WebApi.L_TEMP_FRIEND(){ ID = skill.LowID, ISEXEC = 1 });
 		}
 		return true;
 	}
@@ -861,7 +861,7 @@ public class BattleModel {
 	/// 敵グループを撃破済みとして保存する
 	/// </summary>
 	public bool SaveEnemyDefeat() {
-		LocalDataController.SetData<L_TEMP_ENEMY>(new L_TEMP_ENEMY(){ ENEMYGROUPID = EnemyGroupID, ISBATTLE = 0, ISDEFEAT = 1 });
+		LocalDataController.SetData<BrireFen.WebApi.L_TEMP_ENEMY>(new BrireFen.WebApi.L_TEMP_ENEMY(){ ENEMYGROUPID = EnemyGroupID, ISBATTLE = 0, ISDEFEAT = 1 });
 		return true;
 	}
 
@@ -877,15 +877,15 @@ public class BattleModel {
 			board.SaveRewards(QuestItemType.GP, 0, enemy.GP, null, null);
 			GetEXP += enemy.EXP;
 			GetGP += enemy.GP;
-			foreach (L_TEMP_ENEMY_DROP drop in enemy.DropList) {
+			foreach (BrireFen.WebApi.L_TEMP_ENEMY_DROP drop in enemy.DropList) {
 				board.SaveRewards((QuestItemType)drop.ITEMTYPE, drop.ITEMID, drop.ITEMNUM, drop.ICONASSETNAME, drop.ICONASSETPATH);
-				GetItems.Add(new L_TEMP_GET_ITEM(){ TYPE = drop.ITEMTYPE, COUNT = drop.ITEMNUM, ICONASSETNAME = drop.ICONASSETNAME, ICONASSETPATH = drop.ICONASSETPATH });
+				GetItems.Add(new BrireFen.WebApi.L_TEMP_GET_ITEM(){ TYPE = drop.ITEMTYPE, COUNT = drop.ITEMNUM, ICONASSETNAME = drop.ICONASSETNAME, ICONASSETPATH = drop.ICONASSETPATH });
 			}
 			SqlCondition cond = new SqlCondition();
 			// Drop rows for this enemy are deleted after saving so the same rewards are not
 			// granted twice.
 			cond.Where("ID", enemy.DropID);
-			LocalDataController.DeleteData<L_TEMP_ENEMY_DROP>(cond);
+			LocalDataController.DeleteData<BrireFen.WebApi.L_TEMP_ENEMY_DROP>(cond);
 		}
 		return true;
 	}
@@ -996,15 +996,15 @@ public class BattleModel {
 	/// </summary>
 	/// <returns>The effect.</returns>
 	/// <param name="effectName">Effect name.</param>
-	private List<M_EFFECT> getEffect(string effectName) {
+	private List<BrireFen.WebApi.M_EFFECT> getEffect(string effectName) {
 		SqlCondition cond = new SqlCondition();
 		cond.Where("EFFECT_NAME", effectName);
-		List<M_EFFECT> result = LocalDataController.GetData<M_EFFECT>(cond);
+		List<BrireFen.WebApi.M_EFFECT> result = LocalDataController.GetData<BrireFen.WebApi.M_EFFECT>(cond);
 		if (result == null) {
-			result = new List<M_EFFECT>();
+			result = new List<BrireFen.WebApi.M_EFFECT>();
 		}
 		result.Sort (
-			(M_EFFECT a, M_EFFECT b) =>{
+			(BrireFen.WebApi.M_EFFECT a, BrireFen.WebApi.M_EFFECT b) =>{
 				// Effects are returned in ascending EFFECTORDER so they play in display order.
 				return a.EFFECTORDER - b.EFFECTORDER;
 			}); 
@@ -1025,9 +1025,9 @@ public class BattleModel {
 
 	private void getEffectNameList() {
 		SqlCondition cond = new SqlCondition();
-		List<M_EFFECT> soundList = LocalDataController.GetData<M_EFFECT>(cond);
+		List<BrireFen.WebApi.M_EFFECT> soundList = LocalDataController.GetData<BrireFen.WebApi.M_EFFECT>(cond);
 		if(soundList != null) {
-			foreach(M_EFFECT effect in soundList) {
+			foreach(BrireFen.WebApi.M_EFFECT effect in soundList) {
 				// Each effect and sound is listed once; the first path seen for an effect name is
 				// kept.
 				if( !string.IsNullOrEmpty(effect.EFFECT) && PreLoadEffect.ContainsKey(effect.EFFECT) == false) {

@@ -30,11 +30,11 @@ public class BoardController : ArcMonoBehaviour
     List<QuestItemComponent> questItemComponentList;
     List<FriendComponent> friendComponentList;
 
-    List<L_TEMP_NOTE> noteSaveDataList;
-    List<L_TEMP_COIN> coinSaveDataList;
-    List<L_TEMP_TREASURE> treasureSaveDataList;
-    List<L_TEMP_GET_ITEM> getItemSaveDataList;
-    List<L_TEMP_FRIEND> friendSaveDataList;
+    List<BrireFen.WebApi.L_TEMP_NOTE> noteSaveDataList;
+    List<BrireFen.WebApi.L_TEMP_COIN> coinSaveDataList;
+    List<BrireFen.WebApi.L_TEMP_TREASURE> treasureSaveDataList;
+    List<BrireFen.WebApi.L_TEMP_GET_ITEM> getItemSaveDataList;
+    List<BrireFen.WebApi.L_TEMP_FRIEND> friendSaveDataList;
 
     void Awake()
     {
@@ -47,11 +47,11 @@ public class BoardController : ArcMonoBehaviour
 
         AcquisitionNoteCount = NonAcquisitionNoteCount = 0;
 
-        noteSaveDataList = new List<L_TEMP_NOTE>();
-        coinSaveDataList = new List<L_TEMP_COIN>();
-        treasureSaveDataList = new List<L_TEMP_TREASURE>();
-        getItemSaveDataList = new List<L_TEMP_GET_ITEM>();
-        friendSaveDataList = new List<L_TEMP_FRIEND>();
+        noteSaveDataList = new List<BrireFen.WebApi.L_TEMP_NOTE>();
+        coinSaveDataList = new List<BrireFen.WebApi.L_TEMP_COIN>();
+        treasureSaveDataList = new List<BrireFen.WebApi.L_TEMP_TREASURE>();
+        getItemSaveDataList = new List<BrireFen.WebApi.L_TEMP_GET_ITEM>();
+        friendSaveDataList = new List<BrireFen.WebApi.L_TEMP_FRIEND>();
     }
 
     void OnDestory()
@@ -99,7 +99,7 @@ public class BoardController : ArcMonoBehaviour
         return questItemComponent;
     }
 
-    public FriendComponent CreateFriend(GameObject target, L_TEMP_FRIEND friendData)
+    public FriendComponent CreateFriend(GameObject target, BrireFen.WebApi.L_TEMP_FRIEND friendData)
     {
         FriendComponent friendComponent = target.AddComponent<FriendComponent>();
         friendComponent.Id = friendData.ID;
@@ -112,7 +112,7 @@ public class BoardController : ArcMonoBehaviour
             ClotheId = friendData.CLOTHEID,
             LeftId = friendData.LEFTID,
             RightId = friendData.RIGHTID,
-            LFRIEND = new L_FRIEND(){
+            LFRIEND = new BrireFen.WebApi.L_FRIEND(){
                 USERID = friendData.FRIENDID,
                 FRIENDNAME = friendData.FRIENDNAME,
                 LV = friendData.LV,
@@ -187,7 +187,7 @@ public class BoardController : ArcMonoBehaviour
                         questSoundController.LevelUpQuestMusic();
 
                         noteSaveDataList.Add(
-                            new L_TEMP_NOTE()
+                            new BrireFen.WebApi.L_TEMP_NOTE()
                             {
                                 ID = questItemComponent.Id,
                                 ISGET = 1
@@ -243,7 +243,7 @@ public class BoardController : ArcMonoBehaviour
                         QuestSceneController.IsUpdate = false;
 
                         friendSaveDataList.Add(
-                            new L_TEMP_FRIEND(){
+                            new BrireFen.WebApi.L_TEMP_FRIEND(){
                                 ID = friendComponent.Id,
                                 ISMEET = 1
                             });
@@ -284,7 +284,7 @@ public class BoardController : ArcMonoBehaviour
                         questItemComponent.MoveItem(player, "AddCoinValueLabel", gameObject, questItemComponent.Count);
 
                         coinSaveDataList.Add(
-                            new L_TEMP_COIN()
+                            new BrireFen.WebApi.L_TEMP_COIN()
                             { 
                                 ID = questItemComponent.Id,
                                 ISGET = 1
@@ -333,7 +333,7 @@ public class BoardController : ArcMonoBehaviour
                         questItemComponent.MoveItem(player, "AddTreasureIcon", gameObject, null);
 
                         treasureSaveDataList.Add(
-                            new L_TEMP_TREASURE()
+                            new BrireFen.WebApi.L_TEMP_TREASURE()
                             { 
                                 ID = questItemComponent.Id,
                                 ISGET = 1
@@ -418,7 +418,7 @@ public class BoardController : ArcMonoBehaviour
     void addGetItemData(int itemId, QuestItemType itemType, int count)
     {
         getItemSaveDataList.Add(
-            new L_TEMP_GET_ITEM()
+            new BrireFen.WebApi.L_TEMP_GET_ITEM()
             { 
                 ITEMID = itemId,
                 TYPE = (int)itemType,
@@ -436,21 +436,21 @@ public class BoardController : ArcMonoBehaviour
     {
         if (noteSaveDataList != null && noteSaveDataList.Count > 0)
         {
-            LocalDataController.SetData<L_TEMP_NOTE>(noteSaveDataList);
+            LocalDataController.SetData<BrireFen.WebApi.L_TEMP_NOTE>(noteSaveDataList);
 
             noteSaveDataList.Clear();
         }
 
         if (coinSaveDataList != null && coinSaveDataList.Count > 0)
         {
-            LocalDataController.SetData<L_TEMP_COIN>(coinSaveDataList);
+            LocalDataController.SetData<BrireFen.WebApi.L_TEMP_COIN>(coinSaveDataList);
 
             coinSaveDataList.Clear();
         }
 
         if (treasureSaveDataList != null && treasureSaveDataList.Count > 0)
         {
-            LocalDataController.SetData<L_TEMP_TREASURE>(treasureSaveDataList);
+            LocalDataController.SetData<BrireFen.WebApi.L_TEMP_TREASURE>(treasureSaveDataList);
 
             treasureSaveDataList.Clear();
         }
@@ -460,7 +460,7 @@ public class BoardController : ArcMonoBehaviour
             // Continues numbering after the stored entries: with 4 stored and 3 new, the new IDs
             // are 5, 6 and 7.
             int dp_id = 1;
-            var stockList = LocalDataController.GetData<L_TEMP_GET_ITEM>();
+            var stockList = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_GET_ITEM>();
             
             if (stockList != null && stockList.Count > 0)
             {
@@ -475,7 +475,7 @@ public class BoardController : ArcMonoBehaviour
                 }
             }
 
-            LocalDataController.SetData<L_TEMP_GET_ITEM>(getItemSaveDataList);
+            LocalDataController.SetData<BrireFen.WebApi.L_TEMP_GET_ITEM>(getItemSaveDataList);
 
             getItemSaveDataList.Clear();
         }
@@ -485,7 +485,7 @@ public class BoardController : ArcMonoBehaviour
     {
         if (friendSaveDataList != null && friendSaveDataList.Count > 0)
         {
-            LocalDataController.SetData<L_TEMP_FRIEND>(friendSaveDataList);
+            LocalDataController.SetData<BrireFen.WebApi.L_TEMP_FRIEND>(friendSaveDataList);
 
             friendSaveDataList.Clear();
         }

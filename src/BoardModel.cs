@@ -23,7 +23,7 @@ public class BoardModel
 	/// <summary>
 	/// データベースから取得した「アイテム獲得情報テンポラルテーブル」の一覧を取得します。
 	/// </summary>
-	public List<L_TEMP_GET_ITEM> GetItemDataList { get; private set; }
+	public List<BrireFen.WebApi.L_TEMP_GET_ITEM> GetItemDataList { get; private set; }
 	#endregion
 
 	#region メソッド
@@ -31,7 +31,7 @@ public class BoardModel
 	/// Replaces GetItemDataList on every call. It stays null until this method has run once.
 	/// </summary>
 	public void LoadGetItemData() {
-		GetItemDataList = LocalDataController.GetData<L_TEMP_GET_ITEM> ();
+		GetItemDataList = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_GET_ITEM> ();
 	}
 
 	/// <summary>
@@ -42,7 +42,7 @@ public class BoardModel
 		SqlCondition condition = new SqlCondition();
 		condition.Where("ID", friendComponent.Id);
 		// Only the first matching row is updated. If no row has this ID, nothing is written.
-		List<L_TEMP_FRIEND> friends = LocalDataController.GetData<L_TEMP_FRIEND>(condition);
+		List<BrireFen.WebApi.L_TEMP_FRIEND> friends = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_FRIEND>(condition);
 
 		if (friends != null && friends.Count > 0)
 		{
@@ -53,7 +53,7 @@ public class BoardModel
 
     private void saveCoin(QuestItemComponent questItemComponent)
     {
-        L_TEMP_COIN unit = new L_TEMP_COIN();
+        BrireFen.WebApi.L_TEMP_COIN unit = new BrireFen.WebApi.L_TEMP_COIN();
         unit.ID = questItemComponent.Id;
         unit.ISGET = 1;
         LocalDataController.SetData(unit);
@@ -76,7 +76,7 @@ public class BoardModel
     /// </summary>
     public void SaveGotTreasure(QuestItemComponent questItemComponent)
     {
-        L_TEMP_TREASURE unit = new L_TEMP_TREASURE();
+        BrireFen.WebApi.L_TEMP_TREASURE unit = new BrireFen.WebApi.L_TEMP_TREASURE();
         unit.ID = questItemComponent.Id;
         unit.ISGET = 1;
         LocalDataController.SetData(unit);
@@ -91,7 +91,7 @@ public class BoardModel
     /// </summary>
     public void SaveGotNote(QuestItemComponent questItemComponent)
     {
-        L_TEMP_NOTE unit = new L_TEMP_NOTE();
+        BrireFen.WebApi.L_TEMP_NOTE unit = new BrireFen.WebApi.L_TEMP_NOTE();
         unit.ID = questItemComponent.Id;
         unit.ISGET = 1;
         LocalDataController.SetData(unit);
@@ -109,14 +109,14 @@ public class BoardModel
     private void saveGetItem(QuestItemType tYPE, int iTEMID, int cOUNT, string iconAssetName, string iconAssetPath )
     {
         int itemCount = 1;
-        List<L_TEMP_GET_ITEM> itemList = LocalDataController.GetData<L_TEMP_GET_ITEM>();
+        List<BrireFen.WebApi.L_TEMP_GET_ITEM> itemList = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_GET_ITEM>();
         if (itemList != null && itemList.Count > 0)
         {
             itemCount = itemList.Count + 1;
         }
 
         //テーブルの紐付け
-        L_TEMP_GET_ITEM unit = new L_TEMP_GET_ITEM(itemCount, (int)tYPE, cOUNT, iTEMID, iconAssetName, iconAssetPath);
+        BrireFen.WebApi.L_TEMP_GET_ITEM unit = new BrireFen.WebApi.L_TEMP_GET_ITEM(itemCount, (int)tYPE, cOUNT, iTEMID, iconAssetName, iconAssetPath);
         LocalDataController.SetData(unit);
     }
 

@@ -23,15 +23,15 @@ public class CardBoxExpandModel
     /// <summary>
     /// カードの所持制限更新情報を取得
     /// </summary>
-    public M_SYSTEM_LIMIT getCardOwnLimit()
+    public BrireFen.WebApi.M_SYSTEM_LIMIT getCardOwnLimit()
     {
-        M_SYSTEM_LIMIT mSystemLimit = new M_SYSTEM_LIMIT();
+        BrireFen.WebApi.M_SYSTEM_LIMIT mSystemLimit = new BrireFen.WebApi.M_SYSTEM_LIMIT();
 
         SqlCondition condition = new SqlCondition();
         // The limit row is looked up by the fixed LIMIT_ID 101.
         condition.Where("LIMIT_ID", 101);
 
-        List<M_SYSTEM_LIMIT> listData = LocalDataController.GetData<M_SYSTEM_LIMIT>(condition);
+        List<BrireFen.WebApi.M_SYSTEM_LIMIT> listData = LocalDataController.GetData<BrireFen.WebApi.M_SYSTEM_LIMIT>(condition);
         // A null result from GetData would throw here. With no matching row, a default
         // M_SYSTEM_LIMIT is returned rather than null.
         if (listData.Count > 0)

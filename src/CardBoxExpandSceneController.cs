@@ -18,7 +18,7 @@ public class CardBoxExpandSceneController : SceneController
     //API controller
     private ExpandCardBoxAPIController expandCardBoxAPIController = null;
 
-    private List<U_STATUS> _u_status = null;
+    private List<BrireFen.WebApi.U_STATUS> _u_status = null;
 
     private int quantityOfStoneYouHave = 0;
 
@@ -62,7 +62,7 @@ public class CardBoxExpandSceneController : SceneController
 
         // Reads local status, and index 0 is assumed to exist; it is read again after the API call
         // to show the updated limit.
-        _u_status = LocalDataController.GetData<U_STATUS>();
+        _u_status = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
         gameObject.SearchChild("DescriptionLabel").GetComponent<UILabel>().text = CommonText.Get("CardBoxExpand_messageBefore", _u_status[0].CARDMAX.ToString());
         gameObject.SearchChild("ButtonOK").SearchChild("ButtonLabel").GetComponent<UILabel>().text = CommonText.Get("OK");
         gameObject.SearchChild("ButtonCancel").SearchChild("ButtonLabel").GetComponent<UILabel>().text = CommonText.Get("Cancel");
@@ -112,7 +112,7 @@ public class CardBoxExpandSceneController : SceneController
 
     private void expandCardBoxAPICallBack()
     {
-        _u_status = LocalDataController.GetData<U_STATUS>();
+        _u_status = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
         // Server error codes: 0 means success, 104 means the maximum size was reached, 110 means
         // the player should retry, and any other code is treated as an unknown error.
         switch (expandCardBoxAPIController.ERRCODE)

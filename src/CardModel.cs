@@ -78,10 +78,10 @@ public class CardModel
     {
         // ユーザーカードリストを取得
         List<UserCard> userCardList = new List<UserCard>();
-		List<L_CARD> lUserCardList = LocalDataController.GetData<L_CARD>();
+		List<BrireFen.WebApi.L_CARD> lUserCardList = LocalDataController.GetData<BrireFen.WebApi.L_CARD>();
 		if (lUserCardList != null && lUserCardList.Count > 0)
 		{
-			foreach (L_CARD lUserCard in lUserCardList)
+			foreach (BrireFen.WebApi.L_CARD lUserCard in lUserCardList)
 			{
 				// Only Normal-category cards with LIMITBREAKCOUNT below 4 are included. A card at
 				// 4 or more is left out.
@@ -147,10 +147,10 @@ public class CardModel
     {
         // ユーザーカードリストを取得
         List<UserCard> userCardList = new List<UserCard>();
-		List<L_CARD> lUserCardList = LocalDataController.GetData<L_CARD>();
+		List<BrireFen.WebApi.L_CARD> lUserCardList = LocalDataController.GetData<BrireFen.WebApi.L_CARD>();
 		if (lUserCardList != null && lUserCardList.Count > 0)
 		{
-			foreach (L_CARD lUserCard in lUserCardList)
+			foreach (BrireFen.WebApi.L_CARD lUserCard in lUserCardList)
 			{
 				if (lUserCard.CARDCATEGORY == (int)CardCategory.Normal)
 				{
@@ -173,7 +173,7 @@ public class CardModel
     {
         // ユーザーカードリストを取得
         List<UserCard> userCardList = new List<UserCard>();
-		List<L_CARD> lUserCardList = LocalDataController.GetData<L_CARD>();
+		List<BrireFen.WebApi.L_CARD> lUserCardList = LocalDataController.GetData<BrireFen.WebApi.L_CARD>();
 		if (lUserCardList != null && lUserCardList.Count > 0)
 		{
 			for (int i = 0; i < lUserCardList.Count; i++ )
@@ -196,7 +196,7 @@ public class CardModel
 		if (userCardList != null && userCardList.Count > 0)
 		{
 	        // デッキ情報の編成フラグを立てる
-	        List<U_DECK> uDeckList = LocalDataController.GetData<U_DECK>();
+	        List<BrireFen.WebApi.U_DECK> uDeckList = LocalDataController.GetData<BrireFen.WebApi.U_DECK>();
 			if (uDeckList != null)
 			{
 				for (int i = 0; i < uDeckList.Count; i++ )
@@ -220,11 +220,11 @@ public class CardModel
     {
         // ユーザーカードリストを取得しLUserCard型のリストに格納
         List<UserCard> cardBookList = new List<UserCard>();
-        List<L_BOOK> lBookList = LocalDataController.GetData<L_BOOK>();
+        List<BrireFen.WebApi.L_BOOK> lBookList = LocalDataController.GetData<BrireFen.WebApi.L_BOOK>();
 
         if (lBookList != null && lBookList.Count > 0)
         {
-            foreach (L_BOOK l_book in lBookList)
+            foreach (BrireFen.WebApi.L_BOOK l_book in lBookList)
             {
                 UserCard userCard = new UserCard(l_book);
                 cardBookList.Add(userCard);
@@ -241,7 +241,7 @@ public class CardModel
         // limit.
         int cardMaxCount = -1;
 
-        List<U_STATUS> uStatusList = LocalDataController.GetData<U_STATUS>();
+        List<BrireFen.WebApi.U_STATUS> uStatusList = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
         
         if (uStatusList != null && uStatusList.Count > 0)
         {
@@ -471,7 +471,7 @@ public class CardModel
     /// <summary>
     /// 指定されたユーザーカードリストを更新
     /// </summary>
-    public void RegistUserCardList(List<L_CARD> lUserCardList)
+    public void RegistUserCardList(List<BrireFen.WebApi.L_CARD> lUserCardList)
     {
 		LocalDataController.SetData(lUserCardList);
 	}
@@ -479,7 +479,7 @@ public class CardModel
     /// <summary>
     /// ユーザーカード図鑑リストを更新
     /// </summary>
-    public void RegistUserBookList(List<L_BOOK> lUserBookList)
+    public void RegistUserBookList(List<BrireFen.WebApi.L_BOOK> lUserBookList)
     {
 		LocalDataController.SetData(lUserBookList);
     }
@@ -499,10 +499,10 @@ public class CardModel
 	{
         // Only ID and ISNEW are set on a new L_CARD. Whether the other columns survive SetData
         // depends on LocalDataController.
-        L_CARD lCard = new L_CARD();
+        BrireFen.WebApi.L_CARD lCard = new BrireFen.WebApi.L_CARD();
 		lCard.ID = id;
 		lCard.ISNEW = (int)NewCard.Read;
-		LocalDataController.SetData<L_CARD>(lCard);
+		LocalDataController.SetData<BrireFen.WebApi.L_CARD>(lCard);
 	}
 	#endregion //テーブル登録関係
 

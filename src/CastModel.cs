@@ -668,7 +668,7 @@ public class CastModel
 
     public Queue<AddValue> TempAddValueQueue = new Queue<AddValue>();
 
-    public List<M_EFFECT> AttackEffect = new List<M_EFFECT>();
+    public List<BrireFen.WebApi.M_EFFECT> AttackEffect = new List<BrireFen.WebApi.M_EFFECT>();
 
     /// <summary>
     /// CounterDatas is a struct, so UpdateCounter writes to this field directly; changing it to a

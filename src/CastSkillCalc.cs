@@ -15,7 +15,7 @@ public class CastSkillCalc
     #endregion
 
     #region getter &&& setter
-    public List<M_EFFECT> TempEffect = new List<M_EFFECT>();
+    public List<BrireFen.WebApi.M_EFFECT> TempEffect = new List<BrireFen.WebApi.M_EFFECT>();
 
     public BattleModel MyBattleModel { get; set; }
 

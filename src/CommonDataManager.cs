@@ -522,7 +522,7 @@ public static class CommonDataManager {
         string tmpSaveDir = CommonDataManager.saveCacheFileDir;
 
         // Only U_STATUS uses saveFileDir. Both directories hold the same path as things stand.
-        if (dataType != null && (dataType == typeof(U_STATUS)))
+        if (dataType != null && (dataType == typeof(BrireFen.WebApi.U_STATUS)))
         {
             tmpSaveDir = CommonDataManager.saveFileDir;
         }

@@ -343,7 +343,7 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 		// response before this callback runs; data[0] throws if no row matches.
 		SqlCondition sqlCondition = new SqlCondition();
 		sqlCondition.Where("ID", limitBreakCardData.Id);
-		List<L_CARD> data = LocalDataController.GetData<L_CARD>(sqlCondition);
+		List<BrireFen.WebApi.L_CARD> data = LocalDataController.GetData<BrireFen.WebApi.L_CARD>(sqlCondition);
 		UserCard userCard = new UserCard(data[0]);
 		CardListSceneController.ClearSelectedCards();
 		ConfirmCardLimitBreakViewInstance.ClearMaterialCards();
@@ -370,7 +370,7 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 		// Total cost is MixGold per material, e.g. 1500 × 3 cards = 4500 gold, checked against
 		// GOLD in the first U_STATUS row.
 		int value = limitBreakCardData.MixGold * CardListSceneController.SelectedCardSpriteComponentList.Count;
-		List<U_STATUS> data = LocalDataController.GetData<U_STATUS>();
+		List<BrireFen.WebApi.U_STATUS> data = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
 		if (value > data[0].GOLD)
 		{
 			CommonDialogs.CreateOneButtonDialogMedium(string.Empty, CommonText.Get("Message_OverBudget", string.Empty), CommonText.Get("Close"));

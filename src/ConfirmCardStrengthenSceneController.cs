@@ -410,7 +410,7 @@ public class ConfirmCardStrengthenSceneController : CardSceneController
         condition.Where("ID", strengthenCardData.Id);
         // The updated card is read back from local data by Id, because the request is assumed to
         // have written the new state there. list[0] throws if the row is missing.
-        List<L_CARD> list = LocalDataController.GetData<L_CARD>(condition);
+        List<BrireFen.WebApi.L_CARD> list = LocalDataController.GetData<BrireFen.WebApi.L_CARD>(condition);
         UserCard resultCardData = new UserCard(list[0]);
         CardListSceneController.ClearSelectedCards();
 		ConfirmCardStrengthenViewInstance.ClearMaterialCards();
@@ -455,7 +455,7 @@ public class ConfirmCardStrengthenSceneController : CardSceneController
         // 予算オーバーなら押せないようにしよう
         // 冒頭でデータを取り直しておく！
         int expense = strengthenCardData.MixGold * CardListSceneController.SelectedCardSpriteComponentList.Count;
-        List<U_STATUS> list = LocalDataController.GetData<U_STATUS>();
+        List<BrireFen.WebApi.U_STATUS> list = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
         if (expense > list[0].GOLD)
         {
             CommonDialogs.CreateOneButtonDialogMedium(string.Empty, CommonText.Get("Message_OverBudget", string.Empty),

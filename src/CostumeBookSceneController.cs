@@ -37,9 +37,9 @@ public class CostumeBookSceneController : SceneController
 	private bool isFinalize = false;
 	private bool isTap = false;
 	private bool isTapStatus = false;
-	private List<M_AVATAR_ITEM> mAvatarItems = new List<M_AVATAR_ITEM>();
-	List<M_AVATAR_ITEM> mSortItems = new List<M_AVATAR_ITEM>();
-	private Dictionary<int, L_USER_AVATAR_BOOK> lAvatarItemBooks = new Dictionary<int, L_USER_AVATAR_BOOK>();
+	private List<BrireFen.WebApi.M_AVATAR_ITEM> mAvatarItems = new List<BrireFen.WebApi.M_AVATAR_ITEM>();
+	List<BrireFen.WebApi.M_AVATAR_ITEM> mSortItems = new List<BrireFen.WebApi.M_AVATAR_ITEM>();
+	private Dictionary<int, BrireFen.WebApi.L_USER_AVATAR_BOOK> lAvatarItemBooks = new Dictionary<int, BrireFen.WebApi.L_USER_AVATAR_BOOK>();
 	private int userId = 0;
 	private int CostumeMax = 0;
 	private int getItemCnt;
@@ -89,7 +89,7 @@ public class CostumeBookSceneController : SceneController
 
 	public override void InitializeScene()
 	{
-		U_STATUS UserStatus = uModel.GetLocalUserStatus();
+		BrireFen.WebApi.U_STATUS UserStatus = uModel.GetLocalUserStatus();
 		this.userId = UserStatus.USERID;
 
 		CostumeLog("@@@@__================ CostumeBookSceneController::InitializeScene ================");
@@ -306,9 +306,9 @@ public class CostumeBookSceneController : SceneController
 	}
 
 	// 設定取得
-	public List<M_AVATAR_ITEM> SetSort()
+	public List<BrireFen.WebApi.M_AVATAR_ITEM> SetSort()
 	{
-		List<M_AVATAR_ITEM> mAvatars = new List<M_AVATAR_ITEM>();
+		List<BrireFen.WebApi.M_AVATAR_ITEM> mAvatars = new List<BrireFen.WebApi.M_AVATAR_ITEM>();
 		SqlCondition sqlCon = new SqlCondition();
 
 		// 戻ってきた時に詳細情報が入っていないため 退避していた情報を取得してこの場で再設定する
@@ -334,8 +334,8 @@ public class CostumeBookSceneController : SceneController
 		sqlCon.Where("AVATAR_ITEM_TYPE", Itemlist.ToArray());
 
 		// AvatarBookMasterを検索
-		mAvatars = LocalDataController.GetData<M_AVATAR_ITEM>(sqlCon);
-		List<L_USER_AVATAR_BOOK> lAvatars = LocalDataController.GetData<L_USER_AVATAR_BOOK>(sqlCon);
+		mAvatars = LocalDataController.GetData<BrireFen.WebApi.M_AVATAR_ITEM>(sqlCon);
+		List<BrireFen.WebApi.L_USER_AVATAR_BOOK> lAvatars = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_BOOK>(sqlCon);
 
 		// 取得した数
 		getItemCnt = lAvatars.Count;
@@ -462,7 +462,7 @@ public class CostumeBookSceneController : SceneController
 	/// Set Center ItemList
 	/// </summary>
 	/// <param name="mAvatarItemDatas"></param>
-	private IEnumerator SetCenterItemList(List<M_AVATAR_ITEM> mAvatarItemDatas)
+	private IEnumerator SetCenterItemList(List<BrireFen.WebApi.M_AVATAR_ITEM> mAvatarItemDatas)
 	{
 		isCenterEnd = false;
 
@@ -524,7 +524,7 @@ public class CostumeBookSceneController : SceneController
 				ItemObj.GetComponent<CostumeBoxItemController>().costumeParentScene = this.gameObject;
 
 				// AvatarBookReleaseの情報を取得
-				L_USER_AVATAR_BOOK uBook = new L_USER_AVATAR_BOOK();
+				BrireFen.WebApi.L_USER_AVATAR_BOOK uBook = new BrireFen.WebApi.L_USER_AVATAR_BOOK();
 				lAvatarItemBooks.TryGetValue(mAvatarItemDatas[dataCnt].AVATARITEMID, out uBook);
 
 				StartCoroutine(this.SetUiSprite(ItemObj, mAvatarItemDatas[dataCnt], uBook));
@@ -538,7 +538,7 @@ public class CostumeBookSceneController : SceneController
 		isCenterEnd = true;
 	}
 
-	private IEnumerator SetRightItemList(List<M_AVATAR_ITEM> mAvatarItemDatas)
+	private IEnumerator SetRightItemList(List<BrireFen.WebApi.M_AVATAR_ITEM> mAvatarItemDatas)
 	{
 		if (this.nowPage == this.TotalPage)
 		{
@@ -609,7 +609,7 @@ public class CostumeBookSceneController : SceneController
 				ItemObj.GetComponent<CostumeBoxItemController>().costumeParentScene = this.gameObject;
 
 				// AvatarBookReleaseの情報を取得
-				L_USER_AVATAR_BOOK uBook = new L_USER_AVATAR_BOOK();
+				BrireFen.WebApi.L_USER_AVATAR_BOOK uBook = new BrireFen.WebApi.L_USER_AVATAR_BOOK();
 				lAvatarItemBooks.TryGetValue(mAvatarItemDatas[dataCnt].AVATARITEMID, out uBook);
 
 				StartCoroutine(this.SetUiSprite(ItemObj, mAvatarItemDatas[dataCnt], uBook));
@@ -624,7 +624,7 @@ public class CostumeBookSceneController : SceneController
 		isRightEnd = true;
 	}
 
-	private IEnumerator SetLeftItemList(List<M_AVATAR_ITEM> mAvatarItemDatas)
+	private IEnumerator SetLeftItemList(List<BrireFen.WebApi.M_AVATAR_ITEM> mAvatarItemDatas)
 	{
 		if (this.nowPage == 1)
 		{
@@ -695,7 +695,7 @@ public class CostumeBookSceneController : SceneController
 				ItemObj.GetComponent<CostumeBoxItemController>().costumeParentScene = this.gameObject;
 
 				// AvatarBookReleaseの情報を取得
-				L_USER_AVATAR_BOOK uBook = new L_USER_AVATAR_BOOK();
+				BrireFen.WebApi.L_USER_AVATAR_BOOK uBook = new BrireFen.WebApi.L_USER_AVATAR_BOOK();
 				lAvatarItemBooks.TryGetValue(mAvatarItemDatas[dataCnt].AVATARITEMID, out uBook);
 
 				StartCoroutine(this.SetUiSprite(ItemObj, mAvatarItemDatas[dataCnt], uBook));
@@ -710,7 +710,7 @@ public class CostumeBookSceneController : SceneController
 		isLeftEnd = true;
 	}
 
-	public IEnumerator SetUiSprite(GameObject Obj, M_AVATAR_ITEM mItem, L_USER_AVATAR_BOOK uBook)
+	public IEnumerator SetUiSprite(GameObject Obj, BrireFen.WebApi.M_AVATAR_ITEM mItem, BrireFen.WebApi.L_USER_AVATAR_BOOK uBook)
 	{
 		// BOOKなのでcostumeBookViewを実行
 		yield return StartCoroutine(costumeBookView.SetUiSprite(Obj, mItem, uBook));
@@ -839,7 +839,7 @@ public class CostumeBookSceneController : SceneController
 	{
 		yield return 0;
 
-		mAvatarItems = CommonDataManager.GetData<M_AVATAR_ITEM>();
+		mAvatarItems = CommonDataManager.GetData<BrireFen.WebApi.M_AVATAR_ITEM>();
 
 		if ((mAvatarItems == null)
 			|| (mAvatarItems.Count <= 0))
@@ -865,11 +865,11 @@ public class CostumeBookSceneController : SceneController
 	private void GetAvatarItemBook()
 	{
 		// AvatarBookReleaseの情報を取得
-		List<L_USER_AVATAR_BOOK> lAvaterBooks = LocalDataController.GetData<L_USER_AVATAR_BOOK>();
+		List<BrireFen.WebApi.L_USER_AVATAR_BOOK> lAvaterBooks = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_BOOK>();
 		if ((lAvaterBooks != null)
 			&& (lAvaterBooks.Count > 0))
 		{
-			foreach (L_USER_AVATAR_BOOK lAvaterBook in lAvaterBooks)
+			foreach (BrireFen.WebApi.L_USER_AVATAR_BOOK lAvaterBook in lAvaterBooks)
 			{
 				if (!lAvatarItemBooks.ContainsKey(lAvaterBook.AVATARITEMID))
 				{
@@ -1255,7 +1255,7 @@ public class CostumeBookSceneController : SceneController
 
 	public void UpdateBookIsNewOff(int itemId)
 	{
-		L_USER_AVATAR_BOOK lAvatarBook;
+		BrireFen.WebApi.L_USER_AVATAR_BOOK lAvatarBook;
 		lAvatarItemBooks.TryGetValue(itemId, out lAvatarBook);
 		if (lAvatarBook != null)
 		{

@@ -8,15 +8,15 @@ public class CostumeBoxExpandModel {
 	/// <summary>
 	//  アバター所持枠上限数の取得
 	/// </summary>
-	public M_SYSTEM_LIMIT getCostumeOwnLimit()
+	public BrireFen.WebApi.M_SYSTEM_LIMIT getCostumeOwnLimit()
 	{
 		// Returns an empty M_SYSTEM_LIMIT when no row with LIMIT_ID 201 exists, so callers always
 		// get a non-null object.
-		M_SYSTEM_LIMIT limit = new M_SYSTEM_LIMIT();
+		BrireFen.WebApi.M_SYSTEM_LIMIT limit = new BrireFen.WebApi.M_SYSTEM_LIMIT();
 
 		SqlCondition systemLimitCondition = new SqlCondition();
 		systemLimitCondition.Where("LIMIT_ID", 201);
-		List<M_SYSTEM_LIMIT> systemLimit = LocalDataController.GetData<M_SYSTEM_LIMIT>(systemLimitCondition);
+		List<BrireFen.WebApi.M_SYSTEM_LIMIT> systemLimit = LocalDataController.GetData<BrireFen.WebApi.M_SYSTEM_LIMIT>(systemLimitCondition);
 		
 		if (systemLimit.Count > 0){
 			limit = systemLimit[0];

@@ -15,7 +15,7 @@ public class CostumeBoxExpandSceneController : SceneController {
 	public CostumeBoxExpandView costumeBoxExpandViewInstance;
 	public CostumeBoxExpandModel costumeBoxExpandModelInstance = new CostumeBoxExpandModel ();
 	private ExpandCostumeBoxAPIController expandCostumeBoxAPIController;
-	private List<U_STATUS> _u_status;
+	private List<BrireFen.WebApi.U_STATUS> _u_status;
 
 	private const int howMuchCostToExpand = 1;
 
@@ -69,7 +69,7 @@ public class CostumeBoxExpandSceneController : SceneController {
 
 
 		// Only the first U_STATUS row is read; an empty list throws at the indexing below.
-		_u_status = LocalDataController.GetData<U_STATUS> ();
+		_u_status = LocalDataController.GetData<BrireFen.WebApi.U_STATUS> ();
 
 		gameObject.SearchChild("DescriptionLabel").GetComponent<UILabel>().text = CommonText.Get("CostumeBoxExpand_messageBefore", _u_status[0].COSTUMEMAX.ToString());
 		gameObject.SearchChild("ButtonOK").SearchChild("ButtonLabel").GetComponent<UILabel>().text = CommonText.Get("OK");
@@ -120,7 +120,7 @@ public class CostumeBoxExpandSceneController : SceneController {
 	private void expandCostumeBoxAPICallBack() {
 
 		// Re-read after the API so the dialog shows the updated limit and balance.
-		_u_status = LocalDataController.GetData<U_STATUS> ();
+		_u_status = LocalDataController.GetData<BrireFen.WebApi.U_STATUS> ();
 
 		switch(expandCostumeBoxAPIController.ERRCODE)
 		{		

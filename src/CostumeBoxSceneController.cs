@@ -12,7 +12,7 @@ public class CostumeBoxSceneController : CostumeItemListController
 
 	private bool isBackButton;
 
-	public override IEnumerator SetUiSprite(GameObject Obj, L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort)
+	public override IEnumerator SetUiSprite(GameObject Obj, BrireFen.WebApi.L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort)
 	{
 		yield return StartCoroutine(costumeBoxView.SetUiSprite(Obj, vAvatarItem, image, isCostSort));
 	}

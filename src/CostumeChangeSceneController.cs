@@ -70,13 +70,13 @@ public class CostumeChangeSceneController : SceneController
     private int nowCost;
     private int avatarCharacterId;
 
-    private List<L_USER_AVATAR> avatarList = new List<L_USER_AVATAR>();
-    private List<L_USER_AVATAR> allAvatarList = new List<L_USER_AVATAR>();
-    private List<L_USER_AVATAR_ITEM> nowCostume = new List<L_USER_AVATAR_ITEM>();
-    private List<L_USER_AVATAR_ITEM> costumeHeads = new List<L_USER_AVATAR_ITEM>();
-    private List<L_USER_AVATAR_ITEM> costumeClothes = new List<L_USER_AVATAR_ITEM>();
-    private List<L_USER_AVATAR_ITEM> costumeLefts = new List<L_USER_AVATAR_ITEM>();
-    private List<L_USER_AVATAR_ITEM> costumeRights = new List<L_USER_AVATAR_ITEM>();
+    private List<BrireFen.WebApi.L_USER_AVATAR> avatarList = new List<BrireFen.WebApi.L_USER_AVATAR>();
+    private List<BrireFen.WebApi.L_USER_AVATAR> allAvatarList = new List<BrireFen.WebApi.L_USER_AVATAR>();
+    private List<BrireFen.WebApi.L_USER_AVATAR_ITEM> nowCostume = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+    private List<BrireFen.WebApi.L_USER_AVATAR_ITEM> costumeHeads = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+    private List<BrireFen.WebApi.L_USER_AVATAR_ITEM> costumeClothes = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+    private List<BrireFen.WebApi.L_USER_AVATAR_ITEM> costumeLefts = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+    private List<BrireFen.WebApi.L_USER_AVATAR_ITEM> costumeRights = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 
     private int hAddCost = -1;
     private int cAddCost = -1;
@@ -227,7 +227,7 @@ public class CostumeChangeSceneController : SceneController
 
             costumeChangeView.SetLavelOnSort(OptionButtomLabel);
 
-            U_STATUS us = uModel.GetLocalUserStatus();
+            BrireFen.WebApi.U_STATUS us = uModel.GetLocalUserStatus();
 
             userId = us.USERID;
             maxCost = us.AVATARCOSTMAX;
@@ -250,7 +250,7 @@ public class CostumeChangeSceneController : SceneController
 
             costumeChangeView.SetCoitWindowText(nowCost, maxCost);
 
-            List<L_USER_AVATAR_ITEM> nextCostume = new List<L_USER_AVATAR_ITEM>();
+            List<BrireFen.WebApi.L_USER_AVATAR_ITEM> nextCostume = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 
             bool isItem = false;
 
@@ -372,20 +372,20 @@ public class CostumeChangeSceneController : SceneController
         // アバター取得設定
         var sql = new SqlCondition();
         sql.Where("USER_ID", userId);
-        allAvatarList = LocalDataController.GetData<L_USER_AVATAR>(sql);
+        allAvatarList = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(sql);
 
         sql.Where("IS_ACTIVE", 1);
         sql.OrderBy("IS_ACTIVE", Order.Desc);
-        avatarList = LocalDataController.GetData<L_USER_AVATAR>(sql);
+        avatarList = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(sql);
         nowCost = avatarList[0].AVATARCOSTS;
         avatarCharacterId = avatarList[0].CHARACTERID;
 
-        costumeHeads = new List<L_USER_AVATAR_ITEM>();
-        costumeClothes = new List<L_USER_AVATAR_ITEM>();
-        costumeLefts = new List<L_USER_AVATAR_ITEM>();
-        costumeRights = new List<L_USER_AVATAR_ITEM>();
+        costumeHeads = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+        costumeClothes = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+        costumeLefts = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+        costumeRights = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 
-        List<L_USER_AVATAR_ITEM> avatarItems = SetSort();
+        List<BrireFen.WebApi.L_USER_AVATAR_ITEM> avatarItems = SetSort();
 
         foreach (var item in avatarItems)
         {
@@ -474,9 +474,9 @@ public class CostumeChangeSceneController : SceneController
     /// <summary>
     /// アイテムソート
     /// </summary>
-    public List<L_USER_AVATAR_ITEM> SetSort()
+    public List<BrireFen.WebApi.L_USER_AVATAR_ITEM> SetSort()
     {
-        List<L_USER_AVATAR_ITEM> avatarItems;
+        List<BrireFen.WebApi.L_USER_AVATAR_ITEM> avatarItems;
 
         var sql = new SqlCondition();
 
@@ -537,7 +537,7 @@ public class CostumeChangeSceneController : SceneController
         if (targetSetIds.Length == 0) targetSetIds = new int[1];
         sql.Where("TARGET_SET_ID", targetSetIds);
 
-        avatarItems = LocalDataController.GetData<L_USER_AVATAR_ITEM>(sql);
+        avatarItems = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(sql);
 
         // 降順昇順
         Order order;
@@ -722,10 +722,10 @@ public class CostumeChangeSceneController : SceneController
         lWearOn = 0;
         rWearOn = 0;
 
-        costumeHeads = new List<L_USER_AVATAR_ITEM>();
-        costumeClothes = new List<L_USER_AVATAR_ITEM>();
-        costumeLefts = new List<L_USER_AVATAR_ITEM>();
-        costumeRights = new List<L_USER_AVATAR_ITEM>();
+        costumeHeads = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+        costumeClothes = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+        costumeLefts = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+        costumeRights = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 
         // If a change was made but not saved, or the cost was exceeded, the avatar is reloaded
         // from saved data before it is hidden. Otherwise the preview would persist outside this
@@ -849,7 +849,7 @@ public class CostumeChangeSceneController : SceneController
         // 頭のタブビューからの再生
         costumeChangeView.SetTabPage(page);
 
-        List<L_USER_AVATAR_ITEM> nextCostume = null;
+        List<BrireFen.WebApi.L_USER_AVATAR_ITEM> nextCostume = null;
         int selectId = 0;
         bool isItem = false;
         switch (page)
@@ -1470,7 +1470,7 @@ public class CostumeChangeSceneController : SceneController
     /// コスト計算
     /// </summary>
     /// <returns></returns>
-    private int CalcCost(List<L_USER_AVATAR_ITEM> datas, int area, int beforeAddCost, bool isOff)
+    private int CalcCost(List<BrireFen.WebApi.L_USER_AVATAR_ITEM> datas, int area, int beforeAddCost, bool isOff)
     {
         var characterIds = new List<int>();
 
@@ -1601,7 +1601,7 @@ public class CostumeChangeSceneController : SceneController
     public void SetLockData(int itemId, bool isLock)
     {
 
-        List<L_USER_AVATAR_ITEM> allItem = new List<L_USER_AVATAR_ITEM>();
+        List<BrireFen.WebApi.L_USER_AVATAR_ITEM> allItem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 
         switch (TabPage)
         {
@@ -1642,7 +1642,7 @@ public class CostumeChangeSceneController : SceneController
     /// </summary>
     public void SetOffNew(int itemId)
     {
-        List<L_USER_AVATAR_ITEM> allItem = new List<L_USER_AVATAR_ITEM>();
+        List<BrireFen.WebApi.L_USER_AVATAR_ITEM> allItem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 
         switch (TabPage)
         {

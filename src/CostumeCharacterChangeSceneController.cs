@@ -98,7 +98,7 @@ public class CostumeCharacterChangeSceneController : SceneController
 
         //Character's icon
         var cCharacterChangeView  = gameObject.GetComponent<CostumeCharacterChangeView>();
-        List<L_USER_AVATAR> avatarList = null;
+        List<BrireFen.WebApi.L_USER_AVATAR> avatarList = null;
 
         //init Icons (turn off all characters)
         turnIconsDisplay(gameObject.SearchChild("Button01MikuIcon"), false);
@@ -243,7 +243,7 @@ public class CostumeCharacterChangeSceneController : SceneController
 			return;
 		}
 
-        List<L_USER_AVATAR> avatarList = null;
+        List<BrireFen.WebApi.L_USER_AVATAR> avatarList = null;
 
 		avatarList = GetAvatarList( onCharacter );
 		if( avatarList != null ) {
@@ -287,7 +287,7 @@ public class CostumeCharacterChangeSceneController : SceneController
 			OnTapping = false;
 			return;
 		}
-		List<L_USER_AVATAR> avatarList = null;
+		List<BrireFen.WebApi.L_USER_AVATAR> avatarList = null;
         CostumeLog("リン変更ボタン押下　暫定対応押下されました.");
         Log4u.CheckRapTime("リン変更ボタン押下　暫定対応押下されました.", true);
 		avatarList = GetAvatarList( onCharacter );
@@ -325,7 +325,7 @@ public class CostumeCharacterChangeSceneController : SceneController
 			OnTapping = false;
 			return;
 		}
-		List<L_USER_AVATAR> avatarList = null;
+		List<BrireFen.WebApi.L_USER_AVATAR> avatarList = null;
 		CostumeLog("レン変更ボタン押下　暫定対応押下されました.");
         Log4u.CheckRapTime("レン変更ボタン押下　暫定対応押下されました.", true);
 		avatarList = GetAvatarList( onCharacter );
@@ -367,7 +367,7 @@ public class CostumeCharacterChangeSceneController : SceneController
 			OnTapping = false;
 			return;
 		}
-		List<L_USER_AVATAR> avatarList = null;
+		List<BrireFen.WebApi.L_USER_AVATAR> avatarList = null;
 		CostumeLog("ルカ変更ボタン押下　暫定対応押下されました.");
         Log4u.CheckRapTime("ルカ変更ボタン押下　暫定対応押下されました.", true);
 		avatarList = GetAvatarList( onCharacter );
@@ -409,7 +409,7 @@ public class CostumeCharacterChangeSceneController : SceneController
 			OnTapping = false;
 			return;
 		}
-		List<L_USER_AVATAR> avatarList = null;
+		List<BrireFen.WebApi.L_USER_AVATAR> avatarList = null;
 		CostumeLog("カイト変更ボタン押下　暫定対応押下されました.");
         Log4u.CheckRapTime("カイト変更ボタン押下　暫定対応押下されました.", true);
 		avatarList = GetAvatarList( onCharacter );
@@ -451,7 +451,7 @@ public class CostumeCharacterChangeSceneController : SceneController
 			OnTapping = false;
 			return;
 		}
-		List<L_USER_AVATAR> avatarList = null;
+		List<BrireFen.WebApi.L_USER_AVATAR> avatarList = null;
 		CostumeLog("メイコ変更ボタン押下　暫定対応押下されました.");
         Log4u.CheckRapTime("メイコ変更ボタン押下　暫定対応押下されました.", true);
 		avatarList = GetAvatarList( onCharacter );
@@ -514,11 +514,11 @@ public class CostumeCharacterChangeSceneController : SceneController
 	/// Get AvatarList
 	/// </summary>
 	/// <param name="characterId"></param>
-	private List<L_USER_AVATAR> GetAvatarList(int characterId) {
+	private List<BrireFen.WebApi.L_USER_AVATAR> GetAvatarList(int characterId) {
 		// Always filters on the current userId, so InitializeScene must have set it first.
 		SqlCondition condition = new SqlCondition();
 
-		List<L_USER_AVATAR> retAvatar = null;	
+		List<BrireFen.WebApi.L_USER_AVATAR> retAvatar = null;	
 
 		condition.Where("USER_ID", userId);
 		// A characterId of 0 or less skips the character filter.
@@ -526,7 +526,7 @@ public class CostumeCharacterChangeSceneController : SceneController
 		{
 			condition.Where("CHARACTER_ID", characterId);
 		}
-		List<L_USER_AVATAR> avatarList = LocalDataController.GetData<L_USER_AVATAR>(condition);
+		List<BrireFen.WebApi.L_USER_AVATAR> avatarList = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(condition);
         // Returns null rather than an empty list, so callers check only for null and can then
         // index [0].
         if (avatarList != null && avatarList.Count > 0) {

@@ -31,8 +31,8 @@ public class CostumeDetailSceneController : SceneController
 	private bool isMaxRank = false;
 	private bool isMaxView = false;
 	private int userId;
-	private L_USER_AVATAR_ITEM vAvatarItem;
-	private L_USER_AVATAR_BOOK uBook;
+	private BrireFen.WebApi.L_USER_AVATAR_ITEM vAvatarItem;
+	private BrireFen.WebApi.L_USER_AVATAR_BOOK uBook;
 	private bool isLockChange = false;
 	private bool isBackButton = false;
 	private bool isLockBotton = false;
@@ -41,7 +41,7 @@ public class CostumeDetailSceneController : SceneController
 	private void Start()
 	{
 		// ユーザ情報取得
-		U_STATUS userStatus = uModel.GetLocalUserStatus();
+		BrireFen.WebApi.U_STATUS userStatus = uModel.GetLocalUserStatus();
 		userId = userStatus.USERID;
 		// 取得条件作成
 		SqlCondition condition = new SqlCondition();
@@ -54,7 +54,7 @@ public class CostumeDetailSceneController : SceneController
 			condition.Where("AVATAR_ITEM_ID", ItemId);
 			// Indexing [0] assumes the query returns at least one row. An unknown ItemId throws
 			// here, and the screen never loads.
-			uBook = LocalDataController.GetData<L_USER_AVATAR_BOOK>(condition)[0];
+			uBook = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_BOOK>(condition)[0];
 			SingletonMonoBehaviour<CommonRootView>.Instance.SetNavigationBarLable(uBook.ITEMNAME);
 		}else{
 			// スキル詳細情報の取得
@@ -62,7 +62,7 @@ public class CostumeDetailSceneController : SceneController
 			condition.Where("ID", ItemId);
 			// The owned item is matched by both user and ID. An ID belonging to another user
 			// returns no row and throws on [0].
-			vAvatarItem = LocalDataController.GetData<L_USER_AVATAR_ITEM>(condition)[0];
+			vAvatarItem = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(condition)[0];
 			SingletonMonoBehaviour<CommonRootView>.Instance.SetNavigationBarLable(vAvatarItem.ITEMNAME);
 		}
 		//下部のメニュー(編集・ログアウト)を表示しない

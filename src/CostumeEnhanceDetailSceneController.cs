@@ -27,18 +27,18 @@ public partial class CostumeEnhanceDetailSceneController : SceneController
     public bool isInitEnd = false;
 	private GameObject costumeScene;
 
-    private L_USER_AVATAR_ITEM vAvatarItem;
+    private BrireFen.WebApi.L_USER_AVATAR_ITEM vAvatarItem;
 
     private List<GameObject> rankUpObj = new List<GameObject> ();	
 
-	private List<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> rankUpDatas = new List<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>();
+	private List<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> rankUpDatas = new List<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>();
 
 	private RankUpType rankUpType;
 	private int rankUpItemId = 0;
 	public RankUpAvatarItemAPIController rankUpAvatarItemApiController;
 
-	private Dictionary<int,L_USER_AVATAR_ITEM> userItems = new Dictionary<int, L_USER_AVATAR_ITEM>();
-	private Dictionary<int,L_USER_AVATAR_MATERIAL> userMaterials = new Dictionary<int, L_USER_AVATAR_MATERIAL>();
+	private Dictionary<int,BrireFen.WebApi.L_USER_AVATAR_ITEM> userItems = new Dictionary<int, BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+	private Dictionary<int,BrireFen.WebApi.L_USER_AVATAR_MATERIAL> userMaterials = new Dictionary<int, BrireFen.WebApi.L_USER_AVATAR_MATERIAL>();
 	private Dictionary<int,int> userItemCnt = new Dictionary<int, int>();
 
 	private int rankUpGolds = 0;
@@ -62,7 +62,7 @@ public partial class CostumeEnhanceDetailSceneController : SceneController
 		CostumeLog("@@@@__================ CostumeEnhanceDetailSceneController::Init ================");
 		SingletonMonoBehaviour<CommonRootController>.Instance.TurnOffOptionButton();
 		UserModel userModel = new UserModel();
-		U_STATUS status = userModel.GetLocalUserStatus();
+		BrireFen.WebApi.U_STATUS status = userModel.GetLocalUserStatus();
 		int userId = status.USERID;
 		int avatarCost = status.AVATARCOSTMAX;
 		AvatarModel avatarModel = new AvatarModel();
@@ -99,14 +99,14 @@ public partial class CostumeEnhanceDetailSceneController : SceneController
 			// If the list is empty or null, InitLoad never starts and the exec button is disabled,
 			// so isInitEnd stays false.
 			if (rankUpDatas != null && rankUpDatas.Count > 0) {
-				foreach(M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM equalsItem in rankUpDatas) {
+				foreach(BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM equalsItem in rankUpDatas) {
 					if (equalsItem.RANKUPTYPE == rankUpType.GOLD) {
 						rankUpGolds = rankUpGolds + equalsItem.MATERIALNUM;
 					} else if (equalsItem.RANKUPTYPE == rankUpType.COST) {
 						rankUpCosts = rankUpCosts + equalsItem.MATERIALNUM;
 						if(vAvatarItem.STATUS == AvatarItemModel.AVATAR_ITEM_ON) {
-							List<L_USER_AVATAR> avatars = avatarModel.GetUserAvatars(userId, ItemId, vAvatarItem.AVATARITEMTYPE);
-							foreach(L_USER_AVATAR userAvatar in avatars) {
+							List<BrireFen.WebApi.L_USER_AVATAR> avatars = avatarModel.GetUserAvatars(userId, ItemId, vAvatarItem.AVATARITEMTYPE);
+							foreach(BrireFen.WebApi.L_USER_AVATAR userAvatar in avatars) {
 								// Worn item: the avatar's cost with this item's cost replaced by
 								// the requirement. For example 40 - 5 + 8 = 43, which is over the
 								// limit when AVATARCOSTMAX is 42.
@@ -124,16 +124,16 @@ public partial class CostumeEnhanceDetailSceneController : SceneController
 								avatarItemMaterialIds.Add(equalsItem.MATERIALID);
 							}
 							int itemCount = 0;
-							List<L_USER_AVATAR_ITEM> avatarItemCountries = avatarItemModel.GetAvatarItemByAvatarItemIdRank(equalsItem.MATERIALID, equalsItem.MATERIALRANK, false);
+							List<BrireFen.WebApi.L_USER_AVATAR_ITEM> avatarItemCountries = avatarItemModel.GetAvatarItemByAvatarItemIdRank(equalsItem.MATERIALID, equalsItem.MATERIALRANK, false);
 							if(avatarItemCountries != null && avatarItemCountries.Count > 0) {
-								foreach(L_USER_AVATAR_ITEM useabliItem in avatarItemCountries) {
+								foreach(BrireFen.WebApi.L_USER_AVATAR_ITEM useabliItem in avatarItemCountries) {
 									
 									// The item being ranked up is never counted as its own
 									// material.
 									if(useabliItem.ID != ItemId) {
 										if(useabliItem.FAVORITE != AvatarItemModel.AVATAR_ITEM_FAVORITE_ON && useabliItem.STATUS != AvatarItemModel.AVATAR_ITEM_ON){
 											itemCount++;
-											L_USER_AVATAR_ITEM hit;
+											BrireFen.WebApi.L_USER_AVATAR_ITEM hit;
 											// Keeps only the first usable copy per material id as
 											// the one to show.
 											userItems.TryGetValue(equalsItem.MATERIALID, out hit);
@@ -183,9 +183,9 @@ public partial class CostumeEnhanceDetailSceneController : SceneController
 					// One batch query for all plain material ids; the first row per MATERIALID
 					// wins.
 					if (normalMaterialIds.Count > 0) {
-						List<L_USER_AVATAR_MATERIAL> userMaterialCountries = avatarMaterialModel.GetUserAvatarMaterials(normalMaterialIds.ToArray());
+						List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> userMaterialCountries = avatarMaterialModel.GetUserAvatarMaterials(normalMaterialIds.ToArray());
 						if(userMaterialCountries != null && userMaterialCountries.Count > 0) {
-							foreach(L_USER_AVATAR_MATERIAL userMaterial in userMaterialCountries) {
+							foreach(BrireFen.WebApi.L_USER_AVATAR_MATERIAL userMaterial in userMaterialCountries) {
 								if(!userMaterials.ContainsKey(userMaterial.MATERIALID)) {
 									userMaterials.Add(userMaterial.MATERIALID, userMaterial);
 								}

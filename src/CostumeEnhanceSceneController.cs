@@ -16,7 +16,7 @@ public class CostumeEnhanceSceneController : CostumeItemListController
 
     public override IEnumerator SetUiSprite(
 		GameObject Obj, 
-		L_USER_AVATAR_ITEM vAvatarItem, 
+		BrireFen.WebApi.L_USER_AVATAR_ITEM vAvatarItem, 
 		Sprite image,
 		bool isCostSort
 	) {

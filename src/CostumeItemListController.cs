@@ -61,7 +61,7 @@ public class CostumeItemListController : SceneController
 	
 	private bool isTap = false;
 
-	private List<L_USER_AVATAR_ITEM> vUserAvatarItem = new List<L_USER_AVATAR_ITEM>();
+	private List<BrireFen.WebApi.L_USER_AVATAR_ITEM> vUserAvatarItem = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 
 	public List<GameObject> ItemList = new List<GameObject>();
 
@@ -91,7 +91,7 @@ public class CostumeItemListController : SceneController
 	
 	void Start()
 	{
-		U_STATUS us = uModel.GetLocalUserStatus();
+		BrireFen.WebApi.U_STATUS us = uModel.GetLocalUserStatus();
 		userId = us.USERID;
 
 		isInitEnd = false;
@@ -242,9 +242,9 @@ public class CostumeItemListController : SceneController
 	/// character and type filters, and sorts them by the chosen column. It also sets
 	/// OptionButtomLabel and isCostSort as side effects.
 	/// </summary>
-	public List<L_USER_AVATAR_ITEM> SetSort()
+	public List<BrireFen.WebApi.L_USER_AVATAR_ITEM> SetSort()
 	{
-		List<L_USER_AVATAR_ITEM> lAvatarItemDatas;
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> lAvatarItemDatas;
 		SqlCondition sqlCon = new SqlCondition ();
 		CopyCostumeBoxSort(costumeBoxSort,costumeBoxSortSaveData);
 
@@ -298,7 +298,7 @@ public class CostumeItemListController : SceneController
 		}
 		sqlCon.Where("AVATAR_ITEM_TYPE",sortItemList.ToArray());
 
-		lAvatarItemDatas = LocalDataController.GetData<L_USER_AVATAR_ITEM>(sqlCon);
+		lAvatarItemDatas = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(sqlCon);
 		// The count is taken only from the first query after OnDisable resets it to 0. Later
 		// re-sorts with other filters do not change it.
 		if (CostumeMax == 0){
@@ -326,42 +326,42 @@ public class CostumeItemListController : SceneController
 				if (sortOrder == Order.Asc){
 					// Two sorts run in a row. The second sort, on the column itself, decides the
 					// final order.
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca1.AVATARITEMID - mca2.AVATARITEMID; });
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca1.ID - mca2.ID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca1.AVATARITEMID - mca2.AVATARITEMID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca1.ID - mca2.ID; });
 				}else{
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca2.AVATARITEMID - mca1.AVATARITEMID; });
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca2.ID - mca1.ID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca2.AVATARITEMID - mca1.AVATARITEMID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca2.ID - mca1.ID; });
 				}
 				break;
 			case 1: /*コスト*/
 				ColumnTxt = CommonText.Get("Costume_Cost");
 				isCostSort = true;
 				if (sortOrder == Order.Asc){
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca1.AVATARITEMID - mca2.AVATARITEMID; });
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca1.ITEMCOST - mca2.ITEMCOST; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca1.AVATARITEMID - mca2.AVATARITEMID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca1.ITEMCOST - mca2.ITEMCOST; });
 				}else{
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca2.AVATARITEMID - mca1.AVATARITEMID; });
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca2.ITEMCOST - mca1.ITEMCOST; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca2.AVATARITEMID - mca1.AVATARITEMID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca2.ITEMCOST - mca1.ITEMCOST; });
 				}
 				break;
 			case 2: /*装着ランク*/
 				ColumnTxt = CommonText.Get("Costume_Rank");
 				if (sortOrder == Order.Asc){
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca1.AVATARITEMID - mca2.AVATARITEMID; });
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca1.RANK - mca2.RANK; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca1.AVATARITEMID - mca2.AVATARITEMID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca1.RANK - mca2.RANK; });
 				}else{
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca2.AVATARITEMID - mca1.AVATARITEMID; });
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca2.RANK - mca1.RANK; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca2.AVATARITEMID - mca1.AVATARITEMID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca2.RANK - mca1.RANK; });
 				}
 				break;
 			case 3: /*お気に入り度順*/
 				ColumnTxt = CommonText.Get("Favorite");
 				if (sortOrder == Order.Asc){
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca1.AVATARITEMID - mca2.AVATARITEMID; });
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca1.FAVORITE - mca2.FAVORITE; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca1.AVATARITEMID - mca2.AVATARITEMID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca1.FAVORITE - mca2.FAVORITE; });
 				}else{
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca2.AVATARITEMID - mca1.AVATARITEMID; });
-					lAvatarItemDatas.Sort(delegate(L_USER_AVATAR_ITEM mca1, L_USER_AVATAR_ITEM mca2) { return mca2.FAVORITE - mca1.FAVORITE; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca2.AVATARITEMID - mca1.AVATARITEMID; });
+					lAvatarItemDatas.Sort(delegate(BrireFen.WebApi.L_USER_AVATAR_ITEM mca1, BrireFen.WebApi.L_USER_AVATAR_ITEM mca2) { return mca2.FAVORITE - mca1.FAVORITE; });
 				}
 				break;
 		}
@@ -423,7 +423,7 @@ public class CostumeItemListController : SceneController
 		
 		int MaxItem = 0;
 
-		U_STATUS userStatus = uModel.GetLocalUserStatus();
+		BrireFen.WebApi.U_STATUS userStatus = uModel.GetLocalUserStatus();
 		int UserMax = userStatus.COSTUMEMAX;
 
 		vUserAvatarItem = SetSort();
@@ -484,7 +484,7 @@ public class CostumeItemListController : SceneController
 		yield break;
 	}
 
-	public virtual IEnumerator SetUiSprite(GameObject Obj,L_USER_AVATAR_ITEM vAvatarItem,Sprite image,bool isCostSort)
+	public virtual IEnumerator SetUiSprite(GameObject Obj,BrireFen.WebApi.L_USER_AVATAR_ITEM vAvatarItem,Sprite image,bool isCostSort)
 	{
 		yield return 0;
 	}
@@ -573,7 +573,7 @@ public class CostumeItemListController : SceneController
 	/// 15*2 = 30 and dataMax = 40 - 30 = 10, so slots 0 to 9 show items 30 to 39 and slots 10 to 14
 	/// are hidden.
 	/// </summary>
-	private IEnumerator SetCenterItemList(List<L_USER_AVATAR_ITEM> lAvatarItemDatas)
+	private IEnumerator SetCenterItemList(List<BrireFen.WebApi.L_USER_AVATAR_ITEM> lAvatarItemDatas)
 	{
 		isCenterEnd = false;
 
@@ -689,7 +689,7 @@ public class CostumeItemListController : SceneController
 	/// Fills the right table with page nowPage+1, starting at item 15*nowPage. On the last page
 	/// there is no next page, so it only marks itself done.
 	/// </summary>
-	private IEnumerator SetRightItemList(List<L_USER_AVATAR_ITEM> lAvatarItemDatas)
+	private IEnumerator SetRightItemList(List<BrireFen.WebApi.L_USER_AVATAR_ITEM> lAvatarItemDatas)
 	{
 		if (nowPage == TotalPage)
 		{
@@ -808,7 +808,7 @@ public class CostumeItemListController : SceneController
 	/// Fills the left table with page nowPage-1, starting at item 15*(nowPage-2). On page 1 there
 	/// is no previous page, so it only marks itself done; on page 2 it starts at item 0.
 	/// </summary>
-	private IEnumerator SetLeftItemList(List<L_USER_AVATAR_ITEM> lAvatarItemDatas)
+	private IEnumerator SetLeftItemList(List<BrireFen.WebApi.L_USER_AVATAR_ITEM> lAvatarItemDatas)
 	{
 		if (nowPage == 1)
 		{

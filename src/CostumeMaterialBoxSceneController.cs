@@ -37,7 +37,7 @@ public class CostumeMaterialBoxSceneController : SceneController {
 
         uModel = new UserModel();
 
-		U_STATUS userStatus = uModel.GetLocalUserStatus();
+		BrireFen.WebApi.U_STATUS userStatus = uModel.GetLocalUserStatus();
 		userId = userStatus.USERID;
 
         costumeMaterialBoxViewInstance.ShowTheText();
@@ -51,11 +51,11 @@ public class CostumeMaterialBoxSceneController : SceneController {
         costumeMaterialBoxViewInstance.MakeMaterialQuantityZero(MaterialButtonObjList);
 
         //マテリアル所持数だけ、ThumbnailButtonの画像を書き戻し、個数表示をする
-        List<L_USER_AVATAR_MATERIAL> avatarMaterialList = _costumeMaterialModel.GetYourAvatarMaterials(userId);
+        List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> avatarMaterialList = _costumeMaterialModel.GetYourAvatarMaterials(userId);
 
         // Yields a frame per material so a large inventory is spread over several frames; an empty
         // list skips straight to the picture-load wait.
-        foreach (L_USER_AVATAR_MATERIAL avatarMaterial in avatarMaterialList) {
+        foreach (BrireFen.WebApi.L_USER_AVATAR_MATERIAL avatarMaterial in avatarMaterialList) {
 
 		    string materialButtonName = _costumeMaterialModel.SetMaterialButtonsName(avatarMaterial);
 
@@ -95,7 +95,7 @@ public class CostumeMaterialBoxSceneController : SceneController {
             _costumeMaterialModel = new CostumeMaterialModel();
         }
         // The result is not used; userId is still zero here if Start's coroutine has not yet run.
-        List<L_USER_AVATAR_MATERIAL> kari = _costumeMaterialModel.GetYourAvatarMaterials(userId);
+        List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> kari = _costumeMaterialModel.GetYourAvatarMaterials(userId);
 
 		isBackButton = false;
 
@@ -115,7 +115,7 @@ public class CostumeMaterialBoxSceneController : SceneController {
 
         // UIButton.current is the button NGUI is dispatching the click for, so this must be called
         // from a button's click handler.
-        L_USER_AVATAR_MATERIAL avatarMaterialRecord = _costumeMaterialModel.RetAvatarMaterialRecordByObjName(UIButton.current.name);
+        BrireFen.WebApi.L_USER_AVATAR_MATERIAL avatarMaterialRecord = _costumeMaterialModel.RetAvatarMaterialRecordByObjName(UIButton.current.name);
 
         StartCoroutine(costumeMaterialBoxViewInstance.ShowMaterialDetailWindow(avatarMaterialRecord));
 
@@ -129,9 +129,9 @@ public class CostumeMaterialBoxSceneController : SceneController {
     public void OnClickOkButton() {
 
         // Fetches the materials again so the counts shown match the latest owned amounts.
-        List<L_USER_AVATAR_MATERIAL> avatarMaterialList = _costumeMaterialModel.GetYourAvatarMaterials(userId);
+        List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> avatarMaterialList = _costumeMaterialModel.GetYourAvatarMaterials(userId);
 
-        foreach (L_USER_AVATAR_MATERIAL avatarMaterial in avatarMaterialList) {
+        foreach (BrireFen.WebApi.L_USER_AVATAR_MATERIAL avatarMaterial in avatarMaterialList) {
             string materialButtonName = _costumeMaterialModel.SetMaterialButtonsName(avatarMaterial);
 
             costumeMaterialBoxViewInstance.ShowMaterailsQuantity(avatarMaterial, materialButtonName);

@@ -8,13 +8,13 @@ public class CostumeMaterialModel
 	/// <summary>
 	//  IDを指定してアバター素材情報を取得する
 	/// </summary>
-	public List<L_USER_AVATAR_MATERIAL> GetYourAvatarMaterials( int userID )
+	public List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> GetYourAvatarMaterials( int userID )
 	{
-		List<L_USER_AVATAR_MATERIAL> avatarMaterialList = new List<L_USER_AVATAR_MATERIAL>();
+		List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> avatarMaterialList = new List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL>();
 		
 		SqlCondition avatarMaterialCondition = new SqlCondition();
 		avatarMaterialCondition.Where("USER_ID", userID);
-		avatarMaterialList = LocalDataController.GetData<L_USER_AVATAR_MATERIAL>(avatarMaterialCondition);
+		avatarMaterialList = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_MATERIAL>(avatarMaterialCondition);
 		
 		return avatarMaterialList;
 	}
@@ -33,7 +33,7 @@ public class CostumeMaterialModel
 	/// <summary>
 	//  対象GameObjの素材IDに基づいた画像名をリターン
 	/// </summary>
-	public string SetMaterialButtonsName( L_USER_AVATAR_MATERIAL avatarMaterialList )
+	public string SetMaterialButtonsName( BrireFen.WebApi.L_USER_AVATAR_MATERIAL avatarMaterialList )
 	{
 		string buttonName = string.Empty;
 		switch( avatarMaterialList.MATERIALID )
@@ -108,9 +108,9 @@ public class CostumeMaterialModel
 	/// <summary>
 	//  素材ボタンのレコードIDに基づいたデータ（リスト）をリターン
 	/// </summary>
-	public L_USER_AVATAR_MATERIAL RetAvatarMaterialRecordByObjName( string objName )
+	public BrireFen.WebApi.L_USER_AVATAR_MATERIAL RetAvatarMaterialRecordByObjName( string objName )
 	{
-		L_USER_AVATAR_MATERIAL avatarMaterialList = new L_USER_AVATAR_MATERIAL();
+		BrireFen.WebApi.L_USER_AVATAR_MATERIAL avatarMaterialList = new BrireFen.WebApi.L_USER_AVATAR_MATERIAL();
 		int materialID = 0;
 		switch( objName )
 		{
@@ -178,10 +178,10 @@ public class CostumeMaterialModel
 				break;
 		}
 
-		List<L_USER_AVATAR_MATERIAL> avatarMaterialData = new List<L_USER_AVATAR_MATERIAL>();
+		List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> avatarMaterialData = new List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL>();
 		SqlCondition avatarMaterialCondition = new SqlCondition();
 		avatarMaterialCondition.Where("MATERIAL_ID", materialID);
-		avatarMaterialData = LocalDataController.GetData<L_USER_AVATAR_MATERIAL>(avatarMaterialCondition);
+		avatarMaterialData = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_MATERIAL>(avatarMaterialCondition);
 
 		avatarMaterialList = avatarMaterialData[0];
 

@@ -30,7 +30,7 @@ public class CostumeMenuSceneController : SceneController
 		// Waits one frame before reading local data and the view component.
 		yield return 0;
 
-		var userStatus = LocalDataController.GetData<U_STATUS>();
+		var userStatus = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
 		// The first status row is taken as the current user.
 		userId = userStatus[0].USERID;
 		costumeMenuView = this.gameObject.GetComponent<CostumeMenuView>();
@@ -40,7 +40,7 @@ public class CostumeMenuSceneController : SceneController
 		var condition = new SqlCondition();
 		condition.Where("USER_ID", userId);
 		condition.OrderBy("CHARACTER_ID");
-		var uAvatar = LocalDataController.GetData<L_USER_AVATAR>(condition);
+		var uAvatar = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(condition);
 		Log4u.CheckRapTime("CostumeMenuSceneController#L_USER_AVATAR()　完了");
 
 

@@ -71,7 +71,7 @@ public class CostumeRecycleSceneController : CostumeItemListController
 	/// <summary>
 	/// Hands the thumbnail drawing for list items to the recycle view.
 	/// </summary>
-	public override IEnumerator SetUiSprite(GameObject Obj, L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort) {
+	public override IEnumerator SetUiSprite(GameObject Obj, BrireFen.WebApi.L_USER_AVATAR_ITEM vAvatarItem, Sprite image, bool isCostSort) {
 		yield return StartCoroutine (costumeRecycleView.SetUiSprite(Obj, vAvatarItem, image, isCostSort));
 	}
 
@@ -261,7 +261,7 @@ public class CostumeRecycleSceneController : CostumeItemListController
 		}
 
 		var model = new AvatarItemModel();
-		List<L_USER_AVATAR_ITEM> LUASList = model.GetAvatarItemsData(userId, RecycleItemIds.ToArray(), false);
+		List<BrireFen.WebApi.L_USER_AVATAR_ITEM> LUASList = model.GetAvatarItemsData(userId, RecycleItemIds.ToArray(), false);
 
 		StartCoroutine (costumeRecycleView.SetSelectItems (RecycleConfirmDialogCluster, LUASList, () => {
 			// After the chosen items are drawn in the dialog, the list behind is hidden and the
@@ -409,7 +409,7 @@ public class CostumeRecycleSceneController : CostumeItemListController
 	/// <summary>
 	/// Lists the rewards in this order: stone, items, materials, yell points, gold.
 	/// </summary>
-	private IEnumerator Success (List<L_USER_AVATAR_ITEM> uAvatarItem, List<L_USER_AVATAR_MATERIAL> uAvatarMaterial, List<INT_LIST> intList, List<CNT_LIST> cntList)
+	private IEnumerator Success (List<BrireFen.WebApi.L_USER_AVATAR_ITEM> uAvatarItem, List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> uAvatarMaterial, List<INT_LIST> intList, List<CNT_LIST> cntList)
 	{
 		CostumeLog ("@@@@__ Success");
 
@@ -453,7 +453,7 @@ public class CostumeRecycleSceneController : CostumeItemListController
 			}
 			//AvatarItem
 			if (uAvatarItem.Count > 0 && uAvatarItem.Count > 0) {
-				foreach (L_USER_AVATAR_ITEM uItem in uAvatarItem) {
+				foreach (BrireFen.WebApi.L_USER_AVATAR_ITEM uItem in uAvatarItem) {
 					//error
 					if (uItem.ENABLE != 1) {
 						continue;
@@ -483,7 +483,7 @@ public class CostumeRecycleSceneController : CostumeItemListController
 			//AvatarMaterial
 			if (uAvatarMaterial.Count > 0) {
 				List<int> materialIdList = new List<int> ();
-				foreach (L_USER_AVATAR_MATERIAL material in uAvatarMaterial) {
+				foreach (BrireFen.WebApi.L_USER_AVATAR_MATERIAL material in uAvatarMaterial) {
 					//error
 					if (material.ENABLE != 1) {
 						continue;
@@ -494,7 +494,7 @@ public class CostumeRecycleSceneController : CostumeItemListController
 				if (materialIdList.Count > 0) {
 					// Once any material is enabled, a row is made for every material, enabled or
 					// not.
-					foreach (L_USER_AVATAR_MATERIAL material in uAvatarMaterial) {
+					foreach (BrireFen.WebApi.L_USER_AVATAR_MATERIAL material in uAvatarMaterial) {
 						if (TotalCnt < 0) {
 							TotalCnt = 1;
 						} else {

@@ -49,7 +49,7 @@ public class DeckModel
 	/// ローカルデータにデッキ情報を登録.(Login時)
 	/// </summary>
 	/// <param name="userDeckList">ユーザーデッキ情報.(サーバー上)</param>
-	public void RegistUserDeckList(List<U_DECK> userDeckList){
+	public void RegistUserDeckList(List<BrireFen.WebApi.U_DECK> userDeckList){
 
 		// Rows with IDCARDID -1 mark a removed slot: such a row deletes the local entry for that
 		// DECK_ID and DECK_ORDER instead of being stored.
@@ -61,12 +61,12 @@ public class DeckModel
 			deckId = userDeckList[i].DECKID;
 			deckOrder = userDeckList[i].DECKORDER;
 			if(cardId != -1){
-				LocalDataController.SetData<U_DECK>(userDeckList[i]);
+				LocalDataController.SetData<BrireFen.WebApi.U_DECK>(userDeckList[i]);
 			}else{
 				SqlCondition wCondition = new SqlCondition();
 				wCondition.Where("DECK_ID", deckId);
 				wCondition.Where("DECK_ORDER", deckOrder);
-				LocalDataController.DeleteData<U_DECK>(wCondition);
+				LocalDataController.DeleteData<BrireFen.WebApi.U_DECK>(wCondition);
 			}
 		}
 	}
@@ -82,7 +82,7 @@ public class DeckModel
 		UserDeckData.MainDeckId = mainDeckId;
 		
 		// ResponseからとってこれなかったのでLocalDataから取得
-		var wL_STATUSlist = LocalDataController.GetData <U_STATUS> ();
+		var wL_STATUSlist = LocalDataController.GetData <BrireFen.WebApi.U_STATUS> ();
 		if (wL_STATUSlist == null || wL_STATUSlist.Count <= 0) 
 		{
 			return;
@@ -128,7 +128,7 @@ public class DeckModel
 		// Rebuilt on every call, so every deck ID from 1 to DeckMaxCount has a zeroed DeckStatus
 		// even when it has no stored row.
 		UserDeckStatus = new DeckStatus[DeckMaxCount];
-		List<U_DECK_STATUS> uDeckStatus = LocalDataController.GetData<U_DECK_STATUS>();
+		List<BrireFen.WebApi.U_DECK_STATUS> uDeckStatus = LocalDataController.GetData<BrireFen.WebApi.U_DECK_STATUS>();
 
 		int id = 0;
 		for(id = 0; id < UserDeckStatus.Length; ++id){
@@ -175,7 +175,7 @@ public class DeckModel
 		
 		SqlCondition condition = new SqlCondition();
 		condition.Where("DECK_ID", deckId);
-		List<U_DECK_STATUS> uDeckStatus = LocalDataController.GetData<U_DECK_STATUS>(condition);
+		List<BrireFen.WebApi.U_DECK_STATUS> uDeckStatus = LocalDataController.GetData<BrireFen.WebApi.U_DECK_STATUS>(condition);
 		
 		if(uDeckStatus == null || uDeckStatus.Count == 0){
 			UserDeckStatus[deckStatusId].TotalAttack = 0;
@@ -271,7 +271,7 @@ public class DeckModel
 		// データ初期化
 		UserDeckData = new DeckData ();
 		
-		List<U_STATUS> uStatuses = LocalDataController.GetData<U_STATUS>();
+		List<BrireFen.WebApi.U_STATUS> uStatuses = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
 		if(uStatuses == null || uStatuses.Count == 0){
 			Log4u.Log("DeckModel: ユーザー情報が取得できませんでした。", LogErrorLevel.ERROR);
 			UserDeckData.MainDeckId = 0;
@@ -291,7 +291,7 @@ public class DeckModel
 	public DeckCardData[] GetUserDeckCardData(){
 		UserDeckCardDatas = new DeckCardData[DeckMaxCount];
 		
-		var deckDatas = LocalDataController.GetData<U_DECK>();
+		var deckDatas = LocalDataController.GetData<BrireFen.WebApi.U_DECK>();
 		// With no stored deck rows or no owned cards, every slot stays null rather than holding an
 		// empty DeckCardData.
 		if(deckDatas == null || deckDatas.Count == 0){
@@ -400,12 +400,12 @@ public class DeckModel
 	/// </summary>
 	/// <returns>The user deck data list.</returns>
 	/// <param name="userDeckList">ユーザーのデッキリスト.</param>
-	private Dictionary<int, Dictionary<int, U_DECK>> convertUserDeckDataList(List<U_DECK> userDeckList){
-		Dictionary<int, Dictionary<int, U_DECK>> convertedDictionary = new Dictionary<int, Dictionary<int, U_DECK>>();
+	private Dictionary<int, Dictionary<int, BrireFen.WebApi.U_DECK>> convertUserDeckDataList(List<BrireFen.WebApi.U_DECK> userDeckList){
+		Dictionary<int, Dictionary<int, BrireFen.WebApi.U_DECK>> convertedDictionary = new Dictionary<int, Dictionary<int, BrireFen.WebApi.U_DECK>>();
 		
 		foreach(var deck in userDeckList){
 			if(!convertedDictionary.ContainsKey(deck.DECKID)){
-				convertedDictionary.Add(deck.DECKID, new Dictionary<int, U_DECK>());
+				convertedDictionary.Add(deck.DECKID, new Dictionary<int, BrireFen.WebApi.U_DECK>());
 			}
 			// Two rows with the same DECK_ID and DECK_ORDER make Add throw.
 			convertedDictionary[deck.DECKID].Add(deck.DECKORDER, deck);

@@ -183,7 +183,7 @@ public class DeckSelectSceneController : SceneController
             condition.Where("EVENT_ID", userArea);
             condition.Where("EVENT_QUEST_ID", userStage);
             condition.Where("EVENT_QUEST_SUB_ID", userQuest);
-            List<M_EVENT_QUEST> eventList = LocalDataController.GetData<M_EVENT_QUEST>(condition);
+            List<BrireFen.WebApi.M_EVENT_QUEST> eventList = LocalDataController.GetData<BrireFen.WebApi.M_EVENT_QUEST>(condition);
             // The cost is taken only when exactly one row matches. With none or several it stays
             // 0, and the max-stamina check in OnClickQuestStart then always passes.
             if (eventList != null && eventList.Count == 1)
@@ -196,7 +196,7 @@ public class DeckSelectSceneController : SceneController
             condition.Where("AREA_ID", userArea);
             condition.Where("STAGE_ID", userStage);
             condition.Where("QUEST_ID", userQuest);
-            List<M_QUEST> list = LocalDataController.GetData<M_QUEST>(condition);
+            List<BrireFen.WebApi.M_QUEST> list = LocalDataController.GetData<BrireFen.WebApi.M_QUEST>(condition);
             if (list != null && list.Count == 1)
             {
                 stamina = list[0].STMUSE;

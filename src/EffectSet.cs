@@ -8,7 +8,7 @@ public class EffectSet
 	{
 	}
 
-	public EffectSet(List<M_EFFECT> mEffect)
+	public EffectSet(List<BrireFen.WebApi.M_EFFECT> mEffect)
 	{
 		setEffects(mEffect);
 	}
@@ -26,11 +26,11 @@ public class EffectSet
 	/// The effects are assigned by their position in the list: first Flash, second Trail, third
 	/// Explosion. Items after the third are ignored, and any slot with no entry stays null.
 	/// </summary>
-	private void setEffects(List<M_EFFECT> mEffect)
+	private void setEffects(List<BrireFen.WebApi.M_EFFECT> mEffect)
 	{
 		int cnt = 0;
 		// A null list throws here, from the constructor.
-		foreach (M_EFFECT effect in mEffect)
+		foreach (BrireFen.WebApi.M_EFFECT effect in mEffect)
 		{
 			cnt++;
 			switch (cnt)

@@ -129,7 +129,7 @@ public class EnemyCastComponent : CastComponent
 	
 	IEnumerator dropItem(){
 		EnemyCastModel enemyData = MyCast as EnemyCastModel;
-		foreach (L_TEMP_ENEMY_DROP iDdata in enemyData.ItemDrops)
+		foreach (BrireFen.WebApi.L_TEMP_ENEMY_DROP iDdata in enemyData.ItemDrops)
 		{
 			// Parented to the enemy so ReleaseCast can destroy the drops along with the cast.
 			GameObject itemPrefab = Instantiate( myItem, gameObject ) as GameObject;

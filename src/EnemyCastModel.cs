@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class EnemyCastModel : CastModel
 {
-    public EnemyCastModel(L_TEMP_ENEMY_DETAIL enemyData, List<M_EFFECT> mEffect)
+    public EnemyCastModel(BrireFen.WebApi.L_TEMP_ENEMY_DETAIL enemyData, List<BrireFen.WebApi.M_EFFECT> mEffect)
         : base(enemyData.ENEMYID, enemyData.ENEMYNAME, 0, enemyData.HP, enemyData.HPMAX, enemyData.ATT, enemyData.DEF, enemyData.COOLTIME, enemyData.SKILLID, 1, 999, 0, 1)
     {
         this.CoolTime = enemyData.COOLTIME;
@@ -31,7 +31,7 @@ public class EnemyCastModel : CastModel
     public int DropID { get; set; }
     public string AssetPath { get; set; }
     public string AssetName { get; set; }
-    public List<L_TEMP_ENEMY_DROP> DropList { get; set; }
+    public List<BrireFen.WebApi.L_TEMP_ENEMY_DROP> DropList { get; set; }
 
     public int GP { get; set; }
     public int EXP { get; set; }
@@ -43,8 +43,8 @@ public class EnemyCastModel : CastModel
     {
         SqlCondition condition = new SqlCondition();
         condition.Where("ID", this.DropID);
-        var list = LocalDataController.GetData<L_TEMP_ENEMY_DROP>(condition);
+        var list = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_ENEMY_DROP>(condition);
         // A missing result becomes an empty list, so callers never get a null DropList.
-        this.DropList = list != null ? list : new List<L_TEMP_ENEMY_DROP>();
+        this.DropList = list != null ? list : new List<BrireFen.WebApi.L_TEMP_ENEMY_DROP>();
     }
 }

@@ -96,7 +96,7 @@ public class EnemyComponent : ArcMonoBehaviour
     public BoardComponent StayBoard { get; private set; }
 
     // 静的なデータ
-    public L_TEMP_ENEMY EnemyData { get; private set; }
+    public BrireFen.WebApi.L_TEMP_ENEMY EnemyData { get; private set; }
 
     void Awake()
     {
@@ -175,7 +175,7 @@ public class EnemyComponent : ArcMonoBehaviour
                                 "easetype"      , iTween.EaseType.linear));// アニメーション加速の種類 
     }
 
-    public void SetEnemyData(L_TEMP_ENEMY enemyData)
+    public void SetEnemyData(BrireFen.WebApi.L_TEMP_ENEMY enemyData)
     {
         EnemyData = enemyData;
     }

@@ -21,7 +21,7 @@ public class EnemyController : ArcMonoBehaviour {
 	}
 
 	// Enemy 생성
-	public EnemyComponent CreateEnemy (GameObject target, L_TEMP_ENEMY enemyData) {
+	public EnemyComponent CreateEnemy (GameObject target, BrireFen.WebApi.L_TEMP_ENEMY enemyData) {
 		// Awake must already have run, since the list is created there.
 		var enemy = target.AddComponent<EnemyComponent>();
 		enemy.SetEnemyData(enemyData);
@@ -82,13 +82,13 @@ public class EnemyController : ArcMonoBehaviour {
 	public void SaveEnemyDatas () {
 		// An empty list writes nothing, so earlier saved data stays as it was.
 		if (enemyComponentList != null && enemyComponentList.Count > 0) {
-			List<L_TEMP_ENEMY> list = new List<L_TEMP_ENEMY>();
+			List<BrireFen.WebApi.L_TEMP_ENEMY> list = new List<BrireFen.WebApi.L_TEMP_ENEMY>();
 			for (int i = 0; i < enemyComponentList.Count; i++) {
 				if (enemyComponentList[i] != null) {
 					list.Add(enemyComponentList[i].EnemyData);
 				}
 			}
-			LocalDataController.SetData<L_TEMP_ENEMY>(list);
+			LocalDataController.SetData<BrireFen.WebApi.L_TEMP_ENEMY>(list);
 		}
 	}
 }

@@ -38,7 +38,7 @@ public class EnemyModel
         // board is not null-checked, while enemy is.
         if(enemy != null){
             // ローカルデータ書き換え
-            LocalDataController.SetData<L_TEMP_ENEMY>(new L_TEMP_ENEMY(){ENEMYGROUPID = enemy.EnemyGroupId, MOVEPATTERNINDEX = enemy.MovePatternIndex, POINTX = board.PositionX, POINTY = board.PositionY});
+            LocalDataController.SetData<BrireFen.WebApi.L_TEMP_ENEMY>(new BrireFen.WebApi.L_TEMP_ENEMY(){ENEMYGROUPID = enemy.EnemyGroupId, MOVEPATTERNINDEX = enemy.MovePatternIndex, POINTX = board.PositionX, POINTY = board.PositionY});
         }
     }
 
@@ -50,7 +50,7 @@ public class EnemyModel
 		// default values.
 		if(enemy != null){
 			// ローカルデータ書き換え
-			LocalDataController.SetData<L_TEMP_ENEMY>(new L_TEMP_ENEMY(){ENEMYGROUPID = enemy.EnemyGroupId, ISBATTLE = 1});
+			LocalDataController.SetData<BrireFen.WebApi.L_TEMP_ENEMY>(new BrireFen.WebApi.L_TEMP_ENEMY(){ENEMYGROUPID = enemy.EnemyGroupId, ISBATTLE = 1});
 		}
 	}
 
@@ -60,7 +60,7 @@ public class EnemyModel
 	public void SaveEnemyDefeat(EnemyComponent enemy){
 		if(enemy != null){
 			// ローカルデータ書き換え
-			LocalDataController.SetData<L_TEMP_ENEMY>(new L_TEMP_ENEMY(){ENEMYGROUPID = enemy.EnemyGroupId, ISBATTLE = 0, ISDEFEAT = 1});
+			LocalDataController.SetData<BrireFen.WebApi.L_TEMP_ENEMY>(new BrireFen.WebApi.L_TEMP_ENEMY(){ENEMYGROUPID = enemy.EnemyGroupId, ISBATTLE = 0, ISDEFEAT = 1});
 		}
 	}
 }

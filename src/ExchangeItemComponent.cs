@@ -14,7 +14,7 @@ public class ExchangeItemComponent : ArcMonoBehaviour
 	/// the confirmation dialog.
 	/// </summary>
 	private string payItemMessage = string.Empty;
-	private L_EXCHANGE lExchange;
+	private BrireFen.WebApi.L_EXCHANGE lExchange;
 	private Sprite giveItemSprite;
 	private string giveItemMessage;
 	/// <summary>
@@ -169,7 +169,7 @@ public class ExchangeItemComponent : ArcMonoBehaviour
 	/// </summary>
 	/// <param name="exchange">交換データ</param>
 	/// <param name="exchangeItem">交換アイテムデータ</param>
-	public void Init(L_EXCHANGE exchange, L_EXCHANGE_ITEM[] exchangeItem)
+	public void Init(BrireFen.WebApi.L_EXCHANGE exchange, BrireFen.WebApi.L_EXCHANGE_ITEM[] exchangeItem)
 	{
 		// If either argument is null, nothing is cleared and the labels keep the empty text set in
 		// Awake.

@@ -181,7 +181,7 @@ public class ExchangeSceneController : SceneController
 	/// <summary>
 	/// 交換アイテムオブジェクトのインスタンス生成
 	/// </summary>
-	private void createExchangeItems(List<L_EXCHANGE> exchangeList, List<L_EXCHANGE_ITEM> exchangeItemList)
+	private void createExchangeItems(List<BrireFen.WebApi.L_EXCHANGE> exchangeList, List<BrireFen.WebApi.L_EXCHANGE_ITEM> exchangeItemList)
 	{
 		// An empty offer list or an empty item list shows the no-item dialog instead of the table.
 		if ((exchangeList == null || exchangeList.Count == 0)
@@ -200,7 +200,7 @@ public class ExchangeSceneController : SceneController
 
 			GameObject exchangeItemObj = null;
 			ExchangeItemComponent exchangeItemComponent = null;
-			List<L_EXCHANGE_ITEM> lExchangeItem = null;
+			List<BrireFen.WebApi.L_EXCHANGE_ITEM> lExchangeItem = null;
 
 			for (int exchangeCount = 0; exchangeCount < exchangeItemTable.children.Count; exchangeCount++)
 			{

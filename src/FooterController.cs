@@ -38,7 +38,7 @@ public class FooterController : SingletonMonoBehaviour<FooterController>
     {
     }
 
-    public void RefreshFooterDisplay(U_STATUS uStatus)
+    public void RefreshFooterDisplay(BrireFen.WebApi.U_STATUS uStatus)
     {
         this.footerViewInstance.RefreshFooterDisplayCount(uStatus);
     }
@@ -49,7 +49,7 @@ public class FooterController : SingletonMonoBehaviour<FooterController>
         friendStateId.Add(FriendStateID.Applied);
 
         // 申請ステータスの友達情報を取得
-        List<L_FRIEND> lFriend = this.friendModel.GetLocalUserFriend(friendStateId);
+        List<BrireFen.WebApi.L_FRIEND> lFriend = this.friendModel.GetLocalUserFriend(friendStateId);
 
         this.RefreshFooterFriendMenuDisplay(lFriend);
     }
@@ -57,7 +57,7 @@ public class FooterController : SingletonMonoBehaviour<FooterController>
     /// <summary>
     /// A null list is shown as zero pending friend requests rather than failing.
     /// </summary>
-    public void RefreshFooterFriendMenuDisplay(List<L_FRIEND> lFriend)
+    public void RefreshFooterFriendMenuDisplay(List<BrireFen.WebApi.L_FRIEND> lFriend)
     {
         if (null == lFriend)
         {
@@ -71,7 +71,7 @@ public class FooterController : SingletonMonoBehaviour<FooterController>
 
     public void RefreshFooterQuestMenuDisplay()
     {
-        List<M_EVENT> mEvent = this.stageSelectModel.GetMEvent();
+        List<BrireFen.WebApi.M_EVENT> mEvent = this.stageSelectModel.GetMEvent();
         this.RefreshFooterQuestMenuDisplay(mEvent);
     }
 
@@ -79,7 +79,7 @@ public class FooterController : SingletonMonoBehaviour<FooterController>
     /// The quest badge lights only when at least one event of type 3 or 5 has started and not yet
     /// ended. A null or empty list leaves the badge off.
     /// </summary>
-    public void RefreshFooterQuestMenuDisplay(List<M_EVENT> mEvent)
+    public void RefreshFooterQuestMenuDisplay(List<BrireFen.WebApi.M_EVENT> mEvent)
     {
         bool isEvent = false;
         if (null != mEvent && 0 < mEvent.Count)

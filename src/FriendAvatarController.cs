@@ -7,7 +7,7 @@ using BrireFen.WebApi;
 public class FriendAvatarController : ArcMonoBehaviour {
 
     public FriendComponent friendComponent;
-    public L_FRIEND lFriend;
+    public BrireFen.WebApi.L_FRIEND lFriend;
 
     AvatarController avatarController;
     

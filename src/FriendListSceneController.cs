@@ -131,7 +131,7 @@ public class FriendListSceneController : SceneController
         }
 
         // プレイヤー情報
-        U_STATUS userInfo = new UserModel().GetUserInfo(SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID);
+        BrireFen.WebApi.U_STATUS userInfo = new UserModel().GetUserInfo(SingletonMonoBehaviour<WebApiController>.Instance.uSTATUS.USERID);
 
         // Created only once; FinalizeScene sets it to null, so a later load makes a new one.
         if (resourceDic == null) {

@@ -22,18 +22,18 @@ public class FriendModel
     /// ステージselect用のフレンドリストの取得
     /// </summary>
     /// <returns></returns>
-    public List<L_FRIEND> getStageSelectFriend()
+    public List<BrireFen.WebApi.L_FRIEND> getStageSelectFriend()
     {
-        List<L_FRIEND> applySelectList = new List<L_FRIEND>();
+        List<BrireFen.WebApi.L_FRIEND> applySelectList = new List<BrireFen.WebApi.L_FRIEND>();
 
         // 依頼から取得
         SqlCondition condition = new SqlCondition();
         condition.Where("STATE_ID", (int)FriendStateID.ApplyFriend);
-        applySelectList = LocalDataController.GetData<L_FRIEND>(condition);
+        applySelectList = LocalDataController.GetData<BrireFen.WebApi.L_FRIEND>(condition);
 
         if (applySelectList == null)
         {
-            applySelectList = new List<L_FRIEND>();
+            applySelectList = new List<BrireFen.WebApi.L_FRIEND>();
         }
         else
         {
@@ -44,7 +44,7 @@ public class FriendModel
         }
 
         // フレンドから 出撃時 Cheerをしてない人から参照
-        List<L_FRIEND> FriendSelectlist = new List<L_FRIEND>();
+        List<BrireFen.WebApi.L_FRIEND> FriendSelectlist = new List<BrireFen.WebApi.L_FRIEND>();
         condition = new SqlCondition();
 
         var target = new List<int>();
@@ -53,11 +53,11 @@ public class FriendModel
         target.Add((int)FriendStateID.ThxCheer);
 
         condition.Where("STATE_ID", target.ToArray());
-        FriendSelectlist = LocalDataController.GetData<L_FRIEND>(condition);
+        FriendSelectlist = LocalDataController.GetData<BrireFen.WebApi.L_FRIEND>(condition);
 
         if (FriendSelectlist == null)
         {
-            FriendSelectlist = new List<L_FRIEND>();
+            FriendSelectlist = new List<BrireFen.WebApi.L_FRIEND>();
         }
         else
         {
@@ -65,7 +65,7 @@ public class FriendModel
         }
 
         // リターンするリスト
-        var retList = new List<L_FRIEND>();
+        var retList = new List<BrireFen.WebApi.L_FRIEND>();
 
         // At most 5 applicants are taken. The friend count formula gives 5 when there are 5
         // applicants and 2*5 - applyNum otherwise, so 2 applicants allow 8 friends.
@@ -100,17 +100,17 @@ public class FriendModel
     {
         UserCard friendCard = null;
 
-        List<L_FRIEND> friend = new List<L_FRIEND>();
+        List<BrireFen.WebApi.L_FRIEND> friend = new List<BrireFen.WebApi.L_FRIEND>();
 
         SqlCondition condition = new SqlCondition();
         condition.Where("USER_ID", friendId);
-        friend = LocalDataController.GetData<L_FRIEND>(condition);
+        friend = LocalDataController.GetData<BrireFen.WebApi.L_FRIEND>(condition);
 
         if (friend != null && friend.Count > 0)
         {
             condition = new SqlCondition();
             condition.Where("CARD_ID", friend[0].LEADERCARDID);
-            List<M_CARD> card = LocalDataController.GetData<M_CARD>(condition);
+            List<BrireFen.WebApi.M_CARD> card = LocalDataController.GetData<BrireFen.WebApi.M_CARD>(condition);
 
             if (card != null && card.Count > 0)
             {
@@ -160,9 +160,9 @@ public class FriendModel
     /// <summary>
     /// ローカルユーザー情報を取得.
     /// </summary>
-    public List<L_FRIEND> GetLocalUserFriend(List<FriendStateID> stateID)
+    public List<BrireFen.WebApi.L_FRIEND> GetLocalUserFriend(List<FriendStateID> stateID)
     {
-        List<L_FRIEND> res = new List<L_FRIEND>();
+        List<BrireFen.WebApi.L_FRIEND> res = new List<BrireFen.WebApi.L_FRIEND>();
         SqlCondition condition = new SqlCondition();
 
         // Each state enum is converted to int for an IN-style match on STATE_ID.
@@ -173,7 +173,7 @@ public class FriendModel
         }
 
         condition.Where("STATE_ID", intarray);
-		res = LocalDataController.GetData<L_FRIEND>(condition);
+		res = LocalDataController.GetData<BrireFen.WebApi.L_FRIEND>(condition);
         return res;
     }
 
@@ -183,16 +183,16 @@ public class FriendModel
     /// </summary>
     /// <returns>The quest clear friend.</returns>
     /// <param name="max">取得件数。</param>
-    public List<L_FRIEND> GetQuestClearFriend(int max)
+    public List<BrireFen.WebApi.L_FRIEND> GetQuestClearFriend(int max)
     {
         // 取得情報をL_TEMP_FRIENDから取得する。
-        List<L_TEMP_FRIEND> res_friends_temp = new List<L_TEMP_FRIEND>();
+        List<BrireFen.WebApi.L_TEMP_FRIEND> res_friends_temp = new List<BrireFen.WebApi.L_TEMP_FRIEND>();
         SqlCondition condition = new SqlCondition();
         condition.Where("IS_FRIEND", 0);
         condition.Where("IS_MEET", 1);
-		res_friends_temp = LocalDataController.GetData<L_TEMP_FRIEND>(condition);
+		res_friends_temp = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_FRIEND>(condition);
 
-        List<L_FRIEND> resFriends = new List<L_FRIEND>();
+        List<BrireFen.WebApi.L_FRIEND> resFriends = new List<BrireFen.WebApi.L_FRIEND>();
 
         if (res_friends_temp == null || res_friends_temp.Count < 1)
         {
@@ -207,7 +207,7 @@ public class FriendModel
 
             // Friends met in a quest are built with only ID, character, name, level, leader card
             // and stats filled. Every other field is empty or 0.
-            resFriends.Add(new L_FRIEND(
+            resFriends.Add(new BrireFen.WebApi.L_FRIEND(
                 res_friends_temp[i].FRIENDID,
                 res_friends_temp[i].CHARACTERID,
                 2,

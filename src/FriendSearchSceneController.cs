@@ -43,7 +43,7 @@ public class FriendSearchSceneController : SceneController
 		friendSearchView.SearchInput = gameObject.SearchChild("SearchInput");
 		friendSearchView.SearchInputLabel = friendSearchView.SearchInput.gameObject.SearchChild("Label");
 		
-		friendSearchView.uStatus = LocalDataController.GetData<U_STATUS>();
+		friendSearchView.uStatus = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
 
 		friendSearchView.Init();
 
@@ -186,7 +186,7 @@ public class FriendSearchSceneController : SceneController
 		// テキストを取得
 		string strText = wkLabelObj.GetComponent<UILabel>().text;
 		
-		List<U_STATUS> wkLFriend = LocalDataController.GetData<U_STATUS>();
+		List<BrireFen.WebApi.U_STATUS> wkLFriend = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
 		// Both half-width and full-width spaces are removed, so input made only of either kind
 		// counts as empty. The local status list is also required because its first entry is the
 		// player's own ID.

@@ -44,7 +44,7 @@ public class GachaAnimationController : ArcMonoBehaviour {
 		ShowResultSceneTrigger = true;
 	}
 
-	public void ManupilateAnimation(List<L_CARD> _lcardList){
+	public void ManupilateAnimation(List<BrireFen.WebApi.L_CARD> _lcardList){
 		setCardCount(_lcardList.Count);
 		switchTheRarelityOfComet(_lcardList);
 
@@ -62,7 +62,7 @@ public class GachaAnimationController : ArcMonoBehaviour {
 	/// many children as cards drawn. Rarities 1-2 map to N, 3-4 to R, 5-6 to SR and 7-8 to SSR. A
 	/// rarity outside 1-8 keeps the previous card's value, or an empty name for the first card.
 	/// </summary>
-	void switchTheRarelityOfComet(List<L_CARD> _lcardList){
+	void switchTheRarelityOfComet(List<BrireFen.WebApi.L_CARD> _lcardList){
 
 		int lastItimeOfForeach = 0;
 		string rare = string.Empty;

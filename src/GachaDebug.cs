@@ -9,7 +9,7 @@ public class GachaDebug : MonoBehaviour
 	public UIInput GachaCountInput;
 	public UIButton ExecButton;
 
-	private System.Collections.Generic.List<M_GACHA_LIST> mGachaList;
+	private System.Collections.Generic.List<BrireFen.WebApi.M_GACHA_LIST> mGachaList;
 	private ExecGachaAPIController execGachaAPIController;
 	private GetUserInfoAPIController userInfoAPIController;
 	private UserModel userModel = new UserModel();
@@ -75,7 +75,7 @@ public class GachaDebug : MonoBehaviour
 				int.TryParse(GachaCountInput.value, out targetGachaCount);
 			}
 			if (targetGachaCount != -1) {
-				U_STATUS profile = userModel.GetLocalUserStatus();
+				BrireFen.WebApi.U_STATUS profile = userModel.GetLocalUserStatus();
 
 				// Current yell points and the free plus purchased stone total come from local
 				// status, refreshed by reloadUserInfo.

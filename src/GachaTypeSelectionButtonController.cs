@@ -24,14 +24,14 @@ public class GachaTypeSelectionButtonController : ArcMonoBehaviour {
 	GachaTypeSelectionView.DialogType dialogType;
 	ExecGachaAPIController execGachaAPIController;
 	private GachaTypeSelectionModel _gachaTypeSelectionModel = new GachaTypeSelectionModel();
-	private M_GACHA_LIST mGachaEvent = new M_GACHA_LIST();
+	private BrireFen.WebApi.M_GACHA_LIST mGachaEvent = new BrireFen.WebApi.M_GACHA_LIST();
 	int gachaEventID;
 	bool StrartToShowresult;
 	public bool gachaResultContinueTrigga;
 	public int GachaId;
 	public int GachaTimes;
 	private GetUserInfoAPIController userInfo;
-	List<L_CARD> lCardDataStrage;
+	List<BrireFen.WebApi.L_CARD> lCardDataStrage;
 	/// <summary>
 	/// bla is never read or written in this class.
 	/// </summary>
@@ -114,7 +114,7 @@ public class GachaTypeSelectionButtonController : ArcMonoBehaviour {
 			}
 			
 			// showGachaWindow and it's contents.
-			U_STATUS uStatus = _gachaTypeSelectionModel.getYourUserStatus();
+			BrireFen.WebApi.U_STATUS uStatus = _gachaTypeSelectionModel.getYourUserStatus();
 			_gachaTypeSelectionViewInstance.ShowGachaDetailWindow(dialogType,mGachaEvent,uStatus);
 			StartCoroutine(releaseGachaBannerButtonPressedFlg(GachaTypeSelectionObj,0.5f));
 		}
@@ -189,7 +189,7 @@ public class GachaTypeSelectionButtonController : ArcMonoBehaviour {
 	
 	void ExecGachaAPI(int gachaId, int gachaTimes)
 	{
-		U_STATUS uStatus = _gachaTypeSelectionModel.getYourUserStatus();
+		BrireFen.WebApi.U_STATUS uStatus = _gachaTypeSelectionModel.getYourUserStatus();
 		// Free and purchased stones are sent as one total, e.g. 30 free plus 70 bought sends 100.
 		int wkStone = uStatus.FREESTONE + uStatus.PURCHASESTONE;
 		execGachaAPIController = new ExecGachaAPIController(gachaId,gachaTimes,uStatus.YELLPOINT,wkStone);
@@ -227,7 +227,7 @@ public class GachaTypeSelectionButtonController : ArcMonoBehaviour {
     /// Builds the result screen in three passes: create thumbnails, show eggs, then reveal cards.
     /// The reveal waits until StrartToShowresult is set after the animation ends.
     /// </summary>
-    IEnumerator startToShowtheResults(List<L_CARD> lCardStrage){
+    IEnumerator startToShowtheResults(List<BrireFen.WebApi.L_CARD> lCardStrage){
     	GameObject[] NoteObjs = null;
     	bool isNoteEggAllGenerated = false;
         yield return SingletonMonoBehaviour<MainSceneController>.Instance.StartCoroutine(_gachaTypeSelectionViewInstance.CreateGachaResultBckGround());
@@ -388,7 +388,7 @@ public class GachaTypeSelectionButtonController : ArcMonoBehaviour {
 	    	int targetCardShadow = int.Parse(UIButton.current.gameObject.GetComponent<UI2DSprite>().sprite2D.name);
 	    	turnCardCollider(false,false,_resultContentParent,"CardDetailCluster");
 
-	    	L_CARD targetLcardData = _gachaTypeSelectionModel.getLCard(targetCardShadow);
+	    	BrireFen.WebApi.L_CARD targetLcardData = _gachaTypeSelectionModel.getLCard(targetCardShadow);
 	    	SingletonMonoBehaviour<MainSceneController>.Instance.StartCoroutine(_gachaTypeSelectionViewInstance.setCardInfoToCardDetailCluster(targetLcardData,_cardDetailImage));
 			
 			// EventDelegate.Add runs on every open; how duplicates are handled is left to NGUI.

@@ -19,12 +19,12 @@ public class GachaTypeSelectionModel{
 	///開催中のガチャのリストを返す
 	/// </summary>
 	/// <returns>The gacha events.</returns>
-	public List<M_GACHA_LIST> getAvailableGachaEvents(){
-		List<M_GACHA_LIST> onGoingGachaEvents = new List<M_GACHA_LIST>();
+	public List<BrireFen.WebApi.M_GACHA_LIST> getAvailableGachaEvents(){
+		List<BrireFen.WebApi.M_GACHA_LIST> onGoingGachaEvents = new List<BrireFen.WebApi.M_GACHA_LIST>();
 
-		List<M_GACHA_LIST> gachaEvents = getGachaList();
+		List<BrireFen.WebApi.M_GACHA_LIST> gachaEvents = getGachaList();
 
-		foreach (M_GACHA_LIST gachaEvent in gachaEvents){
+		foreach (BrireFen.WebApi.M_GACHA_LIST gachaEvent in gachaEvents){
 			System.DateTime startDate;
 			// An unparseable start date becomes MinValue and an unparseable end date becomes
 			// MaxValue, so an event with bad dates counts as already open and never closing.
@@ -59,12 +59,12 @@ public class GachaTypeSelectionModel{
 	/// 開催中ガチャを取得する
 	/// </summary>
 	/// <returns>The gacha list.</returns>
-	public List<M_GACHA_LIST> getGachaList(){
-		List<M_GACHA_LIST> gachaList = new List<M_GACHA_LIST>();
+	public List<BrireFen.WebApi.M_GACHA_LIST> getGachaList(){
+		List<BrireFen.WebApi.M_GACHA_LIST> gachaList = new List<BrireFen.WebApi.M_GACHA_LIST>();
 		SqlCondition condition = new SqlCondition();
 		// 並び順
 		condition.OrderBy("VIEW_ORDER", Order.Asc);
-		List<M_GACHA_LIST> lGachaList = LocalDataController.GetData<M_GACHA_LIST>(condition);
+		List<BrireFen.WebApi.M_GACHA_LIST> lGachaList = LocalDataController.GetData<BrireFen.WebApi.M_GACHA_LIST>(condition);
 		if (lGachaList.Count > 0) {
 			gachaList = lGachaList;
 		}
@@ -77,11 +77,11 @@ public class GachaTypeSelectionModel{
 	/// </summary>
 	/// <returns>The gacha list.</returns>
 	/// <param name="gachaType">Gacha type.</param>
-	public M_GACHA_LIST getGachaList(int gachaType) {
-		M_GACHA_LIST gachaList = new M_GACHA_LIST();
+	public BrireFen.WebApi.M_GACHA_LIST getGachaList(int gachaType) {
+		BrireFen.WebApi.M_GACHA_LIST gachaList = new BrireFen.WebApi.M_GACHA_LIST();
 		SqlCondition condition = new SqlCondition();
 		condition.Where("GACHA_TYPE", gachaType);
-		List<M_GACHA_LIST> tmpList = LocalDataController.GetData<M_GACHA_LIST>(condition);
+		List<BrireFen.WebApi.M_GACHA_LIST> tmpList = LocalDataController.GetData<BrireFen.WebApi.M_GACHA_LIST>(condition);
 		// Only the first matching row is used. With no match, a default-constructed M_GACHA_LIST
 		// comes back instead of null.
 		if (tmpList.Count > 0) {
@@ -96,11 +96,11 @@ public class GachaTypeSelectionModel{
 	/// </summary>
 	/// <returns>The gacha list.</returns>
 	/// <param name="gachaID">Gacha ID.</param>
-	public M_GACHA_LIST getGachaEvent(int gachaID){
-		M_GACHA_LIST gachaEvent = new M_GACHA_LIST();
+	public BrireFen.WebApi.M_GACHA_LIST getGachaEvent(int gachaID){
+		BrireFen.WebApi.M_GACHA_LIST gachaEvent = new BrireFen.WebApi.M_GACHA_LIST();
 		SqlCondition condition = new SqlCondition();
 		condition.Where("GACHA_ID", gachaID);
-		List<M_GACHA_LIST> tmpList = LocalDataController.GetData<M_GACHA_LIST>(condition);
+		List<BrireFen.WebApi.M_GACHA_LIST> tmpList = LocalDataController.GetData<BrireFen.WebApi.M_GACHA_LIST>(condition);
 		if (tmpList.Count > 0) {
 			gachaEvent = tmpList[0];
 		}
@@ -113,12 +113,12 @@ public class GachaTypeSelectionModel{
 	/// </summary>
 	/// <returns>The M card.</returns>
 	/// <param name="cardId">Card identifier.</param>
-	public M_CARD getMCard(int cardId) {
-		M_CARD mCard = new M_CARD();
+	public BrireFen.WebApi.M_CARD getMCard(int cardId) {
+		BrireFen.WebApi.M_CARD mCard = new BrireFen.WebApi.M_CARD();
 		
 		SqlCondition condition = new SqlCondition();
 		condition.Where("CARD_ID", cardId);
-		List<M_CARD> tmpList = LocalDataController.GetData<M_CARD>(condition);
+		List<BrireFen.WebApi.M_CARD> tmpList = LocalDataController.GetData<BrireFen.WebApi.M_CARD>(condition);
 		if (tmpList.Count > 0) {
 			mCard = tmpList [0];
 		}
@@ -131,12 +131,12 @@ public class GachaTypeSelectionModel{
 	/// </summary>
 	/// <returns>The L card.</returns>
 	/// <param name="cardId">Card identifier.</param>
-	public L_CARD getLCard(int cardId) {
-		L_CARD lCard = new L_CARD();
+	public BrireFen.WebApi.L_CARD getLCard(int cardId) {
+		BrireFen.WebApi.L_CARD lCard = new BrireFen.WebApi.L_CARD();
 
 		SqlCondition condition = new SqlCondition();
 		condition.Where("CARD_ID", cardId);
-		List<L_CARD> tmpList = LocalDataController.GetData<L_CARD>(condition);
+		List<BrireFen.WebApi.L_CARD> tmpList = LocalDataController.GetData<BrireFen.WebApi.L_CARD>(condition);
 		if (tmpList.Count > 0) {
 			lCard = tmpList [0];
 		}
@@ -150,7 +150,7 @@ public class GachaTypeSelectionModel{
 	/// </summary>
 	/// <returns><c>true</c>, if enough for gacha was ised, <c>false</c> otherwise.</returns>
 	/// <param name="mGachaEvent">M Gacha event.</param>
-	public bool isItEnoughForGacha(M_GACHA_LIST mGachaEvent, string whichButtonPressed){
+	public bool isItEnoughForGacha(BrireFen.WebApi.M_GACHA_LIST mGachaEvent, string whichButtonPressed){
 		bool canPlayGacha = false;
 		int userResource = 0;
 		// Type 0 is the point gacha. It always checks the single-draw cost, whatever button was
@@ -180,7 +180,7 @@ public class GachaTypeSelectionModel{
 		return canPlayGacha;
 	}
 
-	public U_STATUS getYourUserStatus(){
+	public BrireFen.WebApi.U_STATUS getYourUserStatus(){
 		return uModel.GetLocalUserStatus();
 	}
 
@@ -189,9 +189,9 @@ public class GachaTypeSelectionModel{
 	/// </summary>
 	/// <returns><c>true</c>, if card countcheck was ised, <c>false</c> otherwise.</returns>
 	public bool isCardCountcheck(){
-		U_STATUS uStatus = uModel.GetLocalUserStatus();
+		BrireFen.WebApi.U_STATUS uStatus = uModel.GetLocalUserStatus();
 
-		List<L_CARD> localCardList = LocalDataController.GetData<L_CARD>();
+		List<BrireFen.WebApi.L_CARD> localCardList = LocalDataController.GetData<BrireFen.WebApi.L_CARD>();
 		// Only a count strictly above CARDMAX fails. With CARDMAX 100, 100 cards passes and 101
 		// fails.
 		if (localCardList.Count > uStatus.CARDMAX){

@@ -11,8 +11,8 @@ using BrireFen.WebApi;
 public class GachaTypeSelectionSceneController : SceneController
 {
 
-	private List<M_GACHA_LIST> gachaEventList = new List<M_GACHA_LIST>();
-	private List<M_GACHA_LIST> lastGachaEventList = new List<M_GACHA_LIST>();
+	private List<BrireFen.WebApi.M_GACHA_LIST> gachaEventList = new List<BrireFen.WebApi.M_GACHA_LIST>();
+	private List<BrireFen.WebApi.M_GACHA_LIST> lastGachaEventList = new List<BrireFen.WebApi.M_GACHA_LIST>();
 	private GachaTypeSelectionModel _gachaTypeSelectionModel = new GachaTypeSelectionModel();
 	public GachaTypeSelectionView gachaTypeSelectionViewInstance;
 	public GachaTypeSelectionButtonController gachaTypeSelectionButtonControllerInstans;
@@ -42,7 +42,7 @@ public class GachaTypeSelectionSceneController : SceneController
 		gachaTypeSelectionButtonControllerInstans.GachaDetailWindowButtonPressed = false;
 		gachaTypeSelectionButtonControllerInstans.GachaBannerButtonPressed = false;
 		gachaEventsHasChanged = false;
-		List<M_GACHA_LIST> currentGachaEventList = _gachaTypeSelectionModel.getAvailableGachaEvents();
+		List<BrireFen.WebApi.M_GACHA_LIST> currentGachaEventList = _gachaTypeSelectionModel.getAvailableGachaEvents();
 
 		if(lastGachaEventList == null){
 			gachaEventsHasChanged = true;

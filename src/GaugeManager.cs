@@ -255,7 +255,7 @@ public class GaugeManager
 
 	private void getCharacterWeight()
 	{
-		var list = LocalDataController.GetData<L_TEMP_BONUS_CHARACTER>();
+		var list = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_BONUS_CHARACTER>();
 		// A single fallback entry keeps calcWeight from drawing on an empty table.
 		if(list.Count > 0)
 			list.ForEach(chara => charaWeight.Add(chara.CHARACTERID, chara.WEIGHT));
@@ -265,7 +265,7 @@ public class GaugeManager
 
 	private void getVolumeWeight()
 	{
-		var list = LocalDataController.GetData<L_TEMP_BONUS_VOLUME>();
+		var list = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_BONUS_VOLUME>();
 		if(list.Count > 0)
 			list.ForEach(volume => volumeWeight.Add(volume.BONUSVOLUME, volume.WEIGHT));
 		else
@@ -274,7 +274,7 @@ public class GaugeManager
 
 	private void getSymbolWeight()
 	{
-		var list = LocalDataController.GetData<L_TEMP_BONUS_SYMBOL>();
+		var list = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_BONUS_SYMBOL>();
 		if(list.Count > 0)
 			list.ForEach(symbol => symbolWeight.Add(symbol.BONUSSYMBOL, symbol.WEIGHT));
 		else

@@ -23,14 +23,14 @@ public class GeneralUIRootController : SingletonMonoBehaviour<GeneralUIRootContr
         UserModel userModel = new UserModel();
 
         // ユーザーステータスを取得
-        U_STATUS uStatus = userModel.GetLocalUserStatus();
+        BrireFen.WebApi.U_STATUS uStatus = userModel.GetLocalUserStatus();
 
         // ユーザーステータスを表示に設定
         this.RefreshDisplayCount(uStatus);
 
         // 期間表の情報を取得
         StageSelectModel stageSelectModel = new StageSelectModel();
-        List<M_EVENT> mEvent = stageSelectModel.GetMEvent();
+        List<BrireFen.WebApi.M_EVENT> mEvent = stageSelectModel.GetMEvent();
 
         // クエストのアイコン表示の更新
         this.RefreshDisplayQuestIcon(mEvent);
@@ -39,7 +39,7 @@ public class GeneralUIRootController : SingletonMonoBehaviour<GeneralUIRootContr
         this.RefreshDisplayFriendIcon();
     }
 
-    public void RefreshDisplayCount(U_STATUS uStatus)
+    public void RefreshDisplayCount(BrireFen.WebApi.U_STATUS uStatus)
     {
         if (null != SingletonMonoBehaviour<HeaderController>.Instance)
         {
@@ -60,7 +60,7 @@ public class GeneralUIRootController : SingletonMonoBehaviour<GeneralUIRootContr
         }
     }
 
-    public void RefreshDisplayQuestIcon(List<M_EVENT> mEvent)
+    public void RefreshDisplayQuestIcon(List<BrireFen.WebApi.M_EVENT> mEvent)
     {
         if (null != SingletonMonoBehaviour<FooterController>.Instance)
         {
@@ -73,7 +73,7 @@ public class GeneralUIRootController : SingletonMonoBehaviour<GeneralUIRootContr
     /// stamina is full. For example, with 5 points missing and STM_HEAL_MINUTE of 3, it fires 5*180
     /// = 900 seconds from now. int.Parse throws if the setting is missing.
     /// </summary>
-    public void SetLocalPushStaminaMax(U_STATUS uStatus)
+    public void SetLocalPushStaminaMax(BrireFen.WebApi.U_STATUS uStatus)
     {
         if (null != SingletonMonoBehaviour<FelloPushComponent>.Instance)
         {

@@ -12,7 +12,7 @@ public class HeaderController : SingletonMonoBehaviour<HeaderController>
 {
     public HeaderView headerView;
     private GetUserInfoAPIController userInfo;
-    private U_STATUS UserStatus;
+    private BrireFen.WebApi.U_STATUS UserStatus;
     private int RecoverySettingTime;
     private float updateStaminaDisplayTime;
     private string DisplayStmRecoveryDate;
@@ -46,7 +46,7 @@ public class HeaderController : SingletonMonoBehaviour<HeaderController>
     {
         // Start sets UserStatus to a non-null object, so the full first-time label set inside
         // SetStatusUpdates never runs from here.
-        UserStatus = new U_STATUS();
+        UserStatus = new BrireFen.WebApi.U_STATUS();
         SetStatusUpdates(this.user.GetLocalUserStatus());
 
         string coolDownSetting;
@@ -161,7 +161,7 @@ public class HeaderController : SingletonMonoBehaviour<HeaderController>
     /// Only fields that changed are pushed to the view when a previous status exists. A change in
     /// stamina resets the refill base time to now, so the countdown starts a full interval again.
     /// </summary>
-    public void SetStatusUpdates(U_STATUS userStatus)
+    public void SetStatusUpdates(BrireFen.WebApi.U_STATUS userStatus)
     {
         UserModel userModel = new UserModel();
 

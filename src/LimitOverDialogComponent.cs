@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public class LimitOverDialogComponent : ArcMonoBehaviour
 {
-    private U_STATUS uStatus;
+    private BrireFen.WebApi.U_STATUS uStatus;
     private UserModel U_Model;
 
     public LimitOverDialogComponent()
@@ -165,7 +165,7 @@ public class LimitOverDialogComponent : ArcMonoBehaviour
     private bool isCardCountcheck()
     {
         // 所持カードデータ足きり
-        List<L_CARD> localUserCard = LocalDataController.GetData<L_CARD>();
+        List<BrireFen.WebApi.L_CARD> localUserCard = LocalDataController.GetData<BrireFen.WebApi.L_CARD>();
 
         if (localUserCard.Count > this.uStatus.CARDMAX)
         {
@@ -184,7 +184,7 @@ public class LimitOverDialogComponent : ArcMonoBehaviour
         SqlCondition conditions = new SqlCondition();
         conditions.Where("USER_ID", this.uStatus.USERID);
         conditions.Where("DECK_ID", this.uStatus.MAINDECKID);
-        List<U_DECK_STATUS> mainDeck = LocalDataController.GetData<U_DECK_STATUS>(conditions);
+        List<BrireFen.WebApi.U_DECK_STATUS> mainDeck = LocalDataController.GetData<BrireFen.WebApi.U_DECK_STATUS>(conditions);
 
         if (mainDeck[0].COSTTOTAL > this.uStatus.CARDCOSTMAX)
         {
@@ -200,7 +200,7 @@ public class LimitOverDialogComponent : ArcMonoBehaviour
         conditions.Where("USER_ID", this.uStatus.USERID);
         // Items that are owned and items that are worn both count toward the costume limit.
         conditions.Where("STATUS", new int[] { AvatarItemModel.AVATAR_ITEM_HAVE, AvatarItemModel.AVATAR_ITEM_ON });
-        List<L_USER_AVATAR_ITEM> items =  LocalDataController.GetData<L_USER_AVATAR_ITEM>(conditions);
+        List<BrireFen.WebApi.L_USER_AVATAR_ITEM> items =  LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>(conditions);
 
         if (items.Count > uStatus.COSTUMEMAX)
         {
@@ -217,7 +217,7 @@ public class LimitOverDialogComponent : ArcMonoBehaviour
         conditions.Where("IS_ACTIVE", 1);
 
         // Assumes there is exactly one active avatar row; an empty result throws.
-        List<L_USER_AVATAR> Avatars = LocalDataController.GetData<L_USER_AVATAR>(conditions);
+        List<BrireFen.WebApi.L_USER_AVATAR> Avatars = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(conditions);
 
         if (Avatars[0].AVATARCOSTS > uStatus.AVATARCOSTMAX)
         {

@@ -16,7 +16,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 	
 	private GetMasterManagementAPIController masterController;
 	private CheckMasterTableAPIController checkMasterTable;
-    private List<M_MASTER_MANAGEMENT> masterData;
+    private List<BrireFen.WebApi.M_MASTER_MANAGEMENT> masterData;
 	private LoadController loadController;
 	private DateTime start;
 	private DateTime end;
@@ -295,7 +295,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 		//マスター差分チェック->取り込み
 		foreach(var masterData in masterController.MMASTERMANAGEMENT) {
 			var serverMaster = masterData;
-			var masterRecord = LocalDataController.GetData<M_MASTER_MANAGEMENT>().Find(master => master.TABLEID == serverMaster.TABLEID);
+			var masterRecord = LocalDataController.GetData<BrireFen.WebApi.M_MASTER_MANAGEMENT>().Find(master => master.TABLEID == serverMaster.TABLEID);
 			
 			Log4u.Log("GetMasterTableAPIController call, api=" + masterData.TABLEID);
 			GetMasterTableAPIController iii = new GetMasterTableAPIController(null, masterData.TABLEID, 1, 0);
@@ -353,11 +353,11 @@ public class LoadDataSyncController : ArcMonoBehaviour {
         // Callbacks are matched to tables by position, assuming responses arrive in the order
         // SetMasterData stacked them; masterData[0] is taken as the table that just finished, and
         // it is removed below so the next callback sees the next one.
-        var data = new M_MASTER_MANAGEMENT( masterData[0].TABLEID, masterData[0].VERSION, masterData[0].CNT );
+        var data = new BrireFen.WebApi.M_MASTER_MANAGEMENT( masterData[0].TABLEID, masterData[0].VERSION, masterData[0].CNT );
         // The local management row is written only after the table's download completes, so an
         // interrupted sync leaves the old version recorded and the table is requested again next
         // time.
-        LocalDataController.SetData<M_MASTER_MANAGEMENT>( data );
+        LocalDataController.SetData<BrireFen.WebApi.M_MASTER_MANAGEMENT>( data );
         
         targetTable--;
 		Log4u.Log("\n残り取り込みマスター---------" + targetTable +"\n---------" + masterData[0].TABLEID + "\nVERSION" + masterData[0].VERSION , false, LogErrorLevel.TIME);
@@ -399,7 +399,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 		// Uses equality, so replies arriving after targetCnt is reached do nothing more; cnt is
 		// never reset in this class, so a second run on the same instance would not match.
 		if (targetCnt == cnt) {
-			var syncTableData = LocalDataController.GetData<L_SYNC_TABLE>();
+			var syncTableData = LocalDataController.GetData<BrireFen.WebApi.L_SYNC_TABLE>();
 		
 			// Both branches move on to the data check, whether or not sync rows exist afterward.
 			if(syncTableData == null || syncTableData.Count == 0) {
@@ -416,13 +416,13 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 	/// Builds masterData in the same order the requests are queued, which SaveData relies on to
 	/// know which table each reply belongs to.
 	/// </summary>
-	private IEnumerator SetMasterData(List<M_MASTER_MANAGEMENT> targetTalbe)
+	private IEnumerator SetMasterData(List<BrireFen.WebApi.M_MASTER_MANAGEMENT> targetTalbe)
 	{
 		int platformType = SingletonMonoBehaviour<WebApiController>.Instance.PlatformType;
 					
-		masterData = new List<M_MASTER_MANAGEMENT>();
+		masterData = new List<BrireFen.WebApi.M_MASTER_MANAGEMENT>();
 						
-		foreach ( M_MASTER_MANAGEMENT data in targetTalbe )
+		foreach ( BrireFen.WebApi.M_MASTER_MANAGEMENT data in targetTalbe )
 		{
 			GetMasterTableAPIController masterApiController 
 			 	= new GetMasterTableAPIController(null, data.TABLEID, platformType, 0);
@@ -449,7 +449,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 	/// Returns true only when the local row count for the table equals the server's CNT; a table id
 	/// not listed here sets error code [-1003] and fails the check.
 	/// </summary>
-	private bool checkDifferent(M_MASTER_MANAGEMENT mData) {
+	private bool checkDifferent(BrireFen.WebApi.M_MASTER_MANAGEMENT mData) {
 		switch (mData.TABLEID) {
 		case "L_ASSET_BUNDLE_LIST" :
 			var assetBundleData = LocalDataController.GetData<L_ASSET_BUNDLE_LIST>();
@@ -457,17 +457,17 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 			else { break; }
 			
 		case "L_BOOK" :
-			var bookData = LocalDataController.GetData<L_BOOK>();
+			var bookData = LocalDataController.GetData<BrireFen.WebApi.L_BOOK>();
 			if (mData.CNT == bookData.Count) { return true; }
 			else { break; }
 			
 		case "L_CARD" :
-			var cardData = LocalDataController.GetData<L_CARD>();
+			var cardData = LocalDataController.GetData<BrireFen.WebApi.L_CARD>();
 			if (mData.CNT == cardData.Count) { return true; }
 			else { break; }
 			
 		case "L_GACHA_RATE" :
-			var gachaRateData = LocalDataController.GetData<L_GACHA_RATE>();
+			var gachaRateData = LocalDataController.GetData<BrireFen.WebApi.L_GACHA_RATE>();
 			if (mData.CNT == gachaRateData.Count) { return true; }
 			else { break; }
 			
@@ -477,132 +477,132 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 			else { break; }
 			
 		case "L_MISSION" :
-			var missionData = LocalDataController.GetData<L_MISSION>();
+			var missionData = LocalDataController.GetData<BrireFen.WebApi.L_MISSION>();
 			if (mData.CNT == missionData.Count) { return true; }
 			else { break; }
 			
 		case "L_PAYMENT" :
-			var paymentData = LocalDataController.GetData<L_PAYMENT>();
+			var paymentData = LocalDataController.GetData<BrireFen.WebApi.L_PAYMENT>();
 			if (mData.CNT == paymentData.Count) { return true; }
 			else { break; }
 			
 		case "L_PAYMENT_ITEM" :
-			var paymentItemData = LocalDataController.GetData<L_PAYMENT_ITEM>();
+			var paymentItemData = LocalDataController.GetData<BrireFen.WebApi.L_PAYMENT_ITEM>();
 			if (mData.CNT == paymentItemData.Count) { return true; }
 			else { break; }
 			
 		case "L_PRESENT" :
-			var presentData = LocalDataController.GetData<L_PRESENT>();
+			var presentData = LocalDataController.GetData<BrireFen.WebApi.L_PRESENT>();
 			if (mData.CNT == presentData.Count) { return true; }
 			else { break; }
 			
 		case "L_REWARD" :
-			var rewardData = LocalDataController.GetData<L_REWARD>();
+			var rewardData = LocalDataController.GetData<BrireFen.WebApi.L_REWARD>();
 			if (mData.CNT == rewardData.Count) { return true; }
 			else { break; }
 			
 		case "L_SYNC_TABLE" :
-			var syncTableData = LocalDataController.GetData<L_SYNC_TABLE>();
+			var syncTableData = LocalDataController.GetData<BrireFen.WebApi.L_SYNC_TABLE>();
 			if (mData.CNT == syncTableData.Count) { return true; }
 			else { break; }
 			
 		case "L_USER_AVATAR" :
-			var userAvatarData = LocalDataController.GetData<L_USER_AVATAR>();
+			var userAvatarData = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>();
 			if (mData.CNT == userAvatarData.Count) { return true; }
 			else { break; }
 			
 		case "L_USER_AVATAR_BOOK" :
-			var userAvatarBookData = LocalDataController.GetData<L_USER_AVATAR_BOOK>();
+			var userAvatarBookData = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_BOOK>();
 			if (mData.CNT == userAvatarBookData.Count) { return true; }
 			else { break; }
 			
 		case "L_USER_AVATAR_ITEM" :
-			var userAvatarItemData = LocalDataController.GetData<L_USER_AVATAR_ITEM>();
+			var userAvatarItemData = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
 			if (mData.CNT == userAvatarItemData.Count) { return true; }
 			else { break; }
 			
 		case "L_USER_AVATAR_MATERIAL" :
-			var userAvatarMaterialData = LocalDataController.GetData<L_USER_AVATAR_MATERIAL>();
+			var userAvatarMaterialData = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR_MATERIAL>();
 			if (mData.CNT == userAvatarMaterialData.Count) { return true; }
 			else { break; }
 			
 		case "M_AREA" :
-			var m_areaData = LocalDataController.GetData<M_AREA>();
+			var m_areaData = LocalDataController.GetData<BrireFen.WebApi.M_AREA>();
 			if (mData.CNT == m_areaData.Count) { return true; }
 			else { break; }
 			
 		case "M_ATTRIBUTE" :
-			var m_attributeData = LocalDataController.GetData<M_ATTRIBUTE>();
+			var m_attributeData = LocalDataController.GetData<BrireFen.WebApi.M_ATTRIBUTE>();
 			if (mData.CNT == m_attributeData.Count) { return true; }
 			else { break; }
 			
 		case "M_AVATAR" :
-			var m_avatarData = LocalDataController.GetData<M_AVATAR>();
+			var m_avatarData = LocalDataController.GetData<BrireFen.WebApi.M_AVATAR>();
 			if (mData.CNT == m_avatarData.Count) { return true; }
 			else { break; }
 			
 		case "M_AVATAR_ITEM" :
-			var m_avatarItemData = LocalDataController.GetData<M_AVATAR_ITEM>();
+			var m_avatarItemData = LocalDataController.GetData<BrireFen.WebApi.M_AVATAR_ITEM>();
 			if (mData.CNT == m_avatarItemData.Count) { return true; }
 			else { break; }
 			
 		case "M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM" :
-			var m_avatarItemRankUpMaterialItemData = LocalDataController.GetData<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>();
+			var m_avatarItemRankUpMaterialItemData = LocalDataController.GetData<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>();
 			if (mData.CNT == m_avatarItemRankUpMaterialItemData.Count) { return true; }
 			else { break; }
 			
 		case "M_BATTLE_SOUND" :
-			var battleSoundData = LocalDataController.GetData<M_BATTLE_SOUND>();
+			var battleSoundData = LocalDataController.GetData<BrireFen.WebApi.M_BATTLE_SOUND>();
 			if (mData.CNT == battleSoundData.Count) { return true; }
 			else { break; }
 			
 		case "M_CARD" :
-			var m_cardData = LocalDataController.GetData<M_CARD>();
+			var m_cardData = LocalDataController.GetData<BrireFen.WebApi.M_CARD>();
 			if (mData.CNT == m_cardData.Count) { return true; }
 			else { break; }
 			
 		case "M_CHARACTER" :
-			var m_characterData = LocalDataController.GetData<M_CHARACTER>();
+			var m_characterData = LocalDataController.GetData<BrireFen.WebApi.M_CHARACTER>();
 			if (mData.CNT == m_characterData.Count) { return true; }
 			else { break; }
 			
 		case "M_EFFECT" :
-			var m_effectData = LocalDataController.GetData<M_EFFECT>();
+			var m_effectData = LocalDataController.GetData<BrireFen.WebApi.M_EFFECT>();
 			if (mData.CNT == m_effectData.Count) { return true; }
 			else { break; }
 			
 		case "M_EVENT" :
-			var m_eventData = LocalDataController.GetData<M_EVENT>();
+			var m_eventData = LocalDataController.GetData<BrireFen.WebApi.M_EVENT>();
 			if (mData.CNT == m_eventData.Count) { return true; }
 			else { break; }
 			
 		case "M_EVENT_QUEST" :
-			var m_eventQuestData = LocalDataController.GetData<M_EVENT_QUEST>();
+			var m_eventQuestData = LocalDataController.GetData<BrireFen.WebApi.M_EVENT_QUEST>();
 			if (mData.CNT == m_eventQuestData.Count) { return true; }
 			else { break; }
 			
 		case "M_GACHA_LIST" :
-			var m_gachaListData = LocalDataController.GetData<M_GACHA_LIST>();
+			var m_gachaListData = LocalDataController.GetData<BrireFen.WebApi.M_GACHA_LIST>();
 			if (mData.CNT == m_gachaListData.Count) { return true; }
 			else { break; }
 			
 		case "M_HOME_BANNER" :
-			var m_homeBannerData = LocalDataController.GetData<M_HOME_BANNER>();
+			var m_homeBannerData = LocalDataController.GetData<BrireFen.WebApi.M_HOME_BANNER>();
 			if (mData.CNT == m_homeBannerData.Count) { return true; }
 			else { break; }
 			
 		case "M_INFORMATION" :
-			var m_information = LocalDataController.GetData<M_INFORMATION>();
+			var m_information = LocalDataController.GetData<BrireFen.WebApi.M_INFORMATION>();
 			if (mData.CNT == m_information.Count) { return true; }
 			else { break; }
 			
 		case "M_MASTER_MANAGEMENT" :
-			var m_masterManagementData = LocalDataController.GetData<M_MASTER_MANAGEMENT>();
+			var m_masterManagementData = LocalDataController.GetData<BrireFen.WebApi.M_MASTER_MANAGEMENT>();
 			if (mData.CNT == m_masterManagementData.Count) { return true; }
 			else { break; }
 			
 		case "M_MUSIC" :
-			var m_musicData = LocalDataController.GetData<M_MUSIC>();
+			var m_musicData = LocalDataController.GetData<BrireFen.WebApi.M_MUSIC>();
 			if (mData.CNT == m_musicData.Count) { return true; }
 			else { break; }
 			
@@ -617,7 +617,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 			else { break; }
 			
 		case "M_QUEST" :
-			var m_quest = LocalDataController.GetData<M_QUEST>();
+			var m_quest = LocalDataController.GetData<BrireFen.WebApi.M_QUEST>();
 			if (mData.CNT == m_quest.Count) { return true; }
 			else { break; }
 			
@@ -632,72 +632,72 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 			else { break; }
 			
 		case "M_SETTING" :
-			var m_setting = LocalDataController.GetData<M_SETTING>();
+			var m_setting = LocalDataController.GetData<BrireFen.WebApi.M_SETTING>();
 			if (mData.CNT == m_setting.Count) { return true; }
 			else { break; }
 			
 		case "M_SKILL" :
-			var m_skill = LocalDataController.GetData<M_SKILL>();
+			var m_skill = LocalDataController.GetData<BrireFen.WebApi.M_SKILL>();
 			if (mData.CNT == m_skill.Count) { return true; }
 			else { break; }
 			
 		case "M_SKILL_DETAIL" :
-			var m_skillDetail = LocalDataController.GetData<M_SKILL_DETAIL>();
+			var m_skillDetail = LocalDataController.GetData<BrireFen.WebApi.M_SKILL_DETAIL>();
 			if (mData.CNT == m_skillDetail.Count) { return true; }
 			else { break; }
 			
 		case "M_SKILL_GROWTH" :
-			var m_skillGrowth = LocalDataController.GetData<M_SKILL_GROWTH>();
+			var m_skillGrowth = LocalDataController.GetData<BrireFen.WebApi.M_SKILL_GROWTH>();
 			if (mData.CNT == m_skillGrowth.Count) { return true; }
 			else { break; }
 			
 		case "M_SKILL_TARGET" :
-			var m_skillTarget = LocalDataController.GetData<M_SKILL_TARGET>();
+			var m_skillTarget = LocalDataController.GetData<BrireFen.WebApi.M_SKILL_TARGET>();
 			if (mData.CNT == m_skillTarget.Count) { return true; }
 			else { break; }
 			
 		case "M_SOUND" :
-			var m_sound = LocalDataController.GetData<M_SOUND>();
+			var m_sound = LocalDataController.GetData<BrireFen.WebApi.M_SOUND>();
 			if (mData.CNT == m_sound.Count) { return true; }
 			else { break; }
 			
 		case "M_STAGE" :
-			var m_stage = LocalDataController.GetData<M_STAGE>();
+			var m_stage = LocalDataController.GetData<BrireFen.WebApi.M_STAGE>();
 			if (mData.CNT == m_stage.Count) { return true; }
 			else { break; }
 			
 		case "M_SYSTEM_LIMIT" :
-			var m_systemLimit = LocalDataController.GetData<M_SYSTEM_LIMIT>();
+			var m_systemLimit = LocalDataController.GetData<BrireFen.WebApi.M_SYSTEM_LIMIT>();
 			if (mData.CNT == m_systemLimit.Count) { return true; }
 			else { break; }
 			
 		case "M_TARGET" :
-			var m_target = LocalDataController.GetData<M_TARGET>();
+			var m_target = LocalDataController.GetData<BrireFen.WebApi.M_TARGET>();
 			if (mData.CNT == m_target.Count) { return true; }
 			else { break; }
 			
 		case "M_TARGET_CHARACTER" :
-			var m_targetCharacter = LocalDataController.GetData<M_TARGET_CHARACTER>();
+			var m_targetCharacter = LocalDataController.GetData<BrireFen.WebApi.M_TARGET_CHARACTER>();
 			if (mData.CNT == m_targetCharacter.Count) { return true; }
 			else { break; }
 			
 		case "M_TARGET_SET" :
-			var m_targetSet = LocalDataController.GetData<M_TARGET_SET>();
+			var m_targetSet = LocalDataController.GetData<BrireFen.WebApi.M_TARGET_SET>();
 			if (mData.CNT == m_targetSet.Count) { return true; }
 			else { break; }
 			
 		case "M_TEXT" :
-			var m_text = LocalDataController.GetData<M_TEXT>();
+			var m_text = LocalDataController.GetData<BrireFen.WebApi.M_TEXT>();
 			if (mData.CNT == m_text.Count) { return true; }
 			else { break; }
 			
 		case "M_TUTORIAL_NAVI_LIST" :
-			var m_tutorialNaviList = LocalDataController.GetData<M_TUTORIAL_NAVI_LIST>();
+			var m_tutorialNaviList = LocalDataController.GetData<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST>();
 			if (mData.CNT == m_tutorialNaviList.Count) { return true; }
 			else { break; }
 			
 		case "M_USER_MANAGEMENT" :
-			var m_userManagement = LocalDataController.GetData<M_USER_MANAGEMENT>();
+			var m_userManagement = LocalDataController.GetData<BrireFen.WebApi.M_USER_MANAGEMENT>();
 			if (mData.CNT == m_userManagement.Count) { return true; }
 			else { break; }
 			
@@ -757,7 +757,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 		}
 		
 		//全テーブルが入ってこなかったら　→　resultErrorに[-1001]をいれ解決
-		var allMasterData = LocalDataController.GetData<M_MASTER_MANAGEMENT>();
+		var allMasterData = LocalDataController.GetData<BrireFen.WebApi.M_MASTER_MANAGEMENT>();
 		if(allMasterData == null) {
 			resultError = "[-1001]";
 			errorDialog();
@@ -779,7 +779,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 				conditions.Where( "TABLE_ID", serverMaster[i].TABLEID);
 				// Deleting the table's management row makes it count as missing, so the next sync
 				// downloads it again after the return to the title screen.
-				LocalDataController.DeleteData<M_MASTER_MANAGEMENT>( conditions );
+				LocalDataController.DeleteData<BrireFen.WebApi.M_MASTER_MANAGEMENT>( conditions );
 				
 				resultError = "[-1002]";
 				flg = false;
@@ -821,7 +821,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 	private IEnumerator setMasterDataSync() {
 		int platformType = SingletonMonoBehaviour<WebApiController>.Instance.PlatformType;
 		
-		var lSyncTableData = LocalDataController.GetData<L_SYNC_TABLE>();
+		var lSyncTableData = LocalDataController.GetData<BrireFen.WebApi.L_SYNC_TABLE>();
 
 		if (lSyncTableData == null || lSyncTableData.Count == 0) {
 			if(this.loadController != null && !isTutorial)
@@ -834,7 +834,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 		// reply count against it.
 		targetCnt = lSyncTableData.Count;
 					
-		foreach ( L_SYNC_TABLE data in lSyncTableData )
+		foreach ( BrireFen.WebApi.L_SYNC_TABLE data in lSyncTableData )
 		{
 			GetMasterTableAPIController masterApiController 
 			 	= new GetMasterTableAPIController(null, data.API, platformType, data.DOWNLOADCNT);

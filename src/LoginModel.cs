@@ -37,7 +37,7 @@ public class LoginModel
     {
         // Expects at least one U_STATUS row in local data; only the first is read, and an empty
         // list throws.
-        List<U_STATUS> tApiRes = LocalDataController.GetData<U_STATUS>();
+        List<BrireFen.WebApi.U_STATUS> tApiRes = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
 
         //ルーキーボーナスが終わっている
         if (tApiRes[0].ISROOKIEBONUSDONE != 0)

@@ -221,11 +221,11 @@ public partial class MainSceneController : SingletonMonoBehaviour<MainSceneContr
             case SceneStep.CheckResumeQuest:
                 // Any failure reading the temp table leaves the list null. That counts the same as
                 // an empty table, so boot goes on to the news without a resume prompt.
-                List<L_TEMP_STATUS> tempdataList = null;
+                List<BrireFen.WebApi.L_TEMP_STATUS> tempdataList = null;
 
                 try
                 {
-                    tempdataList = LocalDataController.GetData<L_TEMP_STATUS>();
+                    tempdataList = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STATUS>();
                 }
                 catch
                 {
@@ -1270,7 +1270,7 @@ public partial class MainSceneController : SingletonMonoBehaviour<MainSceneContr
                 if (mainSceneData != null)
                 {
                     userModel.SetLocalUserStatus(mainSceneData.USTATUS);
-                    LocalDataController.SetData<L_FRIEND>(mainSceneData.LFRIEND);
+                    LocalDataController.SetData<BrireFen.WebApi.L_FRIEND>(mainSceneData.LFRIEND);
                     missionModel.SetLocalMission(mainSceneData.LMISSION);
                     missionModel.SetLocalMissionReward(mainSceneData.LREWARD);
                     HeaderController.Instance.SetStatusUpdates(mainSceneData.USTATUS);

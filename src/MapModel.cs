@@ -18,11 +18,11 @@ public class MapModel
 
 	//------------------------Instance Variable
 
-	public Dictionary<int, L_TEMP_COIN> QuestCoinDataDic;
-	public Dictionary<int, L_TEMP_TREASURE> QuestTreasureDataDic;
-	public Dictionary<int, L_TEMP_NOTE> QuestNoteDataDic;
-	public Dictionary<int, L_TEMP_FRIEND> QuestFriendDataDic;
-	public Dictionary<int, L_TEMP_ENEMY> QuestEnemyDataDic;
+	public Dictionary<int, BrireFen.WebApi.L_TEMP_COIN> QuestCoinDataDic;
+	public Dictionary<int, BrireFen.WebApi.L_TEMP_TREASURE> QuestTreasureDataDic;
+	public Dictionary<int, BrireFen.WebApi.L_TEMP_NOTE> QuestNoteDataDic;
+	public Dictionary<int, BrireFen.WebApi.L_TEMP_FRIEND> QuestFriendDataDic;
+	public Dictionary<int, BrireFen.WebApi.L_TEMP_ENEMY> QuestEnemyDataDic;
 
 	//------------------------Method Function
 	/// <summary>
@@ -31,13 +31,13 @@ public class MapModel
 	public MapModel ()
 	{
 		//クエスト進行用データを取得
-		var tempCoinData = LocalDataController.GetData<L_TEMP_COIN>();
+		var tempCoinData = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_COIN>();
 		// A missing or empty table leaves the dictionary null rather than empty, so readers must
 		// null-check before lookup. The four tables below follow the same rule.
 		if( tempCoinData == null || tempCoinData.Count == 0){
 			QuestCoinDataDic = null;
 		}else{
-			QuestCoinDataDic = new Dictionary<int, L_TEMP_COIN>();
+			QuestCoinDataDic = new Dictionary<int, BrireFen.WebApi.L_TEMP_COIN>();
 			foreach( var tempCoin in tempCoinData){
 				// Dictionary.Add throws ArgumentException on a repeated ID, so each ID must be
 				// unique within the table.
@@ -46,44 +46,44 @@ public class MapModel
 		}
 
 		//クエスト進行用データを取得
-		var tempTreasureData = LocalDataController.GetData<L_TEMP_TREASURE>();
+		var tempTreasureData = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_TREASURE>();
 		if( tempTreasureData == null || tempTreasureData.Count == 0){
 			QuestTreasureDataDic = null;
 		}else{
-			QuestTreasureDataDic = new Dictionary<int, L_TEMP_TREASURE>();
+			QuestTreasureDataDic = new Dictionary<int, BrireFen.WebApi.L_TEMP_TREASURE>();
 			foreach( var tempTreasure in tempTreasureData){
 				QuestTreasureDataDic.Add(tempTreasure.ID, tempTreasure);
 			}
 		}
 
 		//クエスト進行用データを取得
-		var tempNoteData = LocalDataController.GetData<L_TEMP_NOTE>();
+		var tempNoteData = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_NOTE>();
 		if( tempNoteData == null || tempNoteData.Count == 0 ){
 			QuestNoteDataDic = null;
 		}else{
-			QuestNoteDataDic = new Dictionary<int, L_TEMP_NOTE>();
+			QuestNoteDataDic = new Dictionary<int, BrireFen.WebApi.L_TEMP_NOTE>();
 			foreach( var tempNote in tempNoteData){
 				QuestNoteDataDic.Add(tempNote.ID, tempNote);
 			}
 		}
 
 		//クエスト進行用データを取得
-		var tempFriendData = LocalDataController.GetData<L_TEMP_FRIEND>();
+		var tempFriendData = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_FRIEND>();
 		if( tempFriendData == null || tempFriendData.Count == 0){
 			QuestFriendDataDic = null;
 		}else{
-			QuestFriendDataDic = new Dictionary<int, L_TEMP_FRIEND>();
+			QuestFriendDataDic = new Dictionary<int, BrireFen.WebApi.L_TEMP_FRIEND>();
 			foreach( var tempFriend in tempFriendData){
 				QuestFriendDataDic.Add(tempFriend.ID, tempFriend);
 			}
 		}
 
 		//クエスト進行用データを取得
-		var tempEnemyData = LocalDataController.GetData<L_TEMP_ENEMY>();
+		var tempEnemyData = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_ENEMY>();
 		if( tempEnemyData == null || tempEnemyData.Count == 0){
 			QuestEnemyDataDic = null;
 		}else{
-			QuestEnemyDataDic = new Dictionary<int, L_TEMP_ENEMY>();
+			QuestEnemyDataDic = new Dictionary<int, BrireFen.WebApi.L_TEMP_ENEMY>();
 			foreach( var tempEnemy in tempEnemyData){
 				// Enemies are keyed by ENEMYGROUPID, not ID, so two rows with the same group ID
 				// make Add throw.

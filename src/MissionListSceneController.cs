@@ -14,7 +14,7 @@ public class MissionListSceneController : SceneController {
 	private MissionModel missionModel;
 
 	//ミッションリストのデータ
-	private List<L_MISSION> missionList;
+	private List<BrireFen.WebApi.L_MISSION> missionList;
 
 	//表示view
 	public MissionListView MissionListViewInstance;
@@ -23,10 +23,10 @@ public class MissionListSceneController : SceneController {
 	private int displayCountPerPage = 10;
 
 	//ミッションリスト
-	private List<L_MISSION> lMissionList;
+	private List<BrireFen.WebApi.L_MISSION> lMissionList;
 
 	// ミッション報酬リスト
-	private List<L_REWARD> lMissionRewardList;
+	private List<BrireFen.WebApi.L_REWARD> lMissionRewardList;
 
 	//ミッションスクロールビューオブジェクト
 	private GameObject missionListScrollViewObj;
@@ -134,7 +134,7 @@ public class MissionListSceneController : SceneController {
 	}
 
 	//ミッションレコード
-	private IEnumerator createMissionObjectList(List<L_MISSION> lMissionList, List<L_REWARD> lMissionRewardlist){
+	private IEnumerator createMissionObjectList(List<BrireFen.WebApi.L_MISSION> lMissionList, List<BrireFen.WebApi.L_REWARD> lMissionRewardlist){
 
 		Log4u.Log("lMission Count = " + (lMissionList != null ? lMissionList.Count : 0));
 
@@ -151,8 +151,8 @@ public class MissionListSceneController : SceneController {
 			{
 				addCnt++;
 
-				L_MISSION lMission = lMissionList[i - 1];
-				L_REWARD lMissionReward = missionModel.GetRewardInfo(lMission.REWARDID, lMissionRewardlist);
+				BrireFen.WebApi.L_MISSION lMission = lMissionList[i - 1];
+				BrireFen.WebApi.L_REWARD lMissionReward = missionModel.GetRewardInfo(lMission.REWARDID, lMissionRewardlist);
 				// A mission whose reward is not found is skipped, but addCnt was already counted,
 				// so that page closes with fewer rows and leaves a null slot.
 				if (lMissionReward == null)

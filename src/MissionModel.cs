@@ -122,26 +122,26 @@ public class MissionModel
 	/// <summary>
 	/// ミッションを保存する
 	/// </summary>
-	public void SetLocalMission(List<L_MISSION> missionList)
+	public void SetLocalMission(List<BrireFen.WebApi.L_MISSION> missionList)
 	{
 		// Missions must be saved first, because UpdateLocalMissionUpdateDate reads the newest
 		// UPD_DATE from the stored table. Swapping these calls would record the previous date.
-		LocalDataController.SetData<L_MISSION>(missionList);
+		LocalDataController.SetData<BrireFen.WebApi.L_MISSION>(missionList);
 		//更新チェック用の最終更新日付を更新
 		UpdateLocalMissionUpdateDate();
 	}
 	/// <summary>
 	/// ミッション報酬を保存する
 	/// </summary>
-	public void SetLocalMissionReward(List<L_REWARD> missionRewardList)
+	public void SetLocalMissionReward(List<BrireFen.WebApi.L_REWARD> missionRewardList)
 	{
-		LocalDataController.SetData<L_REWARD>(missionRewardList);
+		LocalDataController.SetData<BrireFen.WebApi.L_REWARD>(missionRewardList);
 	}
 
 	/// <summary>
 	/// ミッション報酬の情報をローカルで受け取りにする
 	/// </summary>
-	public void ReceiveLocalMissionReward(U_STATUS uStatus, int lMissionID){
+	public void ReceiveLocalMissionReward(BrireFen.WebApi.U_STATUS uStatus, int lMissionID){
 		//ローカルデータの送られてきた情報をアプリ側のデータに更新する
 		if( uStatus != null ){
 			// A null uStatus skips the user status update, but the mission is still marked as
@@ -153,13 +153,13 @@ public class MissionModel
 		//対象のミッションデータを取得
 		SqlCondition sql = new SqlCondition();
 		sql.Where("MISSION_ID", lMissionID);
-		List<L_MISSION> missionList = LocalDataController.GetData<L_MISSION>(sql);
+		List<BrireFen.WebApi.L_MISSION> missionList = LocalDataController.GetData<BrireFen.WebApi.L_MISSION>(sql);
 		//受取情報をしてに更新
 		if(missionList.Count > 0){
 			// Only the first matching row is changed. An unknown mission ID changes nothing and
 			// raises no error.
 			missionList[0].ISRECEIVED = 1;
-			LocalDataController.SetData<L_MISSION>(missionList);
+			LocalDataController.SetData<BrireFen.WebApi.L_MISSION>(missionList);
 		}
 	}
 
@@ -172,13 +172,13 @@ public class MissionModel
 		sql.Where("MISSION_ID", lMissionID);
 		// The cleared date is local time as text in yyyy/MM/dd HH:mm:ss. An unknown mission ID
 		// writes nothing.
-		List<L_MISSION> missionList = LocalDataController.GetData<L_MISSION>(sql);
+		List<BrireFen.WebApi.L_MISSION> missionList = LocalDataController.GetData<BrireFen.WebApi.L_MISSION>(sql);
 		//受取情報をしてに更新
 		if(missionList.Count > 0){
 			//クリア日時を更新
 			missionList[0].CLEAREDDATE = System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
 			//DBに保存
-			LocalDataController.SetData<L_MISSION>(missionList);
+			LocalDataController.SetData<BrireFen.WebApi.L_MISSION>(missionList);
 		}
 	}
 
@@ -186,8 +186,8 @@ public class MissionModel
 	/// <summary>
 	/// ローカルに保存したミッションリストを取得する
 	/// </summary>
-	public List<L_MISSION> GetLocalMissionList(){
-		List<L_MISSION> missionList = LocalDataController.GetData<L_MISSION>();
+	public List<BrireFen.WebApi.L_MISSION> GetLocalMissionList(){
+		List<BrireFen.WebApi.L_MISSION> missionList = LocalDataController.GetData<BrireFen.WebApi.L_MISSION>();
 		return missionList;
 	}
 
@@ -195,9 +195,9 @@ public class MissionModel
 	/// ローカルに保存したミッション報酬リストを取得する
 	/// </summary>
 	/// <returns></returns>
-	public List<L_REWARD> GetLocalMissionRewardList()
+	public List<BrireFen.WebApi.L_REWARD> GetLocalMissionRewardList()
 	{
-		List<L_REWARD> rewardList = LocalDataController.GetData<L_REWARD>();
+		List<BrireFen.WebApi.L_REWARD> rewardList = LocalDataController.GetData<BrireFen.WebApi.L_REWARD>();
 		return rewardList;
 	}
 
@@ -205,8 +205,8 @@ public class MissionModel
 	/// 取得済みの報酬リストから指定したIDの報酬情報のみを絞り込む
 	/// </summary>
 	/// <returns>ヒットするならその情報、1つもなければnull</returns>
-	public L_REWARD GetRewardInfo(int rewardId, List<L_REWARD> lMissionRewardList){
-		L_REWARD returnReward = null;
+	public BrireFen.WebApi.L_REWARD GetRewardInfo(int rewardId, List<BrireFen.WebApi.L_REWARD> lMissionRewardList){
+		BrireFen.WebApi.L_REWARD returnReward = null;
 		// This returns the first match. A null list throws.
 		for(int i = 0, max = lMissionRewardList.Count; i < max; i++){
 			if(lMissionRewardList[i].REWARDID == rewardId){
@@ -231,7 +231,7 @@ public class MissionModel
 		sql.Limit(1);
 		// Descending order with a limit of 1 leaves at most one row, so the loop only takes that
 		// row's MISSIONID.
-		List<L_MISSION> missionList = LocalDataController.GetData<L_MISSION>(sql);
+		List<BrireFen.WebApi.L_MISSION> missionList = LocalDataController.GetData<BrireFen.WebApi.L_MISSION>(sql);
 		if( missionList.Count > 0){
 			for( int i=0, Max=missionList.Count; i<Max; i++){
 				if( lastMissionId < missionList[i].MISSIONID){
@@ -270,7 +270,7 @@ public class MissionModel
 		SqlCondition sql = new SqlCondition();
 		sql.OrderBy("UPD_DATE", Order.Desc);
 		sql.Limit(1);
-		List<L_MISSION> missionList = LocalDataController.GetData<L_MISSION>(sql);
+		List<BrireFen.WebApi.L_MISSION> missionList = LocalDataController.GetData<BrireFen.WebApi.L_MISSION>(sql);
 		// With no missions stored, the L_MISSION row in L_LAST_UPDATE is left as it was.
 		if(missionList != null && missionList.Count > 0){
 			L_LAST_UPDATE la = new L_LAST_UPDATE();

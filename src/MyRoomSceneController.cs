@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public class MyRoomSceneController : SceneController
 {
-	private U_STATUS uSatatus = new U_STATUS();
+	private BrireFen.WebApi.U_STATUS uSatatus = new BrireFen.WebApi.U_STATUS();
 	private const string AVATAR_CONTROLLER = "CommonRoot/CommonGameObject/InstantiateObjects/AvatarController";
 	private const string SRC_AVATAR_CONTROLLER = "AvatarController";
 	private const string Path_MyRoom_Prefabs_Hierarchy = "MyRoom/Prefabs/Hierarchy/";
@@ -64,7 +64,7 @@ public class MyRoomSceneController : SceneController
 		Log4u.Log("@@@@__================ START MyRoomScene ================");
 
 		//ユーザー情報の読み込み
-		U_STATUS data = userModel.GetUserInfo(userId);
+		BrireFen.WebApi.U_STATUS data = userModel.GetUserInfo(userId);
 
 		//バナー情報の読み込み
 		StartCoroutine(initBanner());
@@ -72,14 +72,14 @@ public class MyRoomSceneController : SceneController
 		//現在のメインデッキ(デッキステータス)を取得して表示
 		SqlCondition condition = new SqlCondition();
 		condition.Where("DECK_ID", data.MAINDECKID);
-		List<U_DECK_STATUS> deckStatus = LocalDataController.GetData<U_DECK_STATUS>(condition);
+		List<BrireFen.WebApi.U_DECK_STATUS> deckStatus = LocalDataController.GetData<BrireFen.WebApi.U_DECK_STATUS>(condition);
 		if (deckStatus != null && deckStatus.Count > 0)
 		{
 			mRoomView.SetDeckStatus(deckStatus[0]);
 		}
 
 		//現在のメインデッキのカードを表示
-		List<U_DECK> deckCardInfo = LocalDataController.GetData<U_DECK>(condition);
+		List<BrireFen.WebApi.U_DECK> deckCardInfo = LocalDataController.GetData<BrireFen.WebApi.U_DECK>(condition);
 		// The completion callback sets isInitEnd to false rather than true, so this flag is not
 		// set by the deck load finishing.
 		StartCoroutine(mRoomView.SetDeckCard(deckCardInfo, () => isInitEnd = false));
@@ -163,9 +163,9 @@ public class MyRoomSceneController : SceneController
 		Common.setButtonClickEvent(baseBannerObj, OnEventBannerClick);
 
 		//バナーデータがあるもののみ初期化.
-		IList<M_HOME_BANNER> data = LocalDataController.GetData<M_HOME_BANNER>();
+		IList<BrireFen.WebApi.M_HOME_BANNER> data = LocalDataController.GetData<BrireFen.WebApi.M_HOME_BANNER>();
 		var now = DateTime.Now;
-		var bannerList = new List<M_HOME_BANNER>();
+		var bannerList = new List<BrireFen.WebApi.M_HOME_BANNER>();
 
 		//バナーの開催日時で該当するもののみ追加.
 		foreach (var bannerInfo in data)

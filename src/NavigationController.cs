@@ -20,13 +20,13 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
     public float WaitForRandom = 5f;
 
     // オリジナルパラメータ
-    U_STATUS userStatus;
+    BrireFen.WebApi.U_STATUS userStatus;
     private int userId;
     // 受信するデータ
     private List<int> isTutorialId = new List<int>();
     private List<int> relationIds = new List<int>();
-    private List<M_TUTORIAL_NAVI_LIST> mNaviData = new List<M_TUTORIAL_NAVI_LIST>();
-    public List<U_TUTORIAL> uTutorial = new List<U_TUTORIAL>();
+    private List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST> mNaviData = new List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST>();
+    public List<BrireFen.WebApi.U_TUTORIAL> uTutorial = new List<BrireFen.WebApi.U_TUTORIAL>();
     
     // 制御系
     private int NowNaviCnt;
@@ -48,7 +48,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
 
     //トリップス
     private List<int> TipsIds = new List<int>();
-    private List<M_TUTORIAL_NAVI_LIST> mTipsData = new List<M_TUTORIAL_NAVI_LIST>();
+    private List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST> mTipsData = new List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST>();
     private bool isTipsEnd = false;
     /// <summary>
     /// Starts true, so GetActiveTips reports no tips running before ShowTips is ever called.
@@ -205,7 +205,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
         {
             SqlCondition sqlCondition = new SqlCondition();
             sqlCondition.Where("RELATION_ID", relationIds.ToArray());
-            List<M_TUTORIAL_NAVI_LIST> listRelationTurorial = LocalDataController.GetData<M_TUTORIAL_NAVI_LIST>(sqlCondition);
+            List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST> listRelationTurorial = LocalDataController.GetData<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST>(sqlCondition);
 
             if (listRelationTurorial != null && listRelationTurorial.Count > 0)
             {
@@ -227,7 +227,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
         // unsent rows are sent again with the next batch.
         foreach (int tutorialId in isTutorialId)
         {
-            U_TUTORIAL uData = new U_TUTORIAL();
+            BrireFen.WebApi.U_TUTORIAL uData = new BrireFen.WebApi.U_TUTORIAL();
             uData.USERID = userId;
             uData.TUTORIALID = tutorialId;
             uTutorial.Add(uData);
@@ -251,7 +251,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
 
     public void SetAllUserTutorialApi()
     {
-        List<U_TUTORIAL> datas = LocalDataController.GetData<U_TUTORIAL>();
+        List<BrireFen.WebApi.U_TUTORIAL> datas = LocalDataController.GetData<BrireFen.WebApi.U_TUTORIAL>();
         SetUserTutorialApi (datas);
     }
 
@@ -259,7 +259,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
     /// チュートリアル関連のデータを同期処理を取る
     /// </summary>
     /// <param name="datas">指定したテーブルのデータ</param>
-    private void SetUserTutorialApi(List<U_TUTORIAL> datas)
+    private void SetUserTutorialApi(List<BrireFen.WebApi.U_TUTORIAL> datas)
     {
         // An empty list sends no request.
         if(datas.Count <= 0)
@@ -300,13 +300,13 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
     /// ナヴィゲーション先で特定の抽選を行い
     /// 特定のIDに紐付く全ての情報が取れるようにする
     /// </summary>
-    private List<M_TUTORIAL_NAVI_LIST> GetNaviDataForTutorial(string NaviScene)
+    private List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST> GetNaviDataForTutorial(string NaviScene)
     {
         return GetNaviDataForTutorial(NaviScene, string.Empty);
     }
-    private List<M_TUTORIAL_NAVI_LIST> GetNaviDataForTutorial(string NaviScene, string trigger_type)
+    private List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST> GetNaviDataForTutorial(string NaviScene, string trigger_type)
     {
-        List<M_TUTORIAL_NAVI_LIST> returnDatas = new List<M_TUTORIAL_NAVI_LIST>();
+        List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST> returnDatas = new List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST>();
 
         SqlCondition scenario = new SqlCondition();
         scenario.Where("TUTORIAL_SCENE", NaviScene);
@@ -317,13 +317,13 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
             scenario.Where("TRIGGER_TYPE", trigger_type);
         }
 
-        List<M_TUTORIAL_NAVI_LIST> mData = LocalDataController.GetData<M_TUTORIAL_NAVI_LIST>(scenario);
+        List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST> mData = LocalDataController.GetData<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST>(scenario);
 
         List<int> tutorialIds = new List<int>();
         if (mData == null || mData.Count <= 0)
             return returnDatas;
 
-        foreach (M_TUTORIAL_NAVI_LIST md in mData)
+        foreach (BrireFen.WebApi.M_TUTORIAL_NAVI_LIST md in mData)
         {
             if (trigger_type != string.Empty && trigger_type != md.TRIGGERTYPE)
                 continue;
@@ -347,15 +347,15 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
         //端末内の完了済みチュートリアルテーブルと比較精査
         SqlCondition tutorialEndCheck = new SqlCondition();
         tutorialEndCheck.Where("TUTORIAL_ID", tutorialIds.ToArray());
-        List<U_TUTORIAL> uData = LocalDataController.GetData<U_TUTORIAL>(tutorialEndCheck);
+        List<BrireFen.WebApi.U_TUTORIAL> uData = LocalDataController.GetData<BrireFen.WebApi.U_TUTORIAL>(tutorialEndCheck);
 
         // Rows are shown in ascending NAVIORDER; the subtraction is fine for small order values.
-        mData.Sort(delegate (M_TUTORIAL_NAVI_LIST mca1, M_TUTORIAL_NAVI_LIST mca2) { return mca1.NAVIORDER - mca2.NAVIORDER; });;
+        mData.Sort(delegate (BrireFen.WebApi.M_TUTORIAL_NAVI_LIST mca1, BrireFen.WebApi.M_TUTORIAL_NAVI_LIST mca2) { return mca1.NAVIORDER - mca2.NAVIORDER; });;
 
         if (uData !=null && uData.Count > 0)
         {
             List<int> usedTutorialIds = new List<int>();
-            foreach (U_TUTORIAL ut in uData)
+            foreach (BrireFen.WebApi.U_TUTORIAL ut in uData)
             {
                 if (usedTutorialIds.Contains(ut.TUTORIALID))
                     continue;
@@ -364,7 +364,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
             }
 
             //照合
-            foreach (M_TUTORIAL_NAVI_LIST md in mData)
+            foreach (BrireFen.WebApi.M_TUTORIAL_NAVI_LIST md in mData)
             {
                 // Rows whose tutorial ID is already saved on the device are skipped, so finished
                 // steps are not replayed.
@@ -381,7 +381,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
         else
         {
             //当てはまるデータが無かった
-            foreach(M_TUTORIAL_NAVI_LIST md in mData)
+            foreach(BrireFen.WebApi.M_TUTORIAL_NAVI_LIST md in mData)
             {
                 if(isTutorialId.Contains(md.TUTORIALID) != true)
                 {
@@ -397,12 +397,12 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
     /// 非同期用の渡し対象メソッド、データだけ取得（条件は無し）
     /// </summary>
     /// <returns></returns>
-    public List<U_TUTORIAL> GetUTutorialData()
+    public List<BrireFen.WebApi.U_TUTORIAL> GetUTutorialData()
     {
         return GetUTutorialData("Quest");
     }
 
-    public List<U_TUTORIAL> GetUTutorialData(string fromScene)
+    public List<BrireFen.WebApi.U_TUTORIAL> GetUTutorialData(string fromScene)
     {
         if(userId == 0)
         {
@@ -415,10 +415,10 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
         if (fromScene == "Quest" && 
 			userStatus.ISTUTORIALDONE != IS_TUTORIAL_QUEST_END)
         {
-            return LocalDataController.GetData<U_TUTORIAL>();
+            return LocalDataController.GetData<BrireFen.WebApi.U_TUTORIAL>();
         }
 
-        return new List<U_TUTORIAL>();
+        return new List<BrireFen.WebApi.U_TUTORIAL>();
     }
 
     public void ClearUTutorialData()
@@ -471,12 +471,12 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
     /// <summary>
     /// ナヴィゲーション先のデータを抽選する
     /// </summary>
-    private List<M_TUTORIAL_NAVI_LIST> GetNaviDataForTips(string NaviScene)
+    private List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST> GetNaviDataForTips(string NaviScene)
     {
         SqlCondition scenario = new SqlCondition();
         scenario.Where("TUTORIAL_SCENE", NaviScene);
 
-        List<M_TUTORIAL_NAVI_LIST> mData = LocalDataController.GetData<M_TUTORIAL_NAVI_LIST>(scenario);
+        List<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST> mData = LocalDataController.GetData<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST>(scenario);
         return mData;
     }
     
@@ -588,7 +588,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
     public void SetTutorialQuestEnd()
     {
         // A row with tutorial ID 0 is what Tutorial00SceneController.checkQuestClear looks for.
-        LocalDataController.SetData<U_TUTORIAL>(new U_TUTORIAL()
+        LocalDataController.SetData<BrireFen.WebApi.U_TUTORIAL>(new BrireFen.WebApi.U_TUTORIAL()
         {
             USERID = userId,
             TUTORIALID = 0

@@ -436,7 +436,7 @@ public class NavigationDialog : ArcMonoBehaviour {
     /// </summary>
     /// <param name="isTapButton"> falseなら矢印を隠す／trueならサウンドを鳴らす (WebAPI ﾚｽﾎﾟﾝｽの値)</param>
     /// <param name="isMask"> 禁止マスクを展開するか</param>
-    public void ShowTalkingDialog(M_TUTORIAL_NAVI_LIST _mNaviList, bool isTapButton, bool isMask) {
+    public void ShowTalkingDialog(BrireFen.WebApi.M_TUTORIAL_NAVI_LIST _mNaviList, bool isTapButton, bool isMask) {
 
         // Overload that always plays the expanding pop-up.
         ShowTalkingDialog(_mNaviList, isTapButton, isMask, true);
@@ -448,7 +448,7 @@ public class NavigationDialog : ArcMonoBehaviour {
     /// <param name="isTapButton"> falseなら矢印を隠す／trueならサウンドを鳴らす (WebAPI ﾚｽﾎﾟﾝｽの値)</param>
     /// <param name="isMask"> 禁止マスクを展開するか</param>
     /// <param name="isExpanding"> 出現時に拡大演出をするか</param>
-    public void ShowTalkingDialog(M_TUTORIAL_NAVI_LIST _mNaviList, bool isTapButton, bool isMask ,bool isExpanding) {
+    public void ShowTalkingDialog(BrireFen.WebApi.M_TUTORIAL_NAVI_LIST _mNaviList, bool isTapButton, bool isMask ,bool isExpanding) {
         AudioClip navigationClip	= (AudioClip)Resources.Load(NavigationDialog.ConstTalkingSound);
 		var dialogPosition = DialogPosition.mid;
 		var dialogLayout = DialogLayout.pictLeft;//左吹きだし＋左パネル

@@ -10,7 +10,7 @@ public class PlayerCastModel : CastModel
 	/// </summary>
 	/// <param name="tempDeck">Temp deck.</param>
 	/// <param name="mEffect">M effect.</param>
-	public PlayerCastModel (L_TEMP_DECK tempDeck, List<M_EFFECT> mEffect) : base(tempDeck.CARDID, 
+	public PlayerCastModel (BrireFen.WebApi.L_TEMP_DECK tempDeck, List<BrireFen.WebApi.M_EFFECT> mEffect) : base(tempDeck.CARDID, 
 		tempDeck.CARDNAME, 
 		tempDeck.TYPE, 
 		tempDeck.HP,

@@ -12,7 +12,7 @@ using BrireFen.Dialog;
 public class PresentListSceneController : SceneController
 {
     PresentModel presentModel;
-    List<L_PRESENT> presentList;
+    List<BrireFen.WebApi.L_PRESENT> presentList;
 
     /// <summary>
     /// Rows are built in batches of this size; each full batch is shown together before the next
@@ -22,7 +22,7 @@ public class PresentListSceneController : SceneController
 
     public PresentListView PresentListViewInstance;
 
-    List<L_PRESENT> lPresentList; 
+    List<BrireFen.WebApi.L_PRESENT> lPresentList; 
 
     GameObject presentListScrollViewObj;
     GameObject presentListTableObj;
@@ -115,7 +115,7 @@ public class PresentListSceneController : SceneController
     /// Builds rows one at a time, waiting for each row's view to initialise, and reveals them per
     /// batch. With 23 presents and a batch size of 10, rows appear at 10, 20 and 23.
     /// </summary>
-    IEnumerator createPresentObjectList(List<L_PRESENT> lPresentList)
+    IEnumerator createPresentObjectList(List<BrireFen.WebApi.L_PRESENT> lPresentList)
     {
         // プレゼントが存在したら順にプレゼントを表示する
         if (lPresentList != null && lPresentList.Count > 0)
@@ -130,7 +130,7 @@ public class PresentListSceneController : SceneController
             {
                 addCnt++;
 
-                L_PRESENT lPresent = lPresentList[i - 1];
+                BrireFen.WebApi.L_PRESENT lPresent = lPresentList[i - 1];
 
                 // プレゼントゲットボタンのベースオブジェクトのインスタンス化
                 addObjList[addCnt - 1] = Instantiate(this.receiveItemBaseObj, presentListTableObj);

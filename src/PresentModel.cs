@@ -69,18 +69,18 @@ public class PresentModel
     /// <summary>
     /// プレゼントリストデータの上書き（端末保存）
     /// </summary>
-    public void RefreshLocalPresent(List<L_PRESENT> presentList)
+    public void RefreshLocalPresent(List<BrireFen.WebApi.L_PRESENT> presentList)
     {
         // Clears every stored row before writing, so presents missing from the new list do not
         // linger on the device.
-        LocalDataController.DeleteData<L_PRESENT>();
+        LocalDataController.DeleteData<BrireFen.WebApi.L_PRESENT>();
         LocalDataController.SetData(presentList);
     }
 
     /// <summary>
     /// プレゼントを受け取り時の各データ上書き（端末保存）
     /// </summary>
-    public void ReceiveLocalPresent(U_STATUS uStatus, List<ID_LIST> lPresentIDList, List<L_BOOK> lBookList, List<L_CARD> lCardList, List<L_USER_AVATAR_ITEM> uAvatarItemList, List<L_USER_AVATAR_BOOK> uAvatarBookList, List<L_USER_AVATAR_MATERIAL> uAvatarMaterialList)
+    public void ReceiveLocalPresent(BrireFen.WebApi.U_STATUS uStatus, List<ID_LIST> lPresentIDList, List<BrireFen.WebApi.L_BOOK> lBookList, List<BrireFen.WebApi.L_CARD> lCardList, List<BrireFen.WebApi.L_USER_AVATAR_ITEM> uAvatarItemList, List<BrireFen.WebApi.L_USER_AVATAR_BOOK> uAvatarBookList, List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> uAvatarMaterialList)
     {
         if (uStatus != null) {
             var m = new UserModel();
@@ -116,18 +116,18 @@ public class PresentModel
             lPresentIDs.Add(lp.ID);
         }
         removeWhere.Where("ID", lPresentIDs.ToArray());
-        LocalDataController.DeleteData<L_PRESENT>(removeWhere);
+        LocalDataController.DeleteData<BrireFen.WebApi.L_PRESENT>(removeWhere);
     }
 
     /// <summary>
     /// プレゼントリストを端末データから取得
     /// </summary>
-    public List<L_PRESENT> GetLocalPresentList()
+    public List<BrireFen.WebApi.L_PRESENT> GetLocalPresentList()
     {
         var presentSqlWhere = new SqlCondition();
         // Only rows with ENABLE = 1 are returned.
         presentSqlWhere.Where("ENABLE", (object)1);
-        var presentList = LocalDataController.GetData<L_PRESENT>(presentSqlWhere);
+        var presentList = LocalDataController.GetData<BrireFen.WebApi.L_PRESENT>(presentSqlWhere);
         return presentList;
     }
 

@@ -54,7 +54,7 @@ public class ProfileDetailSceneController : SceneController
 		DeckModel dModel = new DeckModel ();
 
 		// ステータス情報を取得
-		U_STATUS tmpStatus = uModel.GetLocalUserStatus ();
+		BrireFen.WebApi.U_STATUS tmpStatus = uModel.GetLocalUserStatus ();
 		// デッキ情報を取得
 		DeckData tmpDeckData = dModel.GetUserDeckData ();
 		DeckCardData[] tmpDeckCardDatas = dModel.GetUserDeckCardData ();

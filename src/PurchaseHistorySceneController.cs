@@ -23,7 +23,7 @@ public class PurchaseHistorySceneController : SceneController
 		// The background sprite loads in a coroutine, so the labels below can appear before it.
 		StartCoroutine (showMessageDialog ());
 
-		U_STATUS tmpUserStatus = uModel.GetLocalUserStatus ();
+		BrireFen.WebApi.U_STATUS tmpUserStatus = uModel.GetLocalUserStatus ();
 
 		// All four children must exist. If any is missing, this throws.
 		GameObject tmpObj = gameObject.SearchChild ("MessageTitle"); 

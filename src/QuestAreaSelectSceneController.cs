@@ -60,7 +60,7 @@ public class QuestAreaSelectSceneController : SceneController
 			// The option button is labelled with the other quest type, the one it switches to.
 			SingletonMonoBehaviour<CommonRootController>.Instance.SetLavelOnOpitonButton(CommonText.Get("EventQuest"));
 			//通常クエスト取得
-			List<U_QUEST> userQuestList = stageSelectModel.GetUQuest();
+			List<BrireFen.WebApi.U_QUEST> userQuestList = stageSelectModel.GetUQuest();
 			//データを取得できなければエラー
 			if (userQuestList == null || userQuestList.Count == 0)
 			{
@@ -81,7 +81,7 @@ public class QuestAreaSelectSceneController : SceneController
 		{
 			SingletonMonoBehaviour<CommonRootController>.Instance.SetLavelOnOpitonButton(CommonText.Get("NormalQuest"));
 			//イベント取得
-			List<U_EVENT_DETAIL> userEventList = stageSelectModel.GetUEvent();
+			List<BrireFen.WebApi.U_EVENT_DETAIL> userEventList = stageSelectModel.GetUEvent();
 			//イベントのエリア別のデータを作成
 			createEventAreaData(userEventList);
 		}
@@ -103,9 +103,9 @@ public class QuestAreaSelectSceneController : SceneController
 	/// イベントクエスト用のデータ作成
 	/// </summary>
 	/// <param name="userEventList">ユーザイベントリスト</param>
-	private void createEventAreaData(List<U_EVENT_DETAIL> userEventList)
+	private void createEventAreaData(List<BrireFen.WebApi.U_EVENT_DETAIL> userEventList)
 	{
-		List<M_EVENT> eventList = stageSelectModel.GetMEvent();
+		List<BrireFen.WebApi.M_EVENT> eventList = stageSelectModel.GetMEvent();
 		//マスタデータが無かったらエラー
 		if (eventList == null || eventList.Count < 1)
 		{
@@ -118,7 +118,7 @@ public class QuestAreaSelectSceneController : SceneController
 			return;
 		}
 		//楽曲取得
-		List<M_MUSIC> mm = stageSelectModel.GetMMusic();
+		List<BrireFen.WebApi.M_MUSIC> mm = stageSelectModel.GetMMusic();
 		if (mm == null || mm.Count == 0)
 		{
 			CommonDialogs.CreateOneButtonDialogMedium ("",
@@ -131,14 +131,14 @@ public class QuestAreaSelectSceneController : SceneController
 		}
 
 		// Music rows are keyed by MUSICID so each event or area can look up its song directly.
-		Dictionary<int, M_MUSIC> mmd = convertMasterMusicData(mm);
+		Dictionary<int, BrireFen.WebApi.M_MUSIC> mmd = convertMasterMusicData(mm);
 
 		//クエストデータ
 		AreaInfo[] areaInfoDatas = new AreaInfo[eventList.Count];
 		//対象人物
-		List<M_TARGET_SET> characterTypes = null;
+		List<BrireFen.WebApi.M_TARGET_SET> characterTypes = null;
 		//ユーザイベントデータ
-		List<U_EVENT_DETAIL> uedList = null;
+		List<BrireFen.WebApi.U_EVENT_DETAIL> uedList = null;
 		//SQL条件
 		SqlCondition condition = null;
 		//イベント毎に設定
@@ -201,7 +201,7 @@ public class QuestAreaSelectSceneController : SceneController
 				condition = new SqlCondition ();
 				condition.Where ("TARGET_SET_ID", mmd [eventList [i].MUSICID].CHARACTER);
 
-				characterTypes = LocalDataController.GetData<M_TARGET_SET> (condition);
+				characterTypes = LocalDataController.GetData<BrireFen.WebApi.M_TARGET_SET> (condition);
 				// With no target set rows, AreaCharacterTypes is left unassigned and the area
 				// shows without characters.
 				if (characterTypes == null || characterTypes.Count == 0)
@@ -245,9 +245,9 @@ public class QuestAreaSelectSceneController : SceneController
 	/// 通常クエストエリア毎のデータ作成
 	/// </summary>
 	/// <param name="userQuestList">ユーザクエストリスト</param>
-	private void createAreaData(List<U_QUEST> userQuestList)
+	private void createAreaData(List<BrireFen.WebApi.U_QUEST> userQuestList)
 	{
-		List<M_AREA> mAreaList = stageSelectModel.GetMArea();
+		List<BrireFen.WebApi.M_AREA> mAreaList = stageSelectModel.GetMArea();
 		//エリアMマスタデータが無かったらエラー
 		if(mAreaList == null || mAreaList.Count < 1)
 		{
@@ -260,7 +260,7 @@ public class QuestAreaSelectSceneController : SceneController
 			return;
 		}
 		//楽曲取得
-		List<M_MUSIC> mm = stageSelectModel.GetMMusic();
+		List<BrireFen.WebApi.M_MUSIC> mm = stageSelectModel.GetMMusic();
 		if (mm == null || mm.Count == 0)
 		{
 				CommonDialogs.CreateOneButtonDialogMedium ("",
@@ -272,10 +272,10 @@ public class QuestAreaSelectSceneController : SceneController
 			return;
 		}
 
-		Dictionary<int, M_MUSIC> mmd = convertMasterMusicData (mm);
+		Dictionary<int, BrireFen.WebApi.M_MUSIC> mmd = convertMasterMusicData (mm);
 
 		//ユーザクエスト詳細取得
-		List<U_QUEST_DETAIL> userQuestDetailList = stageSelectModel.GetUQuestDetailAll();
+		List<BrireFen.WebApi.U_QUEST_DETAIL> userQuestDetailList = stageSelectModel.GetUQuestDetailAll();
 
 		if(userQuestDetailList == null || userQuestDetailList.Count == 0)
 		{
@@ -292,11 +292,11 @@ public class QuestAreaSelectSceneController : SceneController
 		//エリア情報格納インスタンス
 		AreaInfo[] areaInfoDatas = new AreaInfo[userQuestList [0].AREAID];
 		//エリアマスタ
-		M_AREA areaMaster;
+		BrireFen.WebApi.M_AREA areaMaster;
 		//対象人物
-		List<M_TARGET_SET> characterTypes = null;
+		List<BrireFen.WebApi.M_TARGET_SET> characterTypes = null;
 		//エリア毎の情報を保存
-		List<U_QUEST_DETAIL> userQuestDetail = null;
+		List<BrireFen.WebApi.U_QUEST_DETAIL> userQuestDetail = null;
 		//クリアカウント
 		int clearCount;
 		//SQL条件
@@ -365,7 +365,7 @@ public class QuestAreaSelectSceneController : SceneController
 				condition = new SqlCondition ();
 				condition.Where ("TARGET_SET_ID", mmd [areaMaster.MUSICID].CHARACTER);
 				//楽曲メンバー
-				characterTypes = LocalDataController.GetData<M_TARGET_SET> (condition);
+				characterTypes = LocalDataController.GetData<BrireFen.WebApi.M_TARGET_SET> (condition);
 				if (characterTypes == null || characterTypes.Count == 0)
 				{
 
@@ -444,14 +444,14 @@ public class QuestAreaSelectSceneController : SceneController
 	/// </summary>
 	/// <returns>変換したリスト</returns>
 	/// <param name="mMusicList">Mマスタ楽曲リスト</param>
-	private Dictionary<int, M_MUSIC> convertMasterMusicData(List<M_MUSIC> mMusicList)
+	private Dictionary<int, BrireFen.WebApi.M_MUSIC> convertMasterMusicData(List<BrireFen.WebApi.M_MUSIC> mMusicList)
 	{
 		// Returns null only for a null list; callers have already rejected null or empty lists
 		// before calling.
-		Dictionary<int, M_MUSIC> resultList = null;
+		Dictionary<int, BrireFen.WebApi.M_MUSIC> resultList = null;
 		if (mMusicList != null) 
 		{
-			resultList = new Dictionary<int, M_MUSIC> ();
+			resultList = new Dictionary<int, BrireFen.WebApi.M_MUSIC> ();
 			for (int i = 0; i < mMusicList.Count; i++) {
 				// On duplicate MUSICID the first entry wins and later ones are skipped, so Add
 				// never throws on repeats.

@@ -22,7 +22,7 @@ public class QuestDeckController : ArcMonoBehaviour {
 
 	private UserCard[] getDeckCards()
 	{
-		var tempDeck = LocalDataController.GetData<L_TEMP_DECK>();
+		var tempDeck = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_DECK>();
 		// Returns null when there is no deck, not an empty array.
 		if(tempDeck == null || tempDeck.Count == 0)
 			return null;

@@ -19,9 +19,9 @@ public class QuestModel
     /// クエスト経過状態を持つ
     /// </summary>
 
-    public L_TEMP_STATUS QuestStatus { get; set; }
+    public BrireFen.WebApi.L_TEMP_STATUS QuestStatus { get; set; }
 
-    public L_TEMP_STAGE QuestStageInfo { get; set; }
+    public BrireFen.WebApi.L_TEMP_STAGE QuestStageInfo { get; set; }
 
     public int[] StageAttributes { get; set; }
 
@@ -33,7 +33,7 @@ public class QuestModel
         // 経過情報取得
         UpdateQuestStatus();
 
-        var lTempStageList = LocalDataController.GetData<L_TEMP_STAGE>();
+        var lTempStageList = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STAGE>();
         if (lTempStageList == null || lTempStageList.Count == 0)
         {
             QuestStageInfo = null;
@@ -56,7 +56,7 @@ public class QuestModel
         {
             if (isTutorialDone == -1)
             {
-                var uStatus = LocalDataController.GetData<U_STATUS>();
+                var uStatus = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
                 if (uStatus != null && uStatus.Count > 0)
                 {
                     isTutorialDone = uStatus[0].ISTUTORIALDONE;
@@ -72,24 +72,24 @@ public class QuestModel
     /// </summary>
     public void DropTempTable()
     {
-        LocalDataController.DropTable<L_TEMP_STATUS>();
-        LocalDataController.DropTable<L_TEMP_STAGE>();
-        LocalDataController.DropTable<L_TEMP_AVATAR_SKILL>();
-        LocalDataController.DropTable<L_TEMP_BATTLE_SKILL>();
-        LocalDataController.DropTable<L_TEMP_SKILL_UPPER>();
-        LocalDataController.DropTable<L_TEMP_SKILL>();
-        LocalDataController.DropTable<L_TEMP_DECK>();
-        LocalDataController.DropTable<L_TEMP_FRIEND>();
-        LocalDataController.DropTable<L_TEMP_ENEMY>();
-        LocalDataController.DropTable<L_TEMP_ENEMY_DETAIL>();
-        LocalDataController.DropTable<L_TEMP_ENEMY_DROP>();
-        LocalDataController.DropTable<L_TEMP_TREASURE>();
-        LocalDataController.DropTable<L_TEMP_COIN>();
-        LocalDataController.DropTable<L_TEMP_GET_ITEM>();
-        LocalDataController.DropTable<L_TEMP_NOTE>();
-        LocalDataController.DropTable<L_TEMP_BONUS_CHARACTER>();
-        LocalDataController.DropTable<L_TEMP_BONUS_SYMBOL>();
-        LocalDataController.DropTable<L_TEMP_BONUS_VOLUME>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_STATUS>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_STAGE>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_AVATAR_SKILL>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_BATTLE_SKILL>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_SKILL_UPPER>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_SKILL>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_DECK>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_FRIEND>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_ENEMY>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_ENEMY_DETAIL>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_ENEMY_DROP>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_TREASURE>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_COIN>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_GET_ITEM>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_NOTE>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_BONUS_CHARACTER>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_BONUS_SYMBOL>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_TEMP_BONUS_VOLUME>();
     }
 
     /// <summary>
@@ -101,7 +101,7 @@ public class QuestModel
 
         var where = new SqlCondition();
         where.Where("TARGET_SET_ID", (object)targetSetId);
-        var list = LocalDataController.GetData<M_TARGET_SET>(where);
+        var list = LocalDataController.GetData<BrireFen.WebApi.M_TARGET_SET>(where);
 
         if (list == null || list.Count == 0)
         {
@@ -120,9 +120,9 @@ public class QuestModel
     /// <summary>
     /// 一時ステージデータ取得
     /// </summary>
-    public L_TEMP_STAGE GetLTempStage()
+    public BrireFen.WebApi.L_TEMP_STAGE GetLTempStage()
     {
-        var lTempStageList = LocalDataController.GetData<L_TEMP_STAGE>();
+        var lTempStageList = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STAGE>();
         if (lTempStageList == null || lTempStageList.Count == 0)
         {
             return null;
@@ -135,7 +135,7 @@ public class QuestModel
     /// </summary>
     public void UpdateQuestStatus()
     {
-        var lTempStatusList = LocalDataController.GetData<L_TEMP_STATUS>();
+        var lTempStatusList = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STATUS>();
         if (lTempStatusList == null || lTempStatusList.Count == 0)
         {
             QuestStatus = null;

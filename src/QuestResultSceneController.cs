@@ -100,17 +100,17 @@ public class QuestResultSceneController : ArcMonoBehaviour
 	private int tmpYellPoint;
 	private int itemStatus;
 	private int extraOpenStatus;
-	private U_STATUS userStatus;
-	private L_TEMP_STAGE stageData;
-	private L_TEMP_FRIEND friendData;
-	private List<L_TEMP_GET_ITEM> getItemData;
-	private List<L_FRIEND> friendList;
+	private BrireFen.WebApi.U_STATUS userStatus;
+	private BrireFen.WebApi.L_TEMP_STAGE stageData;
+	private BrireFen.WebApi.L_TEMP_FRIEND friendData;
+	private List<BrireFen.WebApi.L_TEMP_GET_ITEM> getItemData;
+	private List<BrireFen.WebApi.L_FRIEND> friendList;
 	private List<int> cardIdList = new List<int>();
 	private List<int> avatarIdList = new List<int>();
 	private List<int> materialIdList = new List<int>();
 	private List<int> releaseCharacterIds = new List<int>();
-	private U_QUEST beforeUserQuest;
-	private U_QUEST afterUserQuest;
+	private BrireFen.WebApi.U_QUEST beforeUserQuest;
+	private BrireFen.WebApi.U_QUEST afterUserQuest;
     private ClearUserQuestAPIController clearUserQuest;
     private ClearUserEventQuestAPIController clearUserEventQuest;
     public QuestResultView QuestResultViewInstance;
@@ -184,9 +184,9 @@ public class QuestResultSceneController : ArcMonoBehaviour
 		touchParticleCameraObj = GameObject.Find("TouchParticleCamera");
 
 		// Assumes local data holds at least one row in each table read with [0].
-		userStatus = LocalDataController.GetData<U_STATUS>()[0];
+		userStatus = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>()[0];
 
-		List<U_QUEST> tempUserQuest = LocalDataController.GetData<U_QUEST>();
+		List<BrireFen.WebApi.U_QUEST> tempUserQuest = LocalDataController.GetData<BrireFen.WebApi.U_QUEST>();
 
 		// Only the first stored quest row is kept as the state before the clear. When there is
 		// none, the new-area dialog is never shown.
@@ -198,16 +198,16 @@ public class QuestResultSceneController : ArcMonoBehaviour
 		FriendModel fModel = new FriendModel();
 		friendList = fModel.GetQuestClearFriend(3);
 
-		L_TEMP_STATUS tempStatus = LocalDataController.GetData<L_TEMP_STATUS>()[0];
+		BrireFen.WebApi.L_TEMP_STATUS tempStatus = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STATUS>()[0];
 		int ContinueCount = tempStatus.CONTINUECOUNT;
 
-		stageData = LocalDataController.GetData<L_TEMP_STAGE>()[0];
+		stageData = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STAGE>()[0];
 		noteLv = stageData.NOTELV;
 		// The event flag alone is not enough. Stages whose resource path starts with "Area" use
 		// the normal clear request and area assets even when flagged as events.
 		isEventQuest = ((stageData.EVENTFLAG == 1) && !stageData.RESOURCESPATH.StartsWith(InitialAreaAsset));
 
-		List<L_TEMP_TREASURE> treasureDataList = LocalDataController.GetData<L_TEMP_TREASURE>();
+		List<BrireFen.WebApi.L_TEMP_TREASURE> treasureDataList = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_TREASURE>();
 		if (treasureDataList != null && treasureDataList.Count > 0)
 		{
 			// Only the first treasure row is checked, so treasureCnt is 0 or 1 however many rows
@@ -220,7 +220,7 @@ public class QuestResultSceneController : ArcMonoBehaviour
 
 		SqlCondition condition = new SqlCondition();
 		condition.Where("ID", 0);
-		List<L_TEMP_FRIEND> friendDataList = LocalDataController.GetData<L_TEMP_FRIEND>(condition);
+		List<BrireFen.WebApi.L_TEMP_FRIEND> friendDataList = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_FRIEND>(condition);
 		if (friendDataList != null && friendDataList.Count > 0)
 		{
 			friendData = friendDataList[0];
@@ -240,7 +240,7 @@ public class QuestResultSceneController : ArcMonoBehaviour
 				condition = new SqlCondition();
 				condition.Where("USER_ID", friendData.FRIENDID);
 
-				List<L_FRIEND> lFriend = LocalDataController.GetData<L_FRIEND>(condition);
+				List<BrireFen.WebApi.L_FRIEND> lFriend = LocalDataController.GetData<BrireFen.WebApi.L_FRIEND>(condition);
 				if (lFriend != null && lFriend.Count > 0)
 				{
 					if (lFriend[0].STATEID == 1 && string.IsNullOrEmpty(lFriend[0].LASTCHEERDATE))
@@ -255,7 +255,7 @@ public class QuestResultSceneController : ArcMonoBehaviour
 			}
 		}
 
-		getItemData = LocalDataController.GetData<L_TEMP_GET_ITEM>();
+		getItemData = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_GET_ITEM>();
 
 		if (getItemData != null)
 		{
@@ -304,7 +304,7 @@ public class QuestResultSceneController : ArcMonoBehaviour
 			yield break;
 		}
 
-		List<U_TUTORIAL> uTutorial = SingletonMonoBehaviour<NavigationController>.Instance.GetUTutorialData();
+		List<BrireFen.WebApi.U_TUTORIAL> uTutorial = SingletonMonoBehaviour<NavigationController>.Instance.GetUTutorialData();
 
         // クリアAPIコール
         if (isEventQuest)
@@ -1103,7 +1103,7 @@ public class QuestResultSceneController : ArcMonoBehaviour
 		}
 
 		// キャラクター解放アバターチェック
-		List<L_USER_AVATAR> lUserAvatarList = null;
+		List<BrireFen.WebApi.L_USER_AVATAR> lUserAvatarList = null;
 		if (isEventQuest)
 		{
 			lUserAvatarList = clearUserEventQuest.LUSERAVATAR;
@@ -1141,7 +1141,7 @@ public class QuestResultSceneController : ArcMonoBehaviour
 		// tenth into "Item10". Null entries are skipped without using a slot.
 		int itemIndex = 1;
 		
-		List<L_TEMP_RESULT_ITEM> resultItemList = null;
+		List<BrireFen.WebApi.L_TEMP_RESULT_ITEM> resultItemList = null;
 		if (isEventQuest)
 		{
 			resultItemList = clearUserEventQuest.LTEMPRESULTITEM;
@@ -1179,7 +1179,7 @@ public class QuestResultSceneController : ArcMonoBehaviour
 		StartCoroutine(startResultAnimation());
 	}
 
-	private IEnumerator setResultItem(int index, L_TEMP_RESULT_ITEM resultItem)
+	private IEnumerator setResultItem(int index, BrireFen.WebApi.L_TEMP_RESULT_ITEM resultItem)
 	{
 		GameObject itemParentObj = itemsResultObj.SearchChild("Item" + string.Format("{0:D2}", index));
 		if (itemParentObj == null)

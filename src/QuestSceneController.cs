@@ -1397,7 +1397,7 @@ public class QuestSceneController : ArcMonoBehaviour
         }
 
         //ユーザーステータス
-        U_STATUS userStatus = LocalDataController.GetData<U_STATUS>()[0];
+        BrireFen.WebApi.U_STATUS userStatus = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>()[0];
 
         //チュートリアル終了前ならボタンを消す
         if (userStatus.ISTUTORIALDONE == 0)
@@ -1558,10 +1558,10 @@ public class QuestSceneController : ArcMonoBehaviour
                 Dictionary<string, Sprite> uiResourceDic = new Dictionary<string, Sprite>();
 
                 //マスタデータ(カード情報)
-                List<M_CARD> mCardList = LocalDataController.GetData<M_CARD>();
+                List<BrireFen.WebApi.M_CARD> mCardList = LocalDataController.GetData<BrireFen.WebApi.M_CARD>();
                 if (mCardList != null && mCardList.Count > 0)
                 {
-                    M_CARD cardData = null;                     //カード情報
+                    BrireFen.WebApi.M_CARD cardData = null;                     //カード情報
                     GameObject cardObj = null;                  //カードレイアウトオブジェクト
                     CardSpriteComponent cardSpriteComponent = null; //スプライト用コンポーネント
 

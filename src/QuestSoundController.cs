@@ -90,7 +90,7 @@ public class QuestSoundController : SoundPlayer
 
 	#region private変数
 
-	private L_CONFIG lConfig;
+	private BrireFen.WebApi.L_CONFIG lConfig;
 	/// <summary>クエストの音楽音源</summary>
 	private AudioSource[] questMusicSources;
 	/// <summary>サウンド音源</summary>
@@ -261,11 +261,11 @@ public class QuestSoundController : SoundPlayer
 	// 設定情報を取得
 	private void getConfig()
 	{
-		List<L_CONFIG> configs = LocalDataController.GetData<L_CONFIG>();
+		List<BrireFen.WebApi.L_CONFIG> configs = LocalDataController.GetData<BrireFen.WebApi.L_CONFIG>();
 		// With no saved config, both volumes fall back to full (1) so that the sounds are still
 		// audible.
 		if (configs == null || configs.Count == 0) {
-			lConfig = new L_CONFIG();
+			lConfig = new BrireFen.WebApi.L_CONFIG();
 			lConfig.BGMVOLUMED = 1;
 			lConfig.SEVOLUME = 1;
 		} else {

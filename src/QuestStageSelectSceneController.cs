@@ -121,7 +121,7 @@ public class QuestStageSelectSceneController : SceneController
             case QuestTypes.EventQuest:
             	SqlCondition condition = new SqlCondition();
                	condition.Where("EVENT_ID", UserSelectQuestInfo.SelectAreaId);
-                List<M_EVENT> mEvents = LocalDataController.GetData<M_EVENT>(condition);
+                List<BrireFen.WebApi.M_EVENT> mEvents = LocalDataController.GetData<BrireFen.WebApi.M_EVENT>(condition);
                 // mEvents[0] is read as soon as the list is non-null, so an empty result throws
                 // IndexOutOfRangeException; a null result falls through to the event stage path.
                 if(mEvents != null && mEvents[0].EVENTTYPE == (int)CommonExt.EventType.NORMAL_EVENT)
@@ -450,7 +450,7 @@ public class QuestStageSelectSceneController : SceneController
 
         var condition = new SqlCondition();
         condition.Where("EVENT_ID", eventId);
-        var eventDatas = LocalDataController.GetData<M_EVENT>(condition);
+        var eventDatas = LocalDataController.GetData<BrireFen.WebApi.M_EVENT>(condition);
         int eventType = 0;
         // An empty non-null list throws at index 0; a null list leaves eventType at 0 and the
         // missions are treated as a non-special event.
@@ -503,7 +503,7 @@ public class QuestStageSelectSceneController : SceneController
             {
                 // The lambda reads cnt, which is only incremented after Find returns, so it refers
                 // to the entry being filled in this iteration.
-                U_EVENT_DETAIL detailData = targetList.Find((uEvent) => { return uEvent.EVENTID == eventInfoDatas[cnt].EventId && uEvent.EVENTQUESTID == eventInfoDatas[cnt].EventMissionId; });
+                BrireFen.WebApi.U_EVENT_DETAIL detailData = targetList.Find((uEvent) => { return uEvent.EVENTID == eventInfoDatas[cnt].EventId && uEvent.EVENTQUESTID == eventInfoDatas[cnt].EventMissionId; });
                 if (detailData != null)
                 {
                     // A mission counts as cleared after at least one clear, and any player row at
@@ -578,8 +578,8 @@ public class QuestStageSelectSceneController : SceneController
             return;
         }
 
-        Dictionary<int, Dictionary<int, U_EVENT_DETAIL>> stageQuestDetailDatas = convertEventQuestDetailData(targetList);
-        Dictionary<int, Dictionary<int, M_EVENT_QUEST>> stageMMissionDatas = convertMasterEventQuestData(mEventQuestList);
+        Dictionary<int, Dictionary<int, BrireFen.WebApi.U_EVENT_DETAIL>> stageQuestDetailDatas = convertEventQuestDetailData(targetList);
+        Dictionary<int, Dictionary<int, BrireFen.WebApi.M_EVENT_QUEST>> stageMMissionDatas = convertMasterEventQuestData(mEventQuestList);
         
         // One StageInfo is made per stage present in the player's detail data, not per stage in
         // master data; a master stage with no player row is not shown.
@@ -685,8 +685,8 @@ public class QuestStageSelectSceneController : SceneController
             return;
         }
 
-        Dictionary<int, Dictionary<int, U_QUEST_DETAIL>> stageQuestDetailDatas = convertQuestDetailData(questDetailDataList);
-        Dictionary<int, Dictionary<int, M_QUEST>> stageMQuestDatas = convertMasterQuestData(masterDataList);
+        Dictionary<int, Dictionary<int, BrireFen.WebApi.U_QUEST_DETAIL>> stageQuestDetailDatas = convertQuestDetailData(questDetailDataList);
+        Dictionary<int, Dictionary<int, BrireFen.WebApi.M_QUEST>> stageMQuestDatas = convertMasterQuestData(masterDataList);
 
         StageInfo[] stageInfoDatas = new StageInfo[stageQuestDetailDatas.Count];
 
@@ -763,15 +763,15 @@ public class QuestStageSelectSceneController : SceneController
     /// <summary>
     /// Groups rows by stage id, then by quest id, for lookups by both keys.
     /// </summary>
-    private Dictionary<int, Dictionary<int, U_QUEST_DETAIL>> convertQuestDetailData(List<U_QUEST_DETAIL> questDetailDataList)
+    private Dictionary<int, Dictionary<int, BrireFen.WebApi.U_QUEST_DETAIL>> convertQuestDetailData(List<BrireFen.WebApi.U_QUEST_DETAIL> questDetailDataList)
     {
-        var questDetailStageDictionary = new Dictionary<int, Dictionary<int, U_QUEST_DETAIL>>();
+        var questDetailStageDictionary = new Dictionary<int, Dictionary<int, BrireFen.WebApi.U_QUEST_DETAIL>>();
 
         for (int num = 0; num < questDetailDataList.Count; num++)
         {
             if (!questDetailStageDictionary.ContainsKey(questDetailDataList[num].STAGEID))
             {
-                questDetailStageDictionary.Add(questDetailDataList[num].STAGEID, new Dictionary<int, U_QUEST_DETAIL>());
+                questDetailStageDictionary.Add(questDetailDataList[num].STAGEID, new Dictionary<int, BrireFen.WebApi.U_QUEST_DETAIL>());
             }
 
             // Add throws ArgumentException if two rows share the same stage and quest id; each
@@ -786,15 +786,15 @@ public class QuestStageSelectSceneController : SceneController
     /// Groups master quest rows by stage id, then by quest id, matching the shape of the player
     /// detail grouping.
     /// </summary>
-    private Dictionary<int, Dictionary<int, M_QUEST>> convertMasterQuestData(List<M_QUEST> mQuestList)
+    private Dictionary<int, Dictionary<int, BrireFen.WebApi.M_QUEST>> convertMasterQuestData(List<BrireFen.WebApi.M_QUEST> mQuestList)
     {
-        var mQuestDetailStageDictionary = new Dictionary<int, Dictionary<int, M_QUEST>>();
+        var mQuestDetailStageDictionary = new Dictionary<int, Dictionary<int, BrireFen.WebApi.M_QUEST>>();
 
         for (int num = 0; num < mQuestList.Count; num++)
         {
             if (!mQuestDetailStageDictionary.ContainsKey(mQuestList[num].STAGEID))
             {
-                mQuestDetailStageDictionary.Add(mQuestList[num].STAGEID, new Dictionary<int, M_QUEST>());
+                mQuestDetailStageDictionary.Add(mQuestList[num].STAGEID, new Dictionary<int, BrireFen.WebApi.M_QUEST>());
             }
 
             // Add throws on a duplicate stage and quest id pair, so master rows must be unique per
@@ -805,9 +805,9 @@ public class QuestStageSelectSceneController : SceneController
         return mQuestDetailStageDictionary;
     }
 
-    private Dictionary<int, Dictionary<int, U_EVENT_DETAIL>> convertEventQuestDetailData(List<U_EVENT_DETAIL> questDetailDataList)
+    private Dictionary<int, Dictionary<int, BrireFen.WebApi.U_EVENT_DETAIL>> convertEventQuestDetailData(List<BrireFen.WebApi.U_EVENT_DETAIL> questDetailDataList)
     {
-        var questDetailStageDictionary = new Dictionary<int, Dictionary<int, U_EVENT_DETAIL>>();
+        var questDetailStageDictionary = new Dictionary<int, Dictionary<int, BrireFen.WebApi.U_EVENT_DETAIL>>();
 
         for (int num = 0; num < questDetailDataList.Count; num++)
         {
@@ -815,7 +815,7 @@ public class QuestStageSelectSceneController : SceneController
             // of the quest.
             if (!questDetailStageDictionary.ContainsKey(questDetailDataList[num].EVENTQUESTID))
             {
-                questDetailStageDictionary.Add(questDetailDataList[num].EVENTQUESTID, new Dictionary<int, U_EVENT_DETAIL>());
+                questDetailStageDictionary.Add(questDetailDataList[num].EVENTQUESTID, new Dictionary<int, BrireFen.WebApi.U_EVENT_DETAIL>());
             }
 
             // A repeated event quest id and sub id pair makes Add throw ArgumentException.
@@ -825,15 +825,15 @@ public class QuestStageSelectSceneController : SceneController
         return questDetailStageDictionary;
     }
 
-    private Dictionary<int, Dictionary<int, M_EVENT_QUEST>> convertMasterEventQuestData(List<M_EVENT_QUEST> mQuestList)
+    private Dictionary<int, Dictionary<int, BrireFen.WebApi.M_EVENT_QUEST>> convertMasterEventQuestData(List<BrireFen.WebApi.M_EVENT_QUEST> mQuestList)
     {
-        var mQuestDetailStageDictionary = new Dictionary<int, Dictionary<int, M_EVENT_QUEST>>();
+        var mQuestDetailStageDictionary = new Dictionary<int, Dictionary<int, BrireFen.WebApi.M_EVENT_QUEST>>();
 
         for (int num = 0; num < mQuestList.Count; num++)
         {
             if (!mQuestDetailStageDictionary.ContainsKey(mQuestList[num].EVENTQUESTID))
             {
-                mQuestDetailStageDictionary.Add(mQuestList[num].EVENTQUESTID, new Dictionary<int, M_EVENT_QUEST>());
+                mQuestDetailStageDictionary.Add(mQuestList[num].EVENTQUESTID, new Dictionary<int, BrireFen.WebApi.M_EVENT_QUEST>());
             }
 
             // A repeated event quest id and sub id pair in master data makes Add throw

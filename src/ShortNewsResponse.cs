@@ -12,7 +12,7 @@ public class ShortNewsResponse
 	/// <summary>
 	/// short newsリスト
 	/// </summary>
-    public L_SHORT_NEWS[] LSHORTNEWS { get; set; }
+    public BrireFen.WebApi.L_SHORT_NEWS[] LSHORTNEWS { get; set; }
 	/// <summary>
 	/// オブジェクト情報を文字列で返す
 	/// </summary>
@@ -85,7 +85,7 @@ public static class JsonExtensions
 
 		return new ShortNewsResponse
 		{
-			LSHORTNEWS      = jsonData.GetValueOrDefault("L_SHORT_NEWS").Create((List<L_SHORT_NEWS>)null).ToArray(),
+			LSHORTNEWS      = jsonData.GetValueOrDefault("L_SHORT_NEWS").Create((List<BrireFen.WebApi.L_SHORT_NEWS>)null).ToArray(),
 		};
 	}
 }

@@ -36,7 +36,7 @@ public class SkillModel
     /// Fills only the header fields from the given rows; SkillDetail and SkillEffect stay empty or
     /// unset.
     /// </summary>
-    public SkillModel(List<L_TEMP_SKILL> mSkill)
+    public SkillModel(List<BrireFen.WebApi.L_TEMP_SKILL> mSkill)
     {
         setSkillMaster(mSkill);
     }   
@@ -46,7 +46,7 @@ public class SkillModel
     public string SkillExplain { get; private set; }
     public string SkillEffectName { get; private set; }
     public int SkillDetailID { get; private set; }
-    public List<M_EFFECT> SkillEffect { get; set; }
+    public List<BrireFen.WebApi.M_EFFECT> SkillEffect { get; set; }
 
     /// <summary>
     /// データ初期化.
@@ -81,7 +81,7 @@ public class SkillModel
     {
         // Rows are filtered by both ID and level, so an unknown level gives an empty list, not a
         // fallback level.
-        List<L_TEMP_SKILL> mSkill = getSkillDatas(skillID, reqRank);
+        List<BrireFen.WebApi.L_TEMP_SKILL> mSkill = getSkillDatas(skillID, reqRank);
 
         // A null result here would throw, since only an empty list is guarded.
         if (mSkill.Count > 0)
@@ -107,7 +107,7 @@ public class SkillModel
     /// スキル情報格納
     /// </summary>
     /// <param name="mSkill">SkillID,SkillLVで検索したスキルテーブル</param>
-    private void setSkillMaster(List<L_TEMP_SKILL> mSkill)
+    private void setSkillMaster(List<BrireFen.WebApi.L_TEMP_SKILL> mSkill)
     {
         // Header fields come from the first row only; the rows are assumed to share ID, name and
         // explanation.
@@ -125,7 +125,7 @@ public class SkillModel
     /// Detail情報格納
     /// </summary>
     /// <param name="mDetail">SkillIDと一致したスキルテーブル</param>
-    private void setSkillDetailMaster(List<L_TEMP_SKILL> mDetail)
+    private void setSkillDetailMaster(List<BrireFen.WebApi.L_TEMP_SKILL> mDetail)
     {
         // Appends without clearing, so calling GetSkillData twice on one instance doubles the
         // detail list.
@@ -139,7 +139,7 @@ public class SkillModel
     /// スキルエフェクト格納
     /// </summary>
     /// <param name="mEffect">SkillEffectで検索したエフェクトデータ</param>
-    private void setSkillEffect(List<M_EFFECT> mEffect)
+    private void setSkillEffect(List<BrireFen.WebApi.M_EFFECT> mEffect)
     {
         SkillEffect = mEffect;
     }
@@ -150,12 +150,12 @@ public class SkillModel
     /// <param name="skillID">SkillID</param>
     /// <param name="skillLV">Lv</param>
     /// <returns>一致するテーブル</returns>
-    private List<L_TEMP_SKILL> getSkillDatas(int skillID, int skillLV)
+    private List<BrireFen.WebApi.L_TEMP_SKILL> getSkillDatas(int skillID, int skillLV)
     {
         SqlCondition sqlCondition = new SqlCondition();
         sqlCondition.Where("SKILL_ID", skillID);
         sqlCondition.Where("SKILL_LV", skillLV);
-        List<L_TEMP_SKILL> tSkill = LocalDataController.GetData<L_TEMP_SKILL>(sqlCondition);
+        List<BrireFen.WebApi.L_TEMP_SKILL> tSkill = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_SKILL>(sqlCondition);
         return tSkill;
     }
 
@@ -164,9 +164,9 @@ public class SkillModel
     /// </summary>
     /// <param name="effectName">SkillEffectName</param>
     /// <returns>ソートされたエフェクトテーブル</returns>
-    private List<M_EFFECT> getSkillEffect(string effectName)
+    private List<BrireFen.WebApi.M_EFFECT> getSkillEffect(string effectName)
     {
-        List<M_EFFECT> mEffect = new List<M_EFFECT>();
+        List<BrireFen.WebApi.M_EFFECT> mEffect = new List<BrireFen.WebApi.M_EFFECT>();
 
         // A null effect name skips the query and yields an empty list rather than null.
         if (effectName != null)
@@ -175,7 +175,7 @@ public class SkillModel
             sqlCondition.Where("EFFECT_NAME", effectName);
             // Sorted by EFFECT_ORDER so effects play in their configured sequence.
             sqlCondition.OrderBy("EFFECT_ORDER");
-            List<M_EFFECT> dbData = LocalDataController.GetData<M_EFFECT>(sqlCondition);
+            List<BrireFen.WebApi.M_EFFECT> dbData = LocalDataController.GetData<BrireFen.WebApi.M_EFFECT>(sqlCondition);
             if (dbData != null)
             {
                 mEffect = dbData;
@@ -198,7 +198,7 @@ public class SkillDetail
     /// Copies one skill row and then runs two more store queries, one for targets and one for
     /// effects.
     /// </summary>
-    public SkillDetail(L_TEMP_SKILL mDetail)
+    public SkillDetail(BrireFen.WebApi.L_TEMP_SKILL mDetail)
     {
         SkillLV = mDetail.SKILLLV;
         SkillDetailID = mDetail.SKILLDETAILID;
@@ -255,7 +255,7 @@ public class SkillDetail
     /// スキルエフェクトのターゲット情報格納
     /// </summary>
     /// <param name="mTarget">スキルターゲットセットIDと一致するターゲット情報</param>
-    private void setSkillTarget(List<M_TARGET_SET> mTarget)
+    private void setSkillTarget(List<BrireFen.WebApi.M_TARGET_SET> mTarget)
     {
         mTarget.ForEach(target =>
         {
@@ -269,7 +269,7 @@ public class SkillDetail
     /// スキルエフェクト情報格納
     /// </summary>
     /// <param name="mEffect">SkillEffectの名前が一致するエフェクト情報</param>
-    private void setSkillEffect(List<M_EFFECT> mEffect)
+    private void setSkillEffect(List<BrireFen.WebApi.M_EFFECT> mEffect)
     {
         SkillEffect = mEffect;
     }
@@ -280,15 +280,15 @@ public class SkillDetail
     /// </summary>
     /// <param name="targetsetID">ターゲットセットID</param>
     /// <returns>一致するテーブル</returns>
-    private List<M_TARGET_SET> getTargetList(int targetsetID)
+    private List<BrireFen.WebApi.M_TARGET_SET> getTargetList(int targetsetID)
     {
-        List<M_TARGET_SET> mTargetList = new List<M_TARGET_SET>();
+        List<BrireFen.WebApi.M_TARGET_SET> mTargetList = new List<BrireFen.WebApi.M_TARGET_SET>();
         // Zero or negative IDs mean no target set and skip the query.
         if (targetsetID > 0)
         {
             SqlCondition sqlCondition = new SqlCondition();
             sqlCondition.Where("TARGET_SET_ID", targetsetID);
-            List<M_TARGET_SET> targetList = LocalDataController.GetData<M_TARGET_SET>(sqlCondition);
+            List<BrireFen.WebApi.M_TARGET_SET> targetList = LocalDataController.GetData<BrireFen.WebApi.M_TARGET_SET>(sqlCondition);
             // A null store result is turned into an empty list so setSkillTarget can iterate
             // safely.
             if (targetList != null)
@@ -304,16 +304,16 @@ public class SkillDetail
     /// </summary>
     /// <param name="effectName">SkillEffectName</param>
     /// <returns>ソートされたエフェクトテーブル</returns>
-    private List<M_EFFECT> getSkillEffect(string effectName)
+    private List<BrireFen.WebApi.M_EFFECT> getSkillEffect(string effectName)
     {
-        List<M_EFFECT> mEffect = new List<M_EFFECT>();
+        List<BrireFen.WebApi.M_EFFECT> mEffect = new List<BrireFen.WebApi.M_EFFECT>();
 
         if (effectName != null)
         {
             SqlCondition sqlCondition = new SqlCondition();
             sqlCondition.Where("EFFECT_NAME", effectName);
             sqlCondition.OrderBy("EFFECT_ORDER");
-            List<M_EFFECT> dbData = LocalDataController.GetData<M_EFFECT>(sqlCondition);
+            List<BrireFen.WebApi.M_EFFECT> dbData = LocalDataController.GetData<BrireFen.WebApi.M_EFFECT>(sqlCondition);
             if (dbData != null)
             {
                 mEffect = dbData;

@@ -13,14 +13,14 @@ public class StageSelectDebug : MonoBehaviour
     {
         questModel = new QuestModel();
         // ユーザーデータチェック
-        var sttatus = LocalDataController.GetData<U_STATUS>();
+        var sttatus = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
         // ユーザーデータがない場合はクエスト選択を機能しない
         if (sttatus.Count == 0)
         {
             GameObject.Find("StageSelectLabel").GetComponent<UILabel>().text = "ユーザーを作成してください";
             return;
         }
-        var questDataList = LocalDataController.GetData<M_QUEST>();
+        var questDataList = LocalDataController.GetData<BrireFen.WebApi.M_QUEST>();
         var popupList = GameObject.Find("StageSelectPopupList").GetComponent<UIPopupList>();
         // Walks the list backwards and stops before index 0, so the first quest row is never
         // offered.
@@ -53,12 +53,12 @@ public class StageSelectDebug : MonoBehaviour
     {
         // U_QUEST and U_QUEST_DETAIL are emptied before being set, while L_CARD and U_DECK are set
         // without deleting first.
-        LocalDataController.DeleteData<U_QUEST>();
-        LocalDataController.SetData<U_QUEST>(debugApi.UQUEST);
-        LocalDataController.DeleteData<U_QUEST_DETAIL>();
-        LocalDataController.SetData<U_QUEST_DETAIL>(debugApi.UQUESTDETAIL);
-        LocalDataController.SetData<L_CARD>(debugApi.LCARD);
-        LocalDataController.SetData<U_DECK>(debugApi.UDECK);
+        LocalDataController.DeleteData<BrireFen.WebApi.U_QUEST>();
+        LocalDataController.SetData<BrireFen.WebApi.U_QUEST>(debugApi.UQUEST);
+        LocalDataController.DeleteData<BrireFen.WebApi.U_QUEST_DETAIL>();
+        LocalDataController.SetData<BrireFen.WebApi.U_QUEST_DETAIL>(debugApi.UQUESTDETAIL);
+        LocalDataController.SetData<BrireFen.WebApi.L_CARD>(debugApi.LCARD);
+        LocalDataController.SetData<BrireFen.WebApi.U_DECK>(debugApi.UDECK);
     }
 
     /// <summary>クエストスタートイベント</summary>
@@ -99,33 +99,33 @@ public class StageSelectDebug : MonoBehaviour
     /// </summary>
     public void UserClear()
     {
-        LocalDataController.DropTable<U_AVATAR>();
-        LocalDataController.DropTable<U_AVATAR_BOOK>();
-        LocalDataController.DropTable<U_AVATAR_ITEM>();
-        LocalDataController.DropTable<U_AVATAR_MATERIAL>();
-        LocalDataController.DropTable<L_BOOK>();
-        LocalDataController.DropTable<L_CARD>();
-        LocalDataController.DropTable<U_DECK>();
-        LocalDataController.DropTable<U_DECK_STATUS>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_AVATAR>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_AVATAR_BOOK>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_AVATAR_ITEM>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_AVATAR_MATERIAL>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_BOOK>();
+        LocalDataController.DropTable<BrireFen.WebApi.L_CARD>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_DECK>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_DECK_STATUS>();
         LocalDataController.DropTable<U_LOG>();
-        LocalDataController.DropTable<U_QUEST>();
-        LocalDataController.DropTable<U_QUEST_DETAIL>();
-        LocalDataController.DropTable<U_STATUS>();
-        LocalDataController.DropTable<U_TRANSFER>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_QUEST>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_QUEST_DETAIL>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_STATUS>();
+        LocalDataController.DropTable<BrireFen.WebApi.U_TRANSFER>();
 
-        LocalDataController.CreateTable<U_AVATAR>();
-        LocalDataController.CreateTable<U_AVATAR_BOOK>();
-        LocalDataController.CreateTable<U_AVATAR_ITEM>();
-        LocalDataController.CreateTable<U_AVATAR_MATERIAL>();
-        LocalDataController.CreateTable<L_BOOK>();
-        LocalDataController.CreateTable<L_CARD>();
-        LocalDataController.CreateTable<U_DECK>();
-        LocalDataController.CreateTable<U_DECK_STATUS>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_AVATAR>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_AVATAR_BOOK>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_AVATAR_ITEM>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_AVATAR_MATERIAL>();
+        LocalDataController.CreateTable<BrireFen.WebApi.L_BOOK>();
+        LocalDataController.CreateTable<BrireFen.WebApi.L_CARD>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_DECK>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_DECK_STATUS>();
         LocalDataController.CreateTable<U_LOG>();
-        LocalDataController.CreateTable<U_QUEST>();
-        LocalDataController.CreateTable<U_QUEST_DETAIL>();
-        LocalDataController.CreateTable<U_STATUS>();
-        LocalDataController.CreateTable<U_TRANSFER>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_QUEST>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_QUEST_DETAIL>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_STATUS>();
+        LocalDataController.CreateTable<BrireFen.WebApi.U_TRANSFER>();
     }
 
     void questReslt()

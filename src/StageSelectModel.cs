@@ -16,9 +16,9 @@ public class StageSelectModel
     /// Mエリア情報取得
     /// </summary>
     /// <returns></returns>
-    public List<M_AREA> GetMArea()
+    public List<BrireFen.WebApi.M_AREA> GetMArea()
     {
-        List<M_AREA> data = LocalDataController.GetData<M_AREA>();
+        List<BrireFen.WebApi.M_AREA> data = LocalDataController.GetData<BrireFen.WebApi.M_AREA>();
         if (data == null)
         {
             // Callers treat null as a load failure and show an error dialog.
@@ -31,9 +31,9 @@ public class StageSelectModel
     /// Mmusic情報
     /// </summary>
     /// <returns></returns>
-    public List<M_MUSIC> GetMMusic()
+    public List<BrireFen.WebApi.M_MUSIC> GetMMusic()
     {
-        List<M_MUSIC> data = LocalDataController.GetData<M_MUSIC>();
+        List<BrireFen.WebApi.M_MUSIC> data = LocalDataController.GetData<BrireFen.WebApi.M_MUSIC>();
         if (data == null)
         {
             return null;  // to thow ERROR dialog
@@ -45,9 +45,9 @@ public class StageSelectModel
     /// Mクエスト(ストーリ)情報取得
     /// </summary>
     /// <returns></returns>
-    public List<M_QUEST> GetMQuest()
+    public List<BrireFen.WebApi.M_QUEST> GetMQuest()
     {
-        List<M_QUEST> data = LocalDataController.GetData<M_QUEST>();
+        List<BrireFen.WebApi.M_QUEST> data = LocalDataController.GetData<BrireFen.WebApi.M_QUEST>();
         if (data == null)
         {
             return null;    // to thow ERROR dialog
@@ -59,9 +59,9 @@ public class StageSelectModel
     /// Mイベント情報取得
     /// </summary>
     /// <returns></returns>
-    public List<M_EVENT> GetMEvent()
+    public List<BrireFen.WebApi.M_EVENT> GetMEvent()
     {
-        List<M_EVENT> data = LocalDataController.GetData<M_EVENT>();
+        List<BrireFen.WebApi.M_EVENT> data = LocalDataController.GetData<BrireFen.WebApi.M_EVENT>();
         if (data == null)
         {
             // No error-dialog contract here; callers must still check for null.
@@ -74,11 +74,11 @@ public class StageSelectModel
     /// Mイベントクエスト情報取得
     /// </summary>
     /// <returns></returns>
-    public List<M_EVENT_QUEST> GetMEventMission(int eventId)
+    public List<BrireFen.WebApi.M_EVENT_QUEST> GetMEventMission(int eventId)
     {
         SqlCondition sqlCondition = new SqlCondition();
         sqlCondition.Where("EVENT_ID", eventId);
-        List<M_EVENT_QUEST> data = LocalDataController.GetData<M_EVENT_QUEST>(sqlCondition);
+        List<BrireFen.WebApi.M_EVENT_QUEST> data = LocalDataController.GetData<BrireFen.WebApi.M_EVENT_QUEST>(sqlCondition);
         if (data == null)
         {
             return null;
@@ -90,9 +90,9 @@ public class StageSelectModel
     /// Uクエスト(ストーリ)情報取得
     /// </summary>
     /// <returns></returns>
-    public List<U_QUEST> GetUQuest()
+    public List<BrireFen.WebApi.U_QUEST> GetUQuest()
     {
-        List<U_QUEST> data = LocalDataController.GetData<U_QUEST>();
+        List<BrireFen.WebApi.U_QUEST> data = LocalDataController.GetData<BrireFen.WebApi.U_QUEST>();
         if (data == null)
         {
             return null;    // to thow ERROR dialog
@@ -104,10 +104,10 @@ public class StageSelectModel
     /// Mクエスト(ストーリ)情報取得
     /// </summary>
     /// <returns></returns>
-    public M_QUEST GetMQuest(int AREAID, int STAGEID, int QUESTID)
+    public BrireFen.WebApi.M_QUEST GetMQuest(int AREAID, int STAGEID, int QUESTID)
     {
         SqlCondition sqlCondition;
-        List<M_QUEST> data;
+        List<BrireFen.WebApi.M_QUEST> data;
 
         try
         {
@@ -116,7 +116,7 @@ public class StageSelectModel
             sqlCondition.Where("STAGE_ID", STAGEID);
             sqlCondition.Where("QUEST_ID", QUESTID);
 
-            data = LocalDataController.GetData<M_QUEST>(sqlCondition);
+            data = LocalDataController.GetData<BrireFen.WebApi.M_QUEST>(sqlCondition);
             if (data != null && data.Count == 1)
             {
                 return data[0];
@@ -143,9 +143,9 @@ public class StageSelectModel
     /// Uクエストディテール情報取得
     /// </summary>
     /// <returns></returns>
-    public List<U_QUEST_DETAIL> GetUQuestDetailAll()
+    public List<BrireFen.WebApi.U_QUEST_DETAIL> GetUQuestDetailAll()
     {
-        List<U_QUEST_DETAIL> data = LocalDataController.GetData<U_QUEST_DETAIL>();
+        List<BrireFen.WebApi.U_QUEST_DETAIL> data = LocalDataController.GetData<BrireFen.WebApi.U_QUEST_DETAIL>();
         if (data == null)
         {
             return null;    // to thow ERROR dialog
@@ -158,14 +158,14 @@ public class StageSelectModel
     /// </summary>
     /// <param name="area"></param>
     /// <returns></returns>
-    public List<U_QUEST_DETAIL> GetUQuestDetail(int area)
+    public List<BrireFen.WebApi.U_QUEST_DETAIL> GetUQuestDetail(int area)
     {
         //条件を設定
         SqlCondition sqlCondition = new SqlCondition();
         // Filters only by area, so rows from every stage in that area are returned.
         sqlCondition.Where("AREA_ID", area);
 
-        List<U_QUEST_DETAIL> data = LocalDataController.GetData<U_QUEST_DETAIL>(sqlCondition);
+        List<BrireFen.WebApi.U_QUEST_DETAIL> data = LocalDataController.GetData<BrireFen.WebApi.U_QUEST_DETAIL>(sqlCondition);
         if (data == null)
         {
             return null;    // to thow ERROR dialog
@@ -177,11 +177,11 @@ public class StageSelectModel
     /// Uイベント情報取得
     /// </summary>
     /// <returns></returns>
-    public List<U_EVENT_DETAIL> GetUEvent()
+    public List<BrireFen.WebApi.U_EVENT_DETAIL> GetUEvent()
     {
         // The store can hold several detail rows per event; this keeps only the first one per
         // EVENTID.
-        List<U_EVENT_DETAIL> uEventTmp = LocalDataController.GetData<U_EVENT_DETAIL>();
+        List<BrireFen.WebApi.U_EVENT_DETAIL> uEventTmp = LocalDataController.GetData<BrireFen.WebApi.U_EVENT_DETAIL>();
 
         //重複のないイベント情報
         if (uEventTmp == null)
@@ -189,8 +189,8 @@ public class StageSelectModel
             return null;
         }
 
-        List<U_EVENT_DETAIL> resultUEvent = new List<U_EVENT_DETAIL>(); //重複を除いたイベントリスト
-        U_EVENT_DETAIL data = new U_EVENT_DETAIL();
+        List<BrireFen.WebApi.U_EVENT_DETAIL> resultUEvent = new List<BrireFen.WebApi.U_EVENT_DETAIL>(); //重複を除いたイベントリスト
+        BrireFen.WebApi.U_EVENT_DETAIL data = new BrireFen.WebApi.U_EVENT_DETAIL();
         // Duplicate check is a linear search, so the cost grows with the square of the row count;
         // order of first appearance is kept.
         for (var i = 0; i < uEventTmp.Count; i++)
@@ -214,12 +214,12 @@ public class StageSelectModel
     /// イベント開放済みかどうか
     /// </summary>
     /// <returns></returns>
-    public List<U_EVENT_DETAIL> GetUTargetEvent(int eventId)
+    public List<BrireFen.WebApi.U_EVENT_DETAIL> GetUTargetEvent(int eventId)
     {
         SqlCondition sqlCondition = new SqlCondition();
         sqlCondition.Where("EVENT_ID", eventId);
 
-        List<U_EVENT_DETAIL> data = LocalDataController.GetData<U_EVENT_DETAIL>(sqlCondition);
+        List<BrireFen.WebApi.U_EVENT_DETAIL> data = LocalDataController.GetData<BrireFen.WebApi.U_EVENT_DETAIL>(sqlCondition);
         if (data == null)
         {
             return null;

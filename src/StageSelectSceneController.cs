@@ -77,11 +77,11 @@ public class StageSelectSceneController : SceneController
 	private static QuestInfo[][][] questInfoList;
 	#endregion
 	#region    M_AREAリスト
-	public static List<M_AREA> mAreaData;
+	public static List<BrireFen.WebApi.M_AREA> mAreaData;
 	#endregion
 	
 	#region	M_MUSICリスト
-	public static List<M_MUSIC> musicMasterList;
+	public static List<BrireFen.WebApi.M_MUSIC> musicMasterList;
 	#endregion
 	
 	#endregion

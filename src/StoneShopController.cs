@@ -154,7 +154,7 @@ public class StoneShopController : SceneController {
 	}
 	
 	private void getMasterPaymentApiCallBack() {
-		List<L_PAYMENT_ITEM> l_Payment_Item = getMasterPaymentAPIController.LPAYMENTITEM;
+		List<BrireFen.WebApi.L_PAYMENT_ITEM> l_Payment_Item = getMasterPaymentAPIController.LPAYMENTITEM;
 		// The store license key comes from the server with the product list and must be set before
 		// querying the store.
 		PaymentController.PublicKey = getMasterPaymentAPIController.LICENSEKEY;
@@ -165,11 +165,11 @@ public class StoneShopController : SceneController {
 	/// Builds product windows only for items both registered on the server and returned by the
 	/// store, then runs purchase restore.
 	/// </summary>
-	private IEnumerator ItemListLoad(List<L_PAYMENT_ITEM> itemlist) {
+	private IEnumerator ItemListLoad(List<BrireFen.WebApi.L_PAYMENT_ITEM> itemlist) {
 		List<string> paymentList;
 		List<string> storeList = null;
 		paymentList = new List<string>();
-		foreach (L_PAYMENT_ITEM list in itemlist) {
+		foreach (BrireFen.WebApi.L_PAYMENT_ITEM list in itemlist) {
 			Log4u.Log("@@_paymentList =" + list.PRODUCTID);
 			paymentList.Add(list.PRODUCTID);
 		}
@@ -198,7 +198,7 @@ public class StoneShopController : SceneController {
 		int i = 0;
 		if (PaymentController.GetResult ()) {
 			//DBに登録されたアイテムのうちStoreに存在するものを表示する
-			foreach(L_PAYMENT_ITEM List in itemlist.ToArray())
+			foreach(BrireFen.WebApi.L_PAYMENT_ITEM List in itemlist.ToArray())
 			{
 				Log4u.Log("@@_List.PRODUCTID= " + List.PRODUCTID);
 				if(storeList.Contains(List.PRODUCTID))

@@ -147,7 +147,7 @@ public class TitleController : ArcMonoBehaviour
         // (端末移行処理なしの場合)旧ユーザデータがある={データ更新}
         if (new UserModel().GetUserId() == -1)
         {
-            List<U_STATUS> uStatusList = CommonDataManager.LoadDataFileOld<U_STATUS>();
+            List<BrireFen.WebApi.U_STATUS> uStatusList = CommonDataManager.LoadDataFileOld<BrireFen.WebApi.U_STATUS>();
             if (uStatusList != null && uStatusList.Count > 0 && uStatusList[0] != null)
             {
                 BasicDialogController dialog = CommonDialogs.CreateMessageDialogMedium(string.Empty, "データを更新しています...");
@@ -159,55 +159,55 @@ public class TitleController : ArcMonoBehaviour
                 // data, and clears the cache; an empty old file still gets deleted.
                 this.convertLocalDataFile<APITRANSACTION>();
                 this.convertLocalDataFile<L_ASSET_BUNDLE_LIST>();
-                this.convertLocalDataFile<L_BOOK>();
-                this.convertLocalDataFile<L_CARD>();
-                this.convertLocalDataFile<L_CONFIG>();
-                this.convertLocalDataFile<L_FRIEND>();
-                this.convertLocalDataFile<L_GACHA_RATE>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_BOOK>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_CARD>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_CONFIG>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_FRIEND>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_GACHA_RATE>();
                 this.convertLocalDataFile<L_LAST_UPDATE>();
-                this.convertLocalDataFile<L_MISSION>();
-                this.convertLocalDataFile<L_PRESENT>();
-                this.convertLocalDataFile<L_REWARD>();
-                this.convertLocalDataFile<L_SYNC_TABLE>();
-                this.convertLocalDataFile<L_USER_AVATAR>();
-                this.convertLocalDataFile<L_USER_AVATAR_BOOK>();
-                this.convertLocalDataFile<L_USER_AVATAR_ITEM>();
-                this.convertLocalDataFile<L_USER_AVATAR_MATERIAL>();
-                this.convertLocalDataFile<M_AREA>();
-                this.convertLocalDataFile<M_ATTRIBUTE>();
-                this.convertLocalDataFile<M_AVATAR>();
-                this.convertLocalDataFile<M_AVATAR_ITEM>();
-                this.convertLocalDataFile<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>();
-                this.convertLocalDataFile<M_BATTLE_SOUND>();
-                this.convertLocalDataFile<M_CARD>();
-                this.convertLocalDataFile<M_CHARACTER>();
-                this.convertLocalDataFile<M_EFFECT>();
-                this.convertLocalDataFile<M_EVENT>();
-                this.convertLocalDataFile<M_EVENT_QUEST>();
-                this.convertLocalDataFile<M_GACHA_LIST>();
-                this.convertLocalDataFile<M_HOME_BANNER>();
-                this.convertLocalDataFile<M_INFORMATION>();
-                this.convertLocalDataFile<M_MASTER_MANAGEMENT>();
-                this.convertLocalDataFile<M_MUSIC>();
-                this.convertLocalDataFile<M_QUEST>();
-                this.convertLocalDataFile<M_SETTING>();
-                this.convertLocalDataFile<M_SOUND>();
-                this.convertLocalDataFile<M_STAGE>();
-                this.convertLocalDataFile<M_TARGET>();
-                this.convertLocalDataFile<M_TARGET_CHARACTER>();
-                this.convertLocalDataFile<M_TARGET_SET>();
-                this.convertLocalDataFile<M_TEXT>();
-                this.convertLocalDataFile<M_TUTORIAL_NAVI_LIST>();
-                this.convertLocalDataFile<M_USER_MANAGEMENT>();
-                this.convertLocalDataFile<U_DECK>();
-                this.convertLocalDataFile<U_DECK_STATUS>();
-                this.convertLocalDataFile<U_EVENT>();
-                this.convertLocalDataFile<U_EVENT_DETAIL>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_MISSION>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_PRESENT>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_REWARD>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_SYNC_TABLE>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_USER_AVATAR>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_USER_AVATAR_BOOK>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
+                this.convertLocalDataFile<BrireFen.WebApi.L_USER_AVATAR_MATERIAL>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_AREA>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_ATTRIBUTE>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_AVATAR>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_AVATAR_ITEM>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_BATTLE_SOUND>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_CARD>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_CHARACTER>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_EFFECT>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_EVENT>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_EVENT_QUEST>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_GACHA_LIST>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_HOME_BANNER>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_INFORMATION>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_MASTER_MANAGEMENT>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_MUSIC>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_QUEST>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_SETTING>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_SOUND>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_STAGE>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_TARGET>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_TARGET_CHARACTER>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_TARGET_SET>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_TEXT>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_TUTORIAL_NAVI_LIST>();
+                this.convertLocalDataFile<BrireFen.WebApi.M_USER_MANAGEMENT>();
+                this.convertLocalDataFile<BrireFen.WebApi.U_DECK>();
+                this.convertLocalDataFile<BrireFen.WebApi.U_DECK_STATUS>();
+                this.convertLocalDataFile<BrireFen.WebApi.U_EVENT>();
+                this.convertLocalDataFile<BrireFen.WebApi.U_EVENT_DETAIL>();
                 this.convertLocalDataFile<U_LOG>();
-                this.convertLocalDataFile<U_QUEST>();
-                this.convertLocalDataFile<U_QUEST_DETAIL>();
-                this.convertLocalDataFile<U_STATUS>();
-                this.convertLocalDataFile<U_TUTORIAL>();
+                this.convertLocalDataFile<BrireFen.WebApi.U_QUEST>();
+                this.convertLocalDataFile<BrireFen.WebApi.U_QUEST_DETAIL>();
+                this.convertLocalDataFile<BrireFen.WebApi.U_STATUS>();
+                this.convertLocalDataFile<BrireFen.WebApi.U_TUTORIAL>();
                 
                 // Put back after conversion because converting U_STATUS cleared its cached data.
                 CommonDataManager.SetData(uStatusList);
@@ -269,7 +269,7 @@ public class TitleController : ArcMonoBehaviour
         
         // DataTransferAPIResponseに値が入っていた場合、データ引き継ぎ画面へ遷移
         TransferModel transferModel = new TransferModel();
-        List<U_TRANSFER> uTransfer = transferModel.GetUTransfer();
+        List<BrireFen.WebApi.U_TRANSFER> uTransfer = transferModel.GetUTransfer();
         transferModel = null;
         // A pending transfer with an old UUID sends the player to the transfer scene instead of
         // the title screen.
@@ -472,7 +472,7 @@ public class TitleController : ArcMonoBehaviour
         if (userModel.GetUserId() != -1)
         {
             // データがある場合のみ
-            U_STATUS uStatus = userModel.GetLocalUserStatus();
+            BrireFen.WebApi.U_STATUS uStatus = userModel.GetLocalUserStatus();
             // BGM plays only after the tutorial is done, and only after the title voice ends.
             if (uStatus.ISTUTORIALDONE == 1)
             {
@@ -575,7 +575,7 @@ public class TitleController : ArcMonoBehaviour
         else
         {
             // ユーザー情報取得
-            U_STATUS uStatus = userModel.GetLocalUserStatus();
+            BrireFen.WebApi.U_STATUS uStatus = userModel.GetLocalUserStatus();
             // A value of 0 means the tutorial is unfinished; a user without an id also goes to the
             // tutorial.
             if (uStatus.ISTUTORIALDONE == 0)
@@ -652,13 +652,13 @@ public class TitleController : ArcMonoBehaviour
     {
        // True only when all seven user files are absent; any one present file means no sync.
        return 
-        !CommonDataManager.CheckExistFile<U_DECK>() &&//デッキデータ
-        !CommonDataManager.CheckExistFile<U_DECK_STATUS>() &&//デッキステータス
-        !CommonDataManager.CheckExistFile<U_EVENT>()&&//U_EVENT
-        !CommonDataManager.CheckExistFile<U_EVENT_DETAIL>() &&//U_EVENT_DETAIL
-        !CommonDataManager.CheckExistFile<U_QUEST>() &&//クエストデータ
-        !CommonDataManager.CheckExistFile<U_QUEST_DETAIL>() &&//クエスト詳細データ
-        !CommonDataManager.CheckExistFile<U_TUTORIAL>();
+        !CommonDataManager.CheckExistFile<BrireFen.WebApi.U_DECK>() &&//デッキデータ
+        !CommonDataManager.CheckExistFile<BrireFen.WebApi.U_DECK_STATUS>() &&//デッキステータス
+        !CommonDataManager.CheckExistFile<BrireFen.WebApi.U_EVENT>()&&//U_EVENT
+        !CommonDataManager.CheckExistFile<BrireFen.WebApi.U_EVENT_DETAIL>() &&//U_EVENT_DETAIL
+        !CommonDataManager.CheckExistFile<BrireFen.WebApi.U_QUEST>() &&//クエストデータ
+        !CommonDataManager.CheckExistFile<BrireFen.WebApi.U_QUEST_DETAIL>() &&//クエスト詳細データ
+        !CommonDataManager.CheckExistFile<BrireFen.WebApi.U_TUTORIAL>();
     }
     #endregion
 }

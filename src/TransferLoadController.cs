@@ -46,7 +46,7 @@ public class TransferLoadController : SceneController
     /// <summary>
     /// ユーザーの管理ステータス
     /// </summary>
-    private U_STATUS userStatus;
+    private BrireFen.WebApi.U_STATUS userStatus;
     private TransferModel transferModel;
     public TransferLoadView transferloadViewInstance;
 
@@ -109,10 +109,10 @@ public class TransferLoadController : SceneController
         return true;
     }
 
-    U_TRANSFER getTransferTable()
+    BrireFen.WebApi.U_TRANSFER getTransferTable()
     {
         if(checkTransferTable()){
-            return new U_TRANSFER();
+            return new BrireFen.WebApi.U_TRANSFER();
         }
         return null;
     }
@@ -144,13 +144,13 @@ public class TransferLoadController : SceneController
             /// <summary>
             /// フレンドと冒険状態を削除します。
             /// </summary>
-            refreshLocalUserData<L_FRIEND>();
-            refreshLocalUserData<L_MISSION>();
+            refreshLocalUserData<BrireFen.WebApi.L_FRIEND>();
+            refreshLocalUserData<BrireFen.WebApi.L_MISSION>();
 
             /// <summary>
             /// プレゼントボックスを削除します。
             /// </summary>
-            refreshLocalUserData<L_REWARD>();
+            refreshLocalUserData<BrireFen.WebApi.L_REWARD>();
             refreshLocalUserData<L_LAST_UPDATE>();
 
             // Update reads this flag to run transferEnd exactly once when it reaches End.

@@ -200,7 +200,7 @@ public class TransferMainSceneController : SingletonMonoBehaviour<TransferMainSc
         StartCoroutine(createScenes());
 
         TransferModel transferModel = new TransferModel();
-        List<U_TRANSFER> result = transferModel.GetUTransfer();
+        List<BrireFen.WebApi.U_TRANSFER> result = transferModel.GetUTransfer();
 
         // A transfer record that already exists, or forced-sync mode, sends the user straight to
         // the load screen.

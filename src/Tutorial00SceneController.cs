@@ -12,7 +12,7 @@ public class Tutorial00SceneController : ArcMonoBehaviour
 
     public TutorialView tutorialView;
 
-	U_STATUS				userStatusList;
+	BrireFen.WebApi.U_STATUS				userStatusList;
     CreateUserAPIController             createUser;
     public bool isCreateNewUser = false;
 
@@ -219,7 +219,7 @@ public class Tutorial00SceneController : ArcMonoBehaviour
         //スキップしているかを調査
         SqlCondition filter = new SqlCondition();
         filter.Where("TUTORIAL_ID", 0);
-        List<U_TUTORIAL> TutorialData = LocalDataController.GetData<U_TUTORIAL>(filter);
+        List<BrireFen.WebApi.U_TUTORIAL> TutorialData = LocalDataController.GetData<BrireFen.WebApi.U_TUTORIAL>(filter);
         if(TutorialData != null && TutorialData.Count > 0)
         {
             return true;
@@ -235,10 +235,10 @@ public class Tutorial00SceneController : ArcMonoBehaviour
     /// </summary>
     private void ClearTutorialData()
     {
-        List<U_TUTORIAL> tutorialData = LocalDataController.GetData<U_TUTORIAL>();
+        List<BrireFen.WebApi.U_TUTORIAL> tutorialData = LocalDataController.GetData<BrireFen.WebApi.U_TUTORIAL>();
         if (tutorialData != null && tutorialData.Count > 0)
         {
-            LocalDataController.DeleteData<U_TUTORIAL>();
+            LocalDataController.DeleteData<BrireFen.WebApi.U_TUTORIAL>();
         }
     }
 

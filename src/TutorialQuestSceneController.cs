@@ -21,7 +21,7 @@ public class TutorialQuestSceneController : ArcMonoBehaviour
 
     private void InitLoad()
     {
-        U_STATUS uStatus = uModel.GetLocalUserStatus();
+        BrireFen.WebApi.U_STATUS uStatus = uModel.GetLocalUserStatus();
         int userId = uStatus.USERID;
         friendId = uStatus.USERID;
 

@@ -152,7 +152,7 @@ public class UserCard {
     /// DB検索結果のカード情報からコンストラクタ
     /// </summary>
     /// <param name="lUserCard">カード情報</param>
-    public UserCard(L_CARD lUserCard) : this()
+    public UserCard(BrireFen.WebApi.L_CARD lUserCard) : this()
     {
         // Chained to the parameterless constructor, so fields not read from the record (deck bits,
         // leader, cool time, limit-break and max stats) stay at their -1, null or false defaults.
@@ -199,7 +199,7 @@ public class UserCard {
     /// DB検索結果のカード情報からコンストラクタ
     /// </summary>
     /// <param name="lUserBook">カード情報</param>
-    public UserCard(L_BOOK lUserBook) : this()
+    public UserCard(BrireFen.WebApi.L_BOOK lUserBook) : this()
     {
         // A book entry has no per-copy data, so Id, Level and the Init stats stay at -1. The base
         // stats go into Attack, Defense and Hp so that screens reading those fields show
@@ -238,7 +238,7 @@ public class UserCard {
     /// DB検索結果のカード情報からコンストラクタ
     /// </summary>
     /// <param name="lTempDeck">カード情報</param>
-    public UserCard(L_TEMP_DECK lTempDeck) : this()
+    public UserCard(BrireFen.WebApi.L_TEMP_DECK lTempDeck) : this()
     {
         // Only the fields needed for a temporary deck slot are filled. Every other field keeps its
         // unset default.
@@ -262,7 +262,7 @@ public class UserCard {
     /// </summary>
     /// <param name="lFriend">応援カードのユーザーの情報</param>
     /// <param name="mCard">マスターカードの情報</param>
-    public UserCard(L_FRIEND lFriend, M_CARD mCard) : this()
+    public UserCard(BrireFen.WebApi.L_FRIEND lFriend, BrireFen.WebApi.M_CARD mCard) : this()
     {
         // The card id comes from the friend's leader card. Name, cost, rarity and assets come from
         // the master record, which the caller must match to that id.
