@@ -880,7 +880,7 @@ public class AvatarComponent : ArcMonoBehaviour
 			{
 				if (SingletonMonoBehaviour<AvatarController>.Instance != null)
 				{
-					SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "台座");
+					SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "台座", true, false);
 				}
 				isEnd = true;
 				AvatarLog("@@@@__ ============== END AvatarComponent::InitializeAvatar() ==============");
@@ -1032,7 +1032,7 @@ public class AvatarComponent : ArcMonoBehaviour
 			DialogMessage = CommonText.Get("Costume_Change") + CommonText.Get("Message_Success");
 		}
 
-		BrireFen.Dialog.CommonDialogs.CreateOneButtonDialog(DialogTitle, DialogMessage, CommonText.Get("OK"));
+		BrireFen.Dialog.CommonDialogs.CreateOneButtonDialogMedium(DialogTitle, DialogMessage, CommonText.Get("OK"));
 	}
 
 	//アバター着せ替え
@@ -1135,7 +1135,7 @@ public class AvatarComponent : ArcMonoBehaviour
 
 		if (SingletonMonoBehaviour<AvatarController>.Instance != null)
 		{
-			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "キャラ作成");
+			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "キャラ作成", true, false);
 		}
 	}
 	// アバターアイテムを消す
@@ -1392,7 +1392,7 @@ public class AvatarComponent : ArcMonoBehaviour
 
 		if (SingletonMonoBehaviour<AvatarController>.Instance != null)
 		{
-			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "髪型");
+			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "髪型", true, false);
 		}
 	}
 	private IEnumerator SetAvatarItemBody(BrireFen.WebApi.L_USER_AVATAR_ITEM avatarItem)
@@ -1450,7 +1450,7 @@ public class AvatarComponent : ArcMonoBehaviour
 
 		if (SingletonMonoBehaviour<AvatarController>.Instance != null)
 		{
-			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "衣装");
+			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "衣装", true, false);
 		}
 	}
 	private IEnumerator SetAvatarItemLeft(BrireFen.WebApi.L_USER_AVATAR_ITEM avatarItem)
@@ -1489,7 +1489,7 @@ public class AvatarComponent : ArcMonoBehaviour
 
 		if (SingletonMonoBehaviour<AvatarController>.Instance != null)
 		{
-			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "左手アイテム");
+			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "左手アイテム", true, false);
 		}
 	}
 	private IEnumerator SetAvatarItemRight(BrireFen.WebApi.L_USER_AVATAR_ITEM avatarItem)
@@ -1527,7 +1527,7 @@ public class AvatarComponent : ArcMonoBehaviour
 
 		if (SingletonMonoBehaviour<AvatarController>.Instance != null)
 		{
-			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "右手アイテム");
+			SingletonMonoBehaviour<AvatarController>.Instance.MeasureAvatarCreate(Time.realtimeSinceStartup, "右手アイテム", true, false);
 		}
 	}
 

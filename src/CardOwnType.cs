@@ -6,4 +6,7 @@ public enum CardOwnType
 	None,
 	Owned,
 	Owning,
+	NotFound,
+	Lock,
+	EmptySelection,
 }

@@ -6,4 +6,5 @@ public enum CardSpriteSize
 	Small,
 	Medium,
 	Large,
+	None,
 }

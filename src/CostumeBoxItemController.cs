@@ -162,7 +162,7 @@ public class CostumeBoxItemController : ArcMonoBehaviour
 		}
 		if (CostumeEnhanceDetail != null)
 		{
-			CostumeEnhanceDetail.GetComponent<CostumeEnhanceDetailSceneController>().SetEnd(isNext: false);
+			CostumeEnhanceDetail.GetComponent<CostumeEnhanceDetailSceneController>().SetEnd(isReset: false);
 		}
 	}
 

@@ -35,7 +35,7 @@ public class CostumeBoxSceneController : CostumeItemListController
 	public override void FinalizeScene()
 	{
 		CostumeLog("@@@@__================ CostumeBoxSceneController::FinalizeScene ================");
-		SetEndDetails(isNext: true);
+		SetEndDetails(isFinalizeEnd: true);
 		ItemListFinalize();
 		Log4u.CheckRapTime("CostumeBoxSceneController#FinalizeScene()");
 		Gesture.onDraggingEndE -= OnSwipeWindowPaging;
@@ -67,7 +67,7 @@ public class CostumeBoxSceneController : CostumeItemListController
 		{
 			isBackButton = false;
 		}
-		else if (!SetEndDetails(isNext: false))
+		else if (!SetEndDetails(isFinalizeEnd: false))
 		{
 			if (!SingletonMonoBehaviour<MainSceneController>.Instance.ChangeScene("CostumeMenu"))
 			{

@@ -7,6 +7,9 @@ using UnityEngine;
 /// </summary>
 public class CostumeBoxSortMenuController : ArcMonoBehaviour
 {
+	/// <summary>SortColumn values; the book keeps column 0 and shows it as the costume ID order.</summary>
+	public enum SortColumnNumber { ID = 0 }
+
 	public CostumeBoxSortMenuView costumeBoxSortMenuView;
 
 	public string pageParent = string.Empty;
@@ -484,23 +487,23 @@ public class CostumeBoxSortMenuController : ArcMonoBehaviour
 	{
 		if (pageParent == "CostumeBox")
 		{
-			ParentObj.GetComponent<CostumeBoxSceneController>().SetSortMenuClose(isChange: false);
+			ParentObj.GetComponent<CostumeBoxSceneController>().SetSortMenuClose(isSort: false);
 		}
 		else if (pageParent == "CostumeChange")
 		{
-			ParentObj.GetComponent<CostumeChangeSceneController>().SetSortMenuClose(isChange: false);
+			ParentObj.GetComponent<CostumeChangeSceneController>().SetSortMenuClose(isSort: false);
 		}
 		else if (pageParent == "CostumeEnhance")
 		{
-			ParentObj.GetComponent<CostumeEnhanceSceneController>().SetSortMenuClose(isChange: false);
+			ParentObj.GetComponent<CostumeEnhanceSceneController>().SetSortMenuClose(isSort: false);
 		}
 		else if (pageParent == "CostumeRecycle")
 		{
-			ParentObj.GetComponent<CostumeRecycleSceneController>().SetSortMenuClose(isChange: false);
+			ParentObj.GetComponent<CostumeRecycleSceneController>().SetSortMenuClose(isSort: false);
 		}
 		else if (pageParent == "CostumeBook")
 		{
-			ParentObj.GetComponent<CostumeBookSceneController>().SetSortMenuClose(isChange: false);
+			ParentObj.GetComponent<CostumeBookSceneController>().SetSortMenuClose(isSort: false);
 		}
 		isChange = false;
 	}
@@ -529,7 +532,7 @@ public class CostumeBoxSortMenuController : ArcMonoBehaviour
 		else if (pageParent == "CostumeRecycle")
 		{
 			ParentObj.GetComponent<CostumeRecycleSceneController>().costumeBoxSort = costumeBoxSort;
-			ParentObj.GetComponent<CostumeRecycleSceneController>().SetSortMenuClose(isChange: true);
+			ParentObj.GetComponent<CostumeRecycleSceneController>().SetSortMenuClose(isSort: true);
 		}
 		else if (pageParent == "CostumeBook")
 		{

@@ -200,6 +200,57 @@ public partial class CostumeEnhanceDetailSceneController : SceneController
 		}
 	}
 
+	/// <summary>
+	/// Builds one row per material or costume needed (gold and cost are totals shown elsewhere),
+	/// shows the rank change, and sets isInitEnd. A short row disables the rank up button.
+	/// </summary>
+	private IEnumerator InitLoad() {
+		GameObject table = GameObjectExtensions.SearchChild(gameObject, "Table");
+		GameObject template = GameObjectExtensions.SearchChild(gameObject, "MaterialWindow");
+		bool isRankUp = true;
+		int count = 1;
+		foreach(BrireFen.WebApi.M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM item in rankUpDatas) {
+			if(item.MATERIALNUM <= 0 || (item.RANKUPTYPE != rankUpType.MATERIAL && item.RANKUPTYPE != rankUpType.AVATAR_ITEM)) {
+				continue;
+			}
+			GameObject obj = (GameObject)Instantiate(template);
+			obj.name = "MaterialWindow" + count.ToString("D3");
+			obj.SetActive(true);
+			obj.transform.parent = table.transform;
+			obj.transform.localScale = Vector3.one;
+			rankUpObj.Add(obj);
+			string assetPath = item.MATERIALASSETPATH;
+			string assetName = item.MATERIALASSETNAME;
+			string itemName = item.MATERIALNAME;
+			int itemCnt = 0;
+			if(item.RANKUPTYPE == rankUpType.MATERIAL) {
+				BrireFen.WebApi.L_USER_AVATAR_MATERIAL material;
+				if(userMaterials.TryGetValue(item.MATERIALID, out material)) {
+					itemCnt = material.MATERIALCNT;
+				}
+			} else {
+				userItemCnt.TryGetValue(item.MATERIALID, out itemCnt);
+				assetPath = item.ICONASSETPATH;
+				assetName = item.MATERIALID + (item.MATERIALRANK == item.MAXRANK ? "_Max_Icon" : "_Icon");
+				itemName = item.ITEMNAME;
+			}
+			yield return StartCoroutine(costumeEnhanceDetailView.SetItemRecord(obj, assetPath.ToLower(), assetName, itemName, itemCnt, item.MATERIALNUM, 0));
+			if(itemCnt < item.MATERIALNUM) {
+				isRankUp = false;
+			}
+			count++;
+		}
+		template.SetActive(false);
+		costumeEnhanceDetailView.SetRankUpItemData(vAvatarItem.ITEMNAME, vAvatarItem.RANK, vAvatarItem.RANK + 1, rankUpGolds, isRankUp);
+		// Short only because the spare copies are locked or worn: say so (worn wins) and close.
+		if(!isRankUp && (isFavorite || isWear)) {
+			DisplayDialog(CommonText.Get("Attention"), CommonText.Get(isWear ? "CostumeErrCodeRecycleIsSetOn" : "CostumeErrCodeRecycleIsLock"));
+			SetEnd(true);
+		}
+		setLoadIngLable(false);
+		isInitEnd = true;
+	}
+
 	private void DisplayDialog(string title, string text) {
 		CommonDialogs.CreateOneButtonDialogMedium(title, text, CommonText.Get("OK"));
 	} 

@@ -147,7 +147,7 @@ public class CostumeMaterialBoxSceneController : SceneController {
 		// ChangeScene returns false.
 		if (!isBackButton) {
 			isBackButton = true;
-			if (!MainSceneController.Instance.ChangeScene(ScreenType.CostumeMenu)) {
+			if (!MainSceneController.Instance.ChangeScene(SceneNames.CostumeMenu)) {
 				isBackButton = false;
 			}
 		}

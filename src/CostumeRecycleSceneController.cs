@@ -164,10 +164,10 @@ public class CostumeRecycleSceneController : CostumeItemListController
 			isBackButton = false;
 			// A screen reached from quest area select goes back there; every other case returns to
 			// the costume menu.
-			if (HistScreenType == ScreenType.QuestAreaSelect) {
+			if (HistScreenType == SceneNames.QuestAreaSelect) {
 			    MainSceneController.Instance.ChangeScene(HistScreenType);
 			} else {
-				if (!MainSceneController.Instance.ChangeScene(ScreenType.CostumeMenu)) {
+				if (!MainSceneController.Instance.ChangeScene(SceneNames.CostumeMenu)) {
 					isBackButton = false;
 				}
 			}

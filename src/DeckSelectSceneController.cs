@@ -279,13 +279,13 @@ public class DeckSelectSceneController : SceneController
     {
         if (UserSelectQuestInfo.QuestType == QuestTypes.EventQuest)
         {
-            prepareEventQuestAPIController = new PrepareEventQuestAPIController(userArea, userStage, userQuest, deckId, friendId);
+            prepareEventQuestAPIController = new PrepareEventQuestAPIController(userArea, userStage, userQuest, deckId, friendId, 0);
             prepareEventQuestAPIController.RequestMethod = resultCheckPrepareQuest;
             SingletonMonoBehaviour<WebApiController>.Instance.StartApi<PrepareEventQuestAPIResponse>(prepareEventQuestAPIController);
         }
         else
         {
-            prepareQuestAPIController = new PrepareQuestAPIController(userArea, userStage, userQuest, deckId, friendId);
+            prepareQuestAPIController = new PrepareQuestAPIController(userArea, userStage, userQuest, deckId, friendId, 0);
             prepareQuestAPIController.RequestMethod = resultCheckPrepareQuest;
             SingletonMonoBehaviour<WebApiController>.Instance.StartApi<PrepareQuestAPIResponse>(prepareQuestAPIController);
         }
@@ -432,7 +432,7 @@ public class DeckSelectSceneController : SceneController
             // The start request reads IDs from UserSelectQuestInfo rather than the copies in
             // userArea and friends. Those statics are cleared only in the success handlers, after
             // this call.
-            var startEventQuestAPIController = new StartEventQuestAPIController(UserSelectQuestInfo.SelectAreaId, UserSelectQuestInfo.SelectStageId, UserSelectQuestInfo.SelectQuestId);
+            var startEventQuestAPIController = new StartEventQuestAPIController(UserSelectQuestInfo.SelectAreaId, UserSelectQuestInfo.SelectStageId, UserSelectQuestInfo.SelectQuestId, 0);
             // Both quest types report to apiResultQuest, so apiResultEventQuest is never reached
             // from this class. Event quests also save LastSelectedDeckId and play the transition
             // sound and delay.
@@ -441,7 +441,7 @@ public class DeckSelectSceneController : SceneController
         }
         else
         {
-            startQuestAPIController = new StartQuestAPIController(UserSelectQuestInfo.SelectAreaId, UserSelectQuestInfo.SelectStageId, UserSelectQuestInfo.SelectQuestId);
+            startQuestAPIController = new StartQuestAPIController(UserSelectQuestInfo.SelectAreaId, UserSelectQuestInfo.SelectStageId, UserSelectQuestInfo.SelectQuestId, 0);
             startQuestAPIController.RequestMethod = apiResultQuest;
             SingletonMonoBehaviour<WebApiController>.Instance.StartApi<StartQuestAPIResponse>(startQuestAPIController);
         }

@@ -222,7 +222,7 @@ public class FriendModel
                 0, string.Empty,
                 string.Empty, string.Empty, string.Empty, string.Empty,
                 string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-                string.Empty, string.Empty, string.Empty, string.Empty,
+                string.Empty, string.Empty, string.Empty,
                 0, 0,
                 1));
         }

@@ -11,4 +11,7 @@ public enum FriendStateID
 	Refused,
 	Applied,
 	Others = 9,
+	ApplyFriend,
+	Request,
+	ThxCheer,
 }

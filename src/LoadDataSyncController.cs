@@ -305,7 +305,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 		}
 		yield return null;
 
-		SingletonMonoBehaviour<WebApiController>.Instance.DoApi(true);
+		SingletonMonoBehaviour<WebApiController>.Instance.DoApi(true, true);
 	}
 
 	public void SaveData() {

@@ -967,7 +967,7 @@ public class SqlCondition
 	/// <summary>
 	/// Where句で使用されているカラム名、値の情報
 	/// </summary>
-	public Dictionary<string, Object> WhereValueDic { get; private set; }
+	public Dictionary<string, object> WhereValueDic { get; private set; }
 
 	/// <summary>
 	/// Where条件を追加
@@ -977,7 +977,7 @@ public class SqlCondition
 	public void Where(string column, object val)
 	{
 		//Where値情報保持用の変数用意
-		if (WhereValueDic == null) WhereValueDic = new Dictionary<string, Object>();
+		if (WhereValueDic == null) WhereValueDic = new Dictionary<string, object>();
 
 		//AND
 		if (!string.IsNullOrEmpty(whereClause)) whereClause += " AND ";

@@ -161,7 +161,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
         // Keeps the dialog object alive across scene loads while steps are shown.
         DontDestroyOnLoad(gameObject);
         NavigationDialog nd = gameObject.GetComponent<NavigationDialog>();
-        nd.ShowTalkingDialog(mNaviData[NowNaviCnt], OpenAnimeFlag: true, TextUpdate: true, isExpanding: isExpanding);
+        nd.ShowTalkingDialog(mNaviData[NowNaviCnt], isTapButton: true, isMask: true, isExpanding: isExpanding);
         nd.OnCamera();
         // The coroutine waits for SetIsNaviEnd, then moves to the next entry or finishes.
         StartCoroutine(NaviEnd());
@@ -531,7 +531,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
             DontDestroyOnLoad(gameObject);
             NavigationDialog nd = gameObject.GetComponent<NavigationDialog>();
             nd.isClose = false;
-            nd.ShowTalkingDialog(mTipsData[(int)randValue], OpenAnimeFlag: false, TextUpdate: false);
+            nd.ShowTalkingDialog(mTipsData[(int)randValue], isTapButton: false, isMask: false);
             nd.OnCamera();
 
             StartTime = Time.realtimeSinceStartup;

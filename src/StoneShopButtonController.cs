@@ -148,7 +148,7 @@ public class StoneShopButtonController : ArcMonoBehaviour {
 	private void reloadUserInfo(){
 
 		userInfo = new GetUserInfoAPIController ();
-		userInfo.RequestMethod += () => {
+		userInfo.RequestMethod = () => {
 			// A null status skips the local update but still shows the success dialog.
 			if (userInfo.USTATUS != null) {
 				UserModel userModel = new UserModel ();		

@@ -148,8 +148,7 @@ public class StoneShopController : SceneController {
 	/// <param name="platformType">Platform種類</param>
 	private void GetMasterPaymentAPI(int platformType) {
 		getMasterPaymentAPIController = new GetMasterPaymentAPIController(platformType);
-		getMasterPaymentAPIController.RequestMethod -= getMasterPaymentApiCallBack;
-		getMasterPaymentAPIController.RequestMethod += getMasterPaymentApiCallBack;
+		getMasterPaymentAPIController.RequestMethod = getMasterPaymentApiCallBack;
 		SingletonMonoBehaviour<WebApiController>.Instance.StartApi<GetMasterPaymentAPIResponse>(getMasterPaymentAPIController);
 	}
 	

@@ -8,6 +8,7 @@ public class UIButton : UIButtonColor
     public static UIButton current;
 
     public List<EventDelegate> onClick = new List<EventDelegate>();
+    public Sprite normalSprite2D;
 
     bool mIsEnabled = true;
 

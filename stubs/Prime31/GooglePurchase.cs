@@ -8,6 +8,7 @@ public class GooglePurchase
     public string purchaseToken;
     public string originalJson;
     public string signature = string.Empty;
+    public AndroidInAppPurchaseManager.PurchaseState purchaseState;
 
     public GooglePurchase(string productId)
     {

@@ -139,7 +139,12 @@ namespace UnityEngine
                 while (i >= 0 && !(t is null) && t.name == parts[i]) { t = t.parent; i--; }
                 if (i < 0 && (!rooted || t is null)) return go;
             }
-            return null;
+            // a placeholder scene holds what is asked for: under a root of that name, else under the scene's placeholder
+            if (Dead(Player.sceneRoot) || parts.Length == 0 || parts.Contains("")) return null;
+            var root = Player.roots.FirstOrDefault(r => r.name == parts[0]);
+            var found = root is null ? Player.sceneRoot.transform.Find(string.Join("/", parts))
+                : parts.Length > 1 ? root.Find(string.Join("/", parts.Skip(1))) : root;
+            return found is null || !found.go.activeInHierarchy ? null : found.go;
         }
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();

@@ -44,7 +44,14 @@ namespace UnityEngine
         static GameObject Holder(string path, bool asset)
         {
             var g = new GameObject(Path.GetFileNameWithoutExtension(path), asset, true);
-            if (!asset) Player.roots.Add(g.transform);
+            if (!asset)
+            {
+                Player.roots.Add(g.transform);
+                // a scene holds its camera
+                var cam = g.transform.Find("Main Camera").gameObject;
+                cam.tag = "MainCamera";
+                cam.AddComponent<Camera>();
+            }
             var t = ComponentFor(path);
             if (t != null) g.AddComponent(t);
             return g;

@@ -26,6 +26,7 @@ namespace UnityEngine
         static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();
         static readonly List<string> sceneNames = new List<string>();
         internal static Scene activeScene;
+        internal static GameObject sceneRoot;   // the active scene's placeholder
         static (string name, bool additive, AsyncOperation op)? pendingLoad;
         static bool quitSent;
 
@@ -203,7 +204,8 @@ namespace UnityEngine
                 if (!sceneNames.Contains(name)) sceneNames.Add(name);
                 activeScene = new Scene(name, sceneNames.IndexOf(name));
             }
-            Placeholder.Scene(name);
+            var g = Placeholder.Scene(name);
+            if (!additive) sceneRoot = g;
         }
 
         // loads a scene at once (the runner's and tests' start)
@@ -228,6 +230,7 @@ namespace UnityEngine
             roots.Clear(); behaviours.Clear(); starts.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); downloads.Clear();
             sceneNames.Clear();
             activeScene = default;
+            sceneRoot = null;
             pendingLoad = null;
             QuitRequested = quitSent = false;
             OpenedUrls.Clear();

@@ -14,7 +14,7 @@ namespace UnityEngine
 
         public Transform parent { get => parentT; set => SetParent(value); }
         public Transform root => parentT is null ? this : parentT.root;
-        public int childCount => children.Count;
+        public int childCount { get { if (go.lenient) ChildSearch.Touch(this); return children.Count; } }
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
         internal List<Transform> Siblings => parentT is null ? (go.asset ? null : Player.roots) : parentT.children;

@@ -7,6 +7,7 @@ namespace UnityEngine.Purchasing
     {
         private StandardPurchasingModule() { }
         public static StandardPurchasingModule Instance() { return new StandardPurchasingModule(); }
+        public bool useMockBillingSystem { get; set; }
     }
 
     public class ConfigurationBuilder

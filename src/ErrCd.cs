@@ -1,0 +1,14 @@
+/// <summary>
+/// ERRCODE answers of RankUpAvatarItemAPI; 0 is success (the API updates local data only then).
+/// </summary>
+public enum ErrCd
+{
+    ERR_RANK_UP_AVATAR_ITEM_RANK_UP_SUCCESS = 0,
+    ERR_RANK_UP_AVATAR_ITEM_NON_METERIAL,
+    ERR_RANK_UP_AVATAR_ITEM_NON_GP,
+    ERR_RANK_UP_AVATAR_ITEM_OVER_AVATAR_COST,
+    ERR_RANK_UP_AVATAR_ITEM_OVER_MAX_RANK,
+    ERR_RANK_UP_AVATAR_ITEM_ON_ITEM,
+    ERR_RANK_UP_AVATAR_ITEM_ON_FAVORITE,
+    ERR_RANK_UP_AVATAR_ITEM_DB_NG,
+}
