@@ -34,7 +34,7 @@ namespace GameServer
         {
             if (file == null) return;
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, state.ToJson());
+            File.WriteAllText(file, Wire.Json(state));
         }
 
         public int NextId()
@@ -48,26 +48,33 @@ namespace GameServer
 
         public JsonData User(int userId) => Wire.Get(state["USERS"], userId.ToString());
 
+        // A new player: the tables of "new_user", their cards and costumes made from the masters, every row with the player's id.
         public JsonData NewUser(string appVersion, int platformType)
         {
             int id = NextId();
-            var user = Wire.Copy(Data["new_user"]);
-            foreach (string table in user.Keys.ToList())
-            {
-                var rows = Wire.NewArray();
-                foreach (var row in Wire.Items(user[table]))
-                {
-                    if (Wire.Get(row, "USER_ID") != null) Wire.Set(row, "USER_ID", id);
-                    rows.Add(Wire.Row(table, row));
-                }
-                user[table] = user[table].IsArray ? rows : rows[0];
-            }
+            var kit = Data["new_user"];
+            var user = new JsonData();
+            state["USERS"][id.ToString()] = user;
+            user["U_STATUS"] = Wire.Row("U_STATUS", Wire.Copy(kit["U_STATUS"]));
             var status = user["U_STATUS"];
             Wire.Set(status, "USER_ID", id);
             Wire.Set(status, "UUID", Guid.NewGuid().ToString("N"));
             Wire.Set(status, "APP_VERSION", appVersion ?? "");
             Wire.Set(status, "PLATFORM_TYPE", platformType);
-            state["USERS"][id.ToString()] = user;
+            foreach (string table in kit.Keys.Where(k => k != "U_STATUS"))
+            {
+                if (!kit[table].IsArray) { user[table] = Wire.Row(table, Wire.Copy(kit[table])); continue; }
+                Table(user, table);
+                foreach (var row in Wire.Items(kit[table]))
+                {
+                    if (table == "L_CARD") AddCard(user, Wire.Int(row, "CARD_ID"));
+                    else if (table == "L_USER_AVATAR_ITEM") AddAvatarItem(user, Wire.Int(row, "AVATAR_ITEM_ID"));
+                    else user[table].Add(Wire.Row(table, Wire.Copy(row)));
+                }
+            }
+            foreach (string table in user.Keys)
+                foreach (var row in Wire.Items(user[table]))
+                    if (Wire.Get(row, "USER_ID") != null) Wire.Set(row, "USER_ID", id);
             return user;
         }
 
@@ -77,6 +84,45 @@ namespace GameServer
             var t = Wire.Get(user, table);
             if (t == null) user[table] = t = Wire.NewArray();
             return t;
+        }
+
+        // A new card: the master card at level 1 (HP/ATT/DEF at their start values); its book entry is made on first sight.
+        public JsonData AddCard(JsonData user, int cardId)
+        {
+            var cards = Table(user, "L_CARD");
+            var row = Wire.Copy(Wire.Find(Master("M_CARD"), "CARD_ID", cardId)) ?? new JsonData();
+            row["ID"] = NextRowId(cards);
+            row["CARD_ID"] = cardId;
+            row["LV"] = 1;
+            foreach (var k in new[] { "HP", "ATT", "DEF" }) row[k] = Wire.Int(row, k + "_INIT");
+            row["SKILL_LV"] = 1;
+            row["IS_NEW"] = 1;
+            var card = Wire.Row("L_CARD", row);
+            cards.Add(card);
+            var books = Table(user, "L_BOOK");
+            if (Wire.Find(books, "CARD_ID", cardId) == null)
+            {
+                var book = Wire.Row("L_BOOK", row);
+                Wire.Set(book, "OWN_TYPE", 1);
+                books.Add(book);
+            }
+            return card;
+        }
+
+        // A new costume: the master item's data with the player's id.
+        public JsonData AddAvatarItem(JsonData user, int itemId)
+        {
+            var items = Table(user, "L_USER_AVATAR_ITEM");
+            var row = Wire.Copy(Wire.Find(Master("M_AVATAR_ITEM"), "AVATAR_ITEM_ID", itemId)) ?? new JsonData();
+            row["ID"] = NextRowId(items);
+            row["USER_ID"] = Wire.Int(Wire.Get(user, "U_STATUS"), "USER_ID");
+            row["AVATAR_ITEM_ID"] = itemId;
+            row["RANK"] = 1;
+            row["ENABLE"] = 1;
+            row["IS_NEW"] = 1;
+            var item = Wire.Row("L_USER_AVATAR_ITEM", row);
+            items.Add(item);
+            return item;
         }
 
         public int NextRowId(JsonData rows)

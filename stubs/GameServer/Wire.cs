@@ -47,7 +47,7 @@ namespace GameServer
         public static string Str(JsonData obj, string key)
         {
             var v = Get(obj, key);
-            return v == null ? null : v.IsString ? (string)v : v.ToJson();
+            return v == null ? null : v.IsString ? (string)v : Json(v);
         }
 
         // Sets the key the row already has for this member, or the wire name given.
@@ -72,7 +72,18 @@ namespace GameServer
             for (int i = 0; i < array.Count; i++) yield return array[i];
         }
 
-        public static JsonData Copy(JsonData d) => d == null ? null : JsonMapper.ToObject(d.ToJson());
+        public static JsonData Find(JsonData rows, string key, int value) =>
+            Items(rows).FirstOrDefault(r => Int(r, key) == value);
+
+        public static JsonData Copy(JsonData d) => d == null ? null : JsonMapper.ToObject(Json(d));
+
+        // JsonData.ToJson() keeps the text it made once, though a row inside has changed since; a writer makes it anew.
+        public static string Json(JsonData d)
+        {
+            var w = new JsonWriter();
+            d.ToJson(w);
+            return w.ToString();
+        }
 
         // The column name of a table member ([FieldData("AREA_ID", ...)]), else the member's own name.
         static string WireName(PropertyInfo p)

@@ -1,0 +1,289 @@
+// Game-server stand-in: what each request changes in the store, and the reply values that don't come straight from it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LitJson;
+
+namespace GameServer
+{
+    public class Endpoints
+    {
+        readonly Store store;
+        readonly Random random = new Random();
+        // host:port of the stand-in, given to the client as its API, asset and web address.
+        public string Host;
+
+        public Endpoints(Store store)
+        {
+            this.store = store;
+        }
+
+        // Changes the store for the request and puts reply values in `values`; returns the player the request is about.
+        // `fromStore` is cleared where the reply holds only what the handler gives.
+        public JsonData Handle(string name, JsonData args, JsonData user, JsonData values, ref bool fromStore)
+        {
+            var status = user == null ? null : Wire.Get(user, "U_STATUS");
+            switch (name)
+            {
+                case "GetDomainServer":
+                    values["API_URL"] = values["ASSET_BUNDLE_URL"] = values["WEB_URL"] = Host;
+                    break;
+                case "StartApp":
+                    values["EXIST_NEW_VERSION"] = false;
+                    values["IS_INIT_DATA"] = user == null;
+                    break;
+                case "CreateUser":
+                    user = store.NewUser(Wire.Str(args, "APP_VERSION"), Wire.Int(args, "PLATFORM_TYPE"));
+                    break;
+                case "SetUserName":
+                    Wire.Set(status, "USER_NAME", Wire.Str(args, "USER_NAME"));
+                    break;
+                case "EditProfile":
+                    Wire.Set(status, "COMMENT", Wire.Str(args, "COMMENT"));
+                    break;
+                case "ChangeDeck":
+                    Wire.Set(status, "MAIN_DECK_ID", Wire.Int(args, "MAIN_DECK_ID"));
+                    break;
+                case "GetMasterManagement":
+                case "CheckMasterTable":
+                    var list = Wire.NewArray();
+                    foreach (var t in Wire.Items(store.Data["sync"]))
+                    {
+                        var row = new JsonData();
+                        row["TABLE_ID"] = (string)t;
+                        row["VERSION"] = "1";
+                        row["CNT"] = Rows(user, (string)t).Count();
+                        list.Add(row);
+                    }
+                    values["M_MASTER_MANAGEMENT"] = list;
+                    break;
+                case "GetMasterTable":
+                    // The whole table in one part; the client then writes it at once.
+                    string table = Wire.Str(args, "TABLE_ID") ?? "";
+                    values[table] = Array(Rows(user, table));
+                    if (table == "L_MISSION") values["L_REWARD"] = Array(Rows(user, "L_REWARD"));
+                    values["TABLE_ID"] = table;
+                    values["DOWNLOAD_CNT"] = values["DOWNLOAD_MAX_CNT"] = 0;
+                    fromStore = false;
+                    break;
+                case "PrepareQuest":
+                    PrepareQuest(args, user, values);
+                    break;
+                case "StartQuest":
+                    var quest = Find(store.Master("M_QUEST"), args, "AREA_ID", "STAGE_ID", "QUEST_ID");
+                    Wire.Set(status, "STM", Math.Max(0, Wire.Int(status, "STM") - Wire.Int(quest, "STM_USE")));
+                    var detail = QuestDetail(user, args);
+                    Wire.Set(detail, "CHALLENGE_COUNT", Wire.Int(detail, "CHALLENGE_COUNT") + 1);
+                    break;
+                case "ClearUserQuest":
+                case "ClearUserEventQuest":
+                    ClearQuest(name, args, user, values);
+                    break;
+                case "SetUserTutorial":
+                case "ChangeUserTutorial":
+                    foreach (var row in Wire.Items(Wire.Get(args, "U_TUTORIAL"))) SetTutorial(user, Wire.Int(row, "TUTORIAL_ID"), row);
+                    break;
+                case "SellCard":
+                    var sold = Wire.NewArray();
+                    var cards = Store.Table(user, "L_CARD");
+                    foreach (var id in Wire.Items(Wire.Get(args, "CARD_ID_LIST")))
+                    {
+                        var card = Wire.Find(cards, "ID", (int)id);
+                        if (card == null) continue;
+                        Wire.Set(status, "GOLD", Wire.Int(status, "GOLD") + Wire.Int(card, "SELL_PRICE"));
+                        Remove(cards, card);
+                        var idRow = new JsonData();
+                        idRow["ID"] = (int)id;
+                        sold.Add(idRow);
+                    }
+                    values["ID_LIST"] = sold;
+                    break;
+                case "SetUserCardFavorite":
+                    Wire.Set(Wire.Find(Store.Table(user, "L_CARD"), "ID", Wire.Int(args, "ID")) ?? new JsonData(), "FAVORITE", Wire.Int(args, "FAVORITE"));
+                    break;
+                case "SetUserFriendFavorite":
+                    Wire.Set(Wire.Find(Store.Table(user, "L_FRIEND"), "USER_ID", Wire.Int(args, "FRIEND_ID")) ?? new JsonData(), "FAVORITE", Wire.Int(args, "FAVORITE"));
+                    break;
+                case "SetUserDeckMulti":
+                    int deckId = Wire.Int(args, "DECK_ID");
+                    var deck = Store.Table(user, "U_DECK");
+                    foreach (var old in Wire.Items(deck).Where(r => Wire.Int(r, "DECK_ID") == deckId).ToList()) Remove(deck, old);
+                    int order = 0;
+                    foreach (var id in Wire.Items(Wire.Get(args, "CARD_ID_LIST")))
+                    {
+                        var slot = new JsonData();
+                        slot["DECK_ID"] = deckId;
+                        slot["DECK_ORDER"] = ++order;
+                        slot["IS_LEADER"] = order == 1 ? 1 : 0;
+                        slot["ID_CARD_ID"] = (int)id;
+                        deck.Add(Wire.Row("U_DECK", slot));
+                    }
+                    break;
+                case "RecoveryUserStamina":
+                    Wire.Set(status, "STM", Wire.Int(status, "STM_MAX"));
+                    Wire.Set(status, "FREE_STONE", Math.Max(0, Wire.Int(status, "FREE_STONE") - Wire.Int(args, "STONE_CNT")));
+                    values["ERR_CODE"] = 0;
+                    break;
+                case "ExecGacha":
+                    // Each draw: a rarity weighted by the gacha's L_GACHA_RATE, then a card of that rarity (no price is taken).
+                    var drawn = Wire.NewArray();
+                    var rates = Rows(user, "L_GACHA_RATE").Where(r => Wire.Int(r, "GACHA_ID") == Wire.Int(args, "GACHA_ID")).ToList();
+                    var masterCards = Wire.Items(store.Master("M_CARD")).ToList();
+                    for (int i = 0; i < Math.Max(1, Wire.Int(args, "GIVEN_LIMIT")); i++)
+                    {
+                        int roll = random.Next(Math.Max(1, rates.Sum(r => Wire.Int(r, "RATE"))));
+                        var rate = rates.FirstOrDefault(r => (roll -= Wire.Int(r, "RATE")) < 0);
+                        var pool = masterCards.Where(c => rate == null || Wire.Int(c, "RARE") == Wire.Int(rate, "RARE_ID")).ToList();
+                        if (pool.Count == 0) pool = masterCards;
+                        drawn.Add(store.AddCard(user, Wire.Int(pool[random.Next(pool.Count)], "CARD_ID")));
+                    }
+                    values["L_CARD"] = drawn;
+                    values["L_BOOK"] = Array(Wire.Items(drawn).Select(c => Wire.Find(Store.Table(user, "L_BOOK"), "CARD_ID", Wire.Int(c, "CARD_ID"))).Distinct());
+                    values["ID_LIST"] = Array(Wire.Items(drawn).Select(c => { var r = new JsonData(); r["ID"] = Wire.Int(c, "ID"); return r; }));
+                    break;
+                case "ReceivePresent":
+                    var presents = Store.Table(user, "L_PRESENT");
+                    var got = Wire.NewArray();
+                    foreach (var id in Wire.Items(Wire.Get(args, "PRESENT_ID_LIST")))
+                    {
+                        var present = Wire.Find(presents, "ID", (int)id);
+                        if (present == null) continue;
+                        Remove(presents, present);
+                        var idRow = new JsonData();
+                        idRow["ID"] = (int)id;
+                        got.Add(idRow);
+                    }
+                    Wire.Set(status, "PRESENT_COUNT", presents.Count);
+                    values["ID_LIST"] = got;
+                    values["IS_SUCCESS"] = true;
+                    break;
+            }
+            return user;
+        }
+
+        // A table's rows: the master table, else the player's own.
+        IEnumerable<JsonData> Rows(JsonData user, string table) =>
+            Wire.Items(store.Master(table) ?? Wire.Get(user, table));
+
+        static JsonData Array(IEnumerable<JsonData> rows)
+        {
+            var a = Wire.NewArray();
+            foreach (var r in rows) a.Add(r);
+            return a;
+        }
+
+        static JsonData Find(JsonData rows, JsonData args, params string[] keys) =>
+            Wire.Items(rows).FirstOrDefault(r => keys.All(k => Wire.Int(r, k) == Wire.Int(args, k)));
+
+        static void Remove(JsonData rows, JsonData row)
+        {
+            var rest = Wire.Items(rows).Where(r => !ReferenceEquals(r, row)).ToList();
+            rows.Clear();
+            foreach (var r in rest) rows.Add(r);
+        }
+
+        JsonData QuestDetail(JsonData user, JsonData args)
+        {
+            var details = Store.Table(user, "U_QUEST_DETAIL");
+            var detail = Find(details, args, "AREA_ID", "STAGE_ID", "QUEST_ID");
+            if (detail != null) return detail;
+            detail = new JsonData();
+            foreach (var k in new[] { "AREA_ID", "STAGE_ID", "QUEST_ID" }) detail[k] = Wire.Int(args, k);
+            detail = Wire.Row("U_QUEST_DETAIL", detail);
+            details.Add(detail);
+            return detail;
+        }
+
+        static void SetTutorial(JsonData user, int tutorialId, JsonData row)
+        {
+            var rows = Store.Table(user, "U_TUTORIAL");
+            var old = Wire.Find(rows, "TUTORIAL_ID", tutorialId);
+            if (old != null) Remove(rows, old);
+            var r = Wire.Row("U_TUTORIAL", Wire.Copy(row));
+            Wire.Set(r, "USER_ID", Wire.Int(Wire.Get(user, "U_STATUS"), "USER_ID"));
+            Wire.Set(r, "TUTORIAL_ID", tutorialId);
+            rows.Add(r);
+        }
+
+        // The quest's own battle tables from gamedata.json, with the stage named, the player's deck and its total HP.
+        void PrepareQuest(JsonData args, JsonData user, JsonData values)
+        {
+            var quest = Find(store.Data["quests"], args, "AREA_ID", "STAGE_ID", "QUEST_ID") ?? new JsonData();
+            foreach (string k in quest.Keys.Where(k => k.StartsWith("L_TEMP_"))) values[k] = Wire.Copy(quest[k]);
+            var stage = Wire.Get(values, "L_TEMP_STAGE") ?? new JsonData();
+            foreach (var k in new[] { "AREA_ID", "STAGE_ID", "QUEST_ID" }) Wire.Set(stage, k, Wire.Int(args, k));
+            var master = Find(store.Master("M_QUEST"), args, "AREA_ID", "STAGE_ID", "QUEST_ID");
+            if (Wire.Get(stage, "NAME") == null) Wire.Set(stage, "NAME", Wire.Str(master, "NAME") ?? "");
+            values["L_TEMP_STAGE"] = stage;
+
+            var deck = Wire.NewArray();
+            int hp = 0;
+            var cards = Store.Table(user, "L_CARD");
+            foreach (var slot in Wire.Items(Store.Table(user, "U_DECK")).Where(r => Wire.Int(r, "DECK_ID") == Wire.Int(args, "DECK_ID")))
+            {
+                var card = Wire.Find(cards, "ID", Wire.Int(slot, "ID_CARD_ID"));
+                if (card == null) continue;
+                var mCard = Wire.Find(store.Master("M_CARD"), "CARD_ID", Wire.Int(card, "CARD_ID"));
+                var row = Wire.Copy(card);
+                foreach (var k in new[] { "COOL_TIME", "SKILL_TRIGGER", "SKILL_SE" }) Wire.Set(row, k, Wire.Get(mCard, k));
+                Wire.Set(row, "DECK_ORDER", Wire.Int(slot, "DECK_ORDER"));
+                Wire.Set(row, "IS_LEADER", Wire.Int(slot, "IS_LEADER"));
+                deck.Add(Wire.Row("L_TEMP_DECK", row));
+                hp += Wire.Int(card, "HP");
+            }
+            values["L_TEMP_DECK"] = deck;
+            var tempStatus = new JsonData();
+            tempStatus["ID"] = 1;
+            tempStatus["HP"] = tempStatus["HP_TOTAL"] = hp;
+            tempStatus["IS_PLAYING"] = 1;
+            values["L_TEMP_STATUS"] = tempStatus;
+            values["STATUS"] = 0;
+        }
+
+        // What the quest gave is added: exp, gold, the dropped cards and costumes, the quest's counts; the tutorial's quest (QUEST_ID 0)
+        // ends the tutorial. The reply's card and costume lists hold the new rows.
+        void ClearQuest(string name, JsonData args, JsonData user, JsonData values)
+        {
+            var status = Wire.Get(user, "U_STATUS");
+            Wire.Set(status, "EXP", Wire.Int(status, "EXP") + Wire.Int(args, "EXP"));
+            Wire.Set(status, "GOLD", Wire.Int(status, "GOLD") + Wire.Int(args, "GP"));
+
+            var newCards = Wire.NewArray();
+            var newBooks = Wire.NewArray();
+            foreach (var id in Wire.Items(Wire.Get(args, "CARD_ID_LIST")))
+            {
+                var card = store.AddCard(user, (int)id);
+                newCards.Add(card);
+                var book = Wire.Find(Store.Table(user, "L_BOOK"), "CARD_ID", (int)id);
+                if (book != null) newBooks.Add(book);
+            }
+            values["L_CARD"] = newCards;
+            values["L_BOOK"] = newBooks;
+            var newItems = Wire.NewArray();
+            foreach (var id in Wire.Items(Wire.Get(args, "AVATAR_ID_LIST"))) newItems.Add(store.AddAvatarItem(user, (int)id));
+            values["L_USER_AVATAR_ITEM"] = newItems;
+            foreach (var row in Wire.Items(Wire.Get(args, "U_TUTORIAL"))) SetTutorial(user, Wire.Int(row, "TUTORIAL_ID"), row);
+
+            if (name == "ClearUserQuest")
+            {
+                var detail = QuestDetail(user, args);
+                Wire.Set(detail, "CLEAR_COUNT", Wire.Int(detail, "CLEAR_COUNT") + 1);
+                Wire.Set(detail, "NOTE_COUNT", Math.Max(Wire.Int(detail, "NOTE_COUNT"), Wire.Int(args, "NOTE_COUNT")));
+                Wire.Set(detail, "TREASURE_COUNT", Math.Max(Wire.Int(detail, "TREASURE_COUNT"), Wire.Int(args, "TREASURE_COUNT")));
+                // U_QUEST holds the furthest quest cleared.
+                var progress = Wire.Get(user, "U_QUEST");
+                var keys = new[] { "AREA_ID", "STAGE_ID", "QUEST_ID" };
+                var now = keys.Select(k => Wire.Int(progress, k)).ToArray();
+                var cleared = keys.Select(k => Wire.Int(args, k)).ToArray();
+                if (progress == null || cleared.Zip(now, (c, n) => c.CompareTo(n)).FirstOrDefault(c => c != 0) > 0)
+                {
+                    progress = new JsonData();
+                    for (int i = 0; i < keys.Length; i++) progress[keys[i]] = cleared[i];
+                    user["U_QUEST"] = Wire.Row("U_QUEST", progress);
+                }
+                if (Wire.Int(args, "QUEST_ID") == 0) Wire.Set(status, "IS_TUTORIAL_DONE", 1);
+            }
+            values["YELL_POINT"] = Wire.Int(status, "YELL_POINT");
+        }
+    }
+}
