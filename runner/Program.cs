@@ -1,8 +1,146 @@
-// The start: plays the engine's part for the game's scripts (see README).
+// The start: starts the game-server stand-in, hands its URL to the client, loads the first scene on
+// the engine stand-in and runs frames, taking typed commands for the player's hand and eyes (see README).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
 public static class Program
 {
+    const int FramesAfterCommand = 150;
+
     public static int Main(string[] args)
     {
+        string data = "player-data", scene = "Title";
+        for (int i = 0; i + 1 < args.Length; i++)
+        {
+            if (args[i] == "--data") data = args[++i];
+            else if (args[i] == "--scene") scene = args[++i];
+        }
+        data = System.IO.Path.GetFullPath(data);
+        System.IO.Directory.CreateDirectory(data);
+        var server = new GameServer.Server(data);
+        server.Start();
+        try
+        {
+            Start(data, server.Url, scene);
+            Player.Run(FramesAfterCommand);
+            string line;
+            while (!Player.QuitRequested && (line = Console.ReadLine()) != null)
+            {
+                if (line.Trim() == "quit") break;
+                try { Console.WriteLine(Command(line.Trim())); }
+                catch (Exception e) { Console.WriteLine("! " + e.Message); }
+            }
+        }
+        finally { server.Stop(); }
         return 0;
+    }
+
+    /// <summary>Sets the engine going on a data folder, with the client pointed at the server's URL.</summary>
+    public static void Start(string dataPath, string serverUrl, string scene)
+    {
+        Player.Reset();
+        Player.DataPath = dataPath;
+        var prefab = (GameObject)Resources.Load("Common/Prefabs/Data/WebApiController");
+        prefab.GetComponent<WebApiController>().DomainUrl = serverUrl;
+        // The game's scenes hold the common objects (the prefabs CommonRoot makes in scene Main) that
+        // their scripts use without making them.
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) =>
+        {
+            if (SingletonMonoBehaviour<FadeSceneLoad>.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/FadeSceneLoad/FadeSceneLoad"));
+            if (BrireFen.Sound.SoundPlayer.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/Sound/SoundPlayer"));
+        };
+        Player.LoadScene(scene);
+    }
+
+    /// <summary>Runs one typed command and returns what it prints.</summary>
+    public static string Command(string line)
+    {
+        string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return "";
+        string result;
+        switch (words[0])
+        {
+            case "frames": Player.Run(int.Parse(words[1])); return "";
+            case "screen": return Screen();
+            case "click": result = Click(string.Join(" ", words.Skip(1))); break;
+            case "type": result = Type(words[1], words.Length > 2 ? words[2] : ""); break;
+            case "call": result = Call(words[1], words.Length > 2 ? words[2] : null); break;
+            default: return "! unknown command: " + words[0];
+        }
+        Player.Run(FramesAfterCommand);
+        return result;
+    }
+
+    static IEnumerable<Transform> Children(Transform t)
+    {
+        for (int i = 0; i < t.childCount; i++) yield return t.GetChild(i);
+    }
+
+    static IEnumerable<Transform> All()
+    {
+        var stack = new Stack<Transform>(Player.RootObjects().Select(g => g.transform).Reverse());
+        while (stack.Count > 0)
+        {
+            var t = stack.Pop();
+            if (!t.gameObject.activeInHierarchy) continue;
+            yield return t;
+            foreach (var c in Children(t).Reverse()) stack.Push(c);
+        }
+    }
+
+    static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+
+    static GameObject Find(string path) =>
+        All().FirstOrDefault(t => PathOf(t) == path)?.gameObject ?? throw new Exception("no active object at " + path);
+
+    static string Screen()
+    {
+        var lines = new List<string>();
+        foreach (var t in All())
+        {
+            foreach (var label in t.GetComponents<UILabel>()) if (label.enabled && label.text != "") lines.Add(PathOf(t) + " = " + label.text);
+            foreach (var text in t.GetComponents<UnityEngine.UI.Text>()) if (text.enabled && text.text != "") lines.Add(PathOf(t) + " = " + text.text);
+            if (t.GetComponents<UIButton>().Any(b => b.enabled && b.isEnabled) || t.GetComponents<UnityEngine.UI.Button>().Any(b => b.interactable))
+                lines.Add("[click] " + PathOf(t));
+        }
+        return string.Join(Environment.NewLine, lines);
+    }
+
+    static string Click(string path)
+    {
+        GameObject go = Find(path);
+        foreach (var button in go.GetComponents<UnityEngine.UI.Button>()) if (button.interactable) button.onClick.Invoke();
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        return "clicked " + path;
+    }
+
+    static string Type(string path, string text)
+    {
+        GameObject go = Find(path);
+        UIInput input = go.GetComponent<UIInput>();
+        if (input != null) input.value = text;
+        else go.GetComponent<UnityEngine.UI.InputField>().text = text;
+        return "typed into " + path;
+    }
+
+    static string Call(string target, string arg)
+    {
+        int dot = target.LastIndexOf('.');
+        string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
+        Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null)
+            ?? throw new Exception("no type " + typeName);
+        var component = (Component)UnityEngine.Object.FindObjectOfType(type) ?? throw new Exception("no live " + typeName);
+        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+            .First(m => m.Name == methodName && m.GetParameters().Length == (arg == null ? 0 : 1));
+        object[] parameters = arg == null ? new object[0] : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType) };
+        // A handler wired to an NGUI button runs with UIButton.current set to that button.
+        UIButton previous = UIButton.current;
+        UIButton.current = component.GetComponent<UIButton>();
+        try { method.Invoke(component, parameters); }
+        finally { UIButton.current = previous; }
+        return "called " + target;
     }
 }

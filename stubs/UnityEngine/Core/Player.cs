@@ -206,6 +206,7 @@ namespace UnityEngine
             }
             var g = Placeholder.Scene(name);
             if (!additive) sceneRoot = g;
+            SceneManager.Loaded(additive ? new Scene(name, sceneNames.IndexOf(name)) : activeScene, additive);
         }
 
         // loads a scene at once (the runner's and tests' start)

@@ -3,6 +3,8 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
+        public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        internal static void Loaded(Scene scene, bool additive) => sceneLoaded?.Invoke(scene, additive ? LoadSceneMode.Additive : LoadSceneMode.Single);
         public static Scene GetActiveScene() => Player.activeScene;
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
         public static void LoadScene(string sceneName, LoadSceneMode mode) => Player.RequestLoad(sceneName, mode == LoadSceneMode.Additive);
