@@ -45,12 +45,13 @@ public static class Program
         Player.DataPath = dataPath;
         var prefab = (GameObject)Resources.Load("Common/Prefabs/Data/WebApiController");
         prefab.GetComponent<WebApiController>().DomainUrl = serverUrl;
-        // The game's scenes hold the common objects (the prefabs CommonRoot makes in scene Main) that
-        // their scripts use without making them.
+        // The NavigationDialog prefab holds NavigationController too, which looks for its dialog on its own object.
+        ((GameObject)Resources.Load("Common/Prefabs/Data/NavigationDialog")).AddComponent<NavigationController>();
+        // CommonRoot holds the asset bundle manager that scene Main uses as soon as CommonRoot is up.
+        ((GameObject)Resources.Load("BrireFen/Common/CommonRoot")).AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) =>
         {
-            if (SingletonMonoBehaviour<FadeSceneLoad>.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/FadeSceneLoad/FadeSceneLoad"));
-            if (BrireFen.Sound.SoundPlayer.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/Sound/SoundPlayer"));
+            if (loaded.name != "Main") new GameObject("SceneObjects").AddComponent<SceneObjects>();
         };
         Player.LoadScene(scene);
     }
@@ -103,15 +104,20 @@ public static class Program
         {
             foreach (var label in t.GetComponents<UILabel>()) if (label.enabled && label.text != "") lines.Add(PathOf(t) + " = " + label.text);
             foreach (var text in t.GetComponents<UnityEngine.UI.Text>()) if (text.enabled && text.text != "") lines.Add(PathOf(t) + " = " + text.text);
-            if (t.GetComponents<UIButton>().Any(b => b.enabled && b.isEnabled) || t.GetComponents<UnityEngine.UI.Button>().Any(b => b.interactable))
-                lines.Add("[click] " + PathOf(t));
+            if (Clickable(t.gameObject)) lines.Add("[click] " + PathOf(t));
         }
         return string.Join(Environment.NewLine, lines);
     }
 
+    // NGUI takes a click on an enabled button whose collider (if any) is on; uGUI on an interactable button.
+    static bool Clickable(GameObject go) =>
+        (go.GetComponents<UIButton>().Any(b => b.enabled && b.isEnabled) && go.GetComponents<Collider>().All(c => c.enabled))
+        || go.GetComponents<UnityEngine.UI.Button>().Any(b => b.interactable);
+
     static string Click(string path)
     {
         GameObject go = Find(path);
+        if (!Clickable(go)) return "! not clickable: " + path;
         foreach (var button in go.GetComponents<UnityEngine.UI.Button>()) if (button.interactable) button.onClick.Invoke();
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         return "clicked " + path;
@@ -142,5 +148,23 @@ public static class Program
         try { method.Invoke(component, parameters); }
         finally { UIButton.current = previous; }
         return "called " + target;
+    }
+}
+
+/// <summary>
+/// The game's scenes other than Main (whose CommonRoot makes them) hold the common objects that their
+/// scripts use without making them. At the end of a scene's first frame, this places each of them that
+/// no script has made, from the same prefabs CommonRoot uses.
+/// </summary>
+public class SceneObjects : MonoBehaviour
+{
+    void LateUpdate()
+    {
+        if (SingletonMonoBehaviour<FadeSceneLoad>.Instance == null) Instantiate(Resources.Load("BrireFen/FadeSceneLoad/FadeSceneLoad"));
+        if (SingletonMonoBehaviour<WebApiController>.Instance == null) Instantiate(Resources.Load("Common/Prefabs/Data/WebApiController"));
+        if (BrireFen.Sound.SoundPlayer.Instance == null) Instantiate(Resources.Load("BrireFen/Sound/SoundPlayer"));
+        if (NavigationController.Instance == null) Instantiate(Resources.Load("Common/Prefabs/Data/NavigationDialog"));
+        if (BrireFen.AssetBundleSystem.AssetBundleResources.Instance == null) new GameObject("AssetBundleResources").AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
+        Destroy(gameObject);
     }
 }

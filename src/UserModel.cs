@@ -8,11 +8,12 @@ public class UserModel
 {
 	/// <summary>
 	/// Saves the status as the local one; rows are keyed by USER_ID, so a newer status of the same
-	/// user replaces the old one.
+	/// user replaces the old one. The API calls that follow send the user ID of this status.
 	/// </summary>
 	public void SetLocalUserStatus(BrireFen.WebApi.U_STATUS status)
 	{
 		LocalDataController.SetData(status);
+		if (WebApiController.Instance != null) WebApiController.Instance.SetUserStatus(status);
 	}
 
 	/// <summary>

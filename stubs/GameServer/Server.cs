@@ -97,7 +97,7 @@ namespace GameServer
                 }
                 catch (Exception e)
                 {
-                    Console.WriteLine("GameServer: " + name + " failed: " + e.Message);
+                    Console.WriteLine("GameServer: " + name + " failed: " + e);
                     reply = new JsonData();
                     reply["RESULT"] = Result(500, e.Message);
                 }

@@ -53,12 +53,49 @@ namespace UnityEngine
         // a Debug build), so the call is the first SearchChild call from there; its name is a literal if ldstr loads it.
         static string NameAt(MethodBase m, int offset)
         {
-            var il = m?.GetMethodBody()?.GetILAsByteArray();
-            if (il == null || offset < 0) return null;
+            string last = null;
+            foreach (var (at, target, str) in Code(m))
+            {
+                if (at >= offset && target?.Name == "SearchChild") return last;
+                last = str;
+            }
+            return null;
+        }
+
+        static HashSet<string> named;
+
+        // Names the scripts give to objects they make (a literal passed to Object.name): such an object (a dialog, say)
+        // is not part of a scene, so GameObject.Find does not make it on a placeholder scene.
+        internal static bool NamedByScripts(string name)
+        {
+            if (named == null)
+            {
+                named = new HashSet<string>();
+                var flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+                foreach (var asm in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(r => r.Name == typeof(Object).Assembly.GetName().Name)))
+                foreach (var type in asm.GetTypes())
+                foreach (var m in type.GetMethods(flags).Cast<MethodBase>().Concat(type.GetConstructors(flags)))
+                {
+                    string last = null;
+                    foreach (var (at, target, str) in Code(m))
+                    {
+                        if (last != null && target?.Name == "set_name" && typeof(Object).IsAssignableFrom(target.DeclaringType)) named.Add(last);
+                        last = str;
+                    }
+                }
+            }
+            return named.Contains(name);
+        }
+
+        // the method's instructions: offset, the method it calls, the string it loads
+        static IEnumerable<(int at, MethodBase target, string str)> Code(MethodBase m)
+        {
+            byte[] il = null;
+            try { il = m?.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { }
+            if (il == null) yield break;
             var mod = m.Module;
             var targs = m.DeclaringType?.IsGenericType == true ? m.DeclaringType.GetGenericArguments() : null;
             var margs = m.IsGenericMethod ? m.GetGenericArguments() : null;
-            string last = null;
             for (int p = 0; p < il.Length;)
             {
                 int at = p;
@@ -74,10 +111,10 @@ namespace UnityEngine
                     OperandType.InlineSwitch => 4 + 4 * arg,
                     _ => 4
                 };
-                if (at >= offset && (op == OpCodes.Call || op == OpCodes.Callvirt) && mod.ResolveMethod(arg, targs, margs).Name == "SearchChild") return last;
-                last = op == OpCodes.Ldstr ? mod.ResolveString(arg) : null;
+                MethodBase target = null;
+                if (op == OpCodes.Call || op == OpCodes.Callvirt) try { target = mod.ResolveMethod(arg, targs, margs); } catch (Exception) { }
+                yield return (at, target, op == OpCodes.Ldstr ? mod.ResolveString(arg) : null);
             }
-            return null;
         }
     }
 }

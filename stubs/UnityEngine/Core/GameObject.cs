@@ -140,7 +140,7 @@ namespace UnityEngine
                 if (i < 0 && (!rooted || t is null)) return go;
             }
             // a placeholder scene holds what is asked for: under a root of that name, else under the scene's placeholder
-            if (Dead(Player.sceneRoot) || parts.Length == 0 || parts.Contains("")) return null;
+            if (Dead(Player.sceneRoot) || parts.Length == 0 || parts.Contains("") || ChildSearch.NamedByScripts(parts.Last())) return null;
             var root = Player.roots.FirstOrDefault(r => r.name == parts[0]);
             var found = root is null ? Player.sceneRoot.transform.Find(string.Join("/", parts))
                 : parts.Length > 1 ? root.Find(string.Join("/", parts.Skip(1))) : root;
