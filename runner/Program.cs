@@ -49,6 +49,12 @@ public static class Program
         ((GameObject)Resources.Load("Common/Prefabs/Data/NavigationDialog")).AddComponent<NavigationController>();
         // CommonRoot holds the asset bundle manager that scene Main uses as soon as CommonRoot is up.
         ((GameObject)Resources.Load("BrireFen/Common/CommonRoot")).AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
+        // GeneralUIRoot, the shared UI that CommonRoot makes, holds the header and footer that it refreshes, and
+        // CommonRootView, which finds them and the navigation bar under its own object.
+        var generalUI = ((GameObject)Resources.Load("BrireFen/Common/GeneralUIRoot")).transform;
+        generalUI.gameObject.AddComponent<CommonRootView>();
+        generalUI.Find("Header").gameObject.AddComponent<HeaderController>();
+        generalUI.Find("Footer").gameObject.AddComponent<FooterController>();
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) =>
         {
             if (loaded.name != "Main") new GameObject("SceneObjects").AddComponent<SceneObjects>();

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UITable : MonoBehaviour
 {
-    public int columns;
+    public int columns = 1; // a placeholder table has one column: the prefab that set it is missing
 
     // Set to ask for Reposition on the next update.
     public bool repositionNow;
