@@ -45,20 +45,8 @@ public static class Program
         Player.DataPath = dataPath;
         var prefab = (GameObject)Resources.Load("Common/Prefabs/Data/WebApiController");
         prefab.GetComponent<WebApiController>().DomainUrl = serverUrl;
-        // The NavigationDialog prefab holds NavigationController too, which looks for its dialog on its own object.
-        ((GameObject)Resources.Load("Common/Prefabs/Data/NavigationDialog")).AddComponent<NavigationController>();
-        // CommonRoot holds the asset bundle manager that scene Main uses as soon as CommonRoot is up.
-        ((GameObject)Resources.Load("BrireFen/Common/CommonRoot")).AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
-        // GeneralUIRoot, the shared UI that CommonRoot makes, holds the header and footer that it refreshes, and
-        // CommonRootView, which finds them and the navigation bar under its own object.
-        var generalUI = ((GameObject)Resources.Load("BrireFen/Common/GeneralUIRoot")).transform;
-        generalUI.gameObject.AddComponent<CommonRootView>();
-        generalUI.Find("Header").gameObject.AddComponent<HeaderController>();
-        generalUI.Find("Footer").gameObject.AddComponent<FooterController>();
-        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) =>
-        {
-            if (loaded.name != "Main") new GameObject("SceneObjects").AddComponent<SceneObjects>();
-        };
+        SceneContent.Fill();
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) => SceneContent.Place(loaded.name);
         Player.LoadScene(scene);
     }
 
@@ -75,6 +63,7 @@ public static class Program
             case "click": result = Click(string.Join(" ", words.Skip(1))); break;
             case "type": result = Type(words[1], words.Length > 2 ? words[2] : ""); break;
             case "call": result = Call(words[1], words.Length > 2 ? words[2] : null); break;
+            case "tap": Gesture.ShortTap(new Vector2(float.Parse(words[1]), float.Parse(words[2]))); result = "tapped " + words[1] + " " + words[2]; break;
             default: return "! unknown command: " + words[0];
         }
         Player.Run(FramesAfterCommand);
@@ -111,6 +100,12 @@ public static class Program
             foreach (var label in t.GetComponents<UILabel>()) if (label.enabled && label.text != "") lines.Add(PathOf(t) + " = " + label.text);
             foreach (var text in t.GetComponents<UnityEngine.UI.Text>()) if (text.enabled && text.text != "") lines.Add(PathOf(t) + " = " + text.text);
             if (Clickable(t.gameObject)) lines.Add("[click] " + PathOf(t));
+            // where a tap lands on an object that takes taps (a collider, as the battle's cards have)
+            if (t.GetComponents<Collider>().Any(c => c.enabled) && Camera.main != null)
+            {
+                Vector3 p = Camera.main.WorldToScreenPoint(t.position);
+                lines.Add("[tap " + Math.Round(p.x) + " " + Math.Round(p.y) + "] " + PathOf(t));
+            }
         }
         return string.Join(Environment.NewLine, lines);
     }
@@ -129,12 +124,16 @@ public static class Program
         return "clicked " + path;
     }
 
+    // A field of a missing prefab is found the way the scripts find a child (Transform.Find makes it on a placeholder).
     static string Type(string path, string text)
     {
-        GameObject go = Find(path);
-        UIInput input = go.GetComponent<UIInput>();
+        string[] parts = path.Split(new[] { '/' }, 2);
+        Transform root = Player.RootObjects().FirstOrDefault(g => g.name == parts[0] && g.activeInHierarchy)?.transform;
+        Transform field = root == null ? null : parts.Length == 1 ? root : root.Find(parts[1]);
+        if (field == null || !field.gameObject.activeInHierarchy) throw new Exception("no active object at " + path);
+        UIInput input = field.GetComponent<UIInput>();
         if (input != null) input.value = text;
-        else go.GetComponent<UnityEngine.UI.InputField>().text = text;
+        else field.GetComponent<UnityEngine.UI.InputField>().text = text;
         return "typed into " + path;
     }
 
@@ -158,19 +157,45 @@ public static class Program
 }
 
 /// <summary>
-/// The game's scenes other than Main (whose CommonRoot makes them) hold the common objects that their
-/// scripts use without making them. At the end of a scene's first frame, this places each of them that
-/// no script has made, from the same prefabs CommonRoot uses.
+/// What the game's missing scenes and prefabs hold beside the component named after them, as their scripts show it.
 /// </summary>
-public class SceneObjects : MonoBehaviour
+public static class SceneContent
 {
-    void LateUpdate()
+    /// <summary>Prefab contents, set on the placeholder prefabs before anything is made from them.</summary>
+    public static void Fill()
     {
-        if (SingletonMonoBehaviour<FadeSceneLoad>.Instance == null) Instantiate(Resources.Load("BrireFen/FadeSceneLoad/FadeSceneLoad"));
-        if (SingletonMonoBehaviour<WebApiController>.Instance == null) Instantiate(Resources.Load("Common/Prefabs/Data/WebApiController"));
-        if (BrireFen.Sound.SoundPlayer.Instance == null) Instantiate(Resources.Load("BrireFen/Sound/SoundPlayer"));
-        if (NavigationController.Instance == null) Instantiate(Resources.Load("Common/Prefabs/Data/NavigationDialog"));
-        if (BrireFen.AssetBundleSystem.AssetBundleResources.Instance == null) new GameObject("AssetBundleResources").AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
-        Destroy(gameObject);
+        // The NavigationDialog prefab holds NavigationController too, which looks for its dialog on its own object.
+        Prefab("Common/Prefabs/Data/NavigationDialog").AddComponent<NavigationController>();
+        // CommonRoot holds the asset bundle manager that scene Main uses as soon as CommonRoot is up.
+        Prefab("BrireFen/Common/CommonRoot").AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
+        // GeneralUIRoot, the shared UI that CommonRoot makes, holds the header and footer that it refreshes, and
+        // CommonRootView, which finds them and the navigation bar under its own object.
+        Transform generalUI = Prefab("BrireFen/Common/GeneralUIRoot").transform;
+        generalUI.gameObject.AddComponent<CommonRootView>();
+        generalUI.Find("Header").gameObject.AddComponent<HeaderController>();
+        generalUI.Find("Footer").gameObject.AddComponent<FooterController>();
+        // The battle's cards and enemies take taps: their prefabs have a collider.
+        foreach (string cast in new[] { "Battle/Prefabs/PlayerCast", "Battle/Prefabs/EnemyCast" }) Prefab(cast).AddComponent<BoxCollider>();
     }
+
+    /// <summary>
+    /// Scene contents, placed when a scene loads. The scenes other than Main (whose CommonRoot makes them) hold the
+    /// common objects that their scripts use without making them, from the prefabs CommonRoot uses.
+    /// </summary>
+    public static void Place(string scene)
+    {
+        if (scene == "Main") return;
+        if (SingletonMonoBehaviour<FadeSceneLoad>.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/FadeSceneLoad/FadeSceneLoad"));
+        if (SingletonMonoBehaviour<WebApiController>.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("Common/Prefabs/Data/WebApiController"));
+        if (BrireFen.Sound.SoundPlayer.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/Sound/SoundPlayer"));
+        if (NavigationController.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("Common/Prefabs/Data/NavigationDialog"));
+        if (BrireFen.AssetBundleSystem.AssetBundleResources.Instance == null) new GameObject("AssetBundleResources").AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
+        if (scene != "Quest") return;
+        // The quest's battle view holds its three gauges.
+        BattleView view = UnityEngine.Object.FindObjectOfType<QuestSceneController>().BattleControllerInstance.MyView;
+        for (int i = 0; i < view.Gauges.Length; i++)
+            if (view.Gauges[i] == null) view.Gauges[i] = view.transform.Find("Gauge" + i).GetComponent<GaugeComponent>();
+    }
+
+    static GameObject Prefab(string path) => (GameObject)Resources.Load(path);
 }

@@ -13,7 +13,7 @@ public class AvatarSkillCalc {
 
         var sql = new SqlCondition();
         sql.Where("TARGET_TYPE", target);
-        sql.Where("EFFECT_TYPE", (int)EffectParamater.Combo);
+        sql.Where("EFFECT_TYPE", (int)EffectParamater.ComboEffect);
 
         return calcValues(LocalDataController.GetData<BrireFen.WebApi.L_TEMP_SKILL_UPPER>(sql));
     }
@@ -30,7 +30,7 @@ public class AvatarSkillCalc {
                 battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiAttack : EffectParamater.CastSingleAttack;
                 break;
             case SkillEffectType.SerialAttack:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiCommboAttack : EffectParamater.CastSingleCommboAttack;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiSerialAttack : EffectParamater.CastSerialAttack;
                 break;
             case SkillEffectType.Heal:
                 battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiHeal : EffectParamater.CastSingleHeal;
@@ -38,21 +38,21 @@ public class AvatarSkillCalc {
             case SkillEffectType.Buff:
                 if (effectParam == EffectParamater.Attack)
                 {
-                    battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiAtkUp : EffectParamater.CastSingleAtkUp;
+                    battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiBuff_ATK : EffectParamater.CastSingleBuff_ATK;
                 }
                 else if (effectParam == EffectParamater.Defence)
                 {
-                    battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiDefUp : EffectParamater.CastSingleDefUp;
+                    battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiBuff_DEF : EffectParamater.CastSingleBuff_DEF;
                 }
                 break;
             case SkillEffectType.PlusCoolTime:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiNextUp : EffectParamater.CastSingleNextUp;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiCoolTime : EffectParamater.CastSingleCoolTime;
                 break;
             case SkillEffectType.Poison:
                 battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiPoison : EffectParamater.CastSinglePoison;
                 break;
             case SkillEffectType.DeadlyPoison:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiDeathPoison : EffectParamater.CastSingleDeathPoison;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiDeadlyPoison : EffectParamater.CastSingleDeadlyPoison;
                 break;
             case SkillEffectType.Freeze:
                 battleTempSkill = targetAmount > 1 ? EffectParamater.CastMultiFreeze : EffectParamater.CastSingleFreeze;
@@ -80,38 +80,38 @@ public class AvatarSkillCalc {
             case SkillEffectType.NormalAttack:
                 // Uses a separate set of effect codes from GetBattleSkillUpper, and the rows are
                 // also filtered by character target type.
-                battleTempSkill = targetAmount > 1 ? EffectParamater.AttackMulti : EffectParamater.AttackSingle;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiAttack : EffectParamater.BattleSingleAttack;
                 break;
             case SkillEffectType.SerialAttack:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.ComboAttackMulti : EffectParamater.ComboAttackSingle;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiSerialAttack : EffectParamater.BattleSerialAttack;
                 break;
             case SkillEffectType.Heal:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.HealMulti : EffectParamater.HealSingle;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiHeal : EffectParamater.BattleSingleHeal;
                 break;
             case SkillEffectType.Buff:
                 if (effectParam == EffectParamater.Attack)
                 {
-                    battleTempSkill = targetAmount > 1 ? EffectParamater.PowerUpMulti : EffectParamater.PowerUpSingle;
+                    battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiBuff_ATK : EffectParamater.BattleSingleBuff_ATK;
                 }
                 else if (effectParam == EffectParamater.Defence)
                 {
-                    battleTempSkill = targetAmount > 1 ? EffectParamater.DefenceUpMulti : EffectParamater.DefenceUpSingle;
+                    battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiBuff_DEF : EffectParamater.BattleSingleBuff_DEF;
                 }
                 break;
             case SkillEffectType.PlusCoolTime:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.NextAttackUpMulti : EffectParamater.NextAttackUpSingle;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiCoolTime : EffectParamater.BattleSingleCoolTime;
                 break;
             case SkillEffectType.Poison:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.PoisonMulti : EffectParamater.PoisonSingle;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiPoison : EffectParamater.BattleSinglePoison;
                 break;
             case SkillEffectType.DeadlyPoison:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.WeakPoisonMulti : EffectParamater.WeakPoisonSingle;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiDeadlyPoison : EffectParamater.BattleSingleDeadlyPoison;
                 break;
             case SkillEffectType.Freeze:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.FreezeMulti : EffectParamater.FreezeSingle;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiFreeze : EffectParamater.BattleSingleFreeze;
                 break;
             case SkillEffectType.Darkness:
-                battleTempSkill = targetAmount > 1 ? EffectParamater.DarknessMulti : EffectParamater.DarknessSingle;
+                battleTempSkill = targetAmount > 1 ? EffectParamater.BattleMultiDarkness : EffectParamater.BattleSingleDarkness;
                 break;
         }
 

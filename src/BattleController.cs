@@ -386,6 +386,7 @@ public class BattleController : ArcMonoBehaviour {
         MyBattleModel.GetSoundData();
         yield return null;
         MyBattleModel.GetPlayerData();
+        MyBattleModel.GetEnemyCastData();
         
         yield return StartCoroutine(setupMyEnemyCasts());
         // カードを手前に
@@ -725,7 +726,11 @@ public class BattleController : ArcMonoBehaviour {
             // Enemy objects are reused from StockEnemyList, which cleanupTempBattle refills, so
             // only the first battle instantiates them.
             if (StockEnemyList.Count == 0) {
-                tempGameObj = Instantiate(enemyCastPref) as GameObject;
+                // A cast bears the name the taps look for, in a wrapper of that name in its area,
+                // which the area sorting moves and CastComponent.OnDestroy removes with it.
+                tempGameObj = Instantiate(enemyCastPref, new GameObject("EnemyCast").transform) as GameObject;
+                tempGameObj.name = "EnemyCast";
+                tempGameObj.transform.parent.parent = MyView.EnemyArea.transform;
             } else {
                 tempGameObj = StockEnemyList[0];
                 StockEnemyList.RemoveAt(0);
@@ -736,7 +741,7 @@ public class BattleController : ArcMonoBehaviour {
             EnemyObjList.Add(tempCast);
 
             // 無効の場合は非表示する
-            if (!enemy.IsActive) {
+            if (!enemy.Alive) {
                 tempCast.gameObject.SetActive(false);
                 continue;
             }
@@ -760,26 +765,31 @@ public class BattleController : ArcMonoBehaviour {
         foreach (CastModel cast in MyBattleModel.PlayerCastList) {
             PlayerCastModel player = (PlayerCastModel)cast;
 
-            GameObject tempGameObj = Instantiate(playerCastPref) as GameObject;
+            GameObject tempGameObj = Instantiate(playerCastPref, new GameObject("PlayerCast").transform) as GameObject;
+            tempGameObj.name = "PlayerCast";
+            tempGameObj.transform.parent.parent = MyView.DeckArea.transform;
             PlayerCastComponent tempCast = tempGameObj.GetComponent<PlayerCastComponent>();
             PlayerObjList.Add(tempCast);
+            MyView.PlayerObjArray[deckQueue[player.DeckOrder]] = tempCast;
 
             tempCast.AttackedDelegate = MyView.ShakeField;
 
             tempCast.AttackBGDelegate = () => {
                 MyView.PlaySE("se_skill_sc_04_1");
             };
+            // Like the dummy's, a card's HP shows the shared player HP.
+            player.UpdateHPInfo = UpdateMyInfo;
+            player.UpdateTempHP = UpdateTempHP;
 
             // Avatar skill bonuses are written into the card's skill details before SetupMe, so
             // the card is built with the boosted values.
-            AvatarSkills.GetSkillList(player.CharaCode).ForEach(data => {
-                player.Skill.GetSkillDetailData(data.ID).ForEach(detail => {
+            player.Skill.SkillDetail.ForEach(detail => {
                     detail.SkillUpper = AvatarSkills.GetSkillUpper(player.Character, 1, detail.SkillType, detail.TargetParamater, detail.TargetAmount);
-                });
             });
 
             // カードのセットアップ
             yield return StartCoroutine(tempCast.SetupMe(player));
+            yield return StartCoroutine(tempCast.SetupInfo(playerInfoPref, MyView.CastInfoSpriteDic, MyView.CastInfoArea));
         }
         yield return null;
     }

@@ -16,6 +16,7 @@ public class CastComponent : ArcMonoBehaviour
 	public CastInfoComponent MyInfo{get;set;}
 	public SpriteRenderer MyFace;
     public OnAttackedDelegate AttackedDelegate;
+    public OnAttackedDelegate AttackBGDelegate;
 
     public string AssetPath{get;set;}
     public string CutinAssetPath{get;set;}

@@ -129,12 +129,12 @@ public class EnemyCastComponent : CastComponent
 	
 	IEnumerator dropItem(){
 		EnemyCastModel enemyData = MyCast as EnemyCastModel;
-		foreach (BrireFen.WebApi.L_TEMP_ENEMY_DROP iDdata in enemyData.ItemDrops)
+		foreach (BrireFen.WebApi.L_TEMP_ENEMY_DROP iDdata in enemyData.DropList)
 		{
 			// Parented to the enemy so ReleaseCast can destroy the drops along with the cast.
 			GameObject itemPrefab = Instantiate( myItem, gameObject ) as GameObject;
 			yield return StartCoroutine(AssetBundleResources.Instance.LoadSprite(
-				iDdata.Type.ToItemSpritePath(), iDdata.Type.ToItemSpriteName(), (r) =>
+				iDdata.ICONASSETPATH, iDdata.ICONASSETNAME, (r) =>
 				{
 					if (r != null)
 					{
@@ -145,7 +145,7 @@ public class EnemyCastComponent : CastComponent
 			);
 			// Runs after the sprite load has finished; if the sprite is null the icon is left
 			// unchanged but Init still runs.
-			itemPrefab.GetComponent<PlayerItem>().Init( enemyData.ItemType, iDdata.Type, iDdata.Num);
+			itemPrefab.GetComponent<PlayerItem>().Init( (QuestItemType)iDdata.ITEMTYPE, iDdata.ITEMID, iDdata.ITEMNUM);
 		}
 
 	}

@@ -287,6 +287,34 @@ public partial class MapController : ArcMonoBehaviour
         return obj == null || obj.name == NewGameObjectName;
     }
 
+    /// <summary>
+    /// マップのリソースを読み込む: the tiles and marks from the stage's resource path, each enemy's
+    /// prefab by its asset name, and the friend name plate's sprite.
+    /// </summary>
+    private IEnumerator loadResources(int areaId)
+    {
+        string[] prefabNames = { "Tile", "Tile_Damage", "Tile_Damage_Large", "Tile_Goal", "Tile_Jump_Lower", "Tile_Jump_Lower_Large",
+            "Tile_Jump_Upper", "Tile_Jump_Upper_Large", "Tile_Increase_Lower", "Tile_Increase_Upper", "Tile_Reverse", "Tile_Obstacle",
+            "Tile_Warp", "Note", "Mark_Goal", "Mark_Start", "Coin_Gold", "Coin_Silver", "Treasure", "FriendNamePlate" };
+        var resources = SingletonMonoBehaviour<BrireFen.AssetBundleSystem.AssetBundleResources>.Instance;
+        foreach (string prefabName in prefabNames)
+        {
+            yield return StartCoroutine(resources.LoadPrefab(ResourcePath, prefabName, (obj) => mapPrefabDic[prefabName] = obj));
+            if (mapPrefabDic[prefabName] == null) Log4u.Log("エリア" + areaId + "の" + prefabName + "の読み込みに失敗しました。", LogErrorLevel.ERROR);
+        }
+        if (mapModel.QuestEnemyDataDic != null)
+        {
+            foreach (BrireFen.WebApi.L_TEMP_ENEMY enemy in mapModel.QuestEnemyDataDic.Values)
+            {
+                if (!string.IsNullOrEmpty(enemy.ASSETNAME) && !mapPrefabDic.ContainsKey(enemy.ASSETNAME))
+                {
+                    yield return StartCoroutine(resources.LoadPrefab(enemy.ASSETPATH, enemy.ASSETNAME, (obj) => { if (obj != null) mapPrefabDic[enemy.ASSETNAME] = obj; }));
+                }
+            }
+        }
+        yield return StartCoroutine(resources.LoadSprite(ResourcePath, "Bubble_PlayerName", (Sprite sprite) => mapSpriteDic["Bubble_PlayerName"] = sprite));
+    }
+
     private void unloadResources()
     {
         if (mapPrefabDic != null)

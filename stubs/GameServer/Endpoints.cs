@@ -75,6 +75,31 @@ namespace GameServer
                     var detail = QuestDetail(user, args);
                     Wire.Set(detail, "CHALLENGE_COUNT", Wire.Int(detail, "CHALLENGE_COUNT") + 1);
                     break;
+                case "ApplyUserFriend":
+                    // The player's row for the other player takes the state asked for (2: applied), with their name and level.
+                    var friendRows = Store.Table(user, "L_FRIEND");
+                    var friendRow = Wire.Find(friendRows, "USER_ID", Wire.Int(args, "FRIEND_ID"));
+                    if (friendRow == null)
+                    {
+                        var other = Wire.Get(store.User(Wire.Int(args, "FRIEND_ID")), "U_STATUS");
+                        friendRow = new JsonData();
+                        friendRow["USER_ID"] = Wire.Int(args, "FRIEND_ID");
+                        friendRow["FRIEND_NAME"] = Wire.Str(other, "USER_NAME") ?? "";
+                        friendRow["LV"] = Wire.Int(other, "LV");
+                        friendRow = Wire.Row("L_FRIEND", friendRow);
+                        friendRows.Add(friendRow);
+                    }
+                    Wire.Set(friendRow, "STATE_ID", Wire.Int(args, "STATE_ID"));
+                    values["STATUS"] = 0;
+                    break;
+                case "ContinueBattle":
+                    // The continue costs STONE_CNT stones, free ones first; 103 when the player has too few.
+                    int cost = Wire.Int(args, "STONE_CNT"), free = Wire.Int(status, "FREE_STONE"), paid = Wire.Int(status, "PURCHASE_STONE");
+                    values["ERR_CODE"] = free + paid < cost ? 103 : 0;
+                    if (free + paid < cost) break;
+                    Wire.Set(status, "FREE_STONE", Math.Max(0, free - cost));
+                    Wire.Set(status, "PURCHASE_STONE", paid - Math.Max(0, cost - free));
+                    break;
                 case "ClearUserQuest":
                 case "ClearUserEventQuest":
                     ClearQuest(name, args, user, values);
@@ -232,10 +257,21 @@ namespace GameServer
                 hp += Wire.Int(card, "HP");
             }
             values["L_TEMP_DECK"] = deck;
+            // Row 0 of L_TEMP_FRIEND is the helper the player chose (the tutorial names the player); the quest's own rows follow.
+            var helper = new JsonData();
+            helper["ID"] = 0;
+            helper["FRIEND_ID"] = Wire.Int(args, "FRIEND_ID");
+            var helperStatus = Wire.Get(store.User(Wire.Int(args, "FRIEND_ID")), "U_STATUS");
+            helper["FRIEND_NAME"] = Wire.Str(helperStatus, "USER_NAME") ?? "";
+            helper["LV"] = Wire.Int(helperStatus, "LV");
+            var friends = Wire.NewArray();
+            friends.Add(Wire.Row("L_TEMP_FRIEND", helper));
+            foreach (var row in Wire.Items(Wire.Get(values, "L_TEMP_FRIEND"))) friends.Add(row);
+            values["L_TEMP_FRIEND"] = friends;
             var tempStatus = new JsonData();
             tempStatus["ID"] = 1;
             tempStatus["HP"] = tempStatus["HP_TOTAL"] = hp;
-            tempStatus["IS_PLAYING"] = 1;
+            tempStatus["IS_PLAYING"] = 0;
             values["L_TEMP_STATUS"] = tempStatus;
             values["STATUS"] = 0;
         }

@@ -11,6 +11,8 @@ namespace BrireFen.WebApi
     ////////////////////////////////////////////////////////////////
     public class SetUserNameAPIController : ApiController<SetUserNameAPIResponse>
     {
+        /// <summary>ERRCODEの値 (名前変更画面と同じ)</summary>
+        public enum STATUS_CODE { SUCCESS = 0, NGWORDERROR = 2, LENGTHOVERERROR = 3 }
         public int USERID { get; set; }
         public U_STATUS USTATUS { get; set; }
         public int ERRCODE { get; set; }

@@ -64,8 +64,9 @@ namespace UnityEngine
 
         static HashSet<string> named;
 
-        // Names the scripts give to objects they make (a literal passed to Object.name): such an object (a dialog, say)
-        // is not part of a scene, so GameObject.Find does not make it on a placeholder scene.
+        // Names the scripts give to objects they make (a literal passed to Object.name), and the names of their own script
+        // classes (the object of a manager or controller they make): such an object (a dialog, say) is not part of a scene,
+        // so GameObject.Find does not make it on a placeholder scene.
         internal static bool NamedByScripts(string name)
         {
             if (named == null)
@@ -74,13 +75,16 @@ namespace UnityEngine
                 var flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
                 foreach (var asm in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(r => r.Name == typeof(Object).Assembly.GetName().Name)))
                 foreach (var type in asm.GetTypes())
-                foreach (var m in type.GetMethods(flags).Cast<MethodBase>().Concat(type.GetConstructors(flags)))
                 {
-                    string last = null;
-                    foreach (var (at, target, str) in Code(m))
+                    if (typeof(MonoBehaviour).IsAssignableFrom(type)) named.Add(type.Name);
+                    foreach (var m in type.GetMethods(flags).Cast<MethodBase>().Concat(type.GetConstructors(flags)))
                     {
-                        if (last != null && target?.Name == "set_name" && typeof(Object).IsAssignableFrom(target.DeclaringType)) named.Add(last);
-                        last = str;
+                        string last = null;
+                        foreach (var (at, target, str) in Code(m))
+                        {
+                            if (last != null && target?.Name == "set_name" && typeof(Object).IsAssignableFrom(target.DeclaringType)) named.Add(last);
+                            last = str;
+                        }
                     }
                 }
             }

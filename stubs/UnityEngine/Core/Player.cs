@@ -227,6 +227,7 @@ namespace UnityEngine
         // forgets every object, time, prefs cache, scene and request: a clean start for the next test
         public static void Reset()
         {
+            SceneManager.Forget();
             foreach (var r in roots.ToArray()) Kill(r.go);
             roots.Clear(); behaviours.Clear(); starts.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); downloads.Clear();
             sceneNames.Clear();

@@ -15,14 +15,17 @@ namespace UnityEngine
         string err;
 
         public WWW(string url) : this(url, null) { }
-        public WWW(string url, byte[] postData)
+        public WWW(string url, byte[] postData) : this(url, postData, false) { }
+        WWW(string url, byte[] postData, bool cached)
         {
             this.url = url;
+            this.cached = cached;
             task = Task.Run(() => Fetch(url, postData));
             Player.downloads.Add(task);
         }
-        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
-        public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc) => new WWW(url);
+        // The game's art is absent: a bundle asked for from the cache that is not on disk is there as a blank one.
+        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url, null, true);
+        public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc) => new WWW(url, null, true);
 
         async Task Fetch(string url, byte[] postData)
         {
@@ -32,7 +35,7 @@ namespace UnityEngine
                 {
                     var path = url.StartsWith("file://") ? "/" + Uri.UnescapeDataString(url.Substring(7)).TrimStart('/') : url;
                     if (File.Exists(path)) data = File.ReadAllBytes(path);
-                    else err = "Couldn't open file " + path;
+                    else if (!cached) err = "Couldn't open file " + path;
                     return;
                 }
                 var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
@@ -51,6 +54,7 @@ namespace UnityEngine
         }
 
         readonly string url;
+        readonly bool cached;
         public bool isDone => task.IsCompleted;
         public override bool keepWaiting => !isDone;
         public float progress => isDone ? 1 : 0;

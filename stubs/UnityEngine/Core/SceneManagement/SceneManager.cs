@@ -4,6 +4,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        internal static void Forget() => sceneLoaded = null;
         internal static void Loaded(Scene scene, bool additive) => sceneLoaded?.Invoke(scene, additive ? LoadSceneMode.Additive : LoadSceneMode.Single);
         public static Scene GetActiveScene() => Player.activeScene;
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);

@@ -1,0 +1,71 @@
+using System.Linq;
+using BrireFen.WebApi;
+using UnityEngine;
+using Xunit;
+
+public class QuestFlowTests
+{
+    [Fact]
+    public void TutorialQuestIsWonAndItsResultShowsTheClear()
+    {
+        using (var play = new QuestPlay())
+        {
+            play.ToTutorialBattle();
+            play.FightUntilDecided();
+            Assert.True(play.Battle.IsWin);
+            play.TapThroughCutin();
+
+            string screen = play.Run("screen");
+            // The coin (10) and the enemy (20); the EXP bar shows the status ClearUserQuest returned.
+            Assert.Contains("ResultStatus/Coin/Value = 30", screen);
+            Assert.Contains("ResultStatus/ExpOnExpBar/Label = 10", screen);
+            Assert.Contains("ResultStatus/ExpOnExpBar/Value = /100", screen);
+            Assert.Equal(1, new UserModel().GetLocalUserStatus().ISTUTORIALDONE);
+
+            play.Run("call QuestResultSceneController.OnClickResultOkButton", "frames 300");
+            Assert.NotNull(Object.FindObjectOfType<TutorialSecondSceneController>());
+        }
+    }
+
+    [Fact]
+    public void QuestStoppedHalfwayIsOfferedAgainAtMain()
+    {
+        using (var play = new QuestPlay())
+        {
+            play.ToTutorialBattle();
+            play.Start("Main");
+            string screen = play.Run("frames 600", "screen");
+            Assert.Contains("Resume the quest you left?", screen);
+
+            screen = play.Run("click DialogManager/BasicDialog(DoubleButton)/RightButton", "frames 600", "screen");
+            // Back in the battle with the enemy the player stood on, with the coin taken before the stop.
+            Assert.Equal(1, play.Battle.MyBattleModel.EnemyGroupID);
+            Assert.Contains("Quest/Status/CoinLabel/Value = 10", screen);
+        }
+    }
+
+    [Fact]
+    public void LostBattleIsContinuedForAStone()
+    {
+        using (var play = new QuestPlay())
+        {
+            play.ToTutorialBattle();
+            // Quest 2 of the first stage, prepared as the quest scenes prepare one, holds an enemy no deck survives.
+            new QuestModel().DropTempTable();
+            var prepare = new PrepareQuestAPIController(1, 1, 2, 1, new UserModel().GetUserId(), 0);
+            prepare.RequestMethod = () => FadeSceneLoad.Instance.LoadLevel("Quest", 0.5f);
+            WebApiController.Instance.StartApi<PrepareQuestAPIResponse>(prepare);
+            play.Run("frames 900");
+
+            play.FightUntilDecided();
+            Assert.Equal(0, play.Battle.PlayerHP);
+            play.TapThroughCutin();
+            int stones = new UserModel().GetUserStone();
+            play.Run("click DialogManager/BasicDialog(DoubleButton)/RightButton", "click DialogManager/BasicDialog(DoubleButton)/RightButton", "frames 300");
+
+            Assert.Equal(stones - 1, new UserModel().GetUserStone());
+            Assert.Equal(1, LocalDataController.GetData<L_TEMP_STATUS>()[0].CONTINUECOUNT);
+            Assert.Equal(play.Battle.MyBattleModel.MaxPlayerHP, play.Battle.PlayerHP);
+        }
+    }
+}
