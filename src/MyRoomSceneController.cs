@@ -11,6 +11,10 @@ using UnityEngine;
 /// </summary>
 public class MyRoomSceneController : SceneController
 {
+	/// <summary>
+	/// ログインボーナス確認APIが完了したか (LoginModelがセットする)
+	/// </summary>
+	public static bool IsCheckLoginBonusEnd;
 	private BrireFen.WebApi.U_STATUS uSatatus = new BrireFen.WebApi.U_STATUS();
 	private const string AVATAR_CONTROLLER = "CommonRoot/CommonGameObject/InstantiateObjects/AvatarController";
 	private const string SRC_AVATAR_CONTROLLER = "AvatarController";

@@ -1,4 +1,4 @@
-// Game-server stand-in: answers the client's RJ256-encrypted JSON requests (<url>/<area>/<Name>API.php) over HTTP on 127.0.0.1 from the store.
+// Game-server stand-in: answers the client's RJ256-encrypted JSON requests (<url>/<area>/<Name>API.php) over HTTP on 127.0.0.1 from the store, and its asset bundle downloads (<url>/<path>.pack).
 using System;
 using System.IO;
 using System.Net;
@@ -69,17 +69,38 @@ namespace GameServer
                 {
                     string body;
                     using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
-                    string name = Path.GetFileName(context.Request.Url.AbsolutePath);
+                    string file = Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/');
+                    if (file.EndsWith(".pack"))
+                    {
+                        var pack = Pack(file);
+                        Send(context, pack == null ? 404 : 200, pack ?? new byte[0]);
+                        continue;
+                    }
+                    string name = Path.GetFileName(file);
                     if (name.EndsWith("API.php")) name = name.Substring(0, name.Length - "API.php".Length);
-                    var bytes = Encoding.UTF8.GetBytes(new EncryptDecrypt256().EncryptRJ256(Answer(name, body)));
-                    context.Response.StatusCode = 200;
-                    context.Response.ContentType = "text/plain; charset=utf-8";
-                    context.Response.ContentLength64 = bytes.Length;
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    context.Response.Close();
+                    Send(context, 200, Encoding.UTF8.GetBytes(new EncryptDecrypt256().EncryptRJ256(Answer(name, body))));
                 }
                 catch (Exception e) { Console.WriteLine("GameServer: " + e.Message); }
             }
+        }
+
+        static void Send(HttpListenerContext context, int code, byte[] bytes)
+        {
+            context.Response.StatusCode = code;
+            context.Response.ContentType = "text/plain; charset=utf-8";
+            context.Response.ContentLength64 = bytes.Length;
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+
+        // The game's art is absent: a bundle of L_ASSET_BUNDLE_LIST (asked for at its ASSET_BUNDLE_PATH) is a placeholder file
+        // that says what type its assets are (its HOLDS, e.g. "GameObject; AudioClip Stage_1", else GameObject); null for others.
+        public byte[] Pack(string file)
+        {
+            foreach (var row in Wire.Items(store.Master("L_ASSET_BUNDLE_LIST")))
+                if ((Wire.Str(row, "ASSET_BUNDLE_PATH") ?? Wire.Str(row, "ASSET_BUNDLE_NAME") + ".pack") == file)
+                    return Encoding.UTF8.GetBytes(Wire.Str(row, "HOLDS") ?? "GameObject");
+            return null;
         }
 
         // The body is a JSON string holding the Base64 of the encrypted request object; gives the plain reply JSON.

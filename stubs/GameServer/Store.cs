@@ -118,6 +118,7 @@ namespace GameServer
             row["USER_ID"] = Wire.Int(Wire.Get(user, "U_STATUS"), "USER_ID");
             row["AVATAR_ITEM_ID"] = itemId;
             row["RANK"] = 1;
+            row["STATUS"] = 1; // owned (0 would be lost)
             row["ENABLE"] = 1;
             row["IS_NEW"] = 1;
             var item = Wire.Row("L_USER_AVATAR_ITEM", row);

@@ -99,6 +99,8 @@ namespace BrireFen.WebApi
         public int ISTUTORIALDONE { get; set; }
         [FieldData("IS_INVITED", "INTEGER")]
         public int ISINVITED { get; set; }
+        [FieldData("IS_ROOKIE_BONUS_DONE", "INTEGER")]
+        public int ISROOKIEBONUSDONE { get; set; }
         [FieldData("USER_NAME", "TEXT")]
         public string USERNAME { get; set; }
         [FieldData("COMMENT", "TEXT")]

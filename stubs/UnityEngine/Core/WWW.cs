@@ -15,17 +15,14 @@ namespace UnityEngine
         string err;
 
         public WWW(string url) : this(url, null) { }
-        public WWW(string url, byte[] postData) : this(url, postData, false) { }
-        WWW(string url, byte[] postData, bool cached)
+        public WWW(string url, byte[] postData)
         {
             this.url = url;
-            this.cached = cached;
             task = Task.Run(() => Fetch(url, postData));
             Player.downloads.Add(task);
         }
-        // The game's art is absent: a bundle asked for from the cache that is not on disk is there as a blank one.
-        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url, null, true);
-        public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc) => new WWW(url, null, true);
+        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
+        public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc) => new WWW(url);
 
         async Task Fetch(string url, byte[] postData)
         {
@@ -35,7 +32,7 @@ namespace UnityEngine
                 {
                     var path = url.StartsWith("file://") ? "/" + Uri.UnescapeDataString(url.Substring(7)).TrimStart('/') : url;
                     if (File.Exists(path)) data = File.ReadAllBytes(path);
-                    else if (!cached) err = "Couldn't open file " + path;
+                    else err = "Couldn't open file " + path;
                     return;
                 }
                 var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
@@ -54,14 +51,13 @@ namespace UnityEngine
         }
 
         readonly string url;
-        readonly bool cached;
         public bool isDone => task.IsCompleted;
         public override bool keepWaiting => !isDone;
         public float progress => isDone ? 1 : 0;
         public string error => isDone ? err : null;
         public byte[] bytes => isDone ? data ?? new byte[0] : null;
         public string text => isDone && data != null ? Encoding.UTF8.GetString(data) : "";
-        public AssetBundle assetBundle => isDone && err == null ? AssetBundle.Named(url) : null;
+        public AssetBundle assetBundle => isDone && err == null ? AssetBundle.Named(url, data) : null;
         public void Dispose() { }
 
         public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
