@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using BrireFen.WebApi;
 using UnityEngine;
 using Xunit;
+
+// Inside a namespace, so that the program's BrireFen.WebApi tables come before the global tables of the same names.
+namespace Tests;
+
+using BrireFen.WebApi;
 
 // The damage and skill rules a quest's battle rests on, on the program's local data of a fresh player folder.
 public class BattleRuleTests : IDisposable

@@ -1,7 +1,11 @@
 using System.Linq;
-using BrireFen.WebApi;
 using UnityEngine;
 using Xunit;
+
+// Inside a namespace, so that the program's BrireFen.WebApi tables come before the global tables of the same names.
+namespace Tests;
+
+using BrireFen.WebApi;
 
 public class QuestFlowTests
 {

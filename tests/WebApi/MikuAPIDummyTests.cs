@@ -1,6 +1,10 @@
 using System.Collections;
-using BrireFen.WebApi;
 using Xunit;
+
+// Inside a namespace, so that the program's BrireFen.WebApi tables come before the global tables of the same names.
+namespace Tests;
+
+using BrireFen.WebApi;
 
 public class MikuAPIDummyTests
 {
