@@ -176,6 +176,9 @@ public static class SceneContent
         generalUI.Find("Footer").gameObject.AddComponent<FooterController>();
         // The battle's cards and enemies take taps: their prefabs have a collider.
         foreach (string cast in new[] { "Battle/Prefabs/PlayerCast", "Battle/Prefabs/EnemyCast" }) Prefab(cast).AddComponent<BoxCollider>();
+        // A stage of the quest selection holds its four quest buttons (found by built names, which a placeholder can't make).
+        Transform stage = Prefab("StageSelect/Prefabs/Hierarchy/StageObj").transform;
+        for (int i = 1; i <= 4; i++) stage.Find("Group1234/Quest" + i);
     }
 
     /// <summary>

@@ -66,6 +66,10 @@ namespace GameServer
                     values["DOWNLOAD_CNT"] = values["DOWNLOAD_MAX_CNT"] = 0;
                     fromStore = false;
                     break;
+                case "GetMainSceneData":
+                    // Besides the player's friends, the players that "helpers" offers anyone as a quest's helper (STATE_ID 10).
+                    values["L_FRIEND"] = Array(Wire.Items(Store.Table(user, "L_FRIEND")).Concat(Wire.Items(store.Data["helpers"])));
+                    break;
                 case "PrepareQuest":
                     PrepareQuest(args, user, values);
                     break;

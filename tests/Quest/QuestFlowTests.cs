@@ -53,13 +53,13 @@ public class QuestFlowTests
     {
         using (var play = new QuestPlay())
         {
-            play.ToTutorialBattle();
-            // Quest 2 of the first stage, prepared as the quest scenes prepare one, holds an enemy no deck survives.
-            new QuestModel().DropTempTable();
-            var prepare = new PrepareQuestAPIController(1, 1, 2, 1, new UserModel().GetUserId(), 0);
-            prepare.RequestMethod = () => FadeSceneLoad.Instance.LoadLevel("Quest", 0.5f);
-            WebApiController.Instance.StartApi<PrepareQuestAPIResponse>(prepare);
-            play.Run("frames 900");
+            play.ToHome();
+            // Quest 2 of the first stage (the third, after the tutorial's quest 0) holds an enemy no deck survives; the server
+            // stand-in offers Kai (900001) as a helper.
+            play.Run("call FooterController.MoveToStageSelectBefore", "click Main/Scenes/QuestAreaSelect/QusetAreaSelectViewInstance/ScrollView/Table/Area_1",
+                "click Main/Scenes/QuestStageSelect/ScrollView/Table/Stage1/Group1234/Quest3", "click Main/Scenes/FriendList/FriendListTable/900001#10/Button2",
+                "call DeckSelectSceneController.OnClickQuestStart", "frames 900");
+            Assert.Equal(2, LocalDataController.GetData<L_TEMP_STAGE>()[0].QUESTID);
 
             play.FightUntilDecided();
             Assert.Equal(0, play.Battle.PlayerHP);

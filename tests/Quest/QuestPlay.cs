@@ -37,6 +37,17 @@ sealed class QuestPlay : IDisposable
         "call UserPolicyController.OnAcceptButton", "frames 300", "call OpeningControl.onOpeningAnimationEnded", "frames 300",
         "call QuestSceneController.OnTapTopRect", "frames 600");
 
+    // The tutorial played on to the home screen (its quest won, the name Rin entered).
+    public void ToHome()
+    {
+        ToTutorialBattle();
+        FightUntilDecided();
+        TapThroughCutin();
+        Run("call QuestResultSceneController.OnClickResultOkButton", "frames 600", "type TutorialSecond/Scene/UserNameEdit/NameInputLabel Rin",
+            "call UserNameEditController.CheckUserName", "call UserNameEditController.OnSubmitButton",
+            "click DialogManager/BasicDialog(OneButton)/CenterButton", "frames 900");
+    }
+
     public BattleController Battle => UnityEngine.Object.FindObjectOfType<BattleController>();
 
     // A tap where the object is on the screen.
