@@ -25,7 +25,7 @@ CommonRootView.Instance.TurnOnNavigationBackButton();
 		// Repeat presses are ignored until ChangeScene to MyRoom returns false.
 		if (!isBackButton) {
 			isBackButton = true;
-			if (!MainSceneController.Instance.ChangeScene(ScreenType.MyRoom)) {
+			if (!MainSceneController.Instance.ChangeScene(SceneNames.MyRoom)) {
 				isBackButton = false;
 			}
 		}

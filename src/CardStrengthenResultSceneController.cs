@@ -206,17 +206,17 @@ public class CardStrengthenResultSceneController : SceneController
             {
                 if (counter < maxLevelCount)
                 {
-                    this.StartCoroutine(this.CardStrengthenResultViewInstance.StepAnimateScaleBoxMaxLevelLabel());
+                    this.StartCoroutine(this.CardStrengthenResultViewInstance.StepAnimateScaleBoxMaxLevelLabel(0f));
                 }
 
                 if (counter < skillLevelCount)
                 {
-                    this.StartCoroutine(this.CardStrengthenResultViewInstance.StepAnimateScaleSkillLevelLabel());
+                    this.StartCoroutine(this.CardStrengthenResultViewInstance.StepAnimateScaleSkillLevelLabel(0f));
                 }
 
                 if (counter < limitBreakCount)
                 {
-                    yield return this.StartCoroutine(this.CardStrengthenResultViewInstance.StepAnimateScaleBoxLimitBreakLabel());
+                    yield return this.StartCoroutine(this.CardStrengthenResultViewInstance.StepAnimateScaleBoxLimitBreakLabel(0f));
                 }
 
                 counter++;

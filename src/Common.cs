@@ -117,4 +117,13 @@ public static class Common {
 		
 		Log4u.Log("MonoHeapSize:" + Profiler.GetMonoHeapSize() + " MonoUsedSize:" + Profiler.GetMonoUsedSize(), LogErrorLevel.TIME);
 	}
+
+	/// <summary>
+	/// The frame rate for a performance slider saved under key: 0 (or unset) gives the program's usual
+	/// 30 fps, 1 gives the 60 fps used in battle, values between are in proportion.
+	/// </summary>
+	public static int GetFpsValue(string key)
+	{
+		return Mathf.RoundToInt(Mathf.Lerp(30f, 60f, PlayerPrefs.GetFloat(key, 0f)));
+	}
 }

@@ -383,7 +383,7 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 			list.Add(selectedCardSpriteComponent.CardData.Id);
 			// Any material of AR rarity or higher switches to the rarity warning in place of the
 			// plain confirm text; either way, Yes sends the same ID list.
-			if (selectedCardSpriteComponent.CardData.Rarity >= UserCard.CardRarity.CardRarityAR)
+			if (selectedCardSpriteComponent.CardData.Rarity >= CardRarity.Rare)
 			{
 				flag = true;
 			}

@@ -110,9 +110,8 @@ public class CostumeBoxExpandSceneController : SceneController {
 	/// <param name="quantityOfStoneYouHave">Quantity of stone you have.</param>
 	private void ExpandCostumeBoxAPI(int howMuchCostToExpand, int originalMAXCostumeBox, int quantityOfStoneYouHave) {	
 		this.expandCostumeBoxAPIController = new ExpandCostumeBoxAPIController(howMuchCostToExpand, originalMAXCostumeBox, quantityOfStoneYouHave);
-		// Removing before adding keeps the callback registered exactly once on this controller.
-		expandCostumeBoxAPIController.RequestMethod -= new System.Action(expandCostumeBoxAPICallBack);
-		expandCostumeBoxAPIController.RequestMethod += new System.Action(expandCostumeBoxAPICallBack);
+		// Setting (not adding) keeps the callback registered exactly once on this controller.
+		expandCostumeBoxAPIController.RequestMethod = expandCostumeBoxAPICallBack;
 		SingletonMonoBehaviour<WebApiController>.Instance.StartApi<ExpandCostumeBoxAPIResponse>(expandCostumeBoxAPIController);
 		SingletonMonoBehaviour<WebApiController>.Instance.DoApi(); // apiを実行して
 	}

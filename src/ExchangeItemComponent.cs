@@ -399,9 +399,9 @@ public class ExchangeItemComponent : ArcMonoBehaviour
 			}
 			var dialogContent = createDialogContent(giveItemSprite, message);
 			CommonDialogs.CreateAdvanceDialogLarge(
+				dialogContent,
 				CommonText.Get("ConfirmExchange_DialogTitle"),
 				CommonText.Get("OK"),
-				dialogContent,
 				closeEvent);
 		}
 
@@ -422,14 +422,14 @@ public class ExchangeItemComponent : ArcMonoBehaviour
 		// arrives.
 		if (lExchange != null)
 		{
-			var dialogContent = createDialogContent(
-				giveItemSprite,
-				CommonText.Get("Message_ConfirmExchange", new string[] {payItemMessage, giveItemMessage}));
-			CommonDialogs.CreateAdvanceDialogLarge(
+			// The two-button confirm shows the message only (the advance dialog has one button).
+			var dialogContent =
+				CommonText.Get("Message_ConfirmExchange", new string[] {payItemMessage, giveItemMessage});
+			CommonDialogs.CreateDoubleButtonDialogMedium(
 				CommonText.Get("ConfirmExchange_DialogTitle"),
+				dialogContent,
 				CommonText.Get("ConfirmExchange_NoButtonText"),
 				CommonText.Get("ConfirmExchange_YesButtonText"),
-				dialogContent,
 				null,
 				() =>
 				{

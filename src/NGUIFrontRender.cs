@@ -13,7 +13,7 @@ public class NGUIFrontRender : MonoBehaviour {
     void Start () {
         // Reading .material creates a material instance per renderer. The call fails if this
         // object or any direct child has no renderer.
-        renderer.material.renderQueue = renderQueue;
+        gameObject.renderer.material.renderQueue = renderQueue;
         Transform nodeTransform = this.transform;
 
         for (int i = 0; i < nodeTransform.childCount; i++) {

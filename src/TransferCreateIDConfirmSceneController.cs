@@ -23,7 +23,7 @@ public class TransferCreateIDConfirmSceneController : SceneController
     /// Gets or sets 引継ぎ情報.
     /// </summary>
     /// <value>The 引継ぎ情報.</value>
-    private static U_TRANSFER uTRANSFER { get; set; }
+    private static BrireFen.WebApi.U_TRANSFER uTRANSFER { get; set; }
     #endregion
     
     #region メソッド
@@ -32,7 +32,7 @@ public class TransferCreateIDConfirmSceneController : SceneController
     /// setUTransferの設定.
     /// </summary>
     /// <param name="data">Data<c>U_TRANSFER</c>.</param>
-    public static void SetUTransfer(U_TRANSFER data)
+    public static void SetUTransfer(BrireFen.WebApi.U_TRANSFER data)
     {
         // Must be called before the confirm scene initializes; InitializeScene reads this static
         // directly.

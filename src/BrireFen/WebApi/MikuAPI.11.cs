@@ -34,6 +34,13 @@ namespace BrireFen.WebApi {
 			return PostApi("GetEventExchangeListAPI", "/exchange/GetEventExchangeListAPI.php", UserParameters(paramaters), success, error, throwIfCancelRequested, reportProgress);
 		}
 
+		/// <summary>
+		/// GetExchangeListAPIを呼ぶ (USER_ID, UUID, TRANSACTIONID)
+		/// </summary>
+		public IEnumerator GetExchangeListAPI(Action<GetEventExchangeListAPIResponse> success, RpcoderErrorHandler error, Action throwIfCancelRequested, Action<float> reportProgress, params object[] paramaters) {
+			return PostApi("GetExchangeListAPI", "/exchange/GetExchangeListAPI.php", UserParameters(paramaters), success, error, throwIfCancelRequested, reportProgress);
+		}
+
 		private Dictionary<string, object> UserParameters(object[] paramaters) {
 			var dic = new Dictionary<string, object>();
 			dic.Add("USER_ID", (int)paramaters[0]);

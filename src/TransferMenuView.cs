@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members; it exists so the component can be attached.
+/// </summary>
+public class TransferMenuView : ArcMonoBehaviour {
+}
