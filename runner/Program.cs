@@ -179,6 +179,9 @@ public static class SceneContent
         // A stage of the quest selection holds its four quest buttons (found by built names, which a placeholder can't make).
         Transform stage = Prefab("StageSelect/Prefabs/Hierarchy/StageObj").transform;
         for (int i = 1; i <= 4; i++) stage.Find("Group1234/Quest" + i);
+        // The share menu's view holds its sixteen menu buttons, MenuButton000 to MenuButton015 (built names too).
+        Transform shareMenu = Prefab("ShareMenu/Prefabs/Hierarchy/ShareMenu").transform;
+        for (int i = 0; i < 16; i++) shareMenu.Find("shareMenuView/MenuButton0" + i.ToString("00"));
     }
 
     /// <summary>
