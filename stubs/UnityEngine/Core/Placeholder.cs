@@ -34,11 +34,12 @@ namespace UnityEngine
             return types.TryGetValue(name, out var r) ? r : null;
         }
 
-        // the asset ".../X" holds the component X, XController or XSceneController
+        // the asset ".../X" holds the component XController, XSceneController or X: the program's scenes and prefabs hold its
+        // controllers, where another version's class may be named X itself (scene Main holds MainSceneController, not Main)
         internal static Type ComponentFor(string assetName)
         {
             var n = Path.GetFileNameWithoutExtension(assetName);
-            return TypeNamed(n) ?? TypeNamed(n + "Controller") ?? TypeNamed(n + "SceneController");
+            return TypeNamed(n + "Controller") ?? TypeNamed(n + "SceneController") ?? TypeNamed(n);
         }
 
         static GameObject Holder(string path, bool asset)
