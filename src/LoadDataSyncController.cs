@@ -292,6 +292,9 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 	/// with DoApi once the loop has finished.
 	/// </summary>
 	private IEnumerator masterSyncData() {
+		// SaveData records each table's version as its download ends, in the order they are queued.
+		this.masterData = new List<BrireFen.WebApi.M_MASTER_MANAGEMENT>(masterController.MMASTERMANAGEMENT);
+		this.targetTable = this.masterData.Count;
 		//マスター差分チェック->取り込み
 		foreach(var masterData in masterController.MMASTERMANAGEMENT) {
 			var serverMaster = masterData;
@@ -311,7 +314,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 	public void SaveData() {
         // SaveData is the single completion callback for both replayed offline actions and master
         // table downloads; masterData being null means no table download list was built by
-        // SetMasterData, so only the targetTable counter decides when loading moves on.
+        // masterSyncData or SetMasterData, so only the targetTable counter decides when loading moves on.
         if (this.masterData == null && this.targetTable < 1 )
 		{
             Log4u.Log("saveData() masterData == null && this.targetTable < 1 ---masterData" + masterData + "targetTable" + targetTable , LogErrorLevel.DEBUG);
