@@ -87,7 +87,14 @@ public static class Program
         }
     }
 
-    static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + NameOf(t);
+
+    // Of active siblings that share a name (a list's items), the first is NAME and the Nth is NAME[N].
+    static string NameOf(Transform t)
+    {
+        int before = Children(t.parent).Where(c => c.gameObject.activeSelf && c.name == t.name).TakeWhile(c => c != t).Count();
+        return before == 0 ? t.name : t.name + "[" + (before + 1) + "]";
+    }
 
     static GameObject Find(string path) =>
         All().FirstOrDefault(t => PathOf(t) == path)?.gameObject ?? throw new Exception("no active object at " + path);
@@ -110,9 +117,11 @@ public static class Program
         return string.Join(Environment.NewLine, lines);
     }
 
-    // NGUI takes a click on an enabled button whose collider (if any) is on; uGUI on an interactable button.
+    // NGUI takes a click on an enabled button (or the game's tap button) whose collider (if any) is on; uGUI on an
+    // interactable button.
     static bool Clickable(GameObject go) =>
-        (go.GetComponents<UIButton>().Any(b => b.enabled && b.isEnabled) && go.GetComponents<Collider>().All(c => c.enabled))
+        (go.GetComponents<UIButton>().Any(b => b.enabled && b.isEnabled) || go.GetComponents<UITapButton>().Any(b => b.enabled))
+        && go.GetComponents<Collider>().All(c => c.enabled)
         || go.GetComponents<UnityEngine.UI.Button>().Any(b => b.interactable);
 
     static string Click(string path)
@@ -179,9 +188,33 @@ public static class SceneContent
         // A stage of the quest selection holds its four quest buttons (found by built names, which a placeholder can't make).
         Transform stage = Prefab("StageSelect/Prefabs/Hierarchy/StageObj").transform;
         for (int i = 1; i <= 4; i++) stage.Find("Group1234/Quest" + i);
-        // The share menu's view holds its sixteen menu buttons, MenuButton000 to MenuButton015 (built names too).
-        Transform shareMenu = Prefab("ShareMenu/Prefabs/Hierarchy/ShareMenu").transform;
-        for (int i = 0; i < 16; i++) shareMenu.Find("shareMenuView/MenuButton0" + i.ToString("00"));
+        // The share menu's view holds its sixteen menu buttons, MenuButton000 to MenuButton015 (built names too), each
+        // wired to the screen's OnButton0NNClick.
+        var shareMenu = Prefab("ShareMenu/Prefabs/Hierarchy/ShareMenu").GetComponent<ShareMenuSceneController>();
+        for (int i = 0; i < 16; i++)
+        {
+            string number = "0" + i.ToString("00");
+            shareMenu.transform.Find("shareMenuView/MenuButton" + number).GetComponent<UIButton>().onClick.Add(new EventDelegate(shareMenu, "OnButton" + number + "Click"));
+        }
+        // The shop's and the box expansions' views sit on the screen's own object (they ask it for the screen's controller).
+        var shop = Prefab("Shop/Prefabs/Hierarchy/StoneShop").GetComponent<StoneShopController>();
+        shop.stoneView = OneView(shop.stoneView, shop.gameObject.AddComponent<StoneShopView>());
+        var cardBox = Prefab("CardBoxExpand/Prefabs/Hierarchy/CardBoxExpand").GetComponent<CardBoxExpandSceneController>();
+        cardBox.cardBoxExpandViewInstance = OneView(cardBox.cardBoxExpandViewInstance, cardBox.gameObject.AddComponent<CardBoxExpandView>());
+        var costumeBox = Prefab("CostumeBoxExpand/Prefabs/Hierarchy/CostumeBoxExpand").GetComponent<CostumeBoxExpandSceneController>();
+        costumeBox.costumeBoxExpandViewInstance = OneView(costumeBox.costumeBoxExpandViewInstance, costumeBox.gameObject.AddComponent<CostumeBoxExpandView>());
+        // DeckSelect's and EditDeck's deck controller works on the screen's deck view.
+        var deckSelect = Prefab("DeckSelect/Prefabs/Hierarchy/DeckSelect").GetComponent<DeckSelectSceneController>();
+        deckSelect.DeckControllerInstance.DeckViewInstance = OneView(deckSelect.DeckControllerInstance.DeckViewInstance, deckSelect.DeckViewInstance);
+        var editDeck = Prefab("Card/Prefabs/Hierarchy/EditDeck").GetComponent<EditDeckSceneController>();
+        editDeck.DeckControllerInstance.DeckViewInstance = OneView(editDeck.DeckControllerInstance.DeckViewInstance, editDeck.DeckViewInstance);
+    }
+
+    // The view that a placeholder made for a field goes; the prefab's own view takes its place.
+    static T OneView<T>(T made, T view) where T : Component
+    {
+        UnityEngine.Object.DestroyImmediate(made.gameObject);
+        return view;
     }
 
     /// <summary>
@@ -190,7 +223,12 @@ public static class SceneContent
     /// </summary>
     public static void Place(string scene)
     {
-        if (scene == "Main") return;
+        // Scene Main's view object is named MainView (its scripts find it by that name).
+        if (scene == "Main")
+        {
+            UnityEngine.Object.FindObjectOfType<MainSceneController>().MainViewInstance.name = "MainView";
+            return;
+        }
         if (SingletonMonoBehaviour<FadeSceneLoad>.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/FadeSceneLoad/FadeSceneLoad"));
         if (SingletonMonoBehaviour<WebApiController>.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("Common/Prefabs/Data/WebApiController"));
         if (BrireFen.Sound.SoundPlayer.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/Sound/SoundPlayer"));

@@ -1,22 +1,35 @@
-// Stand-in for NGUI's EventDelegate: a callback kept in a list and run on demand.
+// Stand-in for NGUI's EventDelegate: a callback kept in a list and run on demand, or, as a prefab wires it, a
+// script's method named on a target (a copy of the prefab calls its own copy of the target).
 using System.Collections.Generic;
+using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
     Callback mCallback;
+    MonoBehaviour mTarget;
+    string mMethodName;
 
     public EventDelegate() { }
 
     public EventDelegate(Callback call) { mCallback = call; }
 
-    public bool isValid { get { return mCallback != null; } }
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        mTarget = target;
+        mMethodName = methodName;
+    }
+
+    public bool isValid { get { return mCallback != null || mTarget != null && !string.IsNullOrEmpty(mMethodName); } }
 
     public bool Execute()
     {
-        if (mCallback == null) return false;
-        mCallback();
+        if (mCallback != null) mCallback();
+        else if (mTarget != null && !string.IsNullOrEmpty(mMethodName))
+            ((Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName))();
+        else return false;
         return true;
     }
 

@@ -16,7 +16,9 @@ public class UIInput : MonoBehaviour
         set
         {
             mValue = value ?? "";
-            if (label != null) label.text = mValue;
+            // As NGUI, the label is the one set, else the input's own (or its child's).
+            UILabel shown = label != null ? label : GetComponentInChildren<UILabel>();
+            if (shown != null) shown.text = mValue;
         }
     }
 }
