@@ -8,12 +8,14 @@ public class UserModel
 {
 	/// <summary>
 	/// Saves the status as the local one; rows are keyed by USER_ID, so a newer status of the same
-	/// user replaces the old one. The API calls that follow send the user ID of this status.
+	/// user replaces the old one. The API calls that follow send the user ID of this status, and the
+	/// header and footer show it.
 	/// </summary>
 	public void SetLocalUserStatus(BrireFen.WebApi.U_STATUS status)
 	{
 		LocalDataController.SetData(status);
 		if (WebApiController.Instance != null) WebApiController.Instance.SetUserStatus(status);
+		if (GeneralUIRootController.Instance != null) GeneralUIRootController.Instance.RefreshDisplayCount(status);
 	}
 
 	/// <summary>

@@ -177,6 +177,9 @@ namespace GameServer
                     {
                         var present = Wire.Find(presents, "ID", (int)id);
                         if (present == null) continue;
+                        // Stones, gold and yell points (item types 1, 101, 102) go to the player's status.
+                        string field = new Dictionary<int, string> { { 1, "FREE_STONE" }, { 101, "GOLD" }, { 102, "YELL_POINT" } }.GetValueOrDefault(Wire.Int(present, "ITEM_TYPE_ID"));
+                        if (field != null) Wire.Set(status, field, Wire.Int(status, field) + Wire.Int(present, "ITEM_COUNT"));
                         Remove(presents, present);
                         var idRow = new JsonData();
                         idRow["ID"] = (int)id;
