@@ -176,9 +176,10 @@ public static class SceneContent
         generalUI.Find("Footer").gameObject.AddComponent<FooterController>();
         // The battle's cards and enemies take taps: their prefabs have a collider.
         foreach (string cast in new[] { "Battle/Prefabs/PlayerCast", "Battle/Prefabs/EnemyCast" }) Prefab(cast).AddComponent<BoxCollider>();
-        // A stage of the quest selection holds its four quest buttons (found by built names, which a placeholder can't make).
+        // A stage of the quest selection holds its four quest buttons, each with its stamina cost (found by built names, which a
+        // placeholder can't make).
         Transform stage = Prefab("StageSelect/Prefabs/Hierarchy/StageObj").transform;
-        for (int i = 1; i <= 4; i++) stage.Find("Group1234/Quest" + i);
+        for (int i = 1; i <= 4; i++) stage.Find("Group1234/Quest" + i + "/StaminaPoint");
         // The share menu's view holds its sixteen menu buttons, MenuButton000 to MenuButton015 (built names too).
         Transform shareMenu = Prefab("ShareMenu/Prefabs/Hierarchy/ShareMenu").transform;
         for (int i = 0; i < 16; i++) shareMenu.Find("shareMenuView/MenuButton0" + i.ToString("00"));
@@ -196,6 +197,9 @@ public static class SceneContent
         if (BrireFen.Sound.SoundPlayer.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/Sound/SoundPlayer"));
         if (NavigationController.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("Common/Prefabs/Data/NavigationDialog"));
         if (BrireFen.AssetBundleSystem.AssetBundleResources.Instance == null) new GameObject("AssetBundleResources").AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
+        // The quest result's list of items won holds its slots, Item01 to Item10 (built names).
+        if (scene == "QuestResult")
+            for (int i = 1; i <= 10; i++) UnityEngine.Object.FindObjectOfType<QuestResultSceneController>().transform.Find("Contents(Scrollable)/ItemsResult/Item" + i.ToString("00"));
         if (scene != "Quest") return;
         // The quest's battle view holds its three gauges.
         BattleView view = UnityEngine.Object.FindObjectOfType<QuestSceneController>().BattleControllerInstance.MyView;

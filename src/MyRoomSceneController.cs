@@ -59,7 +59,48 @@ public class MyRoomSceneController : SceneController
 	{
 		isInitEnd = false;
 		userId = userModel.GetUserId();
+		// ルーキーボーナスとログインボーナスの確認 (Mainの起動ごとに一度、ロードの後)
+		StartCoroutine(checkLoginBonus());
 		Log4u.CheckRapTime("----------------MyRoomSceneController#Start() , [scene.name]:");
+	}
+
+	/// <summary>
+	/// ルーキーボーナス、ログインボーナスの順に確認し、今日の分がある (GET_STATUS 2) ときダイアログを出す
+	/// </summary>
+	IEnumerator checkLoginBonus()
+	{
+		var loginModel = LoginModel.GetInstance();
+		loginModel.ClearCheckRookieBonusAPI();
+		loginModel.CheckRookieBonus();
+		while (loginModel.CheckRookieBonusAPI != null && loginModel.CheckRookieBonusAPI.LROOKIEBONUS == null)
+		{
+			yield return null;
+		}
+		IsCheckLoginBonusEnd = false;
+		loginModel.CheckLoginBonus();
+		while (!IsCheckLoginBonusEnd)
+		{
+			yield return null;
+		}
+
+		bool isDialogClose = true;
+		if (loginModel.CheckRookieBonusAPI != null && loginModel.CheckRookieBonusAPI.LROOKIEBONUS.Exists(bonus => bonus.GETSTATUS == 2))
+		{
+			isDialogClose = false;
+			CommonDialogs.CreateRookieBonusDialog(() => isDialogClose = true);
+		}
+		while (!isDialogClose)
+		{
+			yield return null;
+		}
+		if (loginModel.CheckLoginBonusAPI.LLOGINBONUS.Exists(bonus => bonus.GETSTATUS == 2))
+		{
+			CommonDialogs.CreateLoginBonusDialog(() => { });
+		}
+		else
+		{
+			loginModel.ClearCheckLoginBonusAPI();
+		}
 	}
 
 	//シーン全体の初期化用メソッド

@@ -6,7 +6,7 @@ using LitJson;
 
 namespace GameServer
 {
-    public class Endpoints
+    public partial class Endpoints
     {
         readonly Store store;
         readonly Random random = new Random();
@@ -107,6 +107,10 @@ namespace GameServer
                 case "ClearUserQuest":
                 case "ClearUserEventQuest":
                     ClearQuest(name, args, user, values);
+                    break;
+                case "CheckLoginBonus":
+                case "CheckRookieBonus":
+                    Bonus(name == "CheckLoginBonus", user, values);
                     break;
                 case "SetUserTutorial":
                 case "ChangeUserTutorial":
@@ -234,14 +238,17 @@ namespace GameServer
             rows.Add(r);
         }
 
-        // The quest's own battle tables from gamedata.json, with the stage named, the player's deck and its total HP.
+        // The quest's own battle tables from gamedata.json, with the stage named, the player's deck and its total HP; STATUS 1 (and nothing
+        // prepared) when the player's stamina is below the quest's STM_USE.
         void PrepareQuest(JsonData args, JsonData user, JsonData values)
         {
+            var master = Find(store.Master("M_QUEST"), args, "AREA_ID", "STAGE_ID", "QUEST_ID");
+            values["STATUS"] = Wire.Int(Wire.Get(user, "U_STATUS"), "STM") < Wire.Int(master, "STM_USE") ? 1 : 0;
+            if (Wire.Int(values, "STATUS") != 0) return;
             var quest = Find(store.Data["quests"], args, "AREA_ID", "STAGE_ID", "QUEST_ID") ?? new JsonData();
             foreach (string k in quest.Keys.Where(k => k.StartsWith("L_TEMP_"))) values[k] = Wire.Copy(quest[k]);
             var stage = Wire.Get(values, "L_TEMP_STAGE") ?? new JsonData();
             foreach (var k in new[] { "AREA_ID", "STAGE_ID", "QUEST_ID" }) Wire.Set(stage, k, Wire.Int(args, k));
-            var master = Find(store.Master("M_QUEST"), args, "AREA_ID", "STAGE_ID", "QUEST_ID");
             if (Wire.Get(stage, "NAME") == null) Wire.Set(stage, "NAME", Wire.Str(master, "NAME") ?? "");
             values["L_TEMP_STAGE"] = stage;
 
@@ -277,22 +284,36 @@ namespace GameServer
             tempStatus["HP"] = tempStatus["HP_TOTAL"] = hp;
             tempStatus["IS_PLAYING"] = 0;
             values["L_TEMP_STATUS"] = tempStatus;
-            values["STATUS"] = 0;
         }
 
         // What the quest gave is added: exp, gold, the dropped cards and costumes, the quest's counts; the tutorial's quest (QUEST_ID 0)
-        // ends the tutorial. The reply's card and costume lists hold the new rows.
+        // ends the tutorial. The reply's card and costume lists hold the new rows, its result items each drop with the icon the quest's
+        // enemies dropped it under (L_TEMP_ENEMY_DROP).
         void ClearQuest(string name, JsonData args, JsonData user, JsonData values)
         {
             var status = Wire.Get(user, "U_STATUS");
             Wire.Set(status, "EXP", Wire.Int(status, "EXP") + Wire.Int(args, "EXP"));
             Wire.Set(status, "GOLD", Wire.Int(status, "GOLD") + Wire.Int(args, "GP"));
 
+            var drops = Wire.Get(Find(store.Data["quests"], args, "AREA_ID", "STAGE_ID", "QUEST_ID"), "L_TEMP_ENEMY_DROP");
+            var resultItems = Wire.NewArray();
+            JsonData ResultItem(int type, int id, JsonData got)
+            {
+                var drop = Wire.Items(drops).FirstOrDefault(d => Wire.Int(d, "ITEM_TYPE") == type && Wire.Int(d, "ITEM_ID") == id);
+                var item = new JsonData();
+                item["ITEM_TYPE"] = type;
+                item["ICON_ASSET_NAME"] = Wire.Str(drop, "ICON_ASSET_NAME") ?? "";
+                item["ICON_ASSET_PATH"] = Wire.Str(drop, "ICON_ASSET_PATH") ?? "";
+                item["ITEM_ASSET_NAME"] = Wire.Str(got, "ASSET_NAME") ?? "";
+                item["ITEM_ASSET_PATH"] = Wire.Str(got, "ASSET_PATH") ?? "";
+                resultItems.Add(item);
+                return got;
+            }
             var newCards = Wire.NewArray();
             var newBooks = Wire.NewArray();
             foreach (var id in Wire.Items(Wire.Get(args, "CARD_ID_LIST")))
             {
-                var card = store.AddCard(user, (int)id);
+                var card = ResultItem(201, (int)id, store.AddCard(user, (int)id));
                 newCards.Add(card);
                 var book = Wire.Find(Store.Table(user, "L_BOOK"), "CARD_ID", (int)id);
                 if (book != null) newBooks.Add(book);
@@ -300,8 +321,9 @@ namespace GameServer
             values["L_CARD"] = newCards;
             values["L_BOOK"] = newBooks;
             var newItems = Wire.NewArray();
-            foreach (var id in Wire.Items(Wire.Get(args, "AVATAR_ID_LIST"))) newItems.Add(store.AddAvatarItem(user, (int)id));
+            foreach (var id in Wire.Items(Wire.Get(args, "AVATAR_ID_LIST"))) newItems.Add(ResultItem(202, (int)id, store.AddAvatarItem(user, (int)id)));
             values["L_USER_AVATAR_ITEM"] = newItems;
+            values["L_TEMP_RESULT_ITEM"] = resultItems;
             foreach (var row in Wire.Items(Wire.Get(args, "U_TUTORIAL"))) SetTutorial(user, Wire.Int(row, "TUTORIAL_ID"), row);
 
             if (name == "ClearUserQuest")
@@ -310,18 +332,17 @@ namespace GameServer
                 Wire.Set(detail, "CLEAR_COUNT", Wire.Int(detail, "CLEAR_COUNT") + 1);
                 Wire.Set(detail, "NOTE_COUNT", Math.Max(Wire.Int(detail, "NOTE_COUNT"), Wire.Int(args, "NOTE_COUNT")));
                 Wire.Set(detail, "TREASURE_COUNT", Math.Max(Wire.Int(detail, "TREASURE_COUNT"), Wire.Int(args, "TREASURE_COUNT")));
-                // U_QUEST holds the furthest quest cleared.
-                var progress = Wire.Get(user, "U_QUEST");
-                var keys = new[] { "AREA_ID", "STAGE_ID", "QUEST_ID" };
-                var now = keys.Select(k => Wire.Int(progress, k)).ToArray();
-                var cleared = keys.Select(k => Wire.Int(args, k)).ToArray();
-                if (progress == null || cleared.Zip(now, (c, n) => c.CompareTo(n)).FirstOrDefault(c => c != 0) > 0)
+                if (Wire.Int(args, "QUEST_ID") == 0) Wire.Set(status, "IS_TUTORIAL_DONE", 1);
+                // A first clear (the tutorial's aside, whose quests a new player has) opens the first quest of M_QUEST the player has
+                // no U_QUEST_DETAIL for; U_QUEST is the newest quest open (a higher AREA_ID opens that area on the client).
+                var next = Wire.Items(store.Master("M_QUEST")).FirstOrDefault(q => Find(Store.Table(user, "U_QUEST_DETAIL"), q, "AREA_ID", "STAGE_ID", "QUEST_ID") == null);
+                if (Wire.Int(args, "QUEST_ID") != 0 && Wire.Int(detail, "CLEAR_COUNT") == 1 && next != null)
                 {
-                    progress = new JsonData();
-                    for (int i = 0; i < keys.Length; i++) progress[keys[i]] = cleared[i];
+                    QuestDetail(user, next);
+                    var progress = new JsonData();
+                    foreach (var k in new[] { "AREA_ID", "STAGE_ID", "QUEST_ID" }) progress[k] = Wire.Int(next, k);
                     user["U_QUEST"] = Wire.Row("U_QUEST", progress);
                 }
-                if (Wire.Int(args, "QUEST_ID") == 0) Wire.Set(status, "IS_TUTORIAL_DONE", 1);
             }
             values["YELL_POINT"] = Wire.Int(status, "YELL_POINT");
         }

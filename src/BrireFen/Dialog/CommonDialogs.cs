@@ -21,6 +21,9 @@ namespace BrireFen.Dialog {
 
         const string Path_ConnectionDialogPrefab = "BrireFen/Common/Dialogs/ConnectionDialog";
 
+        const string Path_LoginBonusDialogPrefab = "BrireFen/Common/Dialogs/LoginBonusDialog_L";
+        const string Path_RookieBonusDialogPrefab = "BrireFen/Common/Dialogs/RookieBonusDialog_L";
+
         //-------------------WebViewDialog-------------------
         public static void CreateWebViewDialog(string webViewUrl) {
             CreateWebViewDialog(webViewUrl, null);
@@ -185,6 +188,31 @@ namespace BrireFen.Dialog {
             gachaDialogController.InitGachaDialog();
 
             return gachaDialogController;
+        }
+
+        //--------------------ログインボーナスダイアログ-------------------
+        /// <summary>
+        /// LoginModel.CheckLoginBonusAPI の結果を表示します (表示後にAPIデータはクリアされます).
+        /// </summary>
+        public static LoginBonusDialogController CreateLoginBonusDialog(EventDelegate.Callback okButtonEvent) {
+            return createBonusDialog<LoginBonusDialogController>(Path_LoginBonusDialogPrefab, "LoginBonusDialog", okButtonEvent);
+        }
+
+        /// <summary>
+        /// LoginModel.CheckRookieBonusAPI の結果を表示します.
+        /// </summary>
+        public static LoginBonusDialogController CreateRookieBonusDialog(EventDelegate.Callback okButtonEvent) {
+            return createBonusDialog<RookieBonusDialogController>(Path_RookieBonusDialogPrefab, "RookieBonusDialog", okButtonEvent);
+        }
+
+        static T createBonusDialog<T>(string path, string dialogName, EventDelegate.Callback okButtonEvent) where T : LoginBonusDialogController {
+            var loadDialogObj = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
+            loadDialogObj.name = dialogName;
+            loadDialogObj.SetActive(true);
+            var bonusDialogController = loadDialogObj.GetComponent<T>();
+            bonusDialogController.InitDialog();
+            bonusDialogController.SetOkButtonEvent(okButtonEvent);
+            return bonusDialogController;
         }
 
         //-------------------- COnncetionDialog -------------------
