@@ -180,6 +180,13 @@ public static class SceneContent
         // placeholder can't make).
         Transform stage = Prefab("StageSelect/Prefabs/Hierarchy/StageObj").transform;
         for (int i = 1; i <= 4; i++) stage.Find("Group1234/Quest" + i + "/StaminaPoint");
+        // The deck choice's view holds its five decks of nine cards and its five page dots (Deck1..5, Card1..9, DeckDots1..5: built names).
+        Transform deckView = Prefab("DeckSelect/Prefabs/Hierarchy/DeckSelect").GetComponent<DeckSelectSceneController>().DeckControllerInstance.DeckViewInstance.transform;
+        for (int i = 1; i <= 5; i++)
+        {
+            deckView.Find("DeckDots" + i);
+            for (int j = 1; j <= 9; j++) deckView.Find("DeckView/DeckScrollView/Deck" + i + "/Card" + j);
+        }
         // The share menu's view holds its sixteen menu buttons, MenuButton000 to MenuButton015 (built names too).
         Transform shareMenu = Prefab("ShareMenu/Prefabs/Hierarchy/ShareMenu").transform;
         for (int i = 0; i < 16; i++) shareMenu.Find("shareMenuView/MenuButton0" + i.ToString("00"));

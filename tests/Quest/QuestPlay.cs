@@ -14,9 +14,10 @@ sealed class QuestPlay : IDisposable
     {
         Server = new GameServer.Server(Dir);
         Server.Start();
-        // A fresh program: the server addresses it keeps across starts are forgotten, and its local data files, which live in
-        // one folder for the whole process, are removed.
+        // A fresh program: the server addresses it keeps across starts and the deck last chosen are forgotten, and its local data
+        // files, which live in one folder for the whole process, are removed.
         WebApiController._ApiUrl = WebApiController._AssetBundleUrl = WebApiController._WebUrl = null;
+        DeckSelectSceneController.LastSelectedDeckId = -1;
         Player.DataPath = Dir;
         CommonDataManager.Init();
         CommonDataManager.RemoveAllFileData();
@@ -47,6 +48,11 @@ sealed class QuestPlay : IDisposable
             "call UserNameEditController.CheckUserName", "call UserNameEditController.OnSubmitButton",
             "click DialogManager/BasicDialog(OneButton)/CenterButton", "frames 900");
     }
+
+    // From home to the deck choice of a quest button of the first stage (e.g. Quest2), with Kai as the helper.
+    public void ToDeckChoice(int area, string quest) => Run("call FooterController.MoveToStageSelectBefore",
+        "click Main/Scenes/QuestAreaSelect/QusetAreaSelectViewInstance/ScrollView/Table/Area_" + area,
+        "click Main/Scenes/QuestStageSelect/ScrollView/Table/Stage1/Group1234/" + quest, "click Main/Scenes/FriendList/FriendListTable/900001#10/Button2");
 
     public BattleController Battle => UnityEngine.Object.FindObjectOfType<BattleController>();
 
