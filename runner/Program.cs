@@ -185,9 +185,10 @@ public static class SceneContent
         generalUI.Find("Footer").gameObject.AddComponent<FooterController>();
         // The battle's cards and enemies take taps: their prefabs have a collider.
         foreach (string cast in new[] { "Battle/Prefabs/PlayerCast", "Battle/Prefabs/EnemyCast" }) Prefab(cast).AddComponent<BoxCollider>();
-        // A stage of the quest selection holds its four quest buttons (found by built names, which a placeholder can't make).
+        // A stage of the quest selection holds its four quest buttons, each with its stamina cost (found by built names, which a
+        // placeholder can't make).
         Transform stage = Prefab("StageSelect/Prefabs/Hierarchy/StageObj").transform;
-        for (int i = 1; i <= 4; i++) stage.Find("Group1234/Quest" + i);
+        for (int i = 1; i <= 4; i++) stage.Find("Group1234/Quest" + i + "/StaminaPoint");
         // The share menu's view holds its sixteen menu buttons, MenuButton000 to MenuButton015 (built names too), each
         // wired to the screen's OnButton0NNClick.
         var shareMenu = Prefab("ShareMenu/Prefabs/Hierarchy/ShareMenu").GetComponent<ShareMenuSceneController>();
@@ -208,6 +209,13 @@ public static class SceneContent
         deckSelect.DeckControllerInstance.DeckViewInstance = OneView(deckSelect.DeckControllerInstance.DeckViewInstance, deckSelect.DeckViewInstance);
         var editDeck = Prefab("Card/Prefabs/Hierarchy/EditDeck").GetComponent<EditDeckSceneController>();
         editDeck.DeckControllerInstance.DeckViewInstance = OneView(editDeck.DeckControllerInstance.DeckViewInstance, editDeck.DeckViewInstance);
+        // Their deck view holds its five decks of nine cards and its five page dots (Deck1..5, Card1..9, DeckDots1..5: built names).
+        foreach (Transform deckView in new[] { deckSelect.DeckViewInstance.transform, editDeck.DeckViewInstance.transform })
+            for (int i = 1; i <= 5; i++)
+            {
+                deckView.Find("DeckDots" + i);
+                for (int j = 1; j <= 9; j++) deckView.Find("DeckView/DeckScrollView/Deck" + i + "/Card" + j);
+            }
     }
 
     // The view that a placeholder made for a field goes; the prefab's own view takes its place.
@@ -234,6 +242,9 @@ public static class SceneContent
         if (BrireFen.Sound.SoundPlayer.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/Sound/SoundPlayer"));
         if (NavigationController.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("Common/Prefabs/Data/NavigationDialog"));
         if (BrireFen.AssetBundleSystem.AssetBundleResources.Instance == null) new GameObject("AssetBundleResources").AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
+        // The quest result's list of items won holds its slots, Item01 to Item10 (built names).
+        if (scene == "QuestResult")
+            for (int i = 1; i <= 10; i++) UnityEngine.Object.FindObjectOfType<QuestResultSceneController>().transform.Find("Contents(Scrollable)/ItemsResult/Item" + i.ToString("00"));
         if (scene != "Quest") return;
         // The quest's battle view holds its three gauges.
         BattleView view = UnityEngine.Object.FindObjectOfType<QuestSceneController>().BattleControllerInstance.MyView;
