@@ -35,10 +35,11 @@ namespace BrireFen.Dialog
 			// appear over a half-open dialog.
 			StartCoroutine (initWebViewInstance(webViewUrl));
 
-			// With no callback the close button gets no handler at all, so the dialog cannot be
-			// closed from that button.
+			// With no callback the close button only closes the dialog.
 			if(buttonEvent != null) {
 				SetCloseButtonEvent(buttonEvent);
+			} else {
+				SetButtonEvent(webViewDialogViewInstance.closeButtonObj, OnClickCloseButton);
 			}
 		}
 		private IEnumerator initWebViewInstance(string webViewUrl)
