@@ -10,17 +10,21 @@ public static class Program
 {
     const int FramesAfterCommand = 150;
 
+    /// <summary>The server stand-in the client talks to (the `server` command sets its answer).</summary>
+    public static GameServer.Server Server;
+
     public static int Main(string[] args)
     {
-        string data = "player-data", scene = "Title";
+        string data = "player-data", scene = "Title", store = null;
         for (int i = 0; i + 1 < args.Length; i++)
         {
             if (args[i] == "--data") data = args[++i];
             else if (args[i] == "--scene") scene = args[++i];
+            else if (args[i] == "--store") store = args[++i];
         }
         data = System.IO.Path.GetFullPath(data);
         System.IO.Directory.CreateDirectory(data);
-        var server = new GameServer.Server(data);
+        var server = Server = new GameServer.Server(store ?? data);
         server.Start();
         try
         {
@@ -63,11 +67,20 @@ public static class Program
             case "click": result = Click(string.Join(" ", words.Skip(1))); break;
             case "type": result = Type(words[1], words.Length > 2 ? words[2] : ""); break;
             case "call": result = Call(words[1], words.Length > 2 ? words[2] : null); break;
+            case "server": result = SetAnswer(int.Parse(words[1]), words.Length > 2 ? words[2] : ""); break;
             case "tap": Gesture.ShortTap(new Vector2(float.Parse(words[1]), float.Parse(words[2]))); result = "tapped " + words[1] + " " + words[2]; break;
             default: return "! unknown command: " + words[0];
         }
         Player.Run(FramesAfterCommand);
         return result;
+    }
+
+    // The result code and message of the server stand-in's every answer (200: normal; 900: maintenance, "start,end").
+    static string SetAnswer(int code, string message)
+    {
+        Server.ResultCode = code;
+        Server.ResultMessage = message;
+        return "server answers " + code;
     }
 
     static IEnumerable<Transform> Children(Transform t)
@@ -196,6 +209,8 @@ public static class SceneContent
         if (BrireFen.Sound.SoundPlayer.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("BrireFen/Sound/SoundPlayer"));
         if (NavigationController.Instance == null) UnityEngine.Object.Instantiate(Resources.Load("Common/Prefabs/Data/NavigationDialog"));
         if (BrireFen.AssetBundleSystem.AssetBundleResources.Instance == null) new GameObject("AssetBundleResources").AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
+        // The maintenance screen holds its view, which shows the schedule.
+        if (scene == "Maintenance") UnityEngine.Object.FindObjectOfType<MaintenanceController>().gameObject.AddComponent<MaintenanceView>();
         if (scene != "Quest") return;
         // The quest's battle view holds its three gauges.
         BattleView view = UnityEngine.Object.FindObjectOfType<QuestSceneController>().BattleControllerInstance.MyView;

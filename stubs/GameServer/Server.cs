@@ -110,6 +110,7 @@ namespace GameServer
             if (body.StartsWith("\"")) body = body.Trim('"').Replace("\\/", "/");
             lock (store)
             {
+                store.Load();
                 JsonData reply;
                 try
                 {

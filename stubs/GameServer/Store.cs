@@ -20,7 +20,13 @@ namespace GameServer
             using (var r = new StreamReader(s))
                 Data = JsonMapper.ToObject(r.ReadToEnd());
             if (dir != null) file = Path.Combine(dir, "game-server-store.json");
-            state = file != null && File.Exists(file) ? JsonMapper.ToObject(File.ReadAllText(file)) : null;
+            Load();
+        }
+
+        // Reads the players kept in the file (another runner on the same folder may have changed them).
+        public void Load()
+        {
+            state = file != null && File.Exists(file) ? JsonMapper.ToObject(File.ReadAllText(file)) : state;
             if (state == null)
             {
                 state = new JsonData();

@@ -14,6 +14,7 @@ sealed class QuestPlay : IDisposable
     {
         Server = new GameServer.Server(Dir);
         Server.Start();
+        Program.Server = Server;
         // A fresh program: the server addresses it keeps across starts are forgotten, and its local data files, which live in
         // one folder for the whole process, are removed.
         WebApiController._ApiUrl = WebApiController._AssetBundleUrl = WebApiController._WebUrl = null;
@@ -46,6 +47,14 @@ sealed class QuestPlay : IDisposable
         Run("call QuestResultSceneController.OnClickResultOkButton", "frames 600", "type TutorialSecond/Scene/UserNameEdit/NameInputLabel Rin",
             "call UserNameEditController.CheckUserName", "call UserNameEditController.OnSubmitButton",
             "click DialogManager/BasicDialog(OneButton)/CenterButton", "frames 900");
+    }
+
+    // Home on the next start, its news view closed (the tutorial's end leaves a master update prompt open).
+    public void ToHomeAgain()
+    {
+        ToHome();
+        Start("Title");
+        Run("call TitleController.OnClickTitleButton", "frames 900", "click DialogManager/WebViewDialog/CloseButton");
     }
 
     public BattleController Battle => UnityEngine.Object.FindObjectOfType<BattleController>();
