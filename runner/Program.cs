@@ -211,6 +211,9 @@ public static class SceneContent
         if (BrireFen.AssetBundleSystem.AssetBundleResources.Instance == null) new GameObject("AssetBundleResources").AddComponent<BrireFen.AssetBundleSystem.AssetBundleResources>();
         // The maintenance screen holds its view, which shows the schedule.
         if (scene == "Maintenance") UnityEngine.Object.FindObjectOfType<MaintenanceController>().gameObject.AddComponent<MaintenanceView>();
+        // Scene TransferMain holds the transfer screens that its controller makes.
+        if (scene == "TransferMain") UnityEngine.Object.FindObjectOfType<TransferMainSceneController>().LoadScenePrefabList =
+            new[] { "Transfer", "TransferConfirm", "TransferLoad" }.Select(name => Prefab("Transfer/Prefabs/Hierarchy/" + name)).ToList();
         if (scene != "Quest") return;
         // The quest's battle view holds its three gauges.
         BattleView view = UnityEngine.Object.FindObjectOfType<QuestSceneController>().BattleControllerInstance.MyView;

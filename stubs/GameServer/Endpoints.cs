@@ -6,7 +6,7 @@ using LitJson;
 
 namespace GameServer
 {
-    public class Endpoints
+    public partial class Endpoints
     {
         readonly Store store;
         readonly Random random = new Random();
@@ -43,6 +43,12 @@ namespace GameServer
                     break;
                 case "ChangeDeck":
                     Wire.Set(status, "MAIN_DECK_ID", Wire.Int(args, "MAIN_DECK_ID"));
+                    break;
+                case "PublishUserTransfer":
+                case "ConfirmUserTransfer":
+                case "StartUserTransfer":
+                case "GetUserManagement":
+                    user = Transfer(name, args, user, values);
                     break;
                 case "GetMasterManagement":
                 case "CheckMasterTable":
