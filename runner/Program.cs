@@ -49,6 +49,8 @@ public static class Program
         Player.DataPath = dataPath;
         var prefab = (GameObject)Resources.Load("Common/Prefabs/Data/WebApiController");
         prefab.GetComponent<WebApiController>().DomainUrl = serverUrl;
+        // The debug scene's fixed API host is this machine's server stand-in.
+        WWW.Hosts["d-api.example"] = new Uri(serverUrl).Authority;
         SceneContent.Fill();
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) => SceneContent.Place(loaded.name);
         Player.LoadScene(scene);
@@ -67,6 +69,7 @@ public static class Program
             case "click": result = Click(string.Join(" ", words.Skip(1))); break;
             case "type": result = Type(words[1], words.Length > 2 ? words[2] : ""); break;
             case "call": result = Call(words[1], words.Length > 2 ? words[2] : null); break;
+            case "choose": result = Choose(words[1], words.Length > 2 ? words[2] : ""); break;
             case "server": result = SetAnswer(int.Parse(words[1]), words.Length > 2 ? words[2] : ""); break;
             case "tap": Gesture.ShortTap(new Vector2(float.Parse(words[1]), float.Parse(words[2]))); result = "tapped " + words[1] + " " + words[2]; break;
             default: return "! unknown command: " + words[0];
@@ -135,6 +138,14 @@ public static class Program
         foreach (var button in go.GetComponents<UnityEngine.UI.Button>()) if (button.interactable) button.onClick.Invoke();
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         return "clicked " + path;
+    }
+
+    // An item of an NGUI popup list becomes its value (as the list's own drop-down would pick it).
+    static string Choose(string path, string item)
+    {
+        UIPopupList list = Find(path).GetComponent<UIPopupList>();
+        list.value = list.items.FirstOrDefault(i => i.Trim() == item) ?? throw new Exception("no item " + item + " in " + path);
+        return "chose " + item;
     }
 
     // A field of a missing prefab is found the way the scripts find a child (Transform.Find makes it on a placeholder).
@@ -214,11 +225,45 @@ public static class SceneContent
         // Scene TransferMain holds the transfer screens that its controller makes.
         if (scene == "TransferMain") UnityEngine.Object.FindObjectOfType<TransferMainSceneController>().LoadScenePrefabList =
             new[] { "Transfer", "TransferConfirm", "TransferLoad" }.Select(name => Prefab("Transfer/Prefabs/Hierarchy/" + name)).ToList();
+        // The debug scene holds its menu, a popup list of its panels, and each panel hidden with its component.
+        if (scene == "Debug") DebugScene(UnityEngine.Object.FindObjectOfType<DebugController>().transform);
         if (scene != "Quest") return;
         // The quest's battle view holds its three gauges.
         BattleView view = UnityEngine.Object.FindObjectOfType<QuestSceneController>().BattleControllerInstance.MyView;
         for (int i = 0; i < view.Gauges.Length; i++)
             if (view.Gauges[i] == null) view.Gauges[i] = view.transform.Find("Gauge" + i).GetComponent<GaugeComponent>();
+    }
+
+    static void DebugScene(Transform debug)
+    {
+        Popup(debug.Find("Menu/MenuPopupList"), "接続先", "アセットバンドル", "メモリ・FPS情報出力", "サウンド", "ステージセレクト解放", "アバター解放", "ガチャ");
+        debug.Find("ReturnButton").gameObject.SetActive(false);
+        // Each panel: its name, its component, and the popup list its component reads with the items it offers.
+        var panels = new (string name, Type component, string popup, string[] items)[]
+        {
+            ("DbConnection", typeof(DbConnectionDebug), "DbConnectionPopupList", new[] { "develop" }),
+            ("AssetBundle", typeof(AssetBundleDebug), "Popup List", new[] { "Cards" }),
+            ("Sound", typeof(SoundDebug), "Popup List", new[] { "BGM-OP2-1014_4416" }),
+            ("OutputInfoSetting", typeof(OutputSceneInfoDebug), "ShowInfoPopupList", new[] { "表示", "非表示" }),
+            ("StageSelect", typeof(StageSelectDebug), "StageSelectPopupList", new string[0]),
+            ("AvatarReleaseMode", typeof(AvatarReleaseDebug), "AvatarReleasePopupList", new[] { "リン", "レン\r", "ルカ\r", "カイト\r", "メイコ" }),
+            ("Gacha", typeof(GachaDebug), null, null),
+        };
+        Popup(debug.Find("OutputInfoSetting/ShowFPSPopupList"), "FPS表示", "FPS非表示");
+        foreach (var panel in panels)
+        {
+            Transform t = debug.Find(panel.name);
+            t.gameObject.SetActive(false);
+            if (panel.popup != null) Popup(t.Find(panel.popup), panel.items);
+            t.gameObject.AddComponent(panel.component);
+        }
+    }
+
+    static void Popup(Transform t, params string[] items)
+    {
+        var list = t.gameObject.AddComponent<UIPopupList>();
+        list.items.AddRange(items);
+        list.value = items.FirstOrDefault();
     }
 
     static GameObject Prefab(string path) => (GameObject)Resources.Load(path);

@@ -50,6 +50,11 @@ namespace GameServer
                 case "GetUserManagement":
                     user = Transfer(name, args, user, values);
                     break;
+                case "DebugUserQuest":
+                case "CreateUserAvatar":
+                case "ChangeUserAvatar":
+                    Debug(name, args, user, values);
+                    break;
                 case "GetMasterManagement":
                 case "CheckMasterTable":
                     var list = Wire.NewArray();

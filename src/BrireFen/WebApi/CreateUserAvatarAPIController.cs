@@ -9,6 +9,9 @@ namespace BrireFen.WebApi
 	/// </summary>
 	public class CreateUserAvatarAPIController : ApiController<CreateUserAvatarAPIResponse>
 	{
+		/// <summary>ERRCODEの値 (DATABASEERROR: the avatar is already owned)</summary>
+		public enum STATUS_CODE { SUCCESS = 0, DATABASEERROR = 1 }
+
 		public CreateUserAvatarAPIController(int cHARACTERID)
 			: this(null, cHARACTERID)
 		{

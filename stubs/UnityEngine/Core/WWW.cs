@@ -10,6 +10,9 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+
+        // Fixed hosts the scripts name, sent to another host:port as a hosts file would (set by the start).
+        public static readonly System.Collections.Generic.Dictionary<string, string> Hosts = new System.Collections.Generic.Dictionary<string, string>();
         readonly Task task;
         byte[] data;
         string err;
@@ -35,7 +38,9 @@ namespace UnityEngine
                     else err = "Couldn't open file " + path;
                     return;
                 }
-                var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+                var uri = new UriBuilder(url);
+                if (Hosts.TryGetValue(uri.Host, out var to)) (uri.Host, uri.Port) = (to.Split(':')[0], int.Parse(to.Split(':')[1]));
+                var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, uri.Uri);
                 if (postData != null)
                 {
                     req.Content = new ByteArrayContent(postData);
