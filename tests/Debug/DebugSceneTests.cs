@@ -9,7 +9,7 @@ public class DebugSceneTests
     {
         using (var play = new QuestPlay())
         {
-            play.ToHomeAgain();
+            play.ToHome();
             play.Start("Debug");
             string Open(string menu) => play.Run("call DebugController.ReturnDebugMenu", "choose Debug/Menu/MenuPopupList " + menu,
                 "call DebugController.ChangeDebugMenu", "screen");

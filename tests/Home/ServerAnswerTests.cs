@@ -10,17 +10,17 @@ public class ServerAnswerTests
     {
         using (var play = new QuestPlay())
         {
-            play.ToHomeAgain();
-            play.Run("server 900 2030/01/01 10:00,2030/01/01 12:00",
+            play.ToHome();
+            play.Run("click DialogManager/WebViewDialog/CloseButton", "server 900 2030/01/01 10:00,2030/01/01 12:00",
                 "call MyRoomSceneController.OnPresentButtonClick");
-            Assert.Contains("メンテナンス中", play.Run("screen"));
+            Assert.Contains("under maintenance", play.Run("screen"));
 
             string screen = play.Run("click DialogManager/BasicDialog(OneButton)/CenterButton", "frames 300", "screen");
             Assert.Contains("Maintenance/ScheduleLabel = 2030/01/01 10:00 ～ 2030/01/01 12:00 予定", screen);
-            Assert.Contains("メンテナンス中", play.Run("call MaintenanceController.OnClickOKButton", "screen"));
+            Assert.Contains("under maintenance", play.Run("call MaintenanceController.OnClickOKButton", "screen"));
 
             screen = play.Run("click DialogManager/BasicDialog(OneButton)/CenterButton", "server 200", "call MaintenanceController.OnClickOKButton", "screen");
-            Assert.Contains("メンテナンスが終了しました", screen);
+            Assert.Contains("Maintenance is over", screen);
             play.Run("click DialogManager/BasicDialog(OneButton)/CenterButton", "frames 300");
             Assert.NotNull(Object.FindObjectOfType<TitleController>());
         }
@@ -32,8 +32,8 @@ public class ServerAnswerTests
     {
         using (var play = new QuestPlay())
         {
-            play.ToHomeAgain();
-            play.Run("server 401", "call MyRoomSceneController.OnPresentButtonClick");
+            play.ToHome();
+            play.Run("click DialogManager/WebViewDialog/CloseButton", "server 401", "call MyRoomSceneController.OnPresentButtonClick");
             Assert.NotNull(Object.FindObjectOfType<AuthenticationErrorSceneController>());
 
             play.Run("server 200", "call AuthenticationErrorSceneController.OnOkButton", "frames 300");

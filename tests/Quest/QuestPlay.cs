@@ -49,14 +49,6 @@ sealed class QuestPlay : IDisposable
             "click DialogManager/BasicDialog(OneButton)/CenterButton", "frames 900");
     }
 
-    // Home on the next start, its news view closed (the tutorial's end leaves a master update prompt open).
-    public void ToHomeAgain()
-    {
-        ToHome();
-        Start("Title");
-        Run("call TitleController.OnClickTitleButton", "frames 900", "click DialogManager/WebViewDialog/CloseButton");
-    }
-
     public BattleController Battle => UnityEngine.Object.FindObjectOfType<BattleController>();
 
     // A tap where the object is on the screen.
