@@ -44,6 +44,17 @@ namespace GameServer
                 case "ChangeDeck":
                     Wire.Set(status, "MAIN_DECK_ID", Wire.Int(args, "MAIN_DECK_ID"));
                     break;
+                case "PublishUserTransfer":
+                case "ConfirmUserTransfer":
+                case "StartUserTransfer":
+                case "GetUserManagement":
+                    user = Transfer(name, args, user, values);
+                    break;
+                case "DebugUserQuest":
+                case "CreateUserAvatar":
+                case "ChangeUserAvatar":
+                    Debug(name, args, user, values);
+                    break;
                 case "GetMasterManagement":
                 case "CheckMasterTable":
                     var list = Wire.NewArray();

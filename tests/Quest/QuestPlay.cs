@@ -14,6 +14,7 @@ sealed class QuestPlay : IDisposable
     {
         Server = new GameServer.Server(Dir);
         Server.Start();
+        Program.Server = Server;
         // A fresh program: the server addresses it keeps across starts and the deck last chosen are forgotten, and its local data
         // files, which live in one folder for the whole process, are removed.
         WebApiController._ApiUrl = WebApiController._AssetBundleUrl = WebApiController._WebUrl = null;
