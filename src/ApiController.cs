@@ -139,7 +139,7 @@ using UnityEngine;
         {
             SqlCondition sql = new SqlCondition();
             sql.Where("TRANSACTIONID", TRANSACTIONID);
-            LocalDataController.DeleteData<APITRANSACTION>(sql);
+            LocalDataController.DeleteData<BrireFen.WebApi.APITRANSACTION>(sql);
         }
 
         /// <summary>

@@ -243,7 +243,7 @@ public static class CommonDataManager {
     public static bool CheckDataType<T>()
     {
         Type type = typeof(T);
-        if (type == typeof(APITRANSACTION) ||
+        if (type == typeof(BrireFen.WebApi.APITRANSACTION) ||
             type == typeof(V_USER_CARD) ||
             type == typeof(V_USER_BOOK))
         {

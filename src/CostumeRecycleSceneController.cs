@@ -409,7 +409,7 @@ public class CostumeRecycleSceneController : CostumeItemListController
 	/// <summary>
 	/// Lists the rewards in this order: stone, items, materials, yell points, gold.
 	/// </summary>
-	private IEnumerator Success (List<BrireFen.WebApi.L_USER_AVATAR_ITEM> uAvatarItem, List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> uAvatarMaterial, List<INT_LIST> intList, List<CNT_LIST> cntList)
+	private IEnumerator Success (List<BrireFen.WebApi.L_USER_AVATAR_ITEM> uAvatarItem, List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> uAvatarMaterial, List<BrireFen.WebApi.INT_LIST> intList, List<BrireFen.WebApi.CNT_LIST> cntList)
 	{
 		CostumeLog ("@@@@__ Success");
 
@@ -507,7 +507,7 @@ public class CostumeRecycleSceneController : CostumeItemListController
 
 						// The count is matched on ID; with no match, the count left by the last
 						// row is shown.
-						foreach (CNT_LIST cnt in cntList) {
+						foreach (BrireFen.WebApi.CNT_LIST cnt in cntList) {
 							if (cnt.ID == material.ID) {
 								itemCnt = cnt.CNT;
 							}

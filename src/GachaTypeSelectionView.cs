@@ -545,7 +545,7 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
         CardThumbnailObj.name = "CardThumbnail" + cardCnt;
     }
 
-    public IEnumerator ShowTheCardThumbnailEgg(BrireFen.WebApi.L_CARD _lCard, int cardCnt, List<ID_LIST> IDLIST, int whichYouGonnaShow)
+    public IEnumerator ShowTheCardThumbnailEgg(BrireFen.WebApi.L_CARD _lCard, int cardCnt, List<BrireFen.WebApi.ID_LIST> IDLIST, int whichYouGonnaShow)
     {
         // Waits one frame before anything runs, presumably so objects created in the same frame
         // are findable by name.

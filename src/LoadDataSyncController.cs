@@ -83,14 +83,14 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 	/// transaction id alone.
 	/// </summary>
 	private void TransactionSync(bool doApi) {
-		List<APITRANSACTION> trandata = LocalDataController.GetData<APITRANSACTION>();
+		List<BrireFen.WebApi.APITRANSACTION> trandata = LocalDataController.GetData<BrireFen.WebApi.APITRANSACTION>();
 		
 		if ( trandata == null )
 			return;
 		
 		// Each recognised action raises targetTable, which SaveData lowers again on each reply, so
 		// the master load waits for all replays.
-		foreach ( APITRANSACTION data in trandata )
+		foreach ( BrireFen.WebApi.APITRANSACTION data in trandata )
 		{
 			switch ( data.API )
 			{
@@ -236,7 +236,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 				SqlCondition conditions = new SqlCondition();
 				conditions.Where( "TRANSACTIONID", data.TRANSACTIONID);
 				
-				LocalDataController.DeleteData<APITRANSACTION>( conditions );
+				LocalDataController.DeleteData<BrireFen.WebApi.APITRANSACTION>( conditions );
 				break;
 			}
 		}

@@ -318,8 +318,8 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                 "Win_Error",
                 dicDialogText,
                 MC_WindowMng.E_BTN_TYPE.TWO,
-                onOkFunk: apiBase.onRetry,
-                onBackFunk: apiBase.onTitle);
+                actRightBtn: apiBase.onRetry,
+                actLeftBtn: apiBase.onTitle);
         }
         else
         {
@@ -338,8 +338,8 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                 "Win_Error",
                 dicDialogText,
                 MC_WindowMng.E_BTN_TYPE.TWO,
-                onOkFunk: apiBase.onRetry,
-                onBackFunk: apiBase.onTitle);
+                actRightBtn: apiBase.onRetry,
+                actLeftBtn: apiBase.onTitle);
         }
         //エラー結果エラーなので
         Singleton<MC_Navigation>.getInstance.releaseForced();
@@ -405,7 +405,7 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                     "Win_Error",
                     dicDialogText,
                     MC_WindowMng.E_BTN_TYPE.ONE,
-                    onTopFunk: apiBase.onTitle);
+                    actCenterBtn: apiBase.onTitle);
                 break;
 
             case E_ERROR_CATEGORY.PARAMETER:
@@ -423,7 +423,7 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                             "Win_Error",
                             dicDialogText,
                             MC_WindowMng.E_BTN_TYPE.ONE,
-                            onTopFunk: apiBase.onTitle);
+                            actCenterBtn: apiBase.onTitle);
                         break;
 
                     case E_SERVER_ERROR.AUTHENTICATION:
@@ -446,8 +446,8 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                             strTransferButtonText = "引き継ぎ";
                         }
 
-                        // The three-button layout adds a data reset action; right maps to onOk,
-                        // left to onBack and centre to onTop, as in every dialog here.
+                        // The three-button layout adds a data reset action; right is actRightBtn,
+                        // left actLeftBtn and centre actCenterBtn, as in every dialog here.
                         if (MC_Master.isVarsion(MC_Master.E_VERSION.V_0_0_60, MC_Master.E_VERSION.V_0_0_61, MC_Master.E_VERSION.V_0_0_999))
                         {
                             dicDialogText.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_RemoveData"));
@@ -459,9 +459,9 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                                 "Win_Error",
                                 dicDialogText,
                                 MC_WindowMng.E_BTN_TYPE.THREE,
-                                onOkFunk: apiBase.onDataReset,
-                                onBackFunk: apiBase.onTransfer,
-                                onTopFunk: apiBase.onInquiry);
+                                actRightBtn: apiBase.onDataReset,
+                                actLeftBtn: apiBase.onTransfer,
+                                actCenterBtn: apiBase.onInquiry);
                         }
 
                         else
@@ -474,8 +474,8 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                                 "Win_Error",
                                 dicDialogText,
                                 MC_WindowMng.E_BTN_TYPE.TWO,
-                                onOkFunk: apiBase.onTransfer,
-                                onBackFunk: apiBase.onInquiry);
+                                actRightBtn: apiBase.onTransfer,
+                                actLeftBtn: apiBase.onInquiry);
                         }
                         break;
                 }
@@ -496,8 +496,8 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                     "Win_Error",
                     dicDialogText,
                     MC_WindowMng.E_BTN_TYPE.TWO,
-                    onOkFunk: apiBase.onRetry,
-                    onBackFunk: apiBase.onTitle);
+                    actRightBtn: apiBase.onRetry,
+                    actLeftBtn: apiBase.onTitle);
                 break;
 
             case E_ERROR_CATEGORY.MULTIPLELOGIN:
@@ -514,7 +514,7 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                             "Win_Error",
                             dicDialogText,
                             MC_WindowMng.E_BTN_TYPE.ONE,
-                            onTopFunk: apiBase.onTitle);
+                            actCenterBtn: apiBase.onTitle);
                         break;
 
                     case E_SERVER_ERROR.CONFIGURED:
@@ -527,7 +527,7 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                             "Win_Error",
                             dicDialogText,
                             MC_WindowMng.E_BTN_TYPE.ONE,
-                            onTopFunk: apiBase.onGameCenterClose);
+                            actCenterBtn: apiBase.onGameCenterClose);
                         break;
                 }
                 break;
@@ -546,7 +546,7 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                             "Win_Error",
                             dicDialogText,
                             MC_WindowMng.E_BTN_TYPE.ONE,
-                            onTopFunk: apiBase.onTitle);
+                            actCenterBtn: apiBase.onTitle);
                         break;
 
                     case E_SERVER_ERROR.FORCED_SYNC:
@@ -560,7 +560,7 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                             "Win_Error",
                             dicDialogText,
                             MC_WindowMng.E_BTN_TYPE.ONE,
-                            onTopFunk: apiBase.onTitle);
+                            actCenterBtn: apiBase.onTitle);
                         break;
 
                     case E_SERVER_ERROR.DATE_UPDATE:
@@ -573,7 +573,7 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                             "Win_Error",
                             dicDialogText,
                             MC_WindowMng.E_BTN_TYPE.ONE,
-                            onTopFunk: apiBase.onTitle);
+                            actCenterBtn: apiBase.onTitle);
                         break;
                 }
                 break;
@@ -593,7 +593,7 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                         "Win_Error",
                         dicDialogText,
                         MC_WindowMng.E_BTN_TYPE.ONE,
-                        onTopFunk: apiBase.onTitle);
+                        actCenterBtn: apiBase.onTitle);
                 }
 
                 // Only 900 carries the period; 901 skips this and keeps whatever dates were stored
@@ -634,7 +634,7 @@ public class MC_ApiMng : Singleton<MC_ApiMng>
                     "Win_Error",
                     dicDialogText,
                     MC_WindowMng.E_BTN_TYPE.ONE,
-                    onTopFunk: apiBase.onTitle);
+                    actCenterBtn: apiBase.onTitle);
 
                 break;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using EncryptDecrypt;
 using System.Collections.Generic;
 using System;
 using System.Reflection;
@@ -513,7 +514,7 @@ public class MC_LocalData : Singleton<MC_LocalData>
 	/// <typeparam name="T">The 1st type parameter.</typeparam>
 	public Dictionary<string, T> loadData<T>(
 			string sKeyParam,
-			Dictionary<string, object> dicCondition = null,
+			Dictionary<string, object> dicCondition,
 			E_CONDITION eCondition = E_CONDITION.AND)
 			where T : new()
 	{
@@ -772,7 +773,7 @@ public class MC_LocalData : Singleton<MC_LocalData>
 		if (dicAsset == null || dicAsset.Count == 0) {
 			// Falls back to the stored asset list, keyed by ASSET_BUNDLE_NAME, when none is in
 			// memory. Nothing is deleted if neither exists.
-			dicAsset = Singleton<MC_LocalData>.getInstance.loadData<M_ASSET_BUNDLE_LIST_2>("ASSET_BUNDLE_NAME");
+			dicAsset = Singleton<MC_LocalData>.getInstance.loadData<M_ASSET_BUNDLE_LIST_2>("ASSET_BUNDLE_NAME", null);
 			if (dicAsset == null || dicAsset.Count == 0) {
 				return;
 			}

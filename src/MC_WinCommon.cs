@@ -167,8 +167,8 @@ public class MC_WinCommon : MC_WinBase
 	{
 		if(false == bEnableEscape)
 			return;
-		// Escape is accepted only while the draw style is in PLAY or is running a SHOW action.
-		if(GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && MC_DrawStyle.E_ACT_TYPE.SHOW != GetComponent<MC_DrawStyle>().getActType())
+		// Escape is accepted only while the draw style is in PLAY or is running its in (show) action.
+		if(GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && MC_DrawStyle.E_ACT_TYPE.IN != GetComponent<MC_DrawStyle>().getActType())
 			return;
 		MC_WindowMng.getInstance.closeWindow(nPrevId);
 	}

@@ -32,6 +32,14 @@ public class MC_WindowMng : Singleton<MC_WindowMng>
 		MAX
 	}
 
+	/// <summary>
+	/// ウィンドウの ID: DEF は「ウィンドウなし」(closeWindow で前のウィンドウを出さない)
+	/// </summary>
+	public enum E_WINDOW_LIST
+	{
+		DEF = 0,
+	}
+
 	public enum E_BTN_TYPE
 	{
 		ZERO = 0,
@@ -177,7 +185,7 @@ public class MC_WindowMng : Singleton<MC_WindowMng>
 		goWindow = dicWindow[nCurrentWindow];
 
 		// A window counts as closed once its out animation has finished and come to rest in WAIT.
-		if (goWindow.GetComponent<MC_DrawStyle>().getState() == MC_DrawStyle.E_STATE.WAIT &&
+		if (goWindow.GetComponent<MC_DrawStyle>().getState() == MC_DrawStyle.E_ACT_STATE.WAIT &&
 		   goWindow.GetComponent<MC_DrawStyle>().getActType() == MC_DrawStyle.E_ACT_TYPE.OUT)
 		{
 			GameObject			goNext = null;

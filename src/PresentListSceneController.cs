@@ -232,7 +232,7 @@ public class PresentListSceneController : SceneController
             }
         }
 
-        List<ID_LIST> idList = presentModel.GetLastReceiverdPresentIdList();
+        List<BrireFen.WebApi.ID_LIST> idList = presentModel.GetLastReceiverdPresentIdList();
 
         if (idList != null)
         {

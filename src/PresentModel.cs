@@ -10,7 +10,7 @@ public class PresentModel
 {
     private BrireFen.WebApi.GetPresentListAPIController getPresentListApi;
     private BrireFen.WebApi.ReceivePresentAPIController receivePresentApi;
-    private List<ID_LIST> receivedIdList;
+    private List<BrireFen.WebApi.ID_LIST> receivedIdList;
 
     public PresentModel()
     {
@@ -80,7 +80,7 @@ public class PresentModel
     /// <summary>
     /// プレゼントを受け取り時の各データ上書き（端末保存）
     /// </summary>
-    public void ReceiveLocalPresent(BrireFen.WebApi.U_STATUS uStatus, List<ID_LIST> lPresentIDList, List<BrireFen.WebApi.L_BOOK> lBookList, List<BrireFen.WebApi.L_CARD> lCardList, List<BrireFen.WebApi.L_USER_AVATAR_ITEM> uAvatarItemList, List<BrireFen.WebApi.L_USER_AVATAR_BOOK> uAvatarBookList, List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> uAvatarMaterialList)
+    public void ReceiveLocalPresent(BrireFen.WebApi.U_STATUS uStatus, List<BrireFen.WebApi.ID_LIST> lPresentIDList, List<BrireFen.WebApi.L_BOOK> lBookList, List<BrireFen.WebApi.L_CARD> lCardList, List<BrireFen.WebApi.L_USER_AVATAR_ITEM> uAvatarItemList, List<BrireFen.WebApi.L_USER_AVATAR_BOOK> uAvatarBookList, List<BrireFen.WebApi.L_USER_AVATAR_MATERIAL> uAvatarMaterialList)
     {
         if (uStatus != null) {
             var m = new UserModel();
@@ -135,7 +135,7 @@ public class PresentModel
     /// 最後に受け取ったPresentIdのリストを取得
     /// </summary>
     /// <returns></returns>
-    public List<ID_LIST> GetLastReceiverdPresentIdList()
+    public List<BrireFen.WebApi.ID_LIST> GetLastReceiverdPresentIdList()
     {
         // Null until a claim response has arrived.
         return this.receivedIdList;

@@ -270,7 +270,7 @@ public class Title : SceneBase
 		//--
 		if (Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2.Count == 0)
 		{
-			var	dicData = Singleton<MC_LocalData>.getInstance.loadData<M_ASSET_BUNDLE_LIST_2>("ASSET_BUNDLE_NAME");
+			var	dicData = Singleton<MC_LocalData>.getInstance.loadData<M_ASSET_BUNDLE_LIST_2>("ASSET_BUNDLE_NAME", null);
 			if (dicData != null)
 			{
 				Singleton<MC_GameData>.getInstance.mergeParamDic<M_ASSET_BUNDLE_LIST_2>(dicData);

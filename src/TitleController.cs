@@ -157,7 +157,7 @@ public class TitleController : ArcMonoBehaviour
                 
                 // Each call loads the old file, deletes it, writes the new file when there is
                 // data, and clears the cache; an empty old file still gets deleted.
-                this.convertLocalDataFile<APITRANSACTION>();
+                this.convertLocalDataFile<BrireFen.WebApi.APITRANSACTION>();
                 this.convertLocalDataFile<L_ASSET_BUNDLE_LIST>();
                 this.convertLocalDataFile<BrireFen.WebApi.L_BOOK>();
                 this.convertLocalDataFile<BrireFen.WebApi.L_CARD>();

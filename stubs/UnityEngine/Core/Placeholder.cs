@@ -34,11 +34,12 @@ namespace UnityEngine
             return types.TryGetValue(name, out var r) ? r : null;
         }
 
-        // the asset ".../X" holds the component X, XController or XSceneController
+        // the asset ".../X" holds the component XController, XSceneController or X (where both stand, X is the other
+        // version's class of the same screen, and the program's assets hold the controller)
         internal static Type ComponentFor(string assetName)
         {
             var n = Path.GetFileNameWithoutExtension(assetName);
-            return TypeNamed(n) ?? TypeNamed(n + "Controller") ?? TypeNamed(n + "SceneController");
+            return TypeNamed(n + "Controller") ?? TypeNamed(n + "SceneController") ?? TypeNamed(n);
         }
 
         static GameObject Holder(string path, bool asset)

@@ -1,0 +1,6 @@
+/// <summary>
+/// IDのリスト
+/// </summary>
+public class ID_LIST : DB_TableBase {
+	public int ID { get; set; }
+}
