@@ -520,7 +520,7 @@ public class MC_WindowMng : Singleton<MC_WindowMng>
 	/// <summary>
 	/// 追加したWindowを閉じる
 	/// </summary>
-	public void closeWindow(int nPrevId)
+	public void closeWindow(int nPrevId = 0)
 	{
 		if (null == dicWindow || 0 == dicWindow.Count)
 		{
