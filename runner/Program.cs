@@ -207,6 +207,10 @@ public static class SceneContent
         generalUI.gameObject.AddComponent<CommonRootView>();
         generalUI.Find("Header").gameObject.AddComponent<HeaderController>();
         generalUI.Find("Footer").gameObject.AddComponent<FooterController>();
+        // The tutorial's opening prefab holds OpeningControl, not version B's scene class Opening named like it.
+        GameObject opening = Prefab("Tutorial/Opening/Prefabs/Opening");
+        UnityEngine.Object.DestroyImmediate(opening.GetComponent<Opening>());
+        opening.AddComponent<OpeningControl>();
         // The battle's cards and enemies take taps: their prefabs have a collider.
         foreach (string cast in new[] { "Battle/Prefabs/PlayerCast", "Battle/Prefabs/EnemyCast" }) Prefab(cast).AddComponent<BoxCollider>();
         // A stage of the quest selection holds its four quest buttons, each with its stamina cost (found by built names, which a

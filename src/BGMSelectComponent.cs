@@ -14,7 +14,10 @@ public class BGMSelectComponent : ArcMonoBehaviour
 	private Color playingTextBGColor = new Color (0.7f, 0.2f, 0.2f, 1);
 
 	public int TrackNumber { get; set; }
-	public BGMSettingSceneController BGMSetting { get; set; }
+	// 行を作った画面: BGMSettingSceneController, またはバージョンBの BGMSetting (エリアとレベルで選ぶ)
+	public MonoBehaviour BGMSetting { get; set; }
+	public int AreaId { get; set; }
+	public int TrackLv { get; set; }
 
 	/// <summary>
 	/// The title and level labels are optional on the prefab, so these setters skip a null label.
@@ -68,9 +71,19 @@ public class BGMSelectComponent : ArcMonoBehaviour
 	/// </summary>
 	public void OnSelectThis ()
 	{
-		if (BGMSetting != null) {
-			BGMSetting.SelectBGM (TrackNumber);
+		if (BGMSetting is BGMSettingSceneController) {
+			((BGMSettingSceneController)BGMSetting).SelectBGM (TrackNumber);
+		} else if (BGMSetting is global::BGMSetting) {
+			((global::BGMSetting)BGMSetting).SelectLevelDialog (AreaId, TrackLv, TrackNumber);
 		}
+	}
+
+	/// <summary>
+	/// バージョンBのレベルの行: そのレベルの曲を選ぶ
+	/// </summary>
+	public void OnSelectLevel ()
+	{
+		((global::BGMSetting)BGMSetting).SelectBGM (AreaId, TrackLv, string.Format ("LV.{0}", TrackLv), TrackNumber);
 	}
 
 	public void StartPlaying ()

@@ -461,4 +461,39 @@ public class ExchangeItemComponent : ArcMonoBehaviour
 		trs.SetActive(true);
 		return trs;
 	}
+	/// <summary>
+	/// バージョンBの交換画面から: その表 (L_EXCHANGE, L_EXCHANGE_ITEM) を同じように表示する
+	/// </summary>
+	public void Init(L_EXCHANGE exchange, L_EXCHANGE_ITEM[] exchangeItem)
+	{
+		Init(
+			exchange == null ? null : new BrireFen.WebApi.L_EXCHANGE(exchange.EXCHANGE_ID, exchange.EVENT_TYPE, exchange.START_DATE, exchange.START_TIME, exchange.END_DATE, exchange.END_TIME, exchange.EXCHANGE_COUNT),
+			exchangeItem == null ? null : Array.ConvertAll(exchangeItem, item => new BrireFen.WebApi.L_EXCHANGE_ITEM(item.EXCHANGE_ID, item.EXCHANGE_ITEM_TYPE, item.ITEM_NAME, item.ITEM_COUNT, item.ITEM_UNIT, item.ASSET_PATH, item.ASSET_NAME)));
+	}
+
+	/// <summary>
+	/// バージョンBの交換: nCount 回の交換を確かめてから行い、交換画面を読み直す
+	/// </summary>
+	public void confirmExchangeDialog(int nExchangeId, int nCount)
+	{
+		var dicParam = new System.Collections.Generic.Dictionary<string, string>();
+		dicParam.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("ConfirmExchange_DialogTitle"));
+		dicParam.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Message_ConfirmExchange", payItemMessage, giveItemMessage));
+		dicParam.Add(MC_WindowMng.KEY_L_BTN, Singleton<MC_CommonText>.getInstance.Get("ConfirmExchange_NoButtonText"));
+		dicParam.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("ConfirmExchange_YesButtonText"));
+		Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, "Win_ExchangeConfirm", dicParam, MC_WindowMng.E_BTN_TYPE.TWO, 0,
+			(go, eBtnType) =>
+			{
+				Singleton<MC_WindowMng>.getInstance.closeWindow();
+				Singleton<MC_ApiMng>.getInstance.createApi("ExecExchangeAPI", new ExecExchangeAPI(nExchangeId, nCount, bConnect =>
+				{
+					if (bConnect)
+					{
+						GameObject.Find("Exchange").GetComponent<Exchange>().reload();
+					}
+				}));
+				Singleton<MC_ApiMng>.getInstance.request("ExecExchangeAPI");
+			},
+			(go, eBtnType) => Singleton<MC_WindowMng>.getInstance.closeWindow());
+	}
 }

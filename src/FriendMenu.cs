@@ -163,7 +163,7 @@ public class FriendMenu : PageBase
 		// ローカルのユーザ情報から申請数を取得
 		var mf = this.GetComponent<MC_Friend>();
 		// Counts only friends whose status is RECEIVED_APPLICATION, read from local data.
-		int iStatusReceivedApp = (int)FriendStatus.RECEIVED_APPLICATION;
+		int iStatusReceivedApp = (int)FriendStateID.Applied;
 		var friendList = mf.GetLocalUserFriend(iStatusReceivedApp);
 		if( friendList.Count > 0) {
 			var btnGo = GameObject.Find("Request_Button");

@@ -28,7 +28,7 @@ public class GX_ugUtility
 	}
 
 	// 建立 Game Image
-	public static GameObject createImage( string sName, GameObject goParent, Sprite sp ) {
+	public static GameObject createImage( string sName, GameObject goParent, Sprite sp = null ) {
 		GameObject go = GX_ugUtility.createGo (sName, goParent);
 		GX_ugUtility.addImage (go, sp);
 		return go;
@@ -284,7 +284,7 @@ public class GX_ugUtility
 	}
 
 	// Outline Component 追加
-	public static void addOutline(GameObject go, Color colEffect, Vector2 vecDistance, bool bAlpha) {
+	public static void addOutline(GameObject go, Color colEffect, Vector2 vecDistance, bool bAlpha = true) {
 		Outline outline				= go.AddComponent<Outline> ();
 		outline.effectColor			= colEffect;
 		outline.effectDistance		= vecDistance;

@@ -20,7 +20,11 @@ public class MC_DrawStyle : MonoBehaviour {
 	public enum E_ACT_TYPE {
 		IN,					
 		OUT,
-		MAX
+		MAX,
+		// 窓の開閉 (ウィンドウの呼び名)
+		OPEN = IN,
+		SHOW = IN,
+		CLOSE = OUT,
 	}
 	
 	public enum E_ANIM_MOVE_DIR {

@@ -223,7 +223,7 @@ public class MC_WinBgMenu : MC_WinBase
     public void onCenterButtonClick(GameObject go)
     {
         // アニメーション中かボタンの状態種別じゃないとき
-        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_BUTTON_ACT.UP)
+        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_ACT_TYPE.OPEN)
         {
             return;
         }

@@ -242,7 +242,7 @@ public class MC_WinCharaMenu : MC_WinBase
         }
 
         // アニメーション中かボタンの状態種別じゃないとき
-        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_BUTTON_ACT.UP)
+        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_ACT_TYPE.OPEN)
         {
             return;
         }
@@ -310,7 +310,7 @@ public class MC_WinCharaMenu : MC_WinBase
     public void onRightButtonClick()
     {
         // アニメーション中かボタンの状態種別じゃないとき
-        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_BUTTON_ACT.UP)
+        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_ACT_TYPE.OPEN)
         {
             return;
         }
@@ -331,7 +331,7 @@ public class MC_WinCharaMenu : MC_WinBase
     public void onLeftButtonClick()
     {
         // アニメーション中かボタンの状態種別じゃないとき
-        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_BUTTON_ACT.UP)
+        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_ACT_TYPE.OPEN)
         {
             return;
         }
@@ -352,7 +352,7 @@ public class MC_WinCharaMenu : MC_WinBase
     public void onCenterButtonClick(GameObject go)
     {
         // アニメーション中かボタンの状態種別じゃないとき
-        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_BUTTON_ACT.UP)
+        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_ACT_TYPE.OPEN)
         {
             return;
         }
@@ -421,7 +421,7 @@ public class MC_WinCharaMenu : MC_WinBase
     public void onCloseButtonClick()
     {
         // アニメーション中かボタンの状態種別じゃないとき
-        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_BUTTON_ACT.UP)
+        if (GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_ACT_TYPE.OPEN)
         {
             return;
         }

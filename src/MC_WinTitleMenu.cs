@@ -172,9 +172,8 @@ public class MC_WinTitleMenu : MC_WinBase
 
         MC_DrawStyle drawStyle = GetComponent<MC_DrawStyle>();
 
-        // Escape is taken while the draw style is in PLAY, or when no draw action is set.
-        // Otherwise a window mid-animation ignores it.
-        if (drawStyle.getState() != MC_DrawStyle.E_ACT_STATE.PLAY && drawStyle.getActType() != MC_DrawStyle.E_DRAW_ACT.NONE)
+        // Escape is taken while the draw style is in PLAY or opening; a closing window ignores it.
+        if (drawStyle.getState() != MC_DrawStyle.E_ACT_STATE.PLAY && drawStyle.getActType() != MC_DrawStyle.E_ACT_TYPE.OPEN)
         {
             return;
         }

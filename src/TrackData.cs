@@ -32,6 +32,13 @@ public struct TrackData
 	/// 楽曲ファイル名
 	/// </summary>
 	public string Name { get; set; }
+
+	/// <summary>
+	/// エリアまたはイベントID、レベル、レベル別ファイルの元の名前 (バージョンBの BGMSetting)
+	/// </summary>
+	public int AreaID { get; set; }
+	public int Level { get; set; }
+	public string AssetName { get; set; }
 }
 
 
