@@ -5,16 +5,6 @@ public partial class GachaDetail : PageBase
 {
 
     /// <summary>
-    /// The numeric values 1 and 2 are fixed. EVEN_TIME covers every multiple draw, whatever its
-    /// count.
-    /// </summary>
-    public enum GachaTimesType
-    {
-        ONE_TIME = 1,
-        EVEN_TIME = 2
-    };
-
-    /// <summary>
     /// Picks the 1-, 2- or 3-button group under parentObj for the dialog type, writes the labels
     /// and renames each button to its action name. It then hooks every button field that is not
     /// null to _onClick. The button fields are class members, so a branch that leaves one

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class GachaDetail : PageBase
+public partial class GachaDetail : PageBase
 {
 	/// <summary>
 	/// Shows the confirmation dialog for one draw type. Each case hides the unused buttons and

@@ -8,12 +8,6 @@ using System.Collections.Generic;
 /// </summary>
 public partial class GachaDetail : PageBase {
 
-	public enum GachaTimesType {
-		Single = 1,
-		Multi = 2,
-		Both = 3
-	};
-
 	/// <summary>
 	/// 終了時刻の日時に対し、現在どれくらいの日数、時間、分があるか計算しテキストを作成する
 	/// </summary>

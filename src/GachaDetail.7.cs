@@ -487,6 +487,10 @@ public partial class GachaDetail : PageBase
         Multi,
         /** 両方 */
         Both,
+        /** 1回 (単発と同じ) */
+        ONE_TIME = Single,
+        /** 複数回 (複数と同じ: 1回以外の回数) */
+        EVEN_TIME = Multi,
     };
 
     public enum GachaTicketType

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using EncryptDecrypt;
 using UnityEngine;
@@ -64,6 +65,29 @@ public abstract class MC_ApiBase
 	}
 
 	/// <summary>
+	/// 応答の一覧 (キーは行の型名) で MC_GameData の一覧を置き換え, ローカルデータに保存する
+	/// </summary>
+	protected void saveRows<T>() where T : new()
+	{
+		Singleton<MC_GameData>.getInstance.setParams<T>((Dictionary<string, object>)dicJson[typeof(T).Name]);
+		Singleton<MC_LocalData>.getInstance.saveData(Singleton<MC_GameData>.getInstance.getParams<T>());
+	}
+
+	/// <summary>
+	/// 応答の行 (キーは行の型名) をローカルデータの一覧に入れる: 同じIDの行は置き換え, 無い行は足して保存する.
+	/// 一覧は MC_GameData にも置く.
+	/// </summary>
+	protected void mergeRows<T>(Func<T, int> getId) where T : new()
+	{
+		List<T> listRows = MC_Master.convartClass_fromDics<T>((Dictionary<string, object>)dicJson[typeof(T).Name]);
+		List<T> listLocal = Singleton<MC_LocalData>.getInstance.loadData<T>();
+		listLocal.RemoveAll(local => listRows.Exists(row => getId(row) == getId(local)));
+		listLocal.AddRange(listRows);
+		Singleton<MC_GameData>.getInstance.copyParams(listLocal);
+		Singleton<MC_LocalData>.getInstance.saveData(listLocal);
+	}
+
+	/// <summary>
 	/// 通信完了 (失敗時も呼ばれる)
 	/// </summary>
 	public abstract void onCompleted(WWW www);
@@ -89,6 +113,19 @@ public abstract class MC_ApiBase
 		RESULT cResult = MC_Master.convartClass_fromDic<RESULT>((Dictionary<string, object>)dicJson["RESULT"]);
 		Singleton<MC_GameData>.getInstance.cResult = cResult;
 		return bServerCheck && Singleton<MC_ApiMng>.getInstance.isServerError(this, cResult);
+	}
+
+	/// <summary>
+	/// isError (既定ではサーバーの結果コードも見る) でエラーなら, このAPIをエラーの状態にして true
+	/// </summary>
+	protected bool isFailed(WWW www, bool bServerCheck = true)
+	{
+		if (!isError(www, bServerCheck))
+		{
+			return false;
+		}
+		eApiState = MC_ApiMng.E_API_STATE.ERROR;
+		return true;
 	}
 
 	#region エラーダイアログのボタン

@@ -256,7 +256,7 @@ public class MC_AvatarIcon : MonoBehaviour
 
 	// -------------------------------------------------------
 	// 衣装などアバターデータをセットする
-	public void setup( string sKey, string sName, SceneNames sSceneName )
+	public void setup( string sKey, string sName, string sSceneName )
 	{
 		// 最初に初期化
 		Awake( );

@@ -14,7 +14,7 @@ public class MC_AvatarList : MonoBehaviour
 
 	public string sSceneName;
 
-	public SceneNames cSceneName;
+	public string cSceneName;
 
 	public GameObject SortBoxPrefab;
 
@@ -1536,7 +1536,7 @@ public class MC_AvatarList : MonoBehaviour
 						{
 							text2 = this.ShowAvatarList[num2].AvatarItemId.ToString() + "_Icon";
 						}
-						SceneNames sceneNames = SceneNames.AvatarBox;
+						string sceneNames = SceneNames.AvatarBox;
 						switch (this.eAvatarListType)
 						{
 						case AvatarListType.AvatarBox:

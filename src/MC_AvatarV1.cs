@@ -61,8 +61,8 @@ public class MC_AvatarV1 : MC_Avatar
 	//-------------------------------------------------
 	private void _init(){
 		// This runs once per object. The setup overloads call _init again, and after the first
-		// time eState is no longer INVALID, so nothing is rebuilt or reset here.
-		if(E_STATE.INVALID == eState)
+		// time eState is no longer NONE, so nothing is rebuilt or reset here.
+		if(E_STATE.NONE == eState)
 		{
 			cUserAvatar = null;
 			listAvatarItem = new List<L_USER_AVATAR_ITEM>();

@@ -141,12 +141,12 @@ public class MC_AvatarV2 : MC_Avatar
     }
 
     /// <summary>
-    /// Runs at most once per instance, because the guard returns unless eState is still NULL. Every
+    /// Runs at most once per instance, because the guard returns unless eState is still NONE. Every
     /// setup overload calls it, so calling it again is harmless.
     /// </summary>
     private void _init()
     {
-        if (eState != E_STATE.NULL){
+        if (eState != E_STATE.NONE){
             return;
         }
 

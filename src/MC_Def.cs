@@ -234,6 +234,7 @@ public class MC_Def
         CardMixResult,     // カード合成結果用スプライト
         CardLimitBreakResult, // カード限界突破結果用スプライト
 		Quest,				// クエスト結果用スプライト
+		Unknown,			// サイズ指定なし (接尾辞なし)
     }
 
 	/**

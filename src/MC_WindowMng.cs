@@ -40,6 +40,14 @@ public class MC_WindowMng : Singleton<MC_WindowMng>
 		DEF = 0,
 	}
 
+	/// <summary>
+	/// ウィンドウの種類 (エラーダイアログの詳細): GENERAL は一般のダイアログ
+	/// </summary>
+	public enum WINDOW_TYPE
+	{
+		GENERAL = 0,
+	}
+
 	public enum E_BTN_TYPE
 	{
 		ZERO = 0,

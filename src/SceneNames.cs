@@ -128,6 +128,14 @@ public static class SceneNames {
     public const string CostumeBoxExpand = "CostumeBoxExpand";
     public const string QuestResult = "QuestResult";
     public const string BGMSetting = "BGMSetting";
+    /// <summary>
+    /// The costume lists of the other version's avatar pages (MC_AvatarList, MC_AvatarIcon).
+    /// </summary>
+    public const string AvatarBook = "AvatarBook";
+    public const string AvatarBox = "AvatarBox";
+    public const string AvatarChange = "AvatarChange";
+    public const string AvatarRankup = "AvatarRankup";
+    public const string AvatarRecycle = "AvatarRecycle";
 
     /// <summary>
     /// Every scene name constant needs an entry here, since a lookup by a missing key throws
@@ -229,7 +237,12 @@ public static class SceneNames {
         {CardBoxExpand, DisplayType.Normal},
         {CostumeBoxExpand, DisplayType.Normal},
         {QuestResult, DisplayType.Independence},
-        {BGMSetting, DisplayType.Normal}
+        {BGMSetting, DisplayType.Normal},
+        {AvatarBook, DisplayType.Normal},
+        {AvatarBox, DisplayType.Normal},
+        {AvatarChange, DisplayType.Normal},
+        {AvatarRankup, DisplayType.Normal},
+        {AvatarRecycle, DisplayType.Normal}
     };
 
 }
