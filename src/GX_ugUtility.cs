@@ -28,7 +28,7 @@ public class GX_ugUtility
 	}
 
 	// 建立 Game Image
-	public static GameObject createImage( string sName, GameObject goParent, Sprite sp ) {
+	public static GameObject createImage( string sName, GameObject goParent, Sprite sp = null ) {
 		GameObject go = GX_ugUtility.createGo (sName, goParent);
 		GX_ugUtility.addImage (go, sp);
 		return go;
@@ -141,7 +141,7 @@ public class GX_ugUtility
 
 	// Image Component 追加
 	public static void addImage(
-		GameObject go, Sprite sp, bool bRaycastTarget = true,
+		GameObject go, Sprite sp = null, bool bRaycastTarget = true,
 		Material mtl = null,
 		Image.Type eType = Image.Type.Simple
 	) {
@@ -292,7 +292,7 @@ public class GX_ugUtility
 	}
 
 	// Canvas Component 追加
-	public static void addCanvas(GameObject go, bool bSort, int nSortOrder) {
+	public static void addCanvas(GameObject go, bool bSort = false, int nSortOrder = 0) {
 		Canvas canvas				= go.AddComponent<Canvas> ();
 		canvas.overrideSorting		= bSort;
 		canvas.sortingOrder			= nSortOrder;

@@ -465,9 +465,9 @@ public class MC_BattleCircle
             }
         }
 
-        // The sound enum is offset by the level, so E_BATTLE_SE must hold consecutive JUST entries
-        // starting at JUST1, one per JUST_BEAT_INFO level.
-        cQuest.playBattleSE((MC_QuestDef.E_BATTLE_SE)((int)MC_QuestDef.E_BATTLE_SE.JUST1 + (int)JUST_BEAT_INFO[cCircle.nJustLv].nLv));
+        // The sound enum is offset by the level, so E_BATTLE_SE must hold consecutive entries
+        // starting at S_ATTACKER_LV_0, one per JUST_BEAT_INFO level.
+        cQuest.playBattleSE((MC_QuestDef.E_BATTLE_SE)((int)MC_QuestDef.E_BATTLE_SE.S_ATTACKER_LV_0 + (int)JUST_BEAT_INFO[cCircle.nJustLv].nLv));
 
         //------------------------------------------
         // 演出を表示

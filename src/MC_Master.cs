@@ -205,13 +205,24 @@ public class MC_Master
 	/// </summary>
 	public static void actAllGameObject(GameObject go, Action<GameObject> act, bool bIncludeInactive = false)
 	{
+		actAllGameObject(go, child => { act(child); return true; }, bIncludeInactive);
+	}
+
+	/// <summary>
+	/// act が false を返したらそこで止める
+	/// </summary>
+	public static void actAllGameObject(GameObject go, Func<GameObject, bool> act, bool bIncludeInactive = false)
+	{
 		if (go == null)
 		{
 			return;
 		}
 		foreach (Transform child in go.GetComponentsInChildren<Transform>(bIncludeInactive))
 		{
-			act(child.gameObject);
+			if (!act(child.gameObject))
+			{
+				return;
+			}
 		}
 	}
 

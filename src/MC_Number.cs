@@ -322,7 +322,7 @@ public class MC_Number : MonoBehaviour
         this.setup_assetBundle(sSpName, sAssetName, sAssetPath, E_ALIGNMENT.C, false, 0, E_PACK.STUFF, 0f);
     }
 
-    public void setup_assetBundle(string sSpName, string sAssetName, string sAssetPath, E_ALIGNMENT eAlignment, bool bComma, int nDigitNum, E_PACK ePack, float fMargin)
+    public void setup_assetBundle(string sSpName, string sAssetName, string sAssetPath, E_ALIGNMENT eAlignment, bool bComma, int nDigitNum, E_PACK ePack, float fMargin = 0f)
     {
         // Once loading has started or finished, further setup calls are ignored; the first call's
         // settings stay in force.

@@ -40,10 +40,18 @@ public class MC_QuestDef
 		PLAYER_BACK,
 		NON_ACTIVE,
 		CHARACTER_ALL = 50,	// 以下、敵を含んだタイプ
+		ALLY_OTHER,			// 敵と味方
+		TREASURE,			// 宝箱
 		ENEMY = 60,			// 以下、敵かプレイヤーのタイプ
+		SELF,				// 自分
+		SELF_ENEMY,			// 自分及び自分以外の敵ランダム
+		EVE_ENEMY,			// 自分以外の敵全員
+		EVE_ENEMY_RAN,		// 自分以外の敵ランダム
 		CHARA_PLAYER = 100,
 		CHARA_FRIEND,
 		CHARA_ALL,
+		CHARA_PLAYER_BATTLE_ENEMY,			// 敵とプレイヤー
+		CHARA_PLAYER_BATTLE_ENEMY_ATTACK,	// 敵
 		/// <summary>
 		/// Combination targets start at 1001 with gaps; only the members given explicit values keep
 		/// a number independent of their neighbours.
@@ -684,6 +692,13 @@ public class MC_QuestDef
 		"voice_end_win",
 		"voice_end_lose"
 	};
+
+	// スイッチの方式
+	public enum E_SWITCH_MODE {
+		REVERSE_TURN,		// 押すたびに反転
+		FIXED_TURN,			// 反転して同じ LINK_ID のスイッチと揃える
+		ONE_WAY,			// 押すとON のまま
+	}
 
 	// 未取得鍵ステータス
 	public enum E_UNLOCK_KEY_STATUS {

@@ -184,14 +184,14 @@ public class MC_QuestFryMess{
 	}
 
 	//
-	public void create( string sMess, Vector3 vecWorldPos, E_DRAW_PATTERN ePattern, float nDrawTime, int nFontSize, float fDistance, E_FONT_COLOR eColor, float fDelay = 0 ){
+	public void create( string sMess, Vector3 vecWorldPos, E_DRAW_PATTERN ePattern, float fWait, int nSize, float time, E_FONT_COLOR enColor, float fWaitTime = 0 ){
 		// Screen-space texts are shown only during the battle phase; create3D below does the
 		// opposite.
 		if( false == cQuest.isBattlePhase() ){
 			return;
 		}
 
-		create( sMess, goParent, vecWorldPos, ePattern, nDrawTime, nFontSize, fDistance, colorMess[(int)eColor][0], colorMess[(int)eColor][1], colorMess[(int)eColor][2], fDelay );
+		create( sMess, goParent, vecWorldPos, ePattern, fWait, nSize, time, colorMess[(int)enColor][0], colorMess[(int)enColor][1], colorMess[(int)enColor][2], fWaitTime );
 	}
 
 	//
