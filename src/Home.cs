@@ -125,6 +125,10 @@ public class Home : SceneBase
 	private static readonly Vector2 HEADER_POS_DRAW = new Vector2(0f, -110f);
 	private static readonly Vector2 HEADER_POS_HIDE = new Vector2(0f, 500f);
 
+	// 背景
+	public MC_HomeBg cHomeBg;
+	// マイページのアバター
+	public MC_HomeAvatar cHomeAvatar;
 	// フッター
 	public Footer cFooter;
 	// マイページに戻ったときにアバターを読み直す
@@ -177,6 +181,11 @@ public class Home : SceneBase
 		goHeader = GameObject.Find("Header");
 		goMenuBtn = goHeader.transform.Find("MenuBtn").gameObject;
 		cFooter = GameObject.Find("Footer").GetComponent<Footer>();
+
+		cHomeBg = new MC_HomeBg();
+		cHomeBg.init();
+		cHomeAvatar = new MC_HomeAvatar();
+		cHomeAvatar.setup();
 	}
 
 	private void Update()
@@ -188,6 +197,8 @@ public class Home : SceneBase
 			break;
 		case E_PHASE.DRAW:
 			_updatePage();
+			cHomeBg.update();
+			cHomeAvatar.update();
 			break;
 		case E_PHASE.FADE_OUT:
 			if (!Singleton<MC_Loading>.getInstance.isFade())
@@ -205,6 +216,8 @@ public class Home : SceneBase
 		case E_SUB_PHASE_SETUP.LOCAL_DATA:
 			MC_User.loadUserStatus();
 			Singleton<MC_GameData>.getInstance.listL_UserAvatarHome = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_HOME>();
+			Singleton<MC_ApiMng>.getInstance.createApi("GetBackgroundListAPI", new GetBackgroundListAPI(_onGetBackgroundList));
+			Singleton<MC_ApiMng>.getInstance.request("GetBackgroundListAPI");
 			eSubPhaseSetup = E_SUB_PHASE_SETUP.ASSET_BUNDLE;
 			break;
 		case E_SUB_PHASE_SETUP.ASSET_BUNDLE:
@@ -222,6 +235,8 @@ public class Home : SceneBase
 			{
 				return;
 			}
+			cHomeBg.setup();
+			_loadAvatar();
 			UpdateUserStatus();
 			eSubPhaseSetup = E_SUB_PHASE_SETUP.COMPLETE;
 			break;
@@ -235,11 +250,38 @@ public class Home : SceneBase
 		}
 	}
 
+	private void _onGetBackgroundList(bool bConnect)
+	{
+		if (bConnect)
+		{
+			cHomeBg.setBg(Singleton<MC_GameMaster>.getInstance.nBgId);
+		}
+	}
+
 	private void _onGetAssetBundle(string sKey, AssetBundle assetBundle)
 	{
 		if (null == assetBundle)
 		{
 			Debug.Log("ASSET BUNDLE NULL ERROR : " + sKey);
+		}
+	}
+
+	// ホームに置いたアバターを並べ直す
+	private void _loadAvatar()
+	{
+		cHomeAvatar.removeAll(false);
+		List<L_USER_AVATAR_HOME> listHome = Singleton<MC_GameData>.getInstance.listL_UserAvatarHome;
+		for (int i = 0; i < listHome.Count; i++)
+		{
+			L_USER_AVATAR cL_Avatar = Singleton<MC_GameData>.getInstance.listL_UserAvatar.Find(avatar => avatar.CHARACTER_ID == listHome[i].CHARACTER_ID);
+			if (null != cL_Avatar)
+			{
+				cHomeAvatar.addChara(cL_Avatar, i);
+			}
+		}
+		if (0 < listHome.Count)
+		{
+			cHomeAvatar.setPos_All();
 		}
 	}
 
@@ -282,10 +324,44 @@ public class Home : SceneBase
 		goPage.GetComponent<PageBase>().setParam(dicNextParam);
 		SingletonMono<ResourceMng>.getInstance.unload(sName);
 
+		// マイページを離れるときはアバターを隠し、戻るときに出す
+		if (E_PAGE.MY_PAGE == ePage)
+		{
+			cHomeAvatar.hide_all();
+		}
 		ePrevPage = ePage;
 		ePage = eActivePage = eNextPage;
 		eNextPage = E_PAGE.NONE;
 		dicNextParam = null;
+
+		switch (ePage)
+		{
+		case E_PAGE.MY_PAGE:
+			cHomeBg.changeBgMenu(E_BG_TYPE.MY_PAGE);
+			if (bReloadAvatar)
+			{
+				bReloadAvatar = false;
+				_loadAvatar();
+			}
+			cHomeAvatar.drawReturn();
+			cHomeAvatar.drawMelopy();
+			break;
+		case E_PAGE.QUEST_AREA_SELECT:
+		case E_PAGE.QUEST_STAGE_SELECT:
+			cHomeBg.changeBgMenu(E_BG_TYPE.QUEST);
+			break;
+		case E_PAGE.GACHA_MENU:
+		case E_PAGE.GACHA:
+		case E_PAGE.GACHA_DETAIL:
+			cHomeBg.changeBgMenu(E_BG_TYPE.GACHA);
+			break;
+		case E_PAGE.BOX_GACHA_DETAIL:
+			cHomeBg.changeBgMenu(E_BG_TYPE.BOX_GACHA);
+			break;
+		case E_PAGE.PVP_MENU:
+			cHomeBg.changeBgMenu(E_BG_TYPE.PVP_TOP);
+			break;
+		}
 	}
 
 	/// <summary>ページの変更: 今のページが退場してから次のページを読み込む</summary>

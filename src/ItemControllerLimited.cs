@@ -102,7 +102,7 @@ public class ItemControllerLimited :
                         sSpriteName = userAvatar.AvatarItemId.ToString()+"_Icon";
 					
 					// シーン名で判定する！
-					SceneNames eScene = SceneNames.AvatarBook;
+					string eScene = SceneNames.AvatarBook;
 					// A list type not handled here keeps the AvatarBook default and takes the book
 					// setup path.
 					switch (avL.eAvatarListType) {

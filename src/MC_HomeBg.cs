@@ -81,6 +81,7 @@ public class MC_HomeBg {
         // camera mask as the current one.
         MC_Master.actAllGameObject(goBgBuf,(go)=>{
             go.layer = 8;
+            return true;  
         }, true);
     }
     
@@ -123,6 +124,7 @@ public class MC_HomeBg {
 
         MC_Master.actAllGameObject(goBg,(go)=>{
             go.layer = 8;
+            return true;
         }, true);
 
         // Runs before sBgName is set, so the avatar is given the bundle of the background being
@@ -171,6 +173,7 @@ public class MC_HomeBg {
 
          MC_Master.actAllGameObject(goBg,(go)=>{
             go.layer = 8;
+            return true;
          }, true);
         
         cHome.cHomeAvatar.addMelopy(assetBundle);
