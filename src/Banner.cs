@@ -473,7 +473,7 @@ public class Banner : MonoBehaviour {
                 // below.
                 string bgm = string.Empty;
 
-                if(UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.NormalQuest) {
+                if(UserSelectQuestInfo.QuestType == QuestTypes.NormalQuest) {
                     bgm = "NormalView";
                 }
                 else {
@@ -616,7 +616,7 @@ public class Banner : MonoBehaviour {
                     // On the event quest screen the list view under the carousel is moved and
                     // resized: one layout for no dots, another for 2 or more, and a third on
                     // screens taller than MC_Def.SCREEN_SIZE_ASPECT_MAX.
-                    if(UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest) {
+                    if(UserSelectQuestInfo.QuestType == QuestTypes.EventQuest) {
                         var _fBanner = (float)Screen.height / (float)Screen.width;
 
                         if(dotObjList.Count <= 1) {
@@ -645,7 +645,7 @@ public class Banner : MonoBehaviour {
                         }
                     }
                 }
-                else if(UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest) {
+                else if(UserSelectQuestInfo.QuestType == QuestTypes.EventQuest) {
                     var _canvas = GameObject.Find("QuestAreaSelect");
                     var _normalview = _canvas.transform.Find(bgm).gameObject;
                     _normalview.GetComponent<MC_DrawStyle>().setBasePos(new Vector3(0.0f, -20.5f, 0.0f));

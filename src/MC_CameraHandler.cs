@@ -285,9 +285,9 @@ public class MC_CameraHandler : MonoBehaviour {
 			return;
 		}//if (isFirst) {
 
-		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest) {
+		if (UserSelectQuestInfo.QuestType == QuestTypes.EventQuest) {
 			return;
-		} //if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest) {
+		} //if (UserSelectQuestInfo.QuestType == QuestTypes.EventQuest) {
 
 		Vector3 pos = this.transform.position;
 

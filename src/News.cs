@@ -295,7 +295,7 @@ public class News : MonoBehaviour {
 					case "EventAreaSelect" :
 					case "EventQuestAreaSelect" :
 					case "EventQuest" :
-						UserSelectQuestInfo.QuestType = QuestAreaSelect.E_QUEST_TYPES.EventQuest;
+						UserSelectQuestInfo.QuestType = QuestTypes.EventQuest;
 						home.changePage( Home.E_PAGE.QUEST_AREA_SELECT, null );
 						break;
 
@@ -304,7 +304,7 @@ public class News : MonoBehaviour {
 					case "Quest" :
 					// Any unknown app scene key falls back to the normal quest area select.
 					default :
-						UserSelectQuestInfo.QuestType = QuestAreaSelect.E_QUEST_TYPES.NormalQuest;
+						UserSelectQuestInfo.QuestType = QuestTypes.NormalQuest;
 						home.changePage( Home.E_PAGE.QUEST_AREA_SELECT, null );
 						break;
 				}
@@ -313,7 +313,7 @@ public class News : MonoBehaviour {
 
 			//EventAreaSelect
 			case ( int )ShortNewsTryMoveType.EventQuest :
-				UserSelectQuestInfo.QuestType = QuestAreaSelect.E_QUEST_TYPES.EventQuest;
+				UserSelectQuestInfo.QuestType = QuestTypes.EventQuest;
 				home.changePage( Home.E_PAGE.QUEST_AREA_SELECT, null );
 				break;
 
