@@ -646,4 +646,16 @@ public static class UserSelectQuestInfo
     /// エリアのスキル補正の対象キャラ配列
     /// </summary>
     public static CharacterType[] AreaCharacterTypes;
+
+    // version B's quest screens also keep these
+    public static int SelectQuestSubId;
+    public static int SelectQuestMapId;
+    public static int TIMEZONE;
+    public static int FirstUserId;
+    public static int UserRaidBossId;
+    public static string sStartVoice;
+    public static string SelectMusicAssetPath;
+    public static string SelectMusicAssetFileName;
+    public static string SelectSeAssetPath;
+    public static string SelectSeAssetFileName;
 }
