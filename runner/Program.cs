@@ -216,6 +216,19 @@ public static class SceneContent
                 deckView.Find("DeckDots" + i);
                 for (int j = 1; j <= 9; j++) deckView.Find("DeckView/DeckScrollView/Deck" + i + "/Card" + j);
             }
+        // The strengthen and limit break confirm screens' material slots: the view's MaterialCards is the object Cards holding card
+        // sprites CardSprite1..CardSpriteN (built names), one for each material the screen takes.
+        var strengthen = Prefab("Card/Prefabs/Hierarchy/ConfirmCardStrengthen").GetComponent<ConfirmCardStrengthenSceneController>();
+        var limitBreak = Prefab("Card/Prefabs/Hierarchy/ConfirmCardLimitBreak").GetComponent<ConfirmCardLimitBreakSceneController>();
+        foreach (var slots in new[] { Tuple.Create(strengthen.ConfirmCardStrengthenViewInstance.MaterialCards, 10), Tuple.Create(limitBreak.ConfirmCardLimitBreakViewInstance.MaterialCards, 4) })
+        {
+            slots.Item1.name = "Cards";
+            for (int i = 1; i <= slots.Item2; i++) slots.Item1.transform.Find("CardSprite" + i).gameObject.AddComponent<CardSpriteComponent>();
+        }
+        // The card list's footer view holds the footer's controller (its sell, select and multi-select OK buttons call it).
+        Prefab("Card/Prefabs/Hierarchy/CardList").GetComponent<CardListSceneController>().CardListFooterViewInstance.gameObject.AddComponent<CardListFooterController>();
+        // Home holds MyRoomComponent (with home's view), which EditDeck asks to show a changed deck 1.
+        Prefab("MyRoom/Prefabs/Hierarchy/MyRoom").AddComponent<MyRoomComponent>();
     }
 
     // The view that a placeholder made for a field goes; the prefab's own view takes its place.

@@ -289,7 +289,7 @@ public class CardListView : ArcMonoBehaviour
         {
             // Cards not owned show "???" for every stat except BookId, so the book number stays
             // visible.
-            if (CardOwnType.Owning == cardData.OwnType && CardViewLabelType.BookId != viewLabelType)
+            if (CardOwnType.NotFound == cardData.OwnType && CardViewLabelType.BookId != viewLabelType)
             {
                 return "???";
             }

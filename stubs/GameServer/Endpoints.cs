@@ -97,12 +97,8 @@ namespace GameServer
                     values["STATUS"] = 0;
                     break;
                 case "ContinueBattle":
-                    // The continue costs STONE_CNT stones, free ones first; 103 when the player has too few.
-                    int cost = Wire.Int(args, "STONE_CNT"), free = Wire.Int(status, "FREE_STONE"), paid = Wire.Int(status, "PURCHASE_STONE");
-                    values["ERR_CODE"] = free + paid < cost ? 103 : 0;
-                    if (free + paid < cost) break;
-                    Wire.Set(status, "FREE_STONE", Math.Max(0, free - cost));
-                    Wire.Set(status, "PURCHASE_STONE", paid - Math.Max(0, cost - free));
+                    // The continue costs STONE_CNT stones; 103 when the player has too few.
+                    values["ERR_CODE"] = PayStones(status, Wire.Int(args, "STONE_CNT")) ? 0 : 103;
                     break;
                 case "ClearUserQuest":
                 case "ClearUserEventQuest":
@@ -142,15 +138,23 @@ namespace GameServer
                     var deck = Store.Table(user, "U_DECK");
                     foreach (var old in Wire.Items(deck).Where(r => Wire.Int(r, "DECK_ID") == deckId).ToList()) Remove(deck, old);
                     int order = 0;
-                    foreach (var id in Wire.Items(Wire.Get(args, "CARD_ID_LIST")))
-                    {
-                        var slot = new JsonData();
-                        slot["DECK_ID"] = deckId;
-                        slot["DECK_ORDER"] = ++order;
-                        slot["IS_LEADER"] = order == 1 ? 1 : 0;
-                        slot["ID_CARD_ID"] = (int)id;
-                        deck.Add(Wire.Row("U_DECK", slot));
-                    }
+                    foreach (var id in Wire.Items(Wire.Get(args, "CARD_ID_LIST"))) deck.Add(Slot(deckId, ++order, (int)id));
+                    values["U_DECK"] = Array(Wire.Items(deck).Where(r => Wire.Int(r, "DECK_ID") == deckId));
+                    values["U_DECK_STATUS"] = DeckStatus(user);
+                    break;
+                case "SetUserDeck":
+                    SetDeck(args, user, values);
+                    break;
+                case "AutoUserDeck":
+                    AutoDeck(args, user, values);
+                    break;
+                case "MixUserCard":
+                case "LimitBreakUserCard":
+                    MixCards(name == "LimitBreakUserCard", args, user, values);
+                    break;
+                case "ExpandCardBox":
+                case "ExpandCostumeBox":
+                    ExpandBox(name == "ExpandCardBox" ? "CARD_MAX" : "COSTUME_MAX", name == "ExpandCardBox" ? 101 : 201, args, user, values);
                     break;
                 case "RecoveryUserStamina":
                     Wire.Set(status, "STM", Wire.Int(status, "STM_MAX"));

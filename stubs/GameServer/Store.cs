@@ -86,15 +86,14 @@ namespace GameServer
             return t;
         }
 
-        // A new card: the master card at level 1 (HP/ATT/DEF at their start values); its book entry is made on first sight.
+        // A new card: the master card at level 1 (Endpoints.Grow); its book entry is made on first sight.
         public JsonData AddCard(JsonData user, int cardId)
         {
             var cards = Table(user, "L_CARD");
             var row = Wire.Copy(Wire.Find(Master("M_CARD"), "CARD_ID", cardId)) ?? new JsonData();
             row["ID"] = NextRowId(cards);
             row["CARD_ID"] = cardId;
-            row["LV"] = 1;
-            foreach (var k in new[] { "HP", "ATT", "DEF" }) row[k] = Wire.Int(row, k + "_INIT");
+            Endpoints.Grow(row, row);
             row["SKILL_LV"] = 1;
             row["IS_NEW"] = 1;
             var card = Wire.Row("L_CARD", row);
