@@ -28,7 +28,7 @@ public class DebugCard : SceneBase
 	GameObject	goCard;
 
 	List<M_CARD> listM_Card;						//! CARDのマスタデータ
-	List<M_ASSET_BUNDLE_LIST_2> listM_AssetBundleList2;	//! AssetBundleList2のマスタデータ
+	List<M_ASSET_BUNDLE_LIST> listM_AssetBundleList2;	//! AssetBundleListの端末のデータ
 
 	private Dictionary<string, M_CARD> dicM_Card; //! CARDのマスタデータ
 	private Dictionary<string, M_ASSET_BUNDLE_LIST_2> dicM_AssetBundleList2;//! AssetBundleList2のマスタデータ
@@ -130,7 +130,7 @@ public class DebugCard : SceneBase
 		GX_ugUtility.addButton_None(obj, _onClick);
 
 		//! カード
-		goCard = Instantiate(SingletonMono<ResourceMng>.getInstance.load("CardUnit", "Graphics/Common/Prefab/CardUnit"));
+		goCard = (GameObject)Instantiate(SingletonMono<ResourceMng>.getInstance.load("CardUnit", "Graphics/Common/Prefab/CardUnit"));
 		Debug.Log(goCard);
 		goCard.transform.SetParent(GameObject.Find("UI_Canvas").transform);
 		goCard.GetComponent<RectTransform>().localScale = Vector3.one;
@@ -202,11 +202,11 @@ public class DebugCard : SceneBase
 
 		string ASSETBUNDLEPATH = null;
 		string ASSETBUNDLENAME = null;
-		List<M_ASSET_BUNDLE_LIST_2> sqlite_list = listM_AssetBundleList2;
-		M_ASSET_BUNDLE_LIST_2 targetList = null;
+		List<M_ASSET_BUNDLE_LIST> sqlite_list = listM_AssetBundleList2;
+		M_ASSET_BUNDLE_LIST targetList = null;
 		// The first entry whose path contains "Android/" is chosen and the loop breaks at once, so
 		// the download branch below only runs on iterations before any match.
-		foreach (M_ASSET_BUNDLE_LIST_2 List in sqlite_list) {
+		foreach (M_ASSET_BUNDLE_LIST List in sqlite_list) {
 			string fileDlPath = List.ASSET_BUNDLE_PATH;
 			string fileName = List.ASSET_BUNDLE_NAME;
 			if (fileDlPath.IndexOf("Android/") != -1) {

@@ -46,6 +46,24 @@ public class MC_PvPDef
         MAX,
     }
 
+    // 対戦の状態 (L_TEMP_PVP_STATUS.IS_PLAYING: 0 対戦なし, 1 対戦中)
+    public enum E_IS_PLAYING
+    {
+        DISP_END = 2,           // 対戦を見終えた
+    }
+
+    // 開催 (L_TEMP_PVP_STATUS.IS_HOLDING: 0 開催期間外)
+    public enum E_IS_HOLDING
+    {
+        HOLDING = 1,            // 開催中
+    }
+
+    // 編成 (L_TEMP_PVP_STATUS.IS_EDIT: 1 デバグ編成)
+    public enum E_IS_EDIT
+    {
+        NOT_EDIT = 0,           // 通常の対戦
+    }
+
     // 対相性情報
     public enum E_STRENGTH
     {

@@ -109,7 +109,7 @@ public class MC_PvpLog
             if (!player.isAction_Group(actinfo))   continue;
 
             // 攻撃グループを取得
-            List<MC_PvpPlayer.AttackGroupInfo> listgroup = player.setActGroup(actinfo);
+            List<MC_PvpPlayer.ActOrderInfo> listgroup = player.setActGroup(actinfo);
             // 攻撃グループが以上な時はスルー
             if (listgroup == null || listgroup.Count == 0)      continue;
 

@@ -48,7 +48,8 @@ public class MC_WinTest : MC_WinBase
                 Singleton<MC_WindowMng>.getInstance.addLoadPrefab(
                     MC_WindowMng.E_ADD_MODE.CHANGE,
                     "Win_Test",
-                    "Graphics/Common/Prefab/"
+                    "Graphics/Common/Prefab/",
+                    null
                     );
             }
             else

@@ -863,7 +863,7 @@ public class PvPDeckEdit : PageBase
 		if( !bConnect ) { return; }
 
 		//DeckSelectの変数とコンフィグを書き換えているため、値はConfig値と同じになる
-		mDeck.UpdateMainDeck(Singleton<MC_Config>.getInstance.MAIN_DECK_ID);
+		mDeck.UpdateMainDeck(Singleton<MC_Config>.getInstance.MAIN_PVP_DECK_ID);
 		
 		// After the change the main deck id comes from the config, and all three remembered deck
 		// ids are set to it.

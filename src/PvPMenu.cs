@@ -288,7 +288,7 @@ public class PvPMenu : PageBase
 			}
 		}
 		obj.transform.Find("Card").GetComponent<MC_ImageLoader>().setup_assetBundle(
-			MC_ImageLoader.EXEC_TYPE.SYNC,
+			0,
 			sPath.ToLower(),
 			sAssetName
 		);
@@ -406,7 +406,7 @@ public class PvPMenu : PageBase
 
 		obj.transform.Find("Reward/Label").GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_PvpTopUI", "remuneration_icon.png");
 		obj.transform.Find("Reward/ItemSprite").GetComponent<MC_ImageLoader>().setup_assetBundle(
-			MC_ImageLoader.EXEC_TYPE.SYNC,
+			0,
 			oppenent.WIN_ITEM_ASSET_PATH,
 			oppenent.WIN_ITEM_ASSET_NAME
 		);

@@ -386,7 +386,7 @@ public class PvpCardBattle : PvpPageBase {
 			nLogType = cPvp.listPvpLog [nLogCount].LOG_TYPE;
 
 			// 不要を飛ばす
-			if( (MC_PvPDef.E_LOG)nLogType != MC_PvPDef.E_LOG.ACT ) {
+			if( (MC_PvPDef.E_LOG)nLogType != MC_PvPDef.E_LOG.GROUP_ACT ) {
 				break;
 			}
 			nLogCount ++;

@@ -111,7 +111,7 @@ public class PvpResult : PvpPageBase {
                 = string.Format( "{0}さんに{1}ました"
                     , cL_TempPvpOppenent.FRIEND_NAME, MC_PvPDef.MESS_ISSUE[(int)cPvp.eIssie] );
 
-        if( cPvp.eIssie == PvpMain.E_ISSIE.WIN )
+        if( cPvp.eIssie == MC_PvPDef.E_ISSUE_STATE.WIN )
         {
             this.transform.Find("Result/Issue_image").GetComponent<Image>().sprite
                     = Singleton<GX_Sprite>.getInstance.getSprite( "MC_SP_PvpTopUI", "result_win.png" );
@@ -121,7 +121,7 @@ public class PvpResult : PvpPageBase {
             this.transform.Find("Reward/Label").GetComponent<Image>().sprite
                     = Singleton<GX_Sprite>.getInstance.getSprite( "MC_SP_PvpTopUI", "result_item.png" );
             this.transform.Find("Reward/ItemSprite").GetComponent<MC_ImageLoader>().setup_assetBundle(
-                    (int)MC_ImageLoader.E_TYPE.MEMORY,
+                    0,
                     cL_TempPvpOppenent.WIN_ITEM_ASSET_PATH, cL_TempPvpOppenent.WIN_ITEM_ASSET_NAME );
             this.transform.Find("Reward/Text").GetComponent<Text>().text
                     = cL_TempPvpOppenent.WIN_ITEM_NUM;

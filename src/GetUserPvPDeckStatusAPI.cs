@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// PvPデッキの合計 (U_PVP_DECK_STATUS) を取り直して端末に保存する. デッキ画面はそれを端末から読む.
+/// </summary>
+public class GetUserPvPDeckStatusAPI : MC_UserApiBase
+{
+	public GetUserPvPDeckStatusAPI(OnSuccess onSuccess) : base("/pvp", onSuccess)
+	{
+	}
+
+	protected override void readAnswer()
+	{
+		Singleton<MC_GameData>.getInstance.setParams<U_PVP_DECK_STATUS>((Dictionary<string, object>)dicJson["U_PVP_DECK_STATUS"]);
+		Singleton<MC_LocalData>.getInstance.saveData<U_PVP_DECK_STATUS>(Singleton<MC_GameData>.getInstance.listU_PvPDeckStatus);
+	}
+}

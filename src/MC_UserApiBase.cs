@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// ユーザーのリクエストを送るAPIの基底 (MC_ApiBase.setUserRequest). 応答がエラーでなければ
+/// 派生クラスが readAnswer で dicJson を読み, 呼び出し元に伝えて完了にする.
+/// </summary>
+public abstract class MC_UserApiBase : MC_ApiBase
+{
+	protected MC_UserApiBase(string sDir, OnSuccess onSuccess)
+	{
+		setUserRequest(sDir, onSuccess);
+	}
+
+	public override void onCompleted(WWW www)
+	{
+		if (isError(www, true))
+		{
+			eApiState = MC_ApiMng.E_API_STATE.ERROR;
+			return;
+		}
+
+		readAnswer();
+		complete();
+	}
+
+	/// <summary> 応答 (dicJson) を読む </summary>
+	protected abstract void readAnswer();
+}
