@@ -1196,8 +1196,7 @@ public class AvatarChange : PageBase
 				}
 				
 				avatarController.userAvatar.transform.localPosition = new Vector3(0f, 0.95f, 0f);
-		    },
-		null)
+		    })
 		);
 	}
 	
@@ -1736,8 +1735,7 @@ public class AvatarChange : PageBase
 						// リストボックスの項目を更新
 						StartCoroutine(this.GetComponent<MC_AvatarList>().setupSort());
 						this.GetComponent<MC_AvatarList>().ResetScrollBarValue();
-					},
-				null)
+					})
 				);
 			}
 		}

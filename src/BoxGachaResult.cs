@@ -324,7 +324,7 @@ public class BoxGachaResult : PageBase
         switch (_lItem.ITEM_TYPE)
         {
             //キャラ
-            case (int)MC_Def.E_ItemType.CARD_M:
+            case (int)QuestItemType.Card:
                 // A card ID that is missing from dicL_Card leaves the thumbnail empty and not
                 // wired to a click.
                 if (Singleton<MC_GameData>.getInstance.dicL_Card.ContainsKey(_lItem.ITEM_ID.ToString()))
@@ -353,7 +353,7 @@ public class BoxGachaResult : PageBase
                 }
                 break;
             //アバター
-            case (int)MC_Def.E_ItemType.AVATAR:
+            case (int)QuestItemType.Avatar:
                 if (Singleton<MC_GameData>.getInstance.dicL_UserAvatarItem.ContainsKey(_lItem.ITEM_ID.ToString()))
                 {
                     lUserAvatarItem = Singleton<MC_GameData>.getInstance.dicL_UserAvatarItem[_lItem.ITEM_ID.ToString()];
@@ -383,14 +383,14 @@ public class BoxGachaResult : PageBase
                 assetPath = _lItem.ASSET_PATH;
                 assetName = _lItem.ASSET_NAME;
                 ItemThumbnailObj.AddComponent<MC_ImageLoader>();
-                ItemThumbnailObj.GetComponent<MC_ImageLoader>().setup_assetBundle(MC_Def.IMAGE_TYPE.SPRITE, assetPath.ToLower(), assetName);
+                ItemThumbnailObj.GetComponent<MC_ImageLoader>().setup_assetBundle(0, assetPath.ToLower(), assetName);
                 break;
 
             default:
                 assetPath = _lItem.ASSET_PATH;
                 assetName = _lItem.ASSET_NAME;
                 ItemThumbnailObj.AddComponent<MC_ImageLoader>();
-                ItemThumbnailObj.GetComponent<MC_ImageLoader>().setup_assetBundle(MC_Def.IMAGE_TYPE.SPRITE, assetPath.ToLower(), assetName);
+                ItemThumbnailObj.GetComponent<MC_ImageLoader>().setup_assetBundle(0, assetPath.ToLower(), assetName);
 
                 // The count label appears only for stacks, for example "x3". Single items show no
                 // number.
@@ -424,7 +424,7 @@ public class BoxGachaResult : PageBase
         switch (_lItem.ITEM_TYPE)
         {
             //キャラ
-            case (int)MC_Def.E_ItemType.CARD_M:
+            case (int)QuestItemType.Card:
                 if (Singleton<MC_GameData>.getInstance.dicL_Card.ContainsKey(_lItem.ITEM_ID.ToString()))
                 {
                     lCard = Singleton<MC_GameData>.getInstance.dicL_Card[_lItem.ITEM_ID.ToString()];
@@ -450,7 +450,7 @@ public class BoxGachaResult : PageBase
                 }
                 break;
             //アバター
-            case (int)MC_Def.E_ItemType.AVATAR:
+            case (int)QuestItemType.Avatar:
                 if (Singleton<MC_GameData>.getInstance.dicL_UserAvatarItem.ContainsKey(_lItem.ITEM_ID.ToString()))
                 {
                     lUserAvatarItem = Singleton<MC_GameData>.getInstance.dicL_UserAvatarItem[_lItem.ITEM_ID.ToString()];
@@ -480,14 +480,14 @@ public class BoxGachaResult : PageBase
                 assetPath = _lItem.ASSET_PATH;
                 assetName = _lItem.ASSET_NAME;
                 ItemThumbnailObj.AddComponent<MC_ImageLoader>();
-                ItemThumbnailObj.GetComponent<MC_ImageLoader>().setup_assetBundle(MC_Def.IMAGE_TYPE.SPRITE, assetPath.ToLower(), assetName);
+                ItemThumbnailObj.GetComponent<MC_ImageLoader>().setup_assetBundle(0, assetPath.ToLower(), assetName);
                 break;
 
             default:
                 assetPath = _lItem.ASSET_PATH;
                 assetName = _lItem.ASSET_NAME;
                 ItemThumbnailObj.AddComponent<MC_ImageLoader>();
-                ItemThumbnailObj.GetComponent<MC_ImageLoader>().setup_assetBundle(MC_Def.IMAGE_TYPE.SPRITE, assetPath.ToLower(), assetName);
+                ItemThumbnailObj.GetComponent<MC_ImageLoader>().setup_assetBundle(0, assetPath.ToLower(), assetName);
 
                 if (_lItem.ITEM_NUM > 1)
                 {

@@ -1,9 +1,10 @@
 public enum CardEnhanceResultType
 {
 	/// <summary>
-	/// Values run 0 to 2 in increasing size.
+	/// Small to Large run 0 to 2 in increasing size; None is no result yet.
 	/// </summary>
 	Small,
 	Medium,
 	Large,
+	None,
 }

@@ -1253,7 +1253,7 @@ public class CardLimitBreak : PageBase
 
 			// Any material of rarity R or higher switches to the rarity warning dialog; both
 			// dialogs send the same request when confirmed.
-			if( mCardList.SelectedUserCardList[i].Rarity >= MC_Def.Rarity.RARITY_R )
+			if( (MC_Def.CardRarity)mCardList.SelectedUserCardList[i].Rarity >= MC_Def.CardRarity.Rare )
 			{
 					isAlert = true;
 			}
@@ -1361,7 +1361,7 @@ public class CardLimitBreak : PageBase
 
 
 		// CardID取得：by Id, CardId, CardId + Rarity, CardId + Lv（CardId, CardId + RarityのRarity違いのみ）
-		mCardList.ActiveUserCard = mCardList.GetUserLimitBreakTargetCardList(limitBreakCardData.Id, limitBreakCardData.CardId, limitBreakCardData.Rarity );
+		mCardList.ActiveUserCard = mCardList.GetUserLimitBreakTargetCardList(limitBreakCardData.Id, limitBreakCardData.CardId, (MC_CardList.CardRarity)limitBreakCardData.Rarity );
 
 		mCardList.Init();
 	}

@@ -1090,11 +1090,11 @@ public class CardMix : PageBase
 		foreach (UserCard selectedUserCard in mCardList.SelectedUserCardList)
 		{
 			cardIds.Add(selectedUserCard.Id);
-			if (selectedUserCard.Rarity >= MC_Def.CardRarity.SSR)
+			if ((MC_Def.CardRarity)selectedUserCard.Rarity >= MC_Def.CardRarity.SSRare)
 			{
 				hasHighRarity = true;
 			}
-			if (selectedUserCard.Category == MC_CardList.CardCategory.LimitBreak)
+			if ((MC_CardList.CardCategory)selectedUserCard.Category == MC_CardList.CardCategory.LimitBreak)
 			{
 				hasLimitBreak = true;
 			}
@@ -1494,11 +1494,11 @@ public class CardMix : PageBase
 			foreach (UserCard selectedUserCard in mCardList.SelectedUserCardList)
 			{
 				cardIds.Add(selectedUserCard.Id);
-				if (selectedUserCard.Rarity >= MC_Def.CardRarity.SSR)
+				if ((MC_Def.CardRarity)selectedUserCard.Rarity >= MC_Def.CardRarity.SSRare)
 				{
 					hasHighRarity = true;
 				}
-				if (selectedUserCard.Category == MC_CardList.CardCategory.LimitBreak)
+				if ((MC_CardList.CardCategory)selectedUserCard.Category == MC_CardList.CardCategory.LimitBreak)
 				{
 					hasLimitBreak = true;
 				}

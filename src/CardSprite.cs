@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-[RequireComponent(typeof(Sprite))]
+[RequireComponent(typeof(Image))]
 public class CardSprite : Button
 {
 

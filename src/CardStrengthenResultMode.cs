@@ -1,6 +1,9 @@
 public enum CardStrengthenResultMode{
     Strengthen,
     LimitBreak,
+    Mix,
+    NormalMix,
+    Power,
 }
 
 	/// <summary>
@@ -14,6 +17,7 @@ public enum CardStrengthenResultMode{
 		Luka = 4,
 		Kaito = 5,
 		Meiko = 6,
+		Other = 7,
 		Unit = 20,
 		RinLen = 1001,
 		All = 20000,

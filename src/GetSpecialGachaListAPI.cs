@@ -1,26 +1,20 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// スペシャルガチャのシート: 単発か複数回か (GACHA_TIMES_TYPE) の nSheet 枚目 (0 は今のシート) の報酬を
 /// MC_GameData.listL_SpecialGacha に, シートの番号と枚数と表示の種類を MC_Config に置く
 /// </summary>
-public class GetSpecialGachaListAPI : MC_ApiBase
+public class GetSpecialGachaListAPI : MC_UserApiBase
 {
-	public GetSpecialGachaListAPI(int nSpecialGachaId, int nGachaTimesType, int nSheet, OnSuccess onSuccess)
+	public GetSpecialGachaListAPI(int nSpecialGachaId, int nGachaTimesType, int nSheet, OnSuccess onSuccess) : base("/gacha", onSuccess)
 	{
-		setUserRequest("/gacha", onSuccess);
 		wwwUnit.addParam("SPECIAL_GACHA_ID", nSpecialGachaId);
 		wwwUnit.addParam("GACHA_TIMES_TYPE", nGachaTimesType);
 		wwwUnit.addParam("SHEET_COUNT", nSheet);
 	}
 
-	public override void onCompleted(WWW www)
+	protected override void readAnswer()
 	{
-		if (isFailed(www))
-		{
-			return;
-		}
 		saveRows<L_SPECIAL_GACHA>();
 		MC_Config cConfig = Singleton<MC_Config>.getInstance;
 		cConfig.SPECIAL_GACHA_ID = dicJson["SPECIAL_GACHA_ID"].ToString();
@@ -29,6 +23,5 @@ public class GetSpecialGachaListAPI : MC_ApiBase
 		cConfig.SHEET_COUNT = Convert.ToInt32(dicJson["SHEET_COUNT"]);
 		cConfig.ROULETTE_SHEET_MAX = dicJson["ROULETTE_SHEET_MAX"].ToString();
 		cConfig.ROULETTE_FLAG = dicJson["ROULETTE_FLAG"].ToString();
-		complete();
 	}
 }

@@ -69,7 +69,7 @@ public class ItemControllerLimited :
 					{
 						// AssetName must be a plain integer string, or int.Parse throws.
 						icon.GetComponent<MC_Card>().setup(MC_Def.E_CARD_TYPE.CARD_S,int.Parse(userCard.AssetName));
-						MC_Master.createAttributeIcon(userCard.Attribute, "s", icon.gameObject);
+						MC_Master.createAttributeIcon((int)userCard.Attribute, "s", icon.gameObject);
 						
 						cl.setupCardListObject(obj);
 					}else{

@@ -3176,7 +3176,8 @@ public class MC_AvatarList : MonoBehaviour
 		AvatarBox,
 		AvatarChange,
 		AvatarRankup,
-		AvatarRecycle
+		AvatarRecycle,
+		List
 	}
 
 	private struct ResourceName

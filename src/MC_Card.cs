@@ -554,7 +554,7 @@ public class MC_Card : MonoBehaviour
 	/// <param name="attribute"></param>
 	/// <param name="size"></param>
 	/// <param name="isSet"></param>
-	public void SetAttributeIcon(GameObject target, int attribute, MC_Def.CardSpriteSize size, bool isSet)
+	public void SetAttributeIcon(GameObject target, int attribute, MC_Def.CardSpriteSize size, bool isSet = false)
 	{
 		string iconSize = string.Empty;
 		string iconName = string.Empty;

@@ -1216,7 +1216,7 @@ public class MC_CardList : MonoBehaviour
 		if( IsShowCardBookHeader ) {
             // The card book header shows owned cards against all entries; the stock header shows
             // listed cards against the stock cap.
-            SetStockCardNumLabelText( ShowCardList.FindAll((UserCard cardData) => { return cardData.OwnType == MC_Def.CardOwnType.Owned; }).Count, ShowCardList.Count );
+            SetStockCardNumLabelText( ShowCardList.FindAll((UserCard cardData) => { return (MC_Def.CardOwnType)cardData.OwnType == MC_Def.CardOwnType.Owned; }).Count, ShowCardList.Count );
 		} else if( IsShowStockCardNumHeader ) {
 			if( stockCardMaxNum == 0 ) {
 				stockCardMaxNum = GetCardMaxStockCount();
@@ -1250,7 +1250,7 @@ public class MC_CardList : MonoBehaviour
 			cardObject.GetComponent<Image> ().sprite = null;
 			// Unknown entries show the secret image, cannot be tapped and have no long press;
 			// their loading icon is removed so it does not spin forever.
-			if (ShowCardList [index].OwnType != MC_Def.CardOwnType.Unkown) {
+			if ((MC_Def.CardOwnType)ShowCardList [index].OwnType != MC_Def.CardOwnType.Unkown) {
 				cardObject.GetComponent<MC_Card> ().setup (MC_Def.E_CARD_TYPE.CARD_S, int.Parse (ShowCardList [index].AssetName));
 				cardObject.GetComponent<LongPress>().enabled = true;
 			} else {
@@ -1342,7 +1342,7 @@ public class MC_CardList : MonoBehaviour
 
 			// Counts include every card in ShowCardList, including the one being refreshed.
 			for( int i = 0; i < ShowCardList.Count; i ++ ) {
-				if( ShowCardList[i].Category == MC_CardList.CardCategory.LimitBreak ) {
+				if( (CardCategory)ShowCardList[i].Category == MC_CardList.CardCategory.LimitBreak ) {
 					cardRareCount[(int)ShowCardList[i].Rarity] ++;
 				}
 				cardId = ShowCardList[i].CardId;
@@ -1500,7 +1500,7 @@ public class MC_CardList : MonoBehaviour
 					// card's image while the new one loads.
 					cardObject.GetComponent<Image>().sprite = null;
 					if( eCardListType == CardListType.CardBook ) {
-						if( ShowCardList[index].OwnType != MC_Def.CardOwnType.Unkown ) {
+						if( (MC_Def.CardOwnType)ShowCardList[index].OwnType != MC_Def.CardOwnType.Unkown ) {
 							cardObject.GetComponent<MC_Card>().setup( MC_Def.E_CARD_TYPE.CARD_S, int.Parse( ShowCardList[index].AssetName ) );
 							cardObject.GetComponent<LongPress>().enabled = true;
 						} else {
@@ -1619,7 +1619,7 @@ public class MC_CardList : MonoBehaviour
 				if( ShowCardList[i] == null ) {
 					continue;
 				}
-				if( ShowCardList[i].Category == MC_CardList.CardCategory.LimitBreak ) {
+				if( (CardCategory)ShowCardList[i].Category == MC_CardList.CardCategory.LimitBreak ) {
 					cardRareCount[(int)ShowCardList[i].Rarity] ++;
 				}
 				cardId = ShowCardList[i].CardId;
@@ -1754,11 +1754,11 @@ public class MC_CardList : MonoBehaviour
                 {
                     // Fodder is either another Normal copy of the same card, never the target
                     // itself, or a LimitBreak card of the same rarity.
-                    if (tmp[i].CardId == cardId && tmp[i].Category == CardCategory.Normal && tmp[i].Id != iD)
+                    if (tmp[i].CardId == cardId && (CardCategory)tmp[i].Category == CardCategory.Normal && tmp[i].Id != iD)
                     {
                         userCardList.Add(tmp[i]);
                     }
-                    else if (tmp[i].Category == CardCategory.LimitBreak && tmp[i].Rarity == rare)
+                    else if ((CardCategory)tmp[i].Category == CardCategory.LimitBreak && (CardRarity)tmp[i].Rarity == rare)
                     {
                         userCardList.Add(tmp[i]);
                     }
@@ -2116,7 +2116,7 @@ public class MC_CardList : MonoBehaviour
 		ShowCardList = gameObject.GetComponent< MC_CardSort >().SortCardList( ShowCardList, cardSortType, sortOrder );
 
 		if( IsShowCardBookHeader ) {
-			SetStockCardNumLabelText( ShowCardList.FindAll((UserCard cardData) => { return cardData.OwnType == MC_Def.CardOwnType.Owned; }).Count, ShowCardList.Count );
+			SetStockCardNumLabelText( ShowCardList.FindAll((UserCard cardData) => { return (MC_Def.CardOwnType)cardData.OwnType == MC_Def.CardOwnType.Owned; }).Count, ShowCardList.Count );
 		} else if( IsShowStockCardNumHeader ) {
 			if( stockCardMaxNum == 0 ) {
 				stockCardMaxNum = GetCardMaxStockCount();
@@ -2168,7 +2168,7 @@ public class MC_CardList : MonoBehaviour
 			// On limit break only the angel material of the target's rarity is offered; any other
 			// rarity gets an empty list. With no target set, the previous array is kept.
 			if( SelectedCardInStrengthen != null ) {
-				switch( SelectedCardInStrengthen.Rarity ) {
+				switch( (CardRarity)SelectedCardInStrengthen.Rarity ) {
 				case CardRarity.SRare:
 					materialArray = new int[]{ (int) ReinforcedMaterialCard.SrHighAngelJaxy };
 					break;
@@ -2203,7 +2203,7 @@ public class MC_CardList : MonoBehaviour
 		}
 
 		if( IsShowCardBookHeader ) {
-			SetStockCardNumLabelText( ShowCardList.FindAll((UserCard cardData) => { return cardData.OwnType == MC_Def.CardOwnType.Owned; }).Count, ShowCardList.Count );
+			SetStockCardNumLabelText( ShowCardList.FindAll((UserCard cardData) => { return (MC_Def.CardOwnType)cardData.OwnType == MC_Def.CardOwnType.Owned; }).Count, ShowCardList.Count );
 		} else if( IsShowStockCardNumHeader ) {
 			if( stockCardMaxNum == 0 ) {
 				stockCardMaxNum = GetCardMaxStockCount();
@@ -2442,7 +2442,7 @@ public class MC_CardList : MonoBehaviour
 	private string getUserCardLabelText( UserCard cardData, CardViewLabelType viewLabelType ) {
 		// Unknown entries reveal nothing except the book number.
 		if( (cardData != null) ) {
-            if (cardData.OwnType == MC_Def.CardOwnType.Unkown)
+            if ((MC_Def.CardOwnType)cardData.OwnType == MC_Def.CardOwnType.Unkown)
             {
                 if (viewLabelType == CardViewLabelType.BookId)
                 {
@@ -3134,7 +3134,7 @@ public class MC_CardList : MonoBehaviour
 		if (cardSpriteComponent.CardData == null) {
 			return;
 		}
-		if (cardSpriteComponent.CardData.OwnType == MC_Def.CardOwnType.Unkown) {
+		if ((MC_Def.CardOwnType)cardSpriteComponent.CardData.OwnType == MC_Def.CardOwnType.Unkown) {
 			cardSpriteComponent.ButtonClickSoundType = ClickSoundType.None;
 		} else {
 			cardSpriteComponent.ButtonClickSoundType = ClickSoundType.OK;
@@ -3224,7 +3224,7 @@ public class MC_CardList : MonoBehaviour
 		if( cardSpriteComponent.CardData == null ) {
 			return;
 		}
-		if( cardSpriteComponent.AllowSelect && cardSpriteComponent.CardData.OwnType != MC_Def.CardOwnType.Unkown ) {
+		if( cardSpriteComponent.AllowSelect && (MC_Def.CardOwnType)cardSpriteComponent.CardData.OwnType != MC_Def.CardOwnType.Unkown ) {
 			// Material cards are left out of SelectCount because materials are counted through
 			// SelectedUserMaterialList instead.
 			int matCount = 0;
@@ -3333,7 +3333,7 @@ public class MC_CardList : MonoBehaviour
 		if( tmpCardSprite.CardData == null ) {
 			return;
 		}
-		if( tmpCardSprite.AllowSelect && tmpCardSprite.CardData.OwnType != MC_Def.CardOwnType.Unkown ) {
+		if( tmpCardSprite.AllowSelect && (MC_Def.CardOwnType)tmpCardSprite.CardData.OwnType != MC_Def.CardOwnType.Unkown ) {
             if (eSceneId == E_CARD_SCENE.STRENGTHEN_SELECT)
             {
 				int lv = SelectedCardInStrengthen.Level;
@@ -3395,7 +3395,7 @@ public class MC_CardList : MonoBehaviour
 		if( tmpCardSprite.CardData == null ) {
 			return;
 		}
-		if( tmpCardSprite.AllowSelect && tmpCardSprite.CardData.OwnType != MC_Def.CardOwnType.Unkown ) {
+		if( tmpCardSprite.AllowSelect && (MC_Def.CardOwnType)tmpCardSprite.CardData.OwnType != MC_Def.CardOwnType.Unkown ) {
 			setCardSelectMinus( tmpCardSprite );
 			CheckGrayOutCardToSelectLimit();
 			CheckCostGrayOut();
@@ -4388,7 +4388,7 @@ public class MC_CardList : MonoBehaviour
 				// the target's or is CharacterType.Other; every other material adds its plain
 				// MixExp. Example: MixExp 100 with a bonus of 1.5 adds 150 when the types match
 				// and 100 otherwise.
-				if( materialCardDatas[i].Category == CardCategory.Mix ) {
+				if( (CardCategory)materialCardDatas[i].Category == CardCategory.Mix ) {
 					if( targetCardData.Type == materialCardDatas[i].Type || materialCardDatas[i].Type == CharacterType.Other ) {
 						totalExp += Mathf.FloorToInt( materialCardDatas[i].MixExp * bonus );
 						continue;

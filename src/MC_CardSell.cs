@@ -237,7 +237,7 @@ public class MC_CardSell : MonoBehaviour {
 				cardIdList.Add(card.Id);
 				// One card at SIGNAL_CARD rarity or above is enough to ask for a second
 				// confirmation before the price dialog.
-				if(card.Rarity >= MC_Def.E_CARD_RARITY.SIGNAL_CARD)
+				if((MC_Def.CardRarity)card.Rarity >= MC_Def.CardRarity.Rare)
 					isOkConfirmDialog = true;
 			}
 			if(isOkConfirmDialog)

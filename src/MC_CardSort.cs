@@ -1339,7 +1339,7 @@ public class MC_CardSort : MonoBehaviour
 
         selectedSortTypeButton = target;
 
-        tempSelectedSortType = cardSortTypeComponent.OwnCardSortType;
+        tempSelectedSortType = (CardSortType)System.Enum.Parse(typeof(CardSortType), cardSortTypeComponent.OwnCardSortType.ToString());
 
         setSelectedSortTypeButton(target);
     }
@@ -1619,11 +1619,11 @@ public class MC_CardSort : MonoBehaviour
                     if (i < CardSortButtons.Length && CardSortButtons[i] != CardSortType.None)
                     {
                         sortTypeComponentList[i].gameObject.SetActive(true);
-                        sortTypeComponentList[i].OwnCardSortType = CardSortButtons[i];
+                        sortTypeComponentList[i].OwnCardSortType = (global::CardSortType)System.Enum.Parse(typeof(global::CardSortType), CardSortButtons[i].ToString());
 
                         // When no shown button matches SelectedSortType, selectedSortTypeButton
                         // keeps its previous value and no button is checked.
-                        if (SelectedSortType == sortTypeComponentList[i].OwnCardSortType)
+                        if (SelectedSortType.ToString() == sortTypeComponentList[i].OwnCardSortType.ToString())
                         {
                             selectedSortTypeButton = sortTypeComponentList[i].gameObject;
                             setSelectedSortTypeButton(sortTypeComponentList[i].gameObject);

@@ -301,6 +301,7 @@ public class MC_Def
         /// Despite the name, Owning means not owned.
         /// </summary>
         Owning,     // 未所持
+        Unkown,     // 未発見 (図鑑で見たことがない)
     }
 
 	/**

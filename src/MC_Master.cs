@@ -256,7 +256,7 @@ public class MC_Master
 	/// <summary>
 	/// 属性アイコン (MC_SP_Attribute の Attribute{属性}_{s|m}.png) を goParent の下に作る
 	/// </summary>
-	public static GameObject createAttributeIcon(int nAttribute, string sSize, GameObject goParent, SpriteAlignment eAlignment, float fPosX = 0f, float fPosY = 0f, float fSize = 26f)
+	public static GameObject createAttributeIcon(int nAttribute, string sSize, GameObject goParent, SpriteAlignment eAlignment = SpriteAlignment.TopLeft, float fPosX = 0f, float fPosY = 0f, float fSize = 26f)
 	{
 		Sprite sp = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Attribute", string.Format("Attribute{0}_{1}.png", nAttribute, sSize));
 		GameObject go = GX_ugUtility.createImage("Attribute", goParent, sp);

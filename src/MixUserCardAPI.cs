@@ -1,27 +1,21 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// カード合成: 素材のカード (CARD_ID_LIST) とアイテム ("アイテムID,数" の ITEM_ID_LIST) を合成先のカードに使う.
 /// 合成後のカードを MC_GameData.cL_Card に, 使ったカードの ID を listIdList に置き, ローカルのカード一覧から
 /// 素材を除いて合成先を置き換える. 成功の種類は MC_GameMaster.nUserCardSuccess.
 /// </summary>
-public class MixUserCardAPI : MC_ApiBase
+public class MixUserCardAPI : MC_UserApiBase
 {
-	public MixUserCardAPI(int nMixCardId, List<int> listCardId, List<string> listItem, OnSuccess onSuccess)
+	public MixUserCardAPI(int nMixCardId, List<int> listCardId, List<string> listItem, OnSuccess onSuccess) : base("/mix", onSuccess)
 	{
-		setUserRequest("/mix", onSuccess);
 		wwwUnit.addParam("MIX_CARD_ID", nMixCardId);
 		wwwUnit.addParam("CARD_ID_LIST", listCardId);
 		wwwUnit.addParam("ITEM_ID_LIST", listItem);
 	}
 
-	public override void onCompleted(WWW www)
+	protected override void readAnswer()
 	{
-		if (isFailed(www))
-		{
-			return;
-		}
 		MC_GameData cGameData = Singleton<MC_GameData>.getInstance;
 		cGameData.setParam<L_CARD>((Dictionary<string, object>)dicJson["L_CARD"]);
 		cGameData.setParams<ID_LIST>((Dictionary<string, object>)dicJson["ID_LIST"]);
@@ -39,6 +33,5 @@ public class MixUserCardAPI : MC_ApiBase
 		}
 		MC_User.SetU_Status(dicJson);
 		Singleton<MC_GameMaster>.getInstance.nUserCardSuccess = int.Parse(dicJson["SUCCESS"].ToString());
-		complete();
 	}
 }

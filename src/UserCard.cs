@@ -4,7 +4,7 @@ using BrireFen.WebApi;
 /// <summary>
 /// コレクションビュー、デッキビュー用のカード情報クラス
 /// </summary>
-public class UserCard {
+public partial class UserCard {
     /// <summary>
     /// Every field starts at -1, null or false, so callers can tell that a value was never loaded
     /// from a real zero. Enum fields are cast from -1, which may match no named member.

@@ -1,26 +1,14 @@
-using UnityEngine;
-
 /// <summary>
 /// 応答がユーザー情報 (U_STATUS) の API: 読んだユーザー情報を MC_User に置く. 送り先は派生クラスの名前.
 /// </summary>
-public abstract class UserStatusAPI : MC_ApiBase
+public abstract class UserStatusAPI : MC_UserApiBase
 {
-	private bool bServerCheck;
-
-	/// <param name="bServerCheck">false なら成功以外の結果コードも呼び出し元に返す (MC_GameData.cResult)</param>
-	protected UserStatusAPI(string sDir, OnSuccess onSuccess, bool bServerCheck = true)
+	protected UserStatusAPI(string sDir, OnSuccess onSuccess) : base(sDir, onSuccess)
 	{
-		this.bServerCheck = bServerCheck;
-		setUserRequest(sDir, onSuccess);
 	}
 
-	public override void onCompleted(WWW www)
+	protected override void readAnswer()
 	{
-		if (isFailed(www, bServerCheck))
-		{
-			return;
-		}
 		MC_User.SetU_Status(dicJson);
-		complete();
 	}
 }
