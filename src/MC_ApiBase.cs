@@ -79,9 +79,17 @@ public abstract class MC_ApiBase
 	/// </summary>
 	protected void mergeRows<T>(Func<T, int> getId) where T : new()
 	{
+		mergeRows<T>(row => getId(row).ToString());
+	}
+
+	/// <summary>
+	/// 同じキー (いくつかの列を合わせたもの) の行を置き換える
+	/// </summary>
+	protected void mergeRows<T>(Func<T, string> getKey) where T : new()
+	{
 		List<T> listRows = MC_Master.convartClass_fromDics<T>((Dictionary<string, object>)dicJson[typeof(T).Name]);
-		List<T> listLocal = Singleton<MC_LocalData>.getInstance.loadData<T>();
-		listLocal.RemoveAll(local => listRows.Exists(row => getId(row) == getId(local)));
+		List<T> listLocal = Singleton<MC_LocalData>.getInstance.loadData<T>() ?? new List<T>();
+		listLocal.RemoveAll(local => listRows.Exists(row => getKey(row) == getKey(local)));
 		listLocal.AddRange(listRows);
 		Singleton<MC_GameData>.getInstance.copyParams(listLocal);
 		Singleton<MC_LocalData>.getInstance.saveData(listLocal);

@@ -403,4 +403,12 @@ public class MC_Def
         SEARCH                      = 39390003, //!< エリアサーチ
     }
     #endregion
+
+    /// <summary>
+    /// レイヤー (Unity の組み込みレイヤーの番号)
+    /// </summary>
+    public enum Layer
+    {
+        UI = 5,
+    }
 }

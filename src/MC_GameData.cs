@@ -42,6 +42,9 @@ public class MC_GameData : Singleton<MC_GameData>
 	public List<L_COMEBACK_BONUS> listL_ComebackBonus;
 	public List<L_COMEBACK_LOGIN_BONUS_ITEM_INFO> listL_ComebackLoginBonusItemInfo;
 	public List<L_COMEBACK_LOGIN_BONUS_ITEM_INFO_NEXT> listL_ComebackLoginBonusItemInfoNext;
+	public List<L_DECK_EVENT_SPECIAL_CARD> listL_DeckEventSpecialCard;
+	public List<L_DECK_SPECIAL_CARD> listL_DeckSpecialCard;
+	public List<L_DECK_STATUS> listL_DeckStatus;
 	public List<L_DOUBLE> listL_Double;
 	public List<L_EVENT_POINT> listL_EventPoint;
 	public List<L_EVENT_QUEST_START_DETAIL_DATE> listL_EventQuestStartDetailDate;

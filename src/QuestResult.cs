@@ -530,7 +530,7 @@ public class QuestResult : SceneBase
 		Singleton<AssetBundleMng>.getInstance.unload( "material", false, false );
 		
 		Singleton<MC_Sound>.getInstance.loadPlayBGM( "BGM_ROOTERS", string.Empty, MC_Def.DEFAULT_FADE_TIME );
-		string battleSEName = MC_QuestDef.SE_BATTLE_NAME[(int)MC_QuestDef.E_BATTLE_SE.V_BATTLE_WIN_AFTER];
+		string battleSEName = MC_QuestDef.SE_BATTLE_NAME[(int)MC_QuestDef.E_BATTLE_SE.V_BATTLE_WIN];
 		// The sound name is a format string only when it holds "{0}", and then the current
 		// character's name is put in.
 		if( 0 <= battleSEName.IndexOf( "{0}" ) )
