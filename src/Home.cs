@@ -165,7 +165,6 @@ public class Home : SceneBase
 		ePhase = E_PHASE.SETUP;
 		eSubPhaseSetup = E_SUB_PHASE_SETUP.LOCAL_DATA;
 		eSubPhasePage = E_SUB_PHASE_PAGE.NONE;
-		eNextScene = MC_GameMain.E_SCENE.QUEST;
 		queDialog = new Queue<KeyValuePair<string, string>>();
 		bDialogCheck = true;
 	}
@@ -294,11 +293,14 @@ public class Home : SceneBase
 		{
 		case E_SUB_PHASE_PAGE.DELETE:
 			// 今のページが退場し終わるまで待つ
-			if (goPage && !goPage.GetComponent<PageBase>().isEndComplete())
+			if (goPage)
 			{
-				return;
+				if (!goPage.GetComponent<PageBase>().isEndComplete())
+				{
+					return;
+				}
+				Destroy(goPage);
 			}
-			Destroy(goPage);
 			eSubPhasePage = E_SUB_PHASE_PAGE.LOAD;
 			break;
 		case E_SUB_PHASE_PAGE.LOAD:
