@@ -461,6 +461,7 @@ public class ExchangeItemComponent : ArcMonoBehaviour
 		trs.SetActive(true);
 		return trs;
 	}
+
 	/// <summary>
 	/// バージョンBの交換画面から: その表 (L_EXCHANGE, L_EXCHANGE_ITEM) を同じように表示する
 	/// </summary>
