@@ -203,6 +203,44 @@ public static class SceneContent
         cardBox.cardBoxExpandViewInstance = OneView(cardBox.cardBoxExpandViewInstance, cardBox.gameObject.AddComponent<CardBoxExpandView>());
         var costumeBox = Prefab("CostumeBoxExpand/Prefabs/Hierarchy/CostumeBoxExpand").GetComponent<CostumeBoxExpandSceneController>();
         costumeBox.costumeBoxExpandViewInstance = OneView(costumeBox.costumeBoxExpandViewInstance, costumeBox.gameObject.AddComponent<CostumeBoxExpandView>());
+        // The costume change's view sits on the screen's object too (its items name the screen by the view's object); its
+        // five item slots ItemList/ChangeItem01..05 (built names) each run their CostumeBoxItemController.ShortTap on click,
+        // its Button runs SetExec.
+        var costumeChange = Prefab("Costume/Prefabs/Hierarchy/CostumeChange").GetComponent<CostumeChangeSceneController>();
+        costumeChange.costumeChangeView = OneView(costumeChange.costumeChangeView, costumeChange.gameObject.AddComponent<CostumeChangeView>());
+        for (int i = 1; i <= 5; i++) Tap(costumeChange.transform.Find("ItemList/ChangeItem0" + i), "ShortTap");
+        Tap(costumeChange.transform.Find("Button"), "SetExec", costumeChange);
+        // The costume lists hold their three page tables ItemListTable01..03 (built names); a list item (a template, shown
+        // by its copies) runs ShortTap on click.
+        foreach (string list in new[] { "CostumeBox", "CostumeEnhance", "CostumeRecycle", "CostumeBook" })
+        {
+            Transform screen = Prefab("Costume/Prefabs/Hierarchy/" + list).transform;
+            for (int i = 1; i <= 3; i++) screen.Find("ItemListTable0" + i);
+            Tap(screen.Find("ListItemPrefab"), "ShortTap");
+            screen.Find("ListItemPrefab").gameObject.SetActive(false);
+        }
+        // The recycle's confirm dialog shows the chosen ten in CostumeThumbnail01..10 and its result dialog lists copies of the
+        // template RecycleInsentiveCluster (built names) in its GridForStoreTheResult; its buttons run the screen's handlers.
+        var recycle = Prefab("Costume/Prefabs/Hierarchy/CostumeRecycle").GetComponent<CostumeRecycleSceneController>();
+        for (int i = 1; i <= 10; i++) recycle.transform.Find("RecycleConfirmDialogCluster/GridforCostumeThumbnails/CostumeThumbnail" + i.ToString("00"));
+        recycle.transform.Find("RecycleInsentiveCluster").gameObject.SetActive(false);
+        recycle.transform.Find("RecycleResultDialogCluster/GridForStoreTheResult");
+        Tap(recycle.costumeRecycleView.transform.Find("RecycleCountDisplay/ButtonExecRecycle"), "OnRecycleViewButton", recycle);
+        Tap(recycle.costumeRecycleView.transform.Find("RecycleCountDisplay/ButtonReset"), "OnRecycleResetButton", recycle);
+        Tap(recycle.transform.Find("RecycleConfirmDialogCluster/Button02OK"), "OnRecycleButton", recycle);
+        Tap(recycle.transform.Find("RecycleConfirmDialogCluster/Button01Cancel"), "OnRecycleCancelButton", recycle);
+        Tap(recycle.transform.Find("RecycleResultDialogCluster/ButtonOK"), "Reload", recycle);
+        // The material box's twenty material buttons (tagged AvatarMaterialThumbnails, named as CostumeMaterialModel names a
+        // material's button) each show a MaterialQuantityLabel and run the screen's OnClickMaterialButton.
+        var materialBox = Prefab("Costume/Prefabs/Hierarchy/CostumeMaterialBox").GetComponent<CostumeMaterialBoxSceneController>();
+        for (int id = 1; id <= 20; id++)
+        {
+            string name = new CostumeMaterialModel().SetMaterialButtonsName(new BrireFen.WebApi.L_USER_AVATAR_MATERIAL { MATERIALID = id });
+            Transform button = materialBox.costumeMaterialBoxViewInstance.transform.Find("MaterialThumnailTable/" + name);
+            button.tag = "AvatarMaterialThumbnails";
+            button.Find("MaterialQuantityLabel");
+            Tap(button, "OnClickMaterialButton", materialBox);
+        }
         // DeckSelect's and EditDeck's deck controller works on the screen's deck view.
         var deckSelect = Prefab("DeckSelect/Prefabs/Hierarchy/DeckSelect").GetComponent<DeckSelectSceneController>();
         deckSelect.DeckControllerInstance.DeckViewInstance = OneView(deckSelect.DeckControllerInstance.DeckViewInstance, deckSelect.DeckViewInstance);
@@ -242,4 +280,8 @@ public static class SceneContent
     }
 
     static GameObject Prefab(string path) => (GameObject)Resources.Load(path);
+
+    // A button that runs a script's method on click, as a prefab wires it: the script named, else the button's own item script.
+    static void Tap(Transform button, string method, MonoBehaviour script = null) =>
+        button.GetComponent<UIButton>().onClick.Add(new EventDelegate(script ?? button.GetComponent<CostumeBoxItemController>(), method));
 }

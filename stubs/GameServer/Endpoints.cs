@@ -6,7 +6,7 @@ using LitJson;
 
 namespace GameServer
 {
-    public class Endpoints
+    public partial class Endpoints
     {
         readonly Store store;
         readonly Random random = new Random();
@@ -170,6 +170,10 @@ namespace GameServer
                     values["L_BOOK"] = Array(Wire.Items(drawn).Select(c => Wire.Find(Store.Table(user, "L_BOOK"), "CARD_ID", Wire.Int(c, "CARD_ID"))).Distinct());
                     values["ID_LIST"] = Array(Wire.Items(drawn).Select(c => { var r = new JsonData(); r["ID"] = Wire.Int(c, "ID"); return r; }));
                     break;
+                case "ChangeCostume": case "ChangeCharacter": ChangeAvatars(args, user); break;
+                case "RequireRankUpMaterialList": values["M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM"] = Array(RankRows(Wire.Int(args, "M_AVATAR_ITEM_ID"), Wire.Int(args, "RANK"))); break;
+                case "RankUpAvatarItem": RankUpAvatarItem(args, user, values); break;
+                case "RecycleAvatarItem": RecycleAvatarItem(args, user, values); break;
                 case "ReceivePresent":
                     var presents = Store.Table(user, "L_PRESENT");
                     var got = Wire.NewArray();

@@ -68,7 +68,7 @@ namespace GameServer
                 foreach (var row in Wire.Items(kit[table]))
                 {
                     if (table == "L_CARD") AddCard(user, Wire.Int(row, "CARD_ID"));
-                    else if (table == "L_USER_AVATAR_ITEM") AddAvatarItem(user, Wire.Int(row, "AVATAR_ITEM_ID"));
+                    else if (table == "L_USER_AVATAR_ITEM") Wire.Set(AddAvatarItem(user, Wire.Int(row, "AVATAR_ITEM_ID")), "STATUS", Wire.Get(row, "STATUS") ?? 1);
                     else user[table].Add(Wire.Row(table, Wire.Copy(row)));
                 }
             }
@@ -109,7 +109,7 @@ namespace GameServer
             return card;
         }
 
-        // A new costume: the master item's data with the player's id.
+        // A new costume: the master item's data with the player's id; its book entry is made on first sight.
         public JsonData AddAvatarItem(JsonData user, int itemId)
         {
             var items = Table(user, "L_USER_AVATAR_ITEM");
@@ -123,6 +123,13 @@ namespace GameServer
             row["IS_NEW"] = 1;
             var item = Wire.Row("L_USER_AVATAR_ITEM", row);
             items.Add(item);
+            var books = Table(user, "L_USER_AVATAR_BOOK");
+            if (Wire.Find(books, "AVATAR_ITEM_ID", itemId) == null)
+            {
+                row["ID"] = NextRowId(books);
+                row["MIN_ITEM_COST"] = Wire.Int(row, "ITEM_COST");
+                books.Add(Wire.Row("L_USER_AVATAR_BOOK", row));
+            }
             return item;
         }
 
