@@ -199,6 +199,10 @@ public static class SceneContent
         // The shop's and the box expansions' views sit on the screen's own object (they ask it for the screen's controller).
         var shop = Prefab("Shop/Prefabs/Hierarchy/StoneShop").GetComponent<StoneShopController>();
         shop.stoneView = OneView(shop.stoneView, shop.gameObject.AddComponent<StoneShopView>());
+        // A product's purchase button runs its OnPaymentClick and shows its dialogs with the shop prefab's view.
+        var purchase = Prefab("Shop/Prefabs/Hierarchy/itemWindow").transform.Find("PurchaseButton").GetComponent<StoneShopButtonController>();
+        purchase.stoneView = OneView(purchase.stoneView, shop.stoneView);
+        Tap(purchase.transform, "OnPaymentClick", purchase);
         var cardBox = Prefab("CardBoxExpand/Prefabs/Hierarchy/CardBoxExpand").GetComponent<CardBoxExpandSceneController>();
         cardBox.cardBoxExpandViewInstance = OneView(cardBox.cardBoxExpandViewInstance, cardBox.gameObject.AddComponent<CardBoxExpandView>());
         var costumeBox = Prefab("CostumeBoxExpand/Prefabs/Hierarchy/CostumeBoxExpand").GetComponent<CostumeBoxExpandSceneController>();
@@ -208,7 +212,11 @@ public static class SceneContent
         // its Button runs SetExec.
         var costumeChange = Prefab("Costume/Prefabs/Hierarchy/CostumeChange").GetComponent<CostumeChangeSceneController>();
         costumeChange.costumeChangeView = OneView(costumeChange.costumeChangeView, costumeChange.gameObject.AddComponent<CostumeChangeView>());
-        for (int i = 1; i <= 5; i++) Tap(costumeChange.transform.Find("ItemList/ChangeItem0" + i), "ShortTap");
+        for (int i = 1; i <= 5; i++)
+        {
+            Transform slot = costumeChange.transform.Find("ItemList/ChangeItem0" + i);
+            Tap(slot, "ShortTap", slot.GetComponent<CostumeBoxItemController>());
+        }
         Tap(costumeChange.transform.Find("Button"), "SetExec", costumeChange);
         // The costume lists hold their three page tables ItemListTable01..03 (built names); a list item (a template, shown
         // by its copies) runs ShortTap on click.
@@ -216,7 +224,7 @@ public static class SceneContent
         {
             Transform screen = Prefab("Costume/Prefabs/Hierarchy/" + list).transform;
             for (int i = 1; i <= 3; i++) screen.Find("ItemListTable0" + i);
-            Tap(screen.Find("ListItemPrefab"), "ShortTap");
+            Tap(screen.Find("ListItemPrefab"), "ShortTap", screen.Find("ListItemPrefab").GetComponent<CostumeBoxItemController>());
             screen.Find("ListItemPrefab").gameObject.SetActive(false);
         }
         // The recycle's confirm dialog shows the chosen ten in CostumeThumbnail01..10 and its result dialog lists copies of the
@@ -241,6 +249,32 @@ public static class SceneContent
             button.Find("MaterialQuantityLabel");
             Tap(button, "OnClickMaterialButton", materialBox);
         }
+        // Gacha: a rare gacha's banner buttons run the banner's OnBannerButttonClick; the gacha dialog's buttons sit in its
+        // three button tables (one shown at a time) and run their OnGachaDetailWindowButtonClick.
+        Transform banner = Prefab("GachaTypeSelection/Prefabs/Hierarchy/RareGachaBannerCluster").transform;
+        foreach (string button in new[] { "RareGachaBanner", "01TimeRareGachaButton", "10TimeRareGachaButton", "GachaDetailButton" })
+            Tap(banner.Find(button), "OnBannerButttonClick", banner.GetComponent<GachaTypeSelectionButtonController>());
+        Transform dialog = Prefab("BrireFen/Common/Dialogs/GachaDialog_L").transform.Find("Dialog_L_withAlternativeButtons");
+        foreach (string button in new[] { "1oneButtonTable/UIButtonMoreBigWhite", "2twoButtonTable/UIButtonBigWhite", "2twoButtonTable/UIButtonBigRed",
+            "3threeButtonTable/UIButtonSmallWhite", "3threeButtonTable/UIButtonSmallRedCenter", "3threeButtonTable/UIButtonSmallRedRight" })
+        {
+            Tap(dialog.Find(button), "OnGachaDetailWindowButtonClick", dialog.Find(button).GetComponent<GachaTypeSelectionButtonController>());
+            dialog.Find(button).parent.gameObject.SetActive(false);
+        }
+        // The draw's animation: a clip whose events start the results and end it, and the comets Comet_Gold lights, one
+        // a card, each with its N, R, SR and SSR (built names).
+        Transform draw = Prefab("GachaTypeSelection/Prefabs/Hierarchy/Gacha").transform.Find("Scene");
+        var clip = new AnimationClip { name = "Gacha", events = new[] {
+            new AnimationEvent { functionName = "readyToPrepareResultScene", time = 3 }, new AnimationEvent { functionName = "AnimationEnded", time = 4 } } };
+        draw.GetComponent<Animator>().runtimeAnimatorController = new AnimatorOverrideController { ["Gacha"] = clip };
+        for (int i = 1; i <= 11; i++)
+            foreach (string rare in new[] { "N", "R", "SR", "SSR" }) draw.Find("Comet_Gold/Comet" + i.ToString("00") + "/" + rare).gameObject.SetActive(false);
+        // The results panel holds their OK button (shown when all are out), which runs its CloseGachaResultOkButtonClick.
+        Transform ok = Prefab("GachaTypeSelection/Prefabs/Hierarchy/GachaResultPanel").transform.Find("OkButton");
+        Tap(ok, "CloseGachaResultOkButtonClick", ok.GetComponent<GachaTypeSelectionButtonController>());
+        ok.gameObject.SetActive(false);
+        // A result's egg is a note (tag Clef), as the results count them.
+        Prefab("GachaTypeSelection/Prefabs/Hierarchy/EggThumbnail").tag = "Clef";
         // DeckSelect's and EditDeck's deck controller works on the screen's deck view.
         var deckSelect = Prefab("DeckSelect/Prefabs/Hierarchy/DeckSelect").GetComponent<DeckSelectSceneController>();
         deckSelect.DeckControllerInstance.DeckViewInstance = OneView(deckSelect.DeckControllerInstance.DeckViewInstance, deckSelect.DeckViewInstance);
@@ -281,7 +315,6 @@ public static class SceneContent
 
     static GameObject Prefab(string path) => (GameObject)Resources.Load(path);
 
-    // A button that runs a script's method on click, as a prefab wires it: the script named, else the button's own item script.
-    static void Tap(Transform button, string method, MonoBehaviour script = null) =>
-        button.GetComponent<UIButton>().onClick.Add(new EventDelegate(script ?? button.GetComponent<CostumeBoxItemController>(), method));
+    // A button that runs a script's method on click, as a prefab wires it.
+    static void Tap(Transform button, string method, MonoBehaviour script) => button.GetComponent<UIButton>().onClick.Add(new EventDelegate(script, method));
 }

@@ -154,7 +154,10 @@ namespace GameServer
                     values["ERR_CODE"] = 0;
                     break;
                 case "ExecGacha":
-                    // Each draw: a rarity weighted by the gacha's L_GACHA_RATE, then a card of that rarity (no price is taken).
+                    // Each draw: a rarity weighted by the gacha's L_GACHA_RATE, then a card of that rarity, once the price is taken;
+                    // ID_LIST holds the cards the player had not had before.
+                    if (!TakeGachaPrice(args, status, values)) break;
+                    var known = new HashSet<int>(Wire.Items(Store.Table(user, "L_BOOK")).Select(b => Wire.Int(b, "CARD_ID")));
                     var drawn = Wire.NewArray();
                     var rates = Rows(user, "L_GACHA_RATE").Where(r => Wire.Int(r, "GACHA_ID") == Wire.Int(args, "GACHA_ID")).ToList();
                     var masterCards = Wire.Items(store.Master("M_CARD")).ToList();
@@ -168,7 +171,7 @@ namespace GameServer
                     }
                     values["L_CARD"] = drawn;
                     values["L_BOOK"] = Array(Wire.Items(drawn).Select(c => Wire.Find(Store.Table(user, "L_BOOK"), "CARD_ID", Wire.Int(c, "CARD_ID"))).Distinct());
-                    values["ID_LIST"] = Array(Wire.Items(drawn).Select(c => { var r = new JsonData(); r["ID"] = Wire.Int(c, "ID"); return r; }));
+                    values["ID_LIST"] = Array(Wire.Items(drawn).Where(c => known.Add(Wire.Int(c, "CARD_ID"))).Select(c => { var r = new JsonData(); r["ID"] = Wire.Int(c, "ID"); return r; }));
                     break;
                 case "ChangeCostume": case "ChangeCharacter": ChangeAvatars(args, user); break;
                 case "RequireRankUpMaterialList": values["M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM"] = Array(RankRows(Wire.Int(args, "M_AVATAR_ITEM_ID"), Wire.Int(args, "RANK"))); break;

@@ -1,15 +1,16 @@
-// Stand-in for the Prime31 Google Play billing plugin: billing answers "not available / unpaid" through GoogleIABManager's events, unless a test has called AnswerPaid(true).
+// Stand-in for the Prime31 Google Play billing plugin: billing is available and lists the products asked for, but a purchase is not
+// paid (it fails), answered through GoogleIABManager's events, unless a test has called AnswerPaid(true).
 using System.Collections.Generic;
 
 public static class GoogleIAB
 {
-    public const string NotAvailable = "Billing is not available";
+    public const string NotPaid = "The purchase was not paid";
 
     private static bool paid;
 
     public static bool LoggingEnabled { get; private set; }
 
-    // For tests only: makes the store answer as if billing worked and every purchase was paid.
+    // For tests only: makes the store answer as if every purchase was paid.
     public static void AnswerPaid(bool answerPaid)
     {
         paid = answerPaid;
@@ -22,17 +23,11 @@ public static class GoogleIAB
 
     public static void init(string publicKey)
     {
-        if (paid) GoogleIABManager.RaiseBillingSupported();
-        else GoogleIABManager.RaiseBillingNotSupported(NotAvailable);
+        GoogleIABManager.RaiseBillingSupported();
     }
 
     public static void queryInventory(string[] skus)
     {
-        if (!paid)
-        {
-            GoogleIABManager.RaiseQueryInventoryFailed(NotAvailable);
-            return;
-        }
         var infos = new List<GoogleSkuInfo>();
         foreach (string sku in skus) infos.Add(new GoogleSkuInfo { productId = sku, title = sku });
         GoogleIABManager.RaiseQueryInventorySucceeded(new List<GooglePurchase>(), infos);
@@ -42,7 +37,7 @@ public static class GoogleIAB
     {
         if (!paid)
         {
-            GoogleIABManager.RaisePurchaseFailed(NotAvailable);
+            GoogleIABManager.RaisePurchaseFailed(NotPaid);
             return;
         }
         var purchase = new GooglePurchase(sku);
@@ -53,6 +48,6 @@ public static class GoogleIAB
     public static void consumeProduct(string sku)
     {
         if (paid) GoogleIABManager.RaiseConsumePurchaseSucceeded(new GooglePurchase(sku));
-        else GoogleIABManager.RaiseConsumePurchaseFailed(NotAvailable);
+        else GoogleIABManager.RaiseConsumePurchaseFailed(NotPaid);
     }
 }

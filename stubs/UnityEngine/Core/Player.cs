@@ -22,6 +22,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>(), starts = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
+        internal static readonly List<Animator> animators = new List<Animator>();   // live ones whose controller has clips
         internal static readonly List<Task> downloads = new List<Task>();
         static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();
         static readonly List<string> sceneNames = new List<string>();
@@ -61,6 +62,7 @@ namespace UnityEngine
             RunCoroutines(0);
             Each("Update");
             RunInvokes();
+            foreach (var a in animators.ToArray()) a.Tick(Time.deltaTime);
             RunCoroutines(1);
             Each("LateUpdate");
             RunCoroutines(2);
@@ -149,6 +151,10 @@ namespace UnityEngine
         internal static void Refresh(GameObject g)
         {
             foreach (var c in g.comps.ToArray()) (c as MonoBehaviour)?.Sync();
+            // an Animator plays its clips from when its object goes active, and stops when it goes inactive
+            foreach (var a in g.comps.OfType<Animator>())
+                if (!g.activeInHierarchy) animators.Remove(a);
+                else if (!animators.Contains(a) && a.runtimeAnimatorController?.animationClips.Length > 0) { a.playTime = 0; animators.Add(a); }
             foreach (var t in g.transform.children.ToArray()) Refresh(t.go);
         }
 
@@ -186,6 +192,7 @@ namespace UnityEngine
                 if (m.didAwake) Scripts.Call(m, "OnDestroy");
                 behaviours.Remove(m);
             }
+            if (c is Animator a) animators.Remove(a);
             c.destroyed = true;
         }
 
@@ -229,7 +236,7 @@ namespace UnityEngine
         {
             SceneManager.Forget();
             foreach (var r in roots.ToArray()) Kill(r.go);
-            roots.Clear(); behaviours.Clear(); starts.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); downloads.Clear();
+            roots.Clear(); behaviours.Clear(); starts.Clear(); coroutines.Clear(); invokes.Clear(); animators.Clear(); doomed.Clear(); downloads.Clear();
             sceneNames.Clear();
             activeScene = default;
             sceneRoot = null;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Animator: keeps its controller, speed, parameters and the state last played.
-// No clip runs here, so the current state reads as already played through (normalizedTime 1).
+// No clip's keys run here, so the current state reads as already played through (normalizedTime 1); the events of the
+// controller's clips are sent to the object as game time passes from when the Animator's object went active.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -74,6 +75,18 @@ namespace UnityEngine
         public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { Play(stateName); }
         public void Update(float deltaTime) { }
+
+        internal float playTime;
+
+        // The events whose time the clips passed in this step.
+        internal void Tick(float deltaTime)
+        {
+            float before = playTime;
+            playTime += deltaTime * speed;
+            foreach (var clip in runtimeAnimatorController?.animationClips ?? new AnimationClip[0])
+                foreach (var e in clip.events)
+                    if (e.time >= before && e.time < playTime) gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
+        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {

@@ -1,5 +1,6 @@
 // Stand-in for Unity's AnimatorOverrideController: a controller plus the clips put in place of its own.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -10,6 +11,9 @@ namespace UnityEngine
         public AnimatorOverrideController() { }
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+
+        // The clips put in place (the controller's own are not here).
+        public override AnimationClip[] animationClips => overrides.Values.ToArray();
 
         public AnimationClip this[string name]
         {

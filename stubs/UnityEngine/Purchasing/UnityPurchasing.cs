@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP's UnityPurchasing and store: no billing here, so a purchase fails unless a test says paid.
+// Stand-in for Unity IAP's UnityPurchasing and store: billing is available, but a purchase is not paid (declined) unless a test says paid.
 // A test sets PaidReceipt to have purchases reported paid with that receipt.
 namespace UnityEngine.Purchasing
 {
@@ -22,7 +22,7 @@ namespace UnityEngine.Purchasing
 
             public void InitiatePurchase(Product product)
             {
-                if (PaidReceipt == null) { listener.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable); return; }
+                if (PaidReceipt == null) { listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); return; }
                 product.receipt = PaidReceipt;
                 listener.ProcessPurchase(new PurchaseEventArgs(product));
             }
