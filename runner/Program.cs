@@ -228,11 +228,13 @@ public static class SceneContent
             screen.Find("ListItemPrefab").gameObject.SetActive(false);
         }
         // The recycle's confirm dialog shows the chosen ten in CostumeThumbnail01..10 and its result dialog lists copies of the
-        // template RecycleInsentiveCluster (built names) in its GridForStoreTheResult; its buttons run the screen's handlers.
+        // template RecycleInsentiveCluster (built names) in its GridForStoreTheResult; both dialogs are hidden until used; the
+        // buttons run the screen's handlers.
         var recycle = Prefab("Costume/Prefabs/Hierarchy/CostumeRecycle").GetComponent<CostumeRecycleSceneController>();
         for (int i = 1; i <= 10; i++) recycle.transform.Find("RecycleConfirmDialogCluster/GridforCostumeThumbnails/CostumeThumbnail" + i.ToString("00"));
         recycle.transform.Find("RecycleInsentiveCluster").gameObject.SetActive(false);
         recycle.transform.Find("RecycleResultDialogCluster/GridForStoreTheResult");
+        foreach (string cluster in new[] { "RecycleConfirmDialogCluster", "RecycleResultDialogCluster" }) recycle.transform.Find(cluster).gameObject.SetActive(false);
         Tap(recycle.costumeRecycleView.transform.Find("RecycleCountDisplay/ButtonExecRecycle"), "OnRecycleViewButton", recycle);
         Tap(recycle.costumeRecycleView.transform.Find("RecycleCountDisplay/ButtonReset"), "OnRecycleResetButton", recycle);
         Tap(recycle.transform.Find("RecycleConfirmDialogCluster/Button02OK"), "OnRecycleButton", recycle);
