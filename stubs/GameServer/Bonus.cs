@@ -26,14 +26,7 @@ namespace GameServer
                 var day = days[count++];
                 Wire.Set(status, key + "DATE", now.ToString("yyyy/MM/dd"));
                 Wire.Set(status, key + "COUNT", count);
-                var presents = Store.Table(user, "L_PRESENT");
-                var present = Wire.Copy(day);
-                present["ID"] = store.NextRowId(presents);
-                present["USER_ID"] = Wire.Int(status, "USER_ID");
-                present["PRESENT_MESSAGE"] = bonus["MESSAGE"];
-                present["ENABLE"] = 1;
-                presents.Add(Wire.Row("L_PRESENT", present));
-                Wire.Set(status, "PRESENT_COUNT", presents.Count);
+                AddPresent(user, day, bonus["MESSAGE"]);
                 items.Add(Wire.Row("L_ITEM_INFO", day));
                 if (!login && count == days.Count) Wire.Set(status, "IS_ROOKIE_BONUS_DONE", 1);
             }

@@ -90,22 +90,12 @@ namespace GameServer
                     var detail = QuestDetail(user, args);
                     Wire.Set(detail, "CHALLENGE_COUNT", Wire.Int(detail, "CHALLENGE_COUNT") + 1);
                     break;
+                case "SearchUserFriend":
                 case "ApplyUserFriend":
-                    // The player's row for the other player takes the state asked for (2: applied), with their name and level.
-                    var friendRows = Store.Table(user, "L_FRIEND");
-                    var friendRow = Wire.Find(friendRows, "USER_ID", Wire.Int(args, "FRIEND_ID"));
-                    if (friendRow == null)
-                    {
-                        var other = Wire.Get(store.User(Wire.Int(args, "FRIEND_ID")), "U_STATUS");
-                        friendRow = new JsonData();
-                        friendRow["USER_ID"] = Wire.Int(args, "FRIEND_ID");
-                        friendRow["FRIEND_NAME"] = Wire.Str(other, "USER_NAME") ?? "";
-                        friendRow["LV"] = Wire.Int(other, "LV");
-                        friendRow = Wire.Row("L_FRIEND", friendRow);
-                        friendRows.Add(friendRow);
-                    }
-                    Wire.Set(friendRow, "STATE_ID", Wire.Int(args, "STATE_ID"));
-                    values["STATUS"] = 0;
+                case "PermitUserFriend":
+                case "RefuseUserFriend":
+                case "SetUserFriendFavorite":
+                    Friend(name, args, user, values);
                     break;
                 case "ContinueBattle":
                     // The continue costs STONE_CNT stones, free ones first; 103 when the player has too few.
@@ -145,9 +135,6 @@ namespace GameServer
                 case "SetUserCardFavorite":
                     Wire.Set(Wire.Find(Store.Table(user, "L_CARD"), "ID", Wire.Int(args, "ID")) ?? new JsonData(), "FAVORITE", Wire.Int(args, "FAVORITE"));
                     break;
-                case "SetUserFriendFavorite":
-                    Wire.Set(Wire.Find(Store.Table(user, "L_FRIEND"), "USER_ID", Wire.Int(args, "FRIEND_ID")) ?? new JsonData(), "FAVORITE", Wire.Int(args, "FAVORITE"));
-                    break;
                 case "SetUserDeckMulti":
                     int deckId = Wire.Int(args, "DECK_ID");
                     var deck = Store.Table(user, "U_DECK");
@@ -186,23 +173,10 @@ namespace GameServer
                     values["ID_LIST"] = Array(Wire.Items(drawn).Select(c => { var r = new JsonData(); r["ID"] = Wire.Int(c, "ID"); return r; }));
                     break;
                 case "ReceivePresent":
-                    var presents = Store.Table(user, "L_PRESENT");
-                    var got = Wire.NewArray();
-                    foreach (var id in Wire.Items(Wire.Get(args, "PRESENT_ID_LIST")))
-                    {
-                        var present = Wire.Find(presents, "ID", (int)id);
-                        if (present == null) continue;
-                        // Stones, gold and yell points (item types 1, 101, 102) go to the player's status.
-                        string field = new Dictionary<int, string> { { 1, "FREE_STONE" }, { 101, "GOLD" }, { 102, "YELL_POINT" } }.GetValueOrDefault(Wire.Int(present, "ITEM_TYPE_ID"));
-                        if (field != null) Wire.Set(status, field, Wire.Int(status, field) + Wire.Int(present, "ITEM_COUNT"));
-                        Remove(presents, present);
-                        var idRow = new JsonData();
-                        idRow["ID"] = (int)id;
-                        got.Add(idRow);
-                    }
-                    Wire.Set(status, "PRESENT_COUNT", presents.Count);
-                    values["ID_LIST"] = got;
-                    values["IS_SUCCESS"] = true;
+                case "ReceiveMissionReward":
+                case "ReceiveCampaignReward":
+                case "AcceptInvitation":
+                    Reward(name, args, user, values);
                     break;
             }
             return user;

@@ -1,5 +1,6 @@
 // Game-server stand-in: the in-memory store (players and their tables) and the master data read from gamedata.json; kept in a file when given a folder.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using LitJson;
@@ -12,6 +13,7 @@ namespace GameServer
         // "quests" (a quest's AREA_ID/STAGE_ID/QUEST_ID with its L_TEMP_* battle tables).
         public readonly JsonData Data;
         readonly string file;
+        readonly Random random = new Random();
         JsonData state;
 
         public Store(string dir)
@@ -54,6 +56,8 @@ namespace GameServer
 
         public JsonData User(int userId) => Wire.Get(state["USERS"], userId.ToString());
 
+        public IEnumerable<JsonData> Users() => state["USERS"].Keys.Select(k => state["USERS"][k]);
+
         // A new player: the tables of "new_user", their cards and costumes made from the masters, every row with the player's id.
         public JsonData NewUser(string appVersion, int platformType)
         {
@@ -67,6 +71,11 @@ namespace GameServer
             Wire.Set(status, "UUID", Guid.NewGuid().ToString("N"));
             Wire.Set(status, "APP_VERSION", appVersion ?? "");
             Wire.Set(status, "PLATFORM_TYPE", platformType);
+            // An invite code of seven letters and digits that no other player has.
+            string code;
+            do code = new string(Enumerable.Range(0, 7).Select(i => "ABCDEFGHJKLMNPQRSTUVWXYZ23456789"[random.Next(32)]).ToArray());
+            while (Users().Any(u => Wire.Str(Wire.Get(u, "U_STATUS"), "INVITE_CODE") == code));
+            Wire.Set(status, "INVITE_CODE", code);
             foreach (string table in kit.Keys.Where(k => k != "U_STATUS"))
             {
                 if (!kit[table].IsArray) { user[table] = Wire.Row(table, Wire.Copy(kit[table])); continue; }
@@ -81,6 +90,7 @@ namespace GameServer
             foreach (string table in user.Keys)
                 foreach (var row in Wire.Items(user[table]))
                     if (Wire.Get(row, "USER_ID") != null) Wire.Set(row, "USER_ID", id);
+            Wire.Set(status, "PRESENT_COUNT", Table(user, "L_PRESENT").Count);
             return user;
         }
 
