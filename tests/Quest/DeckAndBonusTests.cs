@@ -56,7 +56,7 @@ public class DeckAndBonusTests
     }
 
     // The first home after the tutorial shows the rookie bonus, then the login bonus, each day's reward going to the present box
-    // (one present before); started again the same day, home shows neither and the box holds no more.
+    // (four presents before); started again the same day, home shows neither and the box holds no more.
     [Fact]
     public void FirstHomeShowsTheRookieAndLoginBonusOnceADay()
     {
@@ -70,7 +70,7 @@ public class DeckAndBonusTests
             play.Start("Title");
             string home = play.Run("call TitleController.OnClickTitleButton", "frames 900", "screen");
             Assert.DoesNotContain("BonusDialog", home);
-            Assert.Contains("Main/Scenes/MyRoom/mRoomView/01_Present/CountIcon/CountIconLabel = 3", home);
+            Assert.Contains("Main/Scenes/MyRoom/mRoomView/01_Present/CountIcon/CountIconLabel = 6", home);
         }
     }
 }

@@ -32,6 +32,15 @@ sealed class QuestPlay : IDisposable
         Player.Run(150);
     }
 
+    // Another device on the same server: no local data, the program started again at the title.
+    public void OtherDevice()
+    {
+        CommonDataManager.RemoveAllFileData();
+        LocalDataController.DropTableAll();
+        PlayerPrefs.DeleteAll();
+        Start("Title");
+    }
+
     public string Run(params string[] commands) => string.Join("\n", commands.Select(Program.Command));
 
     // The tutorial from the title to its quest's first move (top half tapped: the coin, then the enemy).

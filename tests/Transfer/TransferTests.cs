@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 public class TransferTests
@@ -17,11 +16,7 @@ public class TransferTests
             // The transfer id is the player's shown id (the first player on this server).
             Assert.Contains("TextTransferCodeLabel = 000,000,001", play.Run("screen"));
 
-            // Another device: no local data.
-            CommonDataManager.RemoveAllFileData();
-            LocalDataController.DropTableAll();
-            PlayerPrefs.DeleteAll();
-            play.Start("Title");
+            play.OtherDevice();
             play.Run("call TitleController.OnClickTransferButton", "frames 300", "type TransferMain/Transfer/CodeText 000000001",
                 "type TransferMain/Transfer/PasswordText abc124", "call TransferSceneController.OnClickSendButton");
             Assert.Contains("BasicDialog(OneButton)/MessageLabel_Half", play.Run("screen"));
