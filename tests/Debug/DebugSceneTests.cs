@@ -10,9 +10,9 @@ public class DebugSceneTests
         using (var play = new QuestPlay())
         {
             play.ToHome();
-            // The second present's stones pay for the debug draw.
+            // The fifth present's stones pay for the debug draw.
             play.Run("call MainSceneController.ChangeScene PresentList",
-                "click Main/Scenes/PresentList/ScrollView/PresentListTable/0002_2_receiveItemObj/ReceiveButton");
+                "click Main/Scenes/PresentList/ScrollView/PresentListTable/0005_5_receiveItemObj/ReceiveButton");
             play.Start("Debug");
             string Open(string menu) => play.Run("call DebugController.ReturnDebugMenu", "choose Debug/Menu/MenuPopupList " + menu,
                 "call DebugController.ChangeDebugMenu", "screen");

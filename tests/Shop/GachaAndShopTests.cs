@@ -12,13 +12,13 @@ public class GachaAndShopTests
     const string Dialog = "click DialogManager/GachaDialog/Dialog_L_withAlternativeButtons/2twoButtonTable/";
     const string Results = "Main/Scenes/GachaTypeSelection/gachaTypeSelectionViewInstance/GachaResultBackGroundCluster/";
 
-    // With the stones of the second present, one draw (200) adds a card and a draw of 10 + 1 (2000) adds eleven; the five stones
+    // With the stones of the fifth present, one draw (200) adds a card and a draw of 10 + 1 (2000) adds eleven; the five stones
     // left are too few for another, which offers to buy stones.
     [Fact]
     public void DrawsAddTheirCardsForTheirPriceAndTooFewStonesAskToBuy()
     {
         using (var play = CostumeTests.AtHome("call MainSceneController.ChangeScene PresentList",
-            "click Main/Scenes/PresentList/ScrollView/PresentListTable/0002_2_receiveItemObj/ReceiveButton", "call FooterController.MoveToShop",
+            "click Main/Scenes/PresentList/ScrollView/PresentListTable/0005_5_receiveItemObj/ReceiveButton", "call FooterController.MoveToShop",
             Banner + "01TimeRareGachaButton", Dialog + "RareGachaSingle", "frames 300"))
         {
             Assert.Equal((10, 2005), (LocalDataController.GetData<L_CARD>().Count, new UserModel().GetUserStone()));
