@@ -228,10 +228,84 @@ public static class SceneContent
         // The shop's and the box expansions' views sit on the screen's own object (they ask it for the screen's controller).
         var shop = Prefab("Shop/Prefabs/Hierarchy/StoneShop").GetComponent<StoneShopController>();
         shop.stoneView = OneView(shop.stoneView, shop.gameObject.AddComponent<StoneShopView>());
+        // A product's purchase button runs its OnPaymentClick and shows its dialogs with the shop prefab's view.
+        var purchase = Prefab("Shop/Prefabs/Hierarchy/itemWindow").transform.Find("PurchaseButton").GetComponent<StoneShopButtonController>();
+        purchase.stoneView = OneView(purchase.stoneView, shop.stoneView);
+        Tap(purchase.transform, "OnPaymentClick", purchase);
         var cardBox = Prefab("CardBoxExpand/Prefabs/Hierarchy/CardBoxExpand").GetComponent<CardBoxExpandSceneController>();
         cardBox.cardBoxExpandViewInstance = OneView(cardBox.cardBoxExpandViewInstance, cardBox.gameObject.AddComponent<CardBoxExpandView>());
         var costumeBox = Prefab("CostumeBoxExpand/Prefabs/Hierarchy/CostumeBoxExpand").GetComponent<CostumeBoxExpandSceneController>();
         costumeBox.costumeBoxExpandViewInstance = OneView(costumeBox.costumeBoxExpandViewInstance, costumeBox.gameObject.AddComponent<CostumeBoxExpandView>());
+        // The costume change's view sits on the screen's object too (its items name the screen by the view's object); its
+        // five item slots ItemList/ChangeItem01..05 (built names) each run their CostumeBoxItemController.ShortTap on click,
+        // its Button runs SetExec.
+        var costumeChange = Prefab("Costume/Prefabs/Hierarchy/CostumeChange").GetComponent<CostumeChangeSceneController>();
+        costumeChange.costumeChangeView = OneView(costumeChange.costumeChangeView, costumeChange.gameObject.AddComponent<CostumeChangeView>());
+        for (int i = 1; i <= 5; i++)
+        {
+            Transform slot = costumeChange.transform.Find("ItemList/ChangeItem0" + i);
+            Tap(slot, "ShortTap", slot.GetComponent<CostumeBoxItemController>());
+        }
+        Tap(costumeChange.transform.Find("Button"), "SetExec", costumeChange);
+        // The costume lists hold their three page tables ItemListTable01..03 (built names); a list item (a template, shown
+        // by its copies) runs ShortTap on click.
+        foreach (string list in new[] { "CostumeBox", "CostumeEnhance", "CostumeRecycle", "CostumeBook" })
+        {
+            Transform screen = Prefab("Costume/Prefabs/Hierarchy/" + list).transform;
+            for (int i = 1; i <= 3; i++) screen.Find("ItemListTable0" + i);
+            Tap(screen.Find("ListItemPrefab"), "ShortTap", screen.Find("ListItemPrefab").GetComponent<CostumeBoxItemController>());
+            screen.Find("ListItemPrefab").gameObject.SetActive(false);
+        }
+        // The recycle's confirm dialog shows the chosen ten in CostumeThumbnail01..10 and its result dialog lists copies of the
+        // template RecycleInsentiveCluster (built names) in its GridForStoreTheResult; both dialogs are hidden until used; the
+        // buttons run the screen's handlers.
+        var recycle = Prefab("Costume/Prefabs/Hierarchy/CostumeRecycle").GetComponent<CostumeRecycleSceneController>();
+        for (int i = 1; i <= 10; i++) recycle.transform.Find("RecycleConfirmDialogCluster/GridforCostumeThumbnails/CostumeThumbnail" + i.ToString("00"));
+        recycle.transform.Find("RecycleInsentiveCluster").gameObject.SetActive(false);
+        recycle.transform.Find("RecycleResultDialogCluster/GridForStoreTheResult");
+        foreach (string cluster in new[] { "RecycleConfirmDialogCluster", "RecycleResultDialogCluster" }) recycle.transform.Find(cluster).gameObject.SetActive(false);
+        Tap(recycle.costumeRecycleView.transform.Find("RecycleCountDisplay/ButtonExecRecycle"), "OnRecycleViewButton", recycle);
+        Tap(recycle.costumeRecycleView.transform.Find("RecycleCountDisplay/ButtonReset"), "OnRecycleResetButton", recycle);
+        Tap(recycle.transform.Find("RecycleConfirmDialogCluster/Button02OK"), "OnRecycleButton", recycle);
+        Tap(recycle.transform.Find("RecycleConfirmDialogCluster/Button01Cancel"), "OnRecycleCancelButton", recycle);
+        Tap(recycle.transform.Find("RecycleResultDialogCluster/ButtonOK"), "Reload", recycle);
+        // The material box's twenty material buttons (tagged AvatarMaterialThumbnails, named as CostumeMaterialModel names a
+        // material's button) each show a MaterialQuantityLabel and run the screen's OnClickMaterialButton.
+        var materialBox = Prefab("Costume/Prefabs/Hierarchy/CostumeMaterialBox").GetComponent<CostumeMaterialBoxSceneController>();
+        for (int id = 1; id <= 20; id++)
+        {
+            string name = new CostumeMaterialModel().SetMaterialButtonsName(new BrireFen.WebApi.L_USER_AVATAR_MATERIAL { MATERIALID = id });
+            Transform button = materialBox.costumeMaterialBoxViewInstance.transform.Find("MaterialThumnailTable/" + name);
+            button.tag = "AvatarMaterialThumbnails";
+            button.Find("MaterialQuantityLabel");
+            Tap(button, "OnClickMaterialButton", materialBox);
+        }
+        // Gacha: a rare gacha's banner buttons run the banner's OnBannerButttonClick; the gacha dialog's buttons sit in its
+        // three button tables (one shown at a time) and run their OnGachaDetailWindowButtonClick.
+        Transform banner = Prefab("GachaTypeSelection/Prefabs/Hierarchy/RareGachaBannerCluster").transform;
+        foreach (string button in new[] { "RareGachaBanner", "01TimeRareGachaButton", "10TimeRareGachaButton", "GachaDetailButton" })
+            Tap(banner.Find(button), "OnBannerButttonClick", banner.GetComponent<GachaTypeSelectionButtonController>());
+        Transform dialog = Prefab("BrireFen/Common/Dialogs/GachaDialog_L").transform.Find("Dialog_L_withAlternativeButtons");
+        foreach (string button in new[] { "1oneButtonTable/UIButtonMoreBigWhite", "2twoButtonTable/UIButtonBigWhite", "2twoButtonTable/UIButtonBigRed",
+            "3threeButtonTable/UIButtonSmallWhite", "3threeButtonTable/UIButtonSmallRedCenter", "3threeButtonTable/UIButtonSmallRedRight" })
+        {
+            Tap(dialog.Find(button), "OnGachaDetailWindowButtonClick", dialog.Find(button).GetComponent<GachaTypeSelectionButtonController>());
+            dialog.Find(button).parent.gameObject.SetActive(false);
+        }
+        // The draw's animation: a clip whose events start the results and end it, and the comets Comet_Gold lights, one
+        // a card, each with its N, R, SR and SSR (built names).
+        Transform draw = Prefab("GachaTypeSelection/Prefabs/Hierarchy/Gacha").transform.Find("Scene");
+        var clip = new AnimationClip { name = "Gacha", events = new[] {
+            new AnimationEvent { functionName = "readyToPrepareResultScene", time = 3 }, new AnimationEvent { functionName = "AnimationEnded", time = 4 } } };
+        draw.GetComponent<Animator>().runtimeAnimatorController = new AnimatorOverrideController { ["Gacha"] = clip };
+        for (int i = 1; i <= 11; i++)
+            foreach (string rare in new[] { "N", "R", "SR", "SSR" }) draw.Find("Comet_Gold/Comet" + i.ToString("00") + "/" + rare).gameObject.SetActive(false);
+        // The results panel holds their OK button (shown when all are out), which runs its CloseGachaResultOkButtonClick.
+        Transform ok = Prefab("GachaTypeSelection/Prefabs/Hierarchy/GachaResultPanel").transform.Find("OkButton");
+        Tap(ok, "CloseGachaResultOkButtonClick", ok.GetComponent<GachaTypeSelectionButtonController>());
+        ok.gameObject.SetActive(false);
+        // A result's egg is a note (tag Clef), as the results count them.
+        Prefab("GachaTypeSelection/Prefabs/Hierarchy/EggThumbnail").tag = "Clef";
         // DeckSelect's and EditDeck's deck controller works on the screen's deck view.
         var deckSelect = Prefab("DeckSelect/Prefabs/Hierarchy/DeckSelect").GetComponent<DeckSelectSceneController>();
         deckSelect.DeckControllerInstance.DeckViewInstance = OneView(deckSelect.DeckControllerInstance.DeckViewInstance, deckSelect.DeckViewInstance);
@@ -244,6 +318,19 @@ public static class SceneContent
                 deckView.Find("DeckDots" + i);
                 for (int j = 1; j <= 9; j++) deckView.Find("DeckView/DeckScrollView/Deck" + i + "/Card" + j);
             }
+        // The strengthen and limit break confirm screens' material slots: the view's MaterialCards is the object Cards holding card
+        // sprites CardSprite1..CardSpriteN (built names), one for each material the screen takes.
+        var strengthen = Prefab("Card/Prefabs/Hierarchy/ConfirmCardStrengthen").GetComponent<ConfirmCardStrengthenSceneController>();
+        var limitBreak = Prefab("Card/Prefabs/Hierarchy/ConfirmCardLimitBreak").GetComponent<ConfirmCardLimitBreakSceneController>();
+        foreach (var slots in new[] { Tuple.Create(strengthen.ConfirmCardStrengthenViewInstance.MaterialCards, 10), Tuple.Create(limitBreak.ConfirmCardLimitBreakViewInstance.MaterialCards, 4) })
+        {
+            slots.Item1.name = "Cards";
+            for (int i = 1; i <= slots.Item2; i++) slots.Item1.transform.Find("CardSprite" + i).gameObject.AddComponent<CardSpriteComponent>();
+        }
+        // The card list's footer view holds the footer's controller (its sell, select and multi-select OK buttons call it).
+        Prefab("Card/Prefabs/Hierarchy/CardList").GetComponent<CardListSceneController>().CardListFooterViewInstance.gameObject.AddComponent<CardListFooterController>();
+        // Home holds MyRoomComponent (with home's view), which EditDeck asks to show a changed deck 1.
+        Prefab("MyRoom/Prefabs/Hierarchy/MyRoom").AddComponent<MyRoomComponent>();
     }
 
     // The view that a placeholder made for a field goes; the prefab's own view takes its place.
@@ -320,4 +407,7 @@ public static class SceneContent
     }
 
     static GameObject Prefab(string path) => (GameObject)Resources.Load(path);
+
+    // A button that runs a script's method on click, as a prefab wires it.
+    static void Tap(Transform button, string method, MonoBehaviour script) => button.GetComponent<UIButton>().onClick.Add(new EventDelegate(script, method));
 }

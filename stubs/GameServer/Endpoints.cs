@@ -90,30 +90,16 @@ namespace GameServer
                     var detail = QuestDetail(user, args);
                     Wire.Set(detail, "CHALLENGE_COUNT", Wire.Int(detail, "CHALLENGE_COUNT") + 1);
                     break;
+                case "SearchUserFriend":
                 case "ApplyUserFriend":
-                    // The player's row for the other player takes the state asked for (2: applied), with their name and level.
-                    var friendRows = Store.Table(user, "L_FRIEND");
-                    var friendRow = Wire.Find(friendRows, "USER_ID", Wire.Int(args, "FRIEND_ID"));
-                    if (friendRow == null)
-                    {
-                        var other = Wire.Get(store.User(Wire.Int(args, "FRIEND_ID")), "U_STATUS");
-                        friendRow = new JsonData();
-                        friendRow["USER_ID"] = Wire.Int(args, "FRIEND_ID");
-                        friendRow["FRIEND_NAME"] = Wire.Str(other, "USER_NAME") ?? "";
-                        friendRow["LV"] = Wire.Int(other, "LV");
-                        friendRow = Wire.Row("L_FRIEND", friendRow);
-                        friendRows.Add(friendRow);
-                    }
-                    Wire.Set(friendRow, "STATE_ID", Wire.Int(args, "STATE_ID"));
-                    values["STATUS"] = 0;
+                case "PermitUserFriend":
+                case "RefuseUserFriend":
+                case "SetUserFriendFavorite":
+                    Friend(name, args, user, values);
                     break;
                 case "ContinueBattle":
-                    // The continue costs STONE_CNT stones, free ones first; 103 when the player has too few.
-                    int cost = Wire.Int(args, "STONE_CNT"), free = Wire.Int(status, "FREE_STONE"), paid = Wire.Int(status, "PURCHASE_STONE");
-                    values["ERR_CODE"] = free + paid < cost ? 103 : 0;
-                    if (free + paid < cost) break;
-                    Wire.Set(status, "FREE_STONE", Math.Max(0, free - cost));
-                    Wire.Set(status, "PURCHASE_STONE", paid - Math.Max(0, cost - free));
+                    // The continue costs STONE_CNT stones; 103 when the player has too few.
+                    values["ERR_CODE"] = PayStones(status, Wire.Int(args, "STONE_CNT")) ? 0 : 103;
                     break;
                 case "ClearUserQuest":
                 case "ClearUserEventQuest":
@@ -145,23 +131,28 @@ namespace GameServer
                 case "SetUserCardFavorite":
                     Wire.Set(Wire.Find(Store.Table(user, "L_CARD"), "ID", Wire.Int(args, "ID")) ?? new JsonData(), "FAVORITE", Wire.Int(args, "FAVORITE"));
                     break;
-                case "SetUserFriendFavorite":
-                    Wire.Set(Wire.Find(Store.Table(user, "L_FRIEND"), "USER_ID", Wire.Int(args, "FRIEND_ID")) ?? new JsonData(), "FAVORITE", Wire.Int(args, "FAVORITE"));
-                    break;
                 case "SetUserDeckMulti":
                     int deckId = Wire.Int(args, "DECK_ID");
                     var deck = Store.Table(user, "U_DECK");
                     foreach (var old in Wire.Items(deck).Where(r => Wire.Int(r, "DECK_ID") == deckId).ToList()) Remove(deck, old);
                     int order = 0;
-                    foreach (var id in Wire.Items(Wire.Get(args, "CARD_ID_LIST")))
-                    {
-                        var slot = new JsonData();
-                        slot["DECK_ID"] = deckId;
-                        slot["DECK_ORDER"] = ++order;
-                        slot["IS_LEADER"] = order == 1 ? 1 : 0;
-                        slot["ID_CARD_ID"] = (int)id;
-                        deck.Add(Wire.Row("U_DECK", slot));
-                    }
+                    foreach (var id in Wire.Items(Wire.Get(args, "CARD_ID_LIST"))) deck.Add(Slot(deckId, ++order, (int)id));
+                    values["U_DECK"] = Array(Wire.Items(deck).Where(r => Wire.Int(r, "DECK_ID") == deckId));
+                    values["U_DECK_STATUS"] = DeckStatus(user);
+                    break;
+                case "SetUserDeck":
+                    SetDeck(args, user, values);
+                    break;
+                case "AutoUserDeck":
+                    AutoDeck(args, user, values);
+                    break;
+                case "MixUserCard":
+                case "LimitBreakUserCard":
+                    MixCards(name == "LimitBreakUserCard", args, user, values);
+                    break;
+                case "ExpandCardBox":
+                case "ExpandCostumeBox":
+                    ExpandBox(name == "ExpandCardBox" ? "CARD_MAX" : "COSTUME_MAX", name == "ExpandCardBox" ? 101 : 201, args, user, values);
                     break;
                 case "RecoveryUserStamina":
                     Wire.Set(status, "STM", Wire.Int(status, "STM_MAX"));
@@ -169,7 +160,10 @@ namespace GameServer
                     values["ERR_CODE"] = 0;
                     break;
                 case "ExecGacha":
-                    // Each draw: a rarity weighted by the gacha's L_GACHA_RATE, then a card of that rarity (no price is taken).
+                    // Each draw: a rarity weighted by the gacha's L_GACHA_RATE, then a card of that rarity, once the price is taken;
+                    // ID_LIST holds the cards the player had not had before.
+                    if (!TakeGachaPrice(args, status, values)) break;
+                    var known = new HashSet<int>(Wire.Items(Store.Table(user, "L_BOOK")).Select(b => Wire.Int(b, "CARD_ID")));
                     var drawn = Wire.NewArray();
                     var rates = Rows(user, "L_GACHA_RATE").Where(r => Wire.Int(r, "GACHA_ID") == Wire.Int(args, "GACHA_ID")).ToList();
                     var masterCards = Wire.Items(store.Master("M_CARD")).ToList();
@@ -183,26 +177,17 @@ namespace GameServer
                     }
                     values["L_CARD"] = drawn;
                     values["L_BOOK"] = Array(Wire.Items(drawn).Select(c => Wire.Find(Store.Table(user, "L_BOOK"), "CARD_ID", Wire.Int(c, "CARD_ID"))).Distinct());
-                    values["ID_LIST"] = Array(Wire.Items(drawn).Select(c => { var r = new JsonData(); r["ID"] = Wire.Int(c, "ID"); return r; }));
+                    values["ID_LIST"] = Array(Wire.Items(drawn).Where(c => known.Add(Wire.Int(c, "CARD_ID"))).Select(c => { var r = new JsonData(); r["ID"] = Wire.Int(c, "ID"); return r; }));
                     break;
+                case "ChangeCostume": case "ChangeCharacter": ChangeAvatars(args, user); break;
+                case "RequireRankUpMaterialList": values["M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM"] = Array(RankRows(Wire.Int(args, "M_AVATAR_ITEM_ID"), Wire.Int(args, "RANK"))); break;
+                case "RankUpAvatarItem": RankUpAvatarItem(args, user, values); break;
+                case "RecycleAvatarItem": RecycleAvatarItem(args, user, values); break;
                 case "ReceivePresent":
-                    var presents = Store.Table(user, "L_PRESENT");
-                    var got = Wire.NewArray();
-                    foreach (var id in Wire.Items(Wire.Get(args, "PRESENT_ID_LIST")))
-                    {
-                        var present = Wire.Find(presents, "ID", (int)id);
-                        if (present == null) continue;
-                        // Stones, gold and yell points (item types 1, 101, 102) go to the player's status.
-                        string field = new Dictionary<int, string> { { 1, "FREE_STONE" }, { 101, "GOLD" }, { 102, "YELL_POINT" } }.GetValueOrDefault(Wire.Int(present, "ITEM_TYPE_ID"));
-                        if (field != null) Wire.Set(status, field, Wire.Int(status, field) + Wire.Int(present, "ITEM_COUNT"));
-                        Remove(presents, present);
-                        var idRow = new JsonData();
-                        idRow["ID"] = (int)id;
-                        got.Add(idRow);
-                    }
-                    Wire.Set(status, "PRESENT_COUNT", presents.Count);
-                    values["ID_LIST"] = got;
-                    values["IS_SUCCESS"] = true;
+                case "ReceiveMissionReward":
+                case "ReceiveCampaignReward":
+                case "AcceptInvitation":
+                    Reward(name, args, user, values);
                     break;
             }
             return user;

@@ -1,5 +1,6 @@
 // Game-server stand-in: the in-memory store (players and their tables) and the master data read from gamedata.json; kept in a file when given a folder.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using LitJson;
@@ -12,6 +13,7 @@ namespace GameServer
         // "quests" (a quest's AREA_ID/STAGE_ID/QUEST_ID with its L_TEMP_* battle tables).
         public readonly JsonData Data;
         readonly string file;
+        readonly Random random = new Random();
         JsonData state;
 
         public Store(string dir)
@@ -54,6 +56,8 @@ namespace GameServer
 
         public JsonData User(int userId) => Wire.Get(state["USERS"], userId.ToString());
 
+        public IEnumerable<JsonData> Users() => state["USERS"].Keys.Select(k => state["USERS"][k]);
+
         // A new player: the tables of "new_user", their cards and costumes made from the masters, every row with the player's id.
         public JsonData NewUser(string appVersion, int platformType)
         {
@@ -67,6 +71,11 @@ namespace GameServer
             Wire.Set(status, "UUID", Guid.NewGuid().ToString("N"));
             Wire.Set(status, "APP_VERSION", appVersion ?? "");
             Wire.Set(status, "PLATFORM_TYPE", platformType);
+            // An invite code of seven letters and digits that no other player has.
+            string code;
+            do code = new string(Enumerable.Range(0, 7).Select(i => "ABCDEFGHJKLMNPQRSTUVWXYZ23456789"[random.Next(32)]).ToArray());
+            while (Users().Any(u => Wire.Str(Wire.Get(u, "U_STATUS"), "INVITE_CODE") == code));
+            Wire.Set(status, "INVITE_CODE", code);
             foreach (string table in kit.Keys.Where(k => k != "U_STATUS"))
             {
                 if (!kit[table].IsArray) { user[table] = Wire.Row(table, Wire.Copy(kit[table])); continue; }
@@ -74,13 +83,14 @@ namespace GameServer
                 foreach (var row in Wire.Items(kit[table]))
                 {
                     if (table == "L_CARD") AddCard(user, Wire.Int(row, "CARD_ID"));
-                    else if (table == "L_USER_AVATAR_ITEM") AddAvatarItem(user, Wire.Int(row, "AVATAR_ITEM_ID"));
+                    else if (table == "L_USER_AVATAR_ITEM") Wire.Set(AddAvatarItem(user, Wire.Int(row, "AVATAR_ITEM_ID")), "STATUS", Wire.Get(row, "STATUS") ?? 1);
                     else user[table].Add(Wire.Row(table, Wire.Copy(row)));
                 }
             }
             foreach (string table in user.Keys)
                 foreach (var row in Wire.Items(user[table]))
                     if (Wire.Get(row, "USER_ID") != null) Wire.Set(row, "USER_ID", id);
+            Wire.Set(status, "PRESENT_COUNT", Table(user, "L_PRESENT").Count);
             return user;
         }
 
@@ -92,15 +102,14 @@ namespace GameServer
             return t;
         }
 
-        // A new card: the master card at level 1 (HP/ATT/DEF at their start values); its book entry is made on first sight.
+        // A new card: the master card at level 1 (Endpoints.Grow); its book entry is made on first sight.
         public JsonData AddCard(JsonData user, int cardId)
         {
             var cards = Table(user, "L_CARD");
             var row = Wire.Copy(Wire.Find(Master("M_CARD"), "CARD_ID", cardId)) ?? new JsonData();
             row["ID"] = NextRowId(cards);
             row["CARD_ID"] = cardId;
-            row["LV"] = 1;
-            foreach (var k in new[] { "HP", "ATT", "DEF" }) row[k] = Wire.Int(row, k + "_INIT");
+            Endpoints.Grow(row, row);
             row["SKILL_LV"] = 1;
             row["IS_NEW"] = 1;
             var card = Wire.Row("L_CARD", row);
@@ -115,7 +124,7 @@ namespace GameServer
             return card;
         }
 
-        // A new costume: the master item's data with the player's id.
+        // A new costume: the master item's data with the player's id; its book entry is made on first sight.
         public JsonData AddAvatarItem(JsonData user, int itemId)
         {
             var items = Table(user, "L_USER_AVATAR_ITEM");
@@ -129,6 +138,13 @@ namespace GameServer
             row["IS_NEW"] = 1;
             var item = Wire.Row("L_USER_AVATAR_ITEM", row);
             items.Add(item);
+            var books = Table(user, "L_USER_AVATAR_BOOK");
+            if (Wire.Find(books, "AVATAR_ITEM_ID", itemId) == null)
+            {
+                row["ID"] = NextRowId(books);
+                row["MIN_ITEM_COST"] = Wire.Int(row, "ITEM_COST");
+                books.Add(Wire.Row("L_USER_AVATAR_BOOK", row));
+            }
             return item;
         }
 
