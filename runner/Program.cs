@@ -213,6 +213,8 @@ public static class SceneContent
         opening.AddComponent<OpeningControl>();
         // The gacha animation prefab holds no component of its own, not version B's page Gacha named like it.
         UnityEngine.Object.DestroyImmediate(Prefab("GachaTypeSelection/Prefabs/Hierarchy/Gacha").GetComponent<Gacha>());
+        // The card list's card prefab holds CardSpriteComponent (made when asked for), not version B's button CardSprite.
+        UnityEngine.Object.DestroyImmediate(Prefab("Card/Prefabs/CardSprite").GetComponent<CardSprite>());
         // The battle's cards and enemies take taps: their prefabs have a collider.
         foreach (string cast in new[] { "Battle/Prefabs/PlayerCast", "Battle/Prefabs/EnemyCast" }) Prefab(cast).AddComponent<BoxCollider>();
         // A stage of the quest selection holds its four quest buttons, each with its stamina cost (found by built names, which a

@@ -245,7 +245,7 @@ public class DeckSelect : PageBase
 
         // Event quests and normal quests come from different master tables with different key
         // columns, but each holds the stamina cost in STM_USE.
-        if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest)
+        if (UserSelectQuestInfo.QuestType == QuestTypes.EventQuest)
         {
             dicCondition.Add("EVENT_ID", userArea);
             dicCondition.Add("EVENT_QUEST_ID", userStage);
@@ -351,7 +351,7 @@ public class DeckSelect : PageBase
     private void setupDeck()
     {
         // The server expects the event marker as 1 for an event quest and 0 otherwise.
-        int iS_Event = (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest) ? 1 : 0;
+        int iS_Event = (UserSelectQuestInfo.QuestType == QuestTypes.EventQuest) ? 1 : 0;
 
 		GetUserDeckStatusAPI api = new GetUserDeckStatusAPI(friendId, userArea, userStage, userQuest, iS_Event, userRaidBossId, firstUserId, this._onGetUserDeckStatusAPI);
         MC_ApiMng.getInstance.createApi("GetUserDeckStatusAPI", api);
@@ -366,7 +366,7 @@ public class DeckSelect : PageBase
 		// cancelled try leaves no stale local state.
 		MC_BattleMaster.removeQuestLocalData();
 
-		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest)
+		if (UserSelectQuestInfo.QuestType == QuestTypes.EventQuest)
 		{
 			L_TEMP_PREPARE tempPrepare = new L_TEMP_PREPARE();
 
@@ -434,7 +434,7 @@ public class DeckSelect : PageBase
 		int nQuestLimit = 0;
 
 		// 冒険開始可否チェック
-		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest)
+		if (UserSelectQuestInfo.QuestType == QuestTypes.EventQuest)
 		{
 			iQuestStatus = Singleton<MC_GameMaster>.getInstance.nEventQuestStatus;
 			nQuestLimit = Singleton<MC_GameMaster>.getInstance.nQuestLimitFlag;
@@ -629,7 +629,7 @@ public class DeckSelect : PageBase
 	/// </summary>
 	private void startApi()
 	{
-		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest)
+		if (UserSelectQuestInfo.QuestType == QuestTypes.EventQuest)
 		{
             StartEventQuestAPI api = new StartEventQuestAPI(userArea, userStage, userQuest, UserSelectQuestInfo.FirstUserId,UserSelectQuestInfo.UserRaidBossId, 0, this._onStartEventQuestAPI);
 			MC_ApiMng.getInstance.createApi("StartEventQuestAPI", api);

@@ -519,19 +519,19 @@ public class ItemList : PageBase
 			case "EventAreaSelect":
 			case "EventQuestAreaSelect":
 			case "EventQuest":
-				UserSelectQuestInfo.QuestType = QuestAreaSelect.E_QUEST_TYPES.EventQuest;
+				UserSelectQuestInfo.QuestType = QuestTypes.EventQuest;
 				componentInParent.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
 				break;
 			case "QuestAreaSelect":
 			case "Quest":
 			default:
-				UserSelectQuestInfo.QuestType = QuestAreaSelect.E_QUEST_TYPES.NormalQuest;
+				UserSelectQuestInfo.QuestType = QuestTypes.NormalQuest;
 				componentInParent.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
 				break;
 			}
 			break;
 		case 6:
-			UserSelectQuestInfo.QuestType = QuestAreaSelect.E_QUEST_TYPES.EventQuest;
+			UserSelectQuestInfo.QuestType = QuestTypes.EventQuest;
 			componentInParent.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
 			break;
 		case 7:
