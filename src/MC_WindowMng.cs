@@ -40,6 +40,14 @@ public class MC_WindowMng : Singleton<MC_WindowMng>
 		DEF = 0,
 	}
 
+	/// <summary>
+	/// ウィンドウの種類 (エラーダイアログの詳細): GENERAL は一般のダイアログ
+	/// </summary>
+	public enum WINDOW_TYPE
+	{
+		GENERAL = 0,
+	}
+
 	public enum E_BTN_TYPE
 	{
 		ZERO = 0,
@@ -361,7 +369,7 @@ public class MC_WindowMng : Singleton<MC_WindowMng>
 	/// <summary>
 	/// Windowを追加
 	/// </summary>
-	public int addLoadPrefab(E_ADD_MODE eMode, string sName, string sPash, Dictionary<string, string> dicParam, OnButtonClick actRightBtn = null, OnButtonClick actLeftBtn = null, OnButtonClick actCenterBtn = null, OnButtonClick actCloseBtn = null)
+	public int addLoadPrefab(E_ADD_MODE eMode, string sName, string sPash, Dictionary<string, string> dicParam = null, OnButtonClick actRightBtn = null, OnButtonClick actLeftBtn = null, OnButtonClick actCenterBtn = null, OnButtonClick actCloseBtn = null)
 	{
 		eAddMode = eMode;
 		UnityEngine.Object	objAsset;

@@ -10,18 +10,21 @@ public class DebugSceneTests
         using (var play = new QuestPlay())
         {
             play.ToHome();
+            // The fifth present's stones pay for the debug draw.
+            play.Run("call MainSceneController.ChangeScene PresentList",
+                "click Main/Scenes/PresentList/ScrollView/PresentListTable/0005_5_receiveItemObj/ReceiveButton");
             play.Start("Debug");
             string Open(string menu) => play.Run("call DebugController.ReturnDebugMenu", "choose Debug/Menu/MenuPopupList " + menu,
                 "call DebugController.ChangeDebugMenu", "screen");
 
-            Assert.Contains("Debug/Gacha/MikuCoinValueLabel = 5", Open("ガチャ"));
+            Assert.Contains("Debug/Gacha/MikuCoinValueLabel = 2205", Open("ガチャ"));
             Assert.Contains("ガチャを引きました", play.Run("type Debug/Gacha/GachaCountInput 1", "call GachaDebug.OnExecButtonClick", "screen"));
             play.Run("click DialogManager/BasicDialog(OneButton)/CenterButton");
 
             Open("アバター解放");
-            play.Run("choose Debug/AvatarReleaseMode/AvatarReleasePopupList リン", "call AvatarReleaseDebug.DoAvatarInsert");
-            Assert.Contains("CommentLabel = リンを追加しました。", play.Run("screen"));
-            Assert.Contains("CommentLabel = リンは既に登録されています。", play.Run("call AvatarReleaseDebug.DoAvatarInsert", "screen"));
+            play.Run("choose Debug/AvatarReleaseMode/AvatarReleasePopupList メイコ", "call AvatarReleaseDebug.DoAvatarInsert");
+            Assert.Contains("CommentLabel = メイコを追加しました。", play.Run("screen"));
+            Assert.Contains("CommentLabel = メイコは既に登録されています。", play.Run("call AvatarReleaseDebug.DoAvatarInsert", "screen"));
 
             Open("サウンド");
             play.Run("call SoundDebug.ButtonCilck");
