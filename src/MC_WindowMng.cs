@@ -369,7 +369,7 @@ public class MC_WindowMng : Singleton<MC_WindowMng>
 	/// <summary>
 	/// Windowを追加
 	/// </summary>
-	public int addLoadPrefab(E_ADD_MODE eMode, string sName, string sPash, Dictionary<string, string> dicParam = null, OnButtonClick actRightBtn = null, OnButtonClick actLeftBtn = null, OnButtonClick actCenterBtn = null, OnButtonClick actCloseBtn = null)
+	public int addLoadPrefab(E_ADD_MODE eMode, string sName, string sPash, Dictionary<string, string> dicParam, OnButtonClick actRightBtn = null, OnButtonClick actLeftBtn = null, OnButtonClick actCenterBtn = null, OnButtonClick actCloseBtn = null)
 	{
 		eAddMode = eMode;
 		UnityEngine.Object	objAsset;
