@@ -17,8 +17,7 @@ public class GetPvPTopDataAPI : MC_UserApiBase
 		if (nIsHolding == (int)MC_PvPDef.E_IS_HOLDING.HOLDING)
 		{
 			Singleton<MC_GameData>.getInstance.setParam<L_TEMP_PVP_STATUS>((Dictionary<string, object>)dicJson["L_TEMP_PVP_STATUS"]);
-			Singleton<MC_GameData>.getInstance.setParams<L_TEMP_PVP_OPPENENT>((Dictionary<string, object>)dicJson["L_TEMP_PVP_OPPENENT"]);
-			Singleton<MC_LocalData>.getInstance.saveData<L_TEMP_PVP_OPPENENT>(Singleton<MC_GameData>.getInstance.listL_TempPvpOppenent);
+			saveRows<L_TEMP_PVP_OPPENENT>();
 		}
 		Singleton<MC_GameData>.getInstance.cL_TempPvpStatus.IS_HOLDING = nIsHolding;
 		Singleton<MC_LocalData>.getInstance.saveData<L_TEMP_PVP_STATUS>(Singleton<MC_GameData>.getInstance.cL_TempPvpStatus);

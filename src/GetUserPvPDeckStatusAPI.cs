@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// PvPデッキの合計 (U_PVP_DECK_STATUS) を取り直して端末に保存する. デッキ画面はそれを端末から読む.
 /// </summary>
@@ -11,7 +9,6 @@ public class GetUserPvPDeckStatusAPI : MC_UserApiBase
 
 	protected override void readAnswer()
 	{
-		Singleton<MC_GameData>.getInstance.setParams<U_PVP_DECK_STATUS>((Dictionary<string, object>)dicJson["U_PVP_DECK_STATUS"]);
-		Singleton<MC_LocalData>.getInstance.saveData<U_PVP_DECK_STATUS>(Singleton<MC_GameData>.getInstance.listU_PvPDeckStatus);
+		saveRows<U_PVP_DECK_STATUS>();
 	}
 }

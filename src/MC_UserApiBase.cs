@@ -13,9 +13,8 @@ public abstract class MC_UserApiBase : MC_ApiBase
 
 	public override void onCompleted(WWW www)
 	{
-		if (isError(www, true))
+		if (isFailed(www))
 		{
-			eApiState = MC_ApiMng.E_API_STATE.ERROR;
 			return;
 		}
 

@@ -98,7 +98,7 @@ public class MC_WinPvpFriendRequest : MC_WinBase
         }
         // Escape is allowed while the window is in the PLAY state or while it is running its IN
         // animation; other states are ignored.
-        if (base.GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && base.GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_DRAW_MODE.IN)
+        if (base.GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && base.GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_ACT_TYPE.IN)
         {
             return;
         }

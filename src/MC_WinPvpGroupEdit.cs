@@ -103,7 +103,7 @@ public class MC_WinPvpGroupEdit : MC_WinBase
         }
         // Escape closes the window in PLAY or during the IN animation, unlike the buttons, which
         // need PLAY.
-        if (base.GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && base.GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_DRAW_MODE.IN)
+        if (base.GetComponent<MC_DrawStyle>().getState() != MC_DrawStyle.E_ACT_STATE.PLAY && base.GetComponent<MC_DrawStyle>().getActType() != MC_DrawStyle.E_ACT_TYPE.IN)
         {
             return;
         }
