@@ -65,10 +65,66 @@ public class QuestAreaSelect : PageBase
         API_GET_M_EVENT,
         END,
     }
-    public enum E_QUEST_TYPES
+    /// <summary>
+    /// クエストの種類: UserSelectQuestInfo.QuestType (QuestTypes) の値
+    /// </summary>
+    public static class E_QUEST_TYPES
     {
-        NormalQuest = 0,
-        EventQuest = 1,
+        public const QuestTypes NormalQuest = QuestTypes.NormalQuest;
+        public const QuestTypes EventQuest = QuestTypes.EventQuest;
+    }
+    /// <summary>
+    /// イベントの種類 (M_EVENT.EVENT_TYPE; MC_Def.E_EVENT_QUEST_TYPE の番号)
+    /// </summary>
+    public enum E_TYPE_EVENT
+    {
+        WEEK_DAY = (int)MC_Def.E_EVENT_QUEST_TYPE.Daily,
+        REMAINING_NOTE = (int)MC_Def.E_EVENT_QUEST_TYPE.ClearQuest,     // ユーザーの音符を足して出す
+        RAID = (int)MC_Def.E_EVENT_QUEST_TYPE.RaidQuest,
+        RECOVERY = 11,
+        CORE,
+        PT_INC,
+        WATCHING_SPECIAL,
+    }
+    /// <summary>
+    /// M_EVENT.EPISODE_EVENT_FLAG (0 はなし)
+    /// </summary>
+    public enum EpisodeEventFlag
+    {
+        AND = 1,    // リアルタイム開催: 挑戦できず, 案内を出す
+    }
+    /// <summary>
+    /// エリア・イベント一つの表示内容 (version A の AreaInfo とは別のクラス)
+    /// </summary>
+    public class AreaInfo
+    {
+        public int AreaId;
+        public string Name;
+        public int TypeOfEvent;
+        public int DayOfWeek;
+        public string EventStart;
+        public string EventEnd;
+        public string AreaImagePath;
+        public string AreaImageFileName;
+        public string AreaMusicPath;
+        public string AreaMusicFileName;
+        public string AreaSePath;
+        public string AreaSeFileName;
+        public int RemainingCount;
+        public int OneDayChallengeCount;
+        public int EpisodeEventFlag;
+        public string EpisodeEventText;
+        public bool IsNew;
+        public bool IsClear;
+        public int NoteCount;
+        public int FirstUserId;
+        public int UserRaidBossId;
+        public string FirstUserName;
+        public string EnemyName;
+        public string EnemyHP;
+        public string EnemyLevel;
+        public M_MUSIC MasterMusicData;
+        public CharacterType[] AreaCharacterTypes;
     }
 
     private enum EventStatus

@@ -314,8 +314,8 @@ public partial class QuestStageSelect : PageBase
 					// another call to SetMusicDetail.
 					obj.GetComponent<Button>().onClick.AddListener((() => SetMusicDetail(m)));
 					var assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(AreaSelectAssetPath);
-					var sprite = assetBundle.LoadAsset<Sprite>("quest_music_icon.png");
-					obj.transform.FindChild("Icon").GetComponent<Image>().sprite = sprite;
+					var iconSprite = assetBundle.LoadAsset<Sprite>("quest_music_icon.png");
+					obj.transform.FindChild("Icon").GetComponent<Image>().sprite = iconSprite;
 				}
 
 				#endregion

@@ -242,7 +242,7 @@ public partial class QuestStageSelect : PageBase {
 
 	void ViewArea() {
 		// Normal quests have no area header, so nothing is cloned for them.
-		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.Normal) {
+		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.NormalQuest) {
 			return;
 		}
 		if (Singleton<MC_GameMaster>.getInstance.goSelectAreaObject == null) {
@@ -693,7 +693,7 @@ public partial class QuestStageSelect : PageBase {
 		// 念のため遅延させる
 		yield return new WaitForEndOfFrame();
 
-		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.Normal) {
+		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.NormalQuest) {
 			int Clear = 0;
 			L_STAGE_STATUS lStageStatus = new L_STAGE_STATUS();
 

@@ -15,7 +15,7 @@ public partial class QuestStageSelect : PageBase {
 	/// on every path.
 	/// </summary>
 	IEnumerator OpenQuestDialog() {
-		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.Normal) {
+		if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.NormalQuest) {
 			if (dicL_QuestStartDetailDate.ContainsKey (StringOperationUtil.OptimizedStringOperation.i + UserSelectQuestInfo.SelectAreaId + "-" + UserSelectQuestInfo.SelectStageId + "-" + UserSelectQuestInfo.SelectQuestId + "-" + UserSelectQuestInfo.SelectQuestSubId)) {
 				string DialogName = string.Empty;
 				GameObject Obj = null;

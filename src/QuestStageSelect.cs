@@ -11,6 +11,312 @@ using UnityEngine.UI;
 public partial class QuestStageSelect : PageBase
 {
     /// <summary>
+    /// 通常クエスト一つの表示内容 (version A の QuestInfo とは別のクラス)
+    /// </summary>
+    public class QuestInfo
+    {
+        public int StageId;
+        public int QuestId;
+        public int QuestSubId;
+        public bool IsNew;
+        public bool IsClear;
+        public int UseStamina;
+        public int AppearNoteCount;
+        public int AppearTreasureCount;
+        public int GetNoteCount;
+        public int NoteCount;
+        public int GetTreasureCount;
+        public string Attribute;        // 敵の属性 ("1,3" の並び)
+    }
+
+    /// <summary>
+    /// イベントクエスト一つの表示内容 (version A の EventInfo とは別のクラス)
+    /// </summary>
+    public class EventInfo
+    {
+        public int EventId;
+        public int EventMissionId;
+        public int EventMissionSubId;
+        public string Title;
+        public bool IsNew;
+        public bool IsClear;
+        public bool IsSpecial;
+        public bool IsRaid;
+        public int UseStamina;
+        public int AppearNoteCount;
+        public int AppearTreasureCount;
+        public int GetNoteCount;
+        public int GetTreasureCount;
+        public string Attribute;
+        public int KeyFlag;             // 1: 鍵で開けるクエスト
+        public string sStartVoiceName;
+    }
+
+    // オブジェクト名・パス
+    public const string AreaRootObjectName = "AreaRoot";
+    public const string AreaZoneObjectName = "AreaZone";
+    public const string AreaStatusObjectName = "Status";
+    public const string CharacterParentObjectName = "Characters";
+    public const string MusicDetailButtonObjectName = "MusicDetailButton";
+    private const string AreaNormalScrollViewObjectName = "NormalView";
+    private const string StageTableObjectName = "Table";
+    private const string PreStageName = "Stage";
+    private const string PreStageContentName = "StageContent";
+    private const string PreStageObjectName = "StageObject";
+    private const string PreStageEffectName = "StageEffect";
+    private const string StageIdObjectName = "StageId";
+    private const string StageLabelObjectName = "StageLabel";
+    private const string StageBackgroundObjectName = "StageBackground";
+    private const string EventBackgroundObjectName = "EventBackground";
+    private const string EventBoxObjectName = "EventBox";
+    private const string EventLevelLabelObjectName = "LevelLabel";
+    private const string QuestRootObjectName = "Group1234";
+    private const string QuestObjectName = "Quest";
+    private const string QuestStatusObjectName = "QuestStatus";
+    private const string QuestStatusNewObjectName = "New";
+    private const string QuestStatusClearObjectName = "Clear";
+    private const string QuestStatusSpecialObjectName = "Special";
+    private const string QuestUnlockObjectName = "Unlock";
+    private const string QuestAcquireObjectName = "AcquireObj";
+    private const string QuestAcquireCenteringObjectName = "Centering";
+    private const string QuestAcquireNoteOnObjectName = "AcquireNote_On";
+    private const string QuestAcquireNoteOffObjectName = "AcquireNote_Off";
+    private const string QuestAcquireTreasureOnObjectName = "AcquireItem_On";
+    private const string QuestAcquireTreasureOffObjectName = "AcquireItem_Off";
+    private const string AttributeObjectName = "Attribute";
+    private const string StagePrefabsPath = "StageSelect/Prefabs/Hierarchy/StageObj";
+    private const string StageEventPrefabsPath = "StageSelect/Prefabs/Hierarchy/StageEventObj";
+    private const string QuestTogglePath = "Graphics/Quest/Prefab/QuestToggle";
+    private const string QuestOpenDialogPath = "Graphics/Quest/Prefab/QuestOpenDialog";
+    private const string BossAppearPrefabPath = "BossAppear";
+    private const string KeyPrefabsName = "Key";
+    private const string UIAssetPath = "uiparts";
+    private const string AreaSelectAssetPath = "questselect";
+
+    // 文言 (MC_CommonText のキー)
+    private const string StageLabelText = "StageName";
+    private const string StaminaLabelText = "StaminaName";
+    private const string CloseButtonLabel = "Close";
+    private const string NoQuestDataMessage = "Message_NoQuestData";
+    private const string NotExistDeckLeaderCardMessage = "Message_Deck_NotExistLeaderCard";
+    private const string MessageNonStamina = "Message_NonStamina";
+    private const string MessageQuestMikuCoin = "Message_QuestMikuCoin";
+    private const string MessageUserStaminaError = "Message_User_StaminaError";
+    private const string MessageQuestLimitTitle = "MessageQuestLimitTitle";
+    private const string MessageQuestLimitError = "MessageQuestLimitError";
+    private const string MessageRaidTitle = "Message_RaidTitle";
+    private const string MessageRaidTimeOver = "Message_RaidTimeOver";
+    private const string MessageRaidBeatDown = "Message_RaidBeatDown";
+    private const string UrlColor = "2200CC";
+    private const string NextText = "・・・";
+    private const int CommentLength = 20;
+    private const int MAXFRIENDLIST = 100;
+    private const float fTalkWaitTime = 0.5f;
+    private const float fUpdateRecoveryRemainingTime = 0.5f;
+
+    // 選んだクエスト
+    private int userArea;
+    private int userStage;
+    private int userQuest;
+    private int userQuestSubId;
+    private int userRaidBossId;
+    private int firstUserId;
+    private int friendId;
+    private int deckId;
+    private int eventId;
+    private int questId;
+    private int masterEventType;
+    private int stamina;
+    private int staminause;
+    private int note;
+    private int note_max;
+    private int isplay;
+    private int effectId;
+    private string stageName = string.Empty;
+    private string NextStageName = string.Empty;
+    private FriendMode TargetMode;
+
+    // 次に挑むステージ (NextStage は "エリア-ステージ-クエスト", NextNum はその行の番号)
+    private string NextStage = string.Empty;
+    private int NextNum;
+
+    // ステージのアセットバンドル (エリアごと)
+    private string stagePrefabName;
+    private string stageEffectPath;
+    private string stageprefabPath;
+    private int request;
+
+    // ローカルデータ
+    private List<L_STAGE_STATUS> listL_StageStatus;
+    private List<L_STAGE_MAP_STATUS> listL_StageMapStatus;
+    private List<L_STAGE_PICTURE_STATUS> listL_StagePictureStatus;
+    private List<L_STAGE_MAP_MELOPY_TEXT> listL_StageMapMelopyText;
+    private List<L_STAGE_TALK> listL_StageTalk;
+    private List<L_QUEST_START_DETAIL_DATE> listL_QuestStartDetailDate;
+    private List<L_EVENT_QUEST_START_DETAIL_DATE> listL_EventQuestStartDetailDate;
+    private List<L_DOUBLE> listL_Double;
+    private List<L_BOSS_ANIMATION> listL_BossAnimation;
+    private Dictionary<string, L_STAGE_STATUS> dicL_StageStatus;
+    private Dictionary<int, L_STAGE_MAP_STATUS> dicL_StageMapStatus;
+    private Dictionary<int, L_STAGE_PICTURE_STATUS> dicL_StagePictureStatus;
+    private Dictionary<int, L_STAGE_TALK> dicL_StageTalk;
+    private Dictionary<string, L_QUEST_START_DETAIL_DATE> dicL_QuestStartDetailDate;
+    private Dictionary<string, L_EVENT_QUEST_START_DETAIL_DATE> dicL_EventQuestStartDetailDate;
+    private Dictionary<int, L_DOUBLE> dicL_Double;
+    private List<L_FRIEND> listFriend;
+    private MC_Friend friendModel;
+
+    // 画面のオブジェクト
+    private GameObject areaObject;
+    private GameObject stageObject;
+    private GameObject[] stageObjects;
+    private GameObject stageBackgroundObject;
+    private GameObject StageObj;
+    private GameObject ScrollObj;
+    private GameObject ParentObj;
+    private GameObject TableObj;
+    private GameObject ContentsObj;
+    private GameObject RowObj;
+    private GameObject Background;
+    private GameObject Lock;
+    private GameObject keyObj;
+    private GameObject userAvatar;
+    private GameObject questDialogObj;
+    private GameObject questOpenDialogObj;
+    private GameObject NoFriendDialogObj;
+    private GameObject melopyTextAreaObj;
+    private GameObject goStaminaBar;
+    private GameObject friendCountLabel;
+    private GameObject friendListUiScrollView;
+    private List<GameObject> friendRowObjectList;
+    private Vector3 avatarPos;
+    private Sprite mikuIcon;
+    private Sprite rinIcon;
+    private Sprite lenIcon;
+    private Sprite lukaIcon;
+    private Sprite meikoIcon;
+    private Sprite kaitoIcon;
+    private Home tutorialMng;
+
+    // スタミナ回復
+    private int nRecoveryTimeSpan = 300;
+    private int nLastRecoveryTimeDiff;
+    private DateTime dTimeLastRecoveryClient;
+    private string sRecoveryRemainingTime = "00:00";
+
+    // 状態
+    private bool isTap;
+    private bool isBackButton;
+    private bool isSelectButton;
+    private bool isMemoryButton;
+    private bool isBackGroundTap;
+    private bool isQuestStart;
+    private bool isQuestErrorDialog;
+    private bool isStmUse;
+    private bool isFriendCard;
+    private bool isMoveMode;
+    private bool isBossAppear;
+    private bool isInitMelopyText = true;
+
+    void Start()
+    {
+        // 部品は登録して, 出てくる演出まで隠しておく
+        MC_Master.actAllGameObject(GameObject.Find(keyName), go =>
+        {
+            if (!go.GetComponent<MC_DrawStyle>()) return;
+            addParts(go);
+            go.SetActive(false);
+        }, true);
+        tutorialMng = age;
+
+        // エリアのステージの絵とエフェクトのアセットバンドル
+        stagePrefabName = string.Format("{0}{1:00}", MC_QuestDef.ASSETBUNDLE_AREA, UserSelectQuestInfo.SelectAreaId);
+        stageEffectPath = stagePrefabName + "_effect";
+        stageprefabPath = stagePrefabName + "_prefab";
+        listL_BossAnimation = Singleton<MC_LocalData>.getInstance.loadData<L_BOSS_ANIMATION>() ?? new List<L_BOSS_ANIMATION>();
+        isBossAppear = !listL_BossAnimation.Exists(x => x.AREA_ID == UserSelectQuestInfo.SelectAreaId);
+
+        GetListStageData();
+        SetStaminaIni();
+        // 読み終えたら (_loadImage) BGM を待って InitializeScene
+        request = 0;
+        GetAssetBundle();
+    }
+
+    void Update()
+    {
+        switch (ePhase)
+        {
+            case E_PHASE.ACT_IN:
+                updateActIn();
+                break;
+            case E_PHASE.ACT_OUT:
+                updateActOut();
+                break;
+            case E_PHASE.HIDE:
+                if (!isPartsAnimComplete())
+                {
+                    break;
+                }
+                ePhase = E_PHASE.NONE;
+                DestroyObject();
+                // 戻るボタン: エリア選択へ
+                if (isBackButton)
+                {
+                    age.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
+                }
+                break;
+        }
+    }
+
+    /// <summary>
+    /// ステージの一覧を作って出し, アバターを置く (BGM を読み終えてから). 通常のイベントは通常クエストと同じ並び.
+    /// </summary>
+    void InitializeScene()
+    {
+        _setNextStage();
+        createStageObject();
+        if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.NormalQuest)
+        {
+            createStageData();
+            SetStageStatus();
+        }
+        else
+        {
+            Dictionary<string, object> dicEvent = new Dictionary<string, object>();
+            dicEvent.Add("EVENT_ID", UserSelectQuestInfo.SelectAreaId);
+            List<M_EVENT> listEvent = Singleton<MC_LocalData>.getInstance.loadData<M_EVENT>(dicEvent, MC_LocalData.E_CONDITION.AND);
+            if (listEvent != null && 0 < listEvent.Count && listEvent[0].EVENT_TYPE == (int)CommonExt.EventType.NORMAL_EVENT)
+            {
+                createNormalStageData();
+            }
+            else
+            {
+                createEventStageData();
+            }
+        }
+        isTap = true;
+        StartCoroutine(ViewTalk());
+        StartCoroutine(AnimationBossApear());
+    }
+
+    /// <summary>
+    /// 次に挑むステージ: エリアのクエストを並べて最初のまだクリアしていないもの (全部クリアなら最後)
+    /// </summary>
+    private void _setNextStage()
+    {
+        List<L_STAGE_STATUS> listArea = listL_StageStatus.FindAll(x => x.AREA_ID == UserSelectQuestInfo.SelectAreaId);
+        listArea.Sort((a, b) => (a.STAGE_ID != b.STAGE_ID) ? a.STAGE_ID.CompareTo(b.STAGE_ID) : a.QUEST_ID.CompareTo(b.QUEST_ID));
+        int nIdx = listArea.FindIndex(x => 0 == x.QUEST_IS_CLEAR);
+        nIdx = (nIdx < 0) ? listArea.Count - 1 : nIdx;
+        if (0 <= nIdx)
+        {
+            NextStage = listArea[nIdx].AREA_ID + "-" + listArea[nIdx].STAGE_ID + "-" + listArea[nIdx].QUEST_ID;
+            NextNum = nIdx + 1;
+        }
+    }
+
+    /// <summary>
     /// Shows one random hint for the selected area. Duplicate texts are dropped first so every
     /// distinct hint has the same chance of being picked.
     /// </summary>
@@ -685,6 +991,7 @@ public partial class QuestStageSelect : PageBase
         int index = 0;
         foreach(int key in dicAllUserQuest.Keys)
         {
+            src[index] = new QuestInfo();
             src[index].StageId = key;
             // Every stage is read at the same questId. Both maps must hold that id for every key,
             // or the lookup throws.
