@@ -70,10 +70,8 @@ public class MC_Friend : MonoBehaviour
 		{
 			return null;
 		}
-		UserCard friendCard = new UserCard();
-		friendCard.CardId = friend.LEADER_CARD_ID;
-		friendCard.Name = card.CARD_NAME;
-		friendCard.Type = (CharacterType)card.TYPE;
+		// マスターのカードに、フレンドのカードのレベルと能力を重ねる
+		UserCard friendCard = new UserCard(card);
 		friendCard.Level = friend.CARD_LV;
 		friendCard.LimitBreakCount = friend.LIMIT_BREAK_COUNT;
 		friendCard.Exp = friend.CARD_EXP;
@@ -82,9 +80,6 @@ public class MC_Friend : MonoBehaviour
 		friendCard.Attack = friend.ATT;
 		friendCard.Defense = friend.DEF;
 		friendCard.Hp = friend.HP;
-		friendCard.Cost = card.COST;
-		friendCard.AssetName = card.ASSET_NAME;
-		friendCard.AssetPath = card.ASSET_PATH;
 		friendCard.OwnType = CardOwnType.None;
 		return friendCard;
 	}
