@@ -1,9 +1,12 @@
 /// <summary>
-/// カードボックスのソート条件 (MC_Config.cardBoxSort, MC_CardSort). 並べ替えの種類・順・属性は CardSortCondition.2.cs
-/// (その型は MC_CardSort と MC_CardList の中にある).
+/// カードボックスのソート条件 (MC_Config.cardBoxSort, MC_CardSort)
 /// </summary>
-public partial class CardSortCondition
+public class CardSortCondition
 {
 	/// <summary> 選択しているカードタイプ </summary>
 	public CharacterType[] CharacterTypes;
+	public MC_CardSort.CardSortType SortType;
+	public MC_CardSort.SortOrder Order;
+	/// <summary> 選択している属性 </summary>
+	public MC_CardList.CardAttribute[] AttributeType;
 }

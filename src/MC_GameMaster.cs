@@ -5,7 +5,7 @@ using UnityEngine;
 /// Shared store for API results and screen state that must survive scene changes, plus the
 /// attribute multiplier cache.
 /// </summary>
-public partial class MC_GameMaster : Singleton<MC_GameMaster>
+public class MC_GameMaster : Singleton<MC_GameMaster>
 {
 	public enum E_NEWS_STATUS
 	{
@@ -189,6 +189,7 @@ public partial class MC_GameMaster : Singleton<MC_GameMaster>
 	public int nTabId = 1;
 	public int LastSelectedPvPDeckId = 1;
 	public int LastSelectedDeckId;
+	public ItemList.E_ITEM_TYPES eItemEventType;
 
 	// 候補日のカード
 	public List<L_CARD> lCard = new List<L_CARD>();
@@ -214,6 +215,7 @@ public partial class MC_GameMaster : Singleton<MC_GameMaster>
 	public int gachaId;
 	public int gachaTimes;
 	public int GachaListType;
+	public GachaDetail.DialogType dialogType;
 	public int gachaRetry;
 	public int gachaStepUp;
 	public int specialType;
@@ -265,6 +267,8 @@ public partial class MC_GameMaster : Singleton<MC_GameMaster>
 	public FriendMode TargetMode;
 	public int TargetFriendId;
 	public List<L_FRIEND> lFriend;
+	public MC_CardList.E_CARD_SCENE eSceneId;
+	public MC_CardList.CardListType eCardListType;
 
 	//お知らせ
 	public E_NEWS_STATUS eNewsStatus;
