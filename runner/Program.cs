@@ -206,7 +206,10 @@ public static class SceneContent
         Transform generalUI = Prefab("BrireFen/Common/GeneralUIRoot").transform;
         generalUI.gameObject.AddComponent<CommonRootView>();
         generalUI.Find("Header").gameObject.AddComponent<HeaderController>();
-        generalUI.Find("Footer").gameObject.AddComponent<FooterController>();
+        var footer = generalUI.Find("Footer").gameObject.AddComponent<FooterController>();
+        // The footer's buttons each run the handler that opens the screen its view marks for that button.
+        string[] buttons = { "1_Home", "2_Quest", "3_Card", "4_Costume", "5_Shop", "6_Friend" }, moves = { "Home", "StageSelectBefore", "CardMenu", "CostumeMenu", "Shop", "Friend" };
+        for (int i = 0; i < buttons.Length; i++) Tap(footer.footerViewInstance.transform.Find(buttons[i] + "/Button"), "MoveTo" + moves[i], footer);
         // The battle's cards and enemies take taps: their prefabs have a collider.
         foreach (string cast in new[] { "Battle/Prefabs/PlayerCast", "Battle/Prefabs/EnemyCast" }) Prefab(cast).AddComponent<BoxCollider>();
         // A stage of the quest selection holds its four quest buttons, each with its stamina cost (found by built names, which a
@@ -323,13 +326,24 @@ public static class SceneContent
             slots.Item1.name = "Cards";
             for (int i = 1; i <= slots.Item2; i++) slots.Item1.transform.Find("CardSprite" + i).gameObject.AddComponent<CardSpriteComponent>();
         }
-        // The card list's footer view holds the footer's controller (its sell, select and multi-select OK buttons call it).
-        Prefab("Card/Prefabs/Hierarchy/CardList").GetComponent<CardListSceneController>().CardListFooterViewInstance.gameObject.AddComponent<CardListFooterController>();
+        // One object each: the footer's controller sits on the footer's view, and the card's stat labels and picture in the view's
+        // card (the screen's controller finds them under itself, the views under their own objects).
+        strengthen.ConfirmCardStrengthenFooterControllerInstance = OneView(strengthen.ConfirmCardStrengthenFooterControllerInstance,
+            strengthen.ConfirmCardStrengthenFooterViewInstance.gameObject.AddComponent<ConfirmCardStrengthenFooterController>());
+        limitBreak.ConfirmCardLimitBreakFooterControllerInstance = OneView(limitBreak.ConfirmCardLimitBreakFooterControllerInstance,
+            limitBreak.ConfirmCardLimitBreakFooterViewInstance.gameObject.AddComponent<ConfirmCardLimitBreakFooterController>());
+        foreach (GameObject card in new[] { strengthen.ConfirmCardStrengthenViewInstance.StrengthenCard, limitBreak.ConfirmCardLimitBreakViewInstance.LimitBreakCard })
+            foreach (string child in new[] { "CardDataLabels", "CardGraphicSprite" }) card.transform.Find(child);
+        // The card list's view sits on the screen's object (both find its no-card dialog and scroll bar under themselves); its
+        // footer view holds the footer's controller (its sell, select and multi-select OK buttons call it).
+        var cardList = Prefab("Card/Prefabs/Hierarchy/CardList").GetComponent<CardListSceneController>();
+        cardList.CardListViewInstance = OneView(cardList.CardListViewInstance, cardList.gameObject.AddComponent<CardListView>());
+        cardList.CardListFooterViewInstance.gameObject.AddComponent<CardListFooterController>();
         // Home holds MyRoomComponent (with home's view), which EditDeck asks to show a changed deck 1.
         Prefab("MyRoom/Prefabs/Hierarchy/MyRoom").AddComponent<MyRoomComponent>();
     }
 
-    // The view that a placeholder made for a field goes; the prefab's own view takes its place.
+    // The view (or controller) that a placeholder made for a field goes; the prefab's own takes its place.
     static T OneView<T>(T made, T view) where T : Component
     {
         UnityEngine.Object.DestroyImmediate(made.gameObject);

@@ -12,11 +12,13 @@ public class CardJobTests
 {
     const string List = "Main/Scenes/CardList/CardTable/CardSprite(Clone)", OneButton = "click DialogManager/BasicDialog(OneButton)/CenterButton";
 
-    static QuestPlay FromMenu(string menu, int button)
+    // A menu opened by its footer button (3_Card, 4_Costume), then its job.
+    static QuestPlay FromMenu(string footerButton, int button)
     {
         var play = new QuestPlay();
         play.ToHome();
-        play.Run("click DialogManager/WebViewDialog/CloseButton", "call FooterController.MoveTo" + menu, "click Main/Scenes/ShareMenu/shareMenuView/MenuButton00" + button);
+        play.Run("click DialogManager/WebViewDialog/CloseButton", "click CommonRoot/GeneralUIRoot/Footer/footerViewInstance/" + footerButton + "/Button",
+            "click Main/Scenes/ShareMenu/shareMenuView/MenuButton00" + button);
         return play;
     }
 
@@ -29,13 +31,16 @@ public class CardJobTests
     [Fact]
     public void StrengthenTakesMaterialsAndGoldAndRaisesTheLevel()
     {
-        using (var play = FromMenu("CardMenu", 1))
+        using (var play = FromMenu("3_Card", 1))
         {
             const string material = "click Main/Scenes/ConfirmCardStrengthen/ConfirmCardStrengthenViewInstance/Cards/CardSprite1",
                 ok = "call CardListFooterController.OnCardSelectOkButtonClick", strengthen = "call ConfirmCardStrengthenSceneController.OnCardStrengthenFooterOkButtonClick";
             Assert.Contains("No card is selected.", play.Run("click " + List + "[3]", strengthen, "screen"));
             Assert.Contains("Not enough gold.", play.Run(OneButton, material, "click " + List, "click " + List + "[3]", "click " + List + "[4]", ok, strengthen, "screen"));
-            string result = play.Run(OneButton, material, "click " + List, ok, strengthen, "click DialogManager/BasicDialog(DoubleButton)/RightButton", "frames 300", "screen");
+            // The confirm screen's footer shows the price of cards 7 and 6, once.
+            string confirm = play.Run(OneButton, material, "click " + List, ok, "screen");
+            Assert.Equal(new[] { "800" }, confirm.Split('\n').Where(line => line.Contains("/Expense/Value = ")).Select(line => line.Split(" = ")[1].Trim()));
+            string result = play.Run(strengthen, "click DialogManager/BasicDialog(DoubleButton)/RightButton", "frames 300", "screen");
             Assert.Contains("CardDataFrame_Level/AfterValue = 2", result);
             Assert.Contains("ExpOnExpBar/ExpValue = 120/200", result);
             Assert.Equal(230, Gold);
@@ -47,7 +52,7 @@ public class CardJobTests
     [Fact]
     public void LimitBreakTakesACopyAndRaisesTheLevelCap()
     {
-        using (var play = FromMenu("CardMenu", 2))
+        using (var play = FromMenu("3_Card", 2))
         {
             string result = play.Run("click " + List + "[9]", "click Main/Scenes/ConfirmCardLimitBreak/ConfirmCardLimitBreakViewInstance/Cards/CardSprite1",
                 "click " + List, "call CardListFooterController.OnCardSelectOkButtonClick", "call ConfirmCardLimitBreakSceneController.OnCardLimitBreakFooterOkButtonClick",
@@ -59,11 +64,11 @@ public class CardJobTests
         }
     }
 
-    // An empty choice is refused; cards 9 and 7 sell for 300 gold, shown in the header, and leave the list.
+    // An empty choice is refused; cards 9 and 7 sell for 300 gold, shown in the header, and leave the list, which counts the seven left.
     [Fact]
     public void SellingTwoCardsAddsTheirPriceAndTakesThemFromTheList()
     {
-        using (var play = FromMenu("CardMenu", 3))
+        using (var play = FromMenu("3_Card", 3))
         {
             const string sell = "call CardListFooterController.OnCardSellButtonClick";
             Assert.Contains("No card is selected.", play.Run(sell, "screen"));
@@ -72,6 +77,7 @@ public class CardJobTests
             string list = play.Run(OneButton, "screen");
             Assert.Contains("Header/headerView/Coin/Value = 1330", list);
             Assert.Contains("StockCardNumLabelsObject/Label = Cards   7/100", list);
+            Assert.DoesNotContain("NoCardDialog", list);
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 8 }, CardIds);
         }
     }
@@ -80,7 +86,7 @@ public class CardJobTests
     [Fact]
     public void BoxesAreExpandedForStonesUntilTheStonesRunOut()
     {
-        using (var play = FromMenu("CostumeMenu", 7))
+        using (var play = FromMenu("4_Costume", 7))
         {
             Assert.Contains("Your costume box now holds 105 costumes.", play.Run("call CostumeBoxExpandSceneController.OKButtonPressed", "screen"));
             play.Run(OneButton, "call FooterController.MoveToCardMenu", "click Main/Scenes/ShareMenu/shareMenuView/MenuButton006");
@@ -97,7 +103,7 @@ public class CardJobTests
     [Fact]
     public void DeckCardsAreChangedMultiSelectedAndAutoSet()
     {
-        using (var play = FromMenu("CardMenu", 0))
+        using (var play = FromMenu("3_Card", 0))
         {
             Assert.Contains("DeckAtt/ValueAttTotal = 140(+0)", play.Run("click Main/Scenes/EditDeck/DeckViewInstance/DeckView/DeckScrollView/Deck1/Card2", "click " + List, "screen"));
             Assert.Contains("ValueCostTotal = 24/50", play.Run("call EditDeckSceneController.OnMultiSelectButtonClick", "click " + List + "[4]",
