@@ -21,7 +21,8 @@ public class DeckAndBonusTests
             Assert.Contains("This deck has no leader card.", play.Run("frames 300", "screen"));
             Assert.Null(Object.FindObjectOfType<QuestSceneController>());
 
-            play.Run("call DeckController.OnChangeLeftButtonClick", "call DeckSelectSceneController.OnClickQuestStart", "frames 900");
+            play.Run("click DialogManager/BasicDialog(OneButton)/CenterButton", "call DeckController.OnChangeLeftButtonClick",
+                "call DeckSelectSceneController.OnClickQuestStart", "frames 900");
             Assert.Equal(160, play.Battle.MyBattleModel.MaxPlayerHP);
         }
     }
