@@ -227,11 +227,7 @@ public static class SceneContent
         // The share menu's view holds its sixteen menu buttons, MenuButton000 to MenuButton015 (built names too), each
         // wired to the screen's OnButton0NNClick.
         var shareMenu = Prefab("ShareMenu/Prefabs/Hierarchy/ShareMenu").GetComponent<ShareMenuSceneController>();
-        for (int i = 0; i < 16; i++)
-        {
-            string number = "0" + i.ToString("00");
-            shareMenu.transform.Find("shareMenuView/MenuButton" + number).GetComponent<UIButton>().onClick.Add(new EventDelegate(shareMenu, "OnButton" + number + "Click"));
-        }
+        for (int i = 0; i < 16; i++) Tap(shareMenu.transform.Find("shareMenuView/MenuButton0" + i.ToString("00")), "OnButton0" + i.ToString("00") + "Click", shareMenu);
         // The shop's and the box expansions' views sit on the screen's own object (they ask it for the screen's controller).
         var shop = Prefab("Shop/Prefabs/Hierarchy/StoneShop").GetComponent<StoneShopController>();
         shop.stoneView = OneView(shop.stoneView, shop.gameObject.AddComponent<StoneShopView>());

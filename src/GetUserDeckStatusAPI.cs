@@ -1,15 +1,13 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// クエストに出るデッキの状態: デッキごとの状態とクエストで強くなるカード (L_DECK_STATUS, L_DECK_SPECIAL_CARD,
 /// L_DECK_EVENT_SPECIAL_CARD) をローカルデータに, 連れて行くフレンドのカードがそれに当たるかを MC_GameMaster に置く
 /// </summary>
-public class GetUserDeckStatusAPI : MC_ApiBase
+public class GetUserDeckStatusAPI : MC_UserApiBase
 {
-	public GetUserDeckStatusAPI(int nFriendId, int nAreaId, int nStageId, int nQuestId, int nEventFlag, int nUserRaidBossId, int nFirstUserId, OnSuccess onSuccess)
+	public GetUserDeckStatusAPI(int nFriendId, int nAreaId, int nStageId, int nQuestId, int nEventFlag, int nUserRaidBossId, int nFirstUserId, OnSuccess onSuccess) : base("/deck", onSuccess)
 	{
-		setUserRequest("/deck", onSuccess);
 		wwwUnit.addParam("FRIEND_ID", nFriendId);
 		wwwUnit.addParam("AREA_ID", nAreaId);
 		wwwUnit.addParam("STAGE_ID", nStageId);
@@ -19,17 +17,12 @@ public class GetUserDeckStatusAPI : MC_ApiBase
 		wwwUnit.addParam("FIRST_USER_ID", nFirstUserId);
 	}
 
-	public override void onCompleted(WWW www)
+	protected override void readAnswer()
 	{
-		if (isFailed(www))
-		{
-			return;
-		}
 		saveRows<L_DECK_STATUS>();
 		saveRows<L_DECK_SPECIAL_CARD>();
 		saveRows<L_DECK_EVENT_SPECIAL_CARD>();
 		Singleton<MC_GameMaster>.getInstance.nUserDeckStatusFriendSpecialCard = Convert.ToInt32(dicJson["FRIEND_SPECIAL_CARD"]);
 		Singleton<MC_GameMaster>.getInstance.nUserDeckStatusFriendEventSpecialCard = Convert.ToInt32(dicJson["FRIEND_EVENT_SPECIAL_CARD"]);
-		complete();
 	}
 }

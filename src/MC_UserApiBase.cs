@@ -22,6 +22,8 @@ public abstract class MC_UserApiBase : MC_ApiBase
 		complete();
 	}
 
-	/// <summary> 応答 (dicJson) を読む </summary>
-	protected abstract void readAnswer();
+	/// <summary> 応答 (dicJson) を読む (読むもののない API はそのまま完了する) </summary>
+	protected virtual void readAnswer()
+	{
+	}
 }

@@ -1,14 +1,11 @@
-using UnityEngine;
-
 /// <summary>
 /// イベントクエスト開始: プレイ中かを MC_GameMaster に, ユーザー情報を MC_User に置き,
 /// そのクエストのユーザーのイベント詳細 (U_EVENT_DETAIL) をローカルデータに入れる.
 /// </summary>
-public class StartEventQuestAPI : MC_ApiBase
+public class StartEventQuestAPI : MC_UserApiBase
 {
-	public StartEventQuestAPI(int nEventId, int nEventQuestId, int nEventQuestSubId, int nFirstUserId, int nUserRaidBossId, int nIsPlaying, OnSuccess onSuccess)
+	public StartEventQuestAPI(int nEventId, int nEventQuestId, int nEventQuestSubId, int nFirstUserId, int nUserRaidBossId, int nIsPlaying, OnSuccess onSuccess) : base("/quest", onSuccess)
 	{
-		setUserRequest("/quest", onSuccess);
 		wwwUnit.addParam("EVENT_ID", nEventId);
 		wwwUnit.addParam("EVENT_QUEST_ID", nEventQuestId);
 		wwwUnit.addParam("EVENT_QUEST_SUB_ID", nEventQuestSubId);
@@ -17,15 +14,10 @@ public class StartEventQuestAPI : MC_ApiBase
 		wwwUnit.addParam("IS_PLAYING", nIsPlaying);
 	}
 
-	public override void onCompleted(WWW www)
+	protected override void readAnswer()
 	{
-		if (isFailed(www))
-		{
-			return;
-		}
 		MC_User.SetU_Status(dicJson);
 		Singleton<MC_GameMaster>.getInstance.nQuestIsPlaying = int.Parse(dicJson["IS_PLAYING"].ToString());
 		mergeRows<U_EVENT_DETAIL>(row => row.EVENT_ID + "-" + row.EVENT_QUEST_ID + "-" + row.EVENT_QUEST_SUB_ID);
-		complete();
 	}
 }

@@ -1,29 +1,22 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// 応答がデッキ (U_DECK, U_DECK_STATUS) の API: MC_GameData とローカルデータに置き, 結果 (STATUS, 0 が成功) があれば
 /// MC_Config.STATUS に置く. 送り先は派生クラスの名前.
 /// </summary>
-public abstract class UserDeckAPI : MC_ApiBase
+public abstract class UserDeckAPI : MC_UserApiBase
 {
-	protected UserDeckAPI(OnSuccess onSuccess)
+	protected UserDeckAPI(OnSuccess onSuccess) : base("/deck", onSuccess)
 	{
-		setUserRequest("/deck", onSuccess);
 	}
 
-	public override void onCompleted(WWW www)
+	protected override void readAnswer()
 	{
-		if (isFailed(www))
-		{
-			return;
-		}
 		saveRows<U_DECK>();
 		saveRows<U_DECK_STATUS>();
 		if (dicJson.ContainsKey("STATUS"))
 		{
 			Singleton<MC_Config>.getInstance.STATUS = Convert.ToInt32(dicJson["STATUS"]);
 		}
-		complete();
 	}
 }

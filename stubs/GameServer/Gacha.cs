@@ -12,19 +12,14 @@ namespace GameServer
         {
             var gacha = Wire.Find(store.Master("M_GACHA_LIST"), "GACHA_ID", Wire.Int(args, "GACHA_ID"));
             int times = Math.Max(1, Wire.Int(args, "GIVEN_LIMIT"));
-            int free = Wire.Int(status, "FREE_STONE"), paid = Wire.Int(status, "PURCHASE_STONE"), points = Wire.Int(status, "YELL_POINT");
+            int points = Wire.Int(status, "YELL_POINT");
             bool byPoints = Wire.Int(gacha, "GACHA_TYPE") == 0;
             int price = byPoints ? Wire.Int(gacha, "SINGLE_PAY_VALUE") * times : Wire.Int(gacha, times > 1 ? "N_TIMES_PAY_VALUE" : "SINGLE_PAY_VALUE");
-            values["ERR_CODE"] = (byPoints ? points : free + paid) < price ? 503 : 0;
+            bool paid = byPoints ? points >= price : PayStones(status, price);
+            if (byPoints && paid) Wire.Set(status, "YELL_POINT", points - price);
+            values["ERR_CODE"] = paid ? 0 : 503;
             values["L_CARD"] = Wire.NewArray();
-            if (Wire.Int(values, "ERR_CODE") != 0) return false;
-            if (byPoints) Wire.Set(status, "YELL_POINT", points - price);
-            else
-            {
-                Wire.Set(status, "FREE_STONE", Math.Max(0, free - price));
-                Wire.Set(status, "PURCHASE_STONE", paid - Math.Max(0, price - free));
-            }
-            return true;
+            return paid;
         }
     }
 }
