@@ -56,8 +56,16 @@ public static class Program
         Player.LoadScene(scene);
     }
 
-    /// <summary>Runs one typed command and returns what it prints.</summary>
+    /// <summary>Runs one typed command and returns what it prints, with each page the program opened in the device's browser.</summary>
     public static string Command(string line)
+    {
+        int opened = Player.OpenedUrls.Count;
+        string result = Do(line);
+        foreach (string url in Player.OpenedUrls.Skip(opened)) result += (result == "" ? "" : Environment.NewLine) + "opened URL " + url;
+        return result;
+    }
+
+    static string Do(string line)
     {
         string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return "";

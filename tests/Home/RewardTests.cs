@@ -94,7 +94,7 @@ public class RewardTests
         }
     }
 
-    // How to play lists the server's M_INFORMATION rows in their order.
+    // How to play lists the server's M_INFORMATION rows in their order; the other menu's Help opens its page in the browser.
     [Fact]
     public void WalkThroughListsItsRows()
     {
@@ -104,6 +104,7 @@ public class RewardTests
             string rows = play.Run("click DialogManager/WebViewDialog/CloseButton", "call MyRoomSceneController.OnAnotherMenuButtonClick",
                 "click Main/Scenes/ShareMenu/shareMenuView/MenuButton006", "screen");
             Assert.Matches("InfoListTable/0000_1_InformationBannerObj\\n.*InfoListTable/0001_2_InformationBannerObj\\n.*InfoListTable/0002_3_", rows);
+            Assert.Matches("opened URL http://127\\.0\\.0\\.1:\\d+/help/index\\.php", play.Run("call MainSceneController.ChangeScene EtcMenu", "click Main/Scenes/ShareMenu/shareMenuView/MenuButton004"));
         }
     }
 }
