@@ -81,9 +81,10 @@ using UnityEngine;
             if ((Time.realtimeSinceStartup - startTime) > WaitProgressSec)
             {
                 // キャンセルの通知デリゲートを登録します
+                OnThrowIfCancelRequestedEvent -= throwIfCancelRequested;
                 OnThrowIfCancelRequestedEvent += throwIfCancelRequested;
-                // Each later report past the deadline adds the handler again, so it can be
-                // attached more than once before it fires.
+                // Each later report past the deadline replaces the handler, so it is
+                // attached at most once before it fires.
                 return;
             }            
         }
