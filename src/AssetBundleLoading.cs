@@ -402,7 +402,7 @@ public class AssetBundleLoading : ArcMonoBehaviour
         {
             ErrorMsg = ((int)ErorrCode.Erorr_Other).ToString();
             ErrorMsg += "(" + error_messege + ")";
-            is_err404 = false;
+            is_err404 = true;
         }
 
         //ダイアログを表示
