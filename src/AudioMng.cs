@@ -319,6 +319,12 @@ public class AudioMng : Singleton<AudioMng>
 			fFadeStartTime			= Time.time;
 			eBgmState				= E_STATE.ACT_IN;
 		}
+		else
+		{
+			// 音量を戻す
+			audioBGM.volume			= fVolumeBGM * fVolumeMaster;
+			eBgmState				= E_STATE.WAIT;
+		}
 	}
 
 	/// <summary>
