@@ -323,6 +323,7 @@ public class Avatar : MonoBehaviour {
 			yield return 0;
 		}
 		yield return new WaitForEndOfFrame();
+		userAvatar.transform.localPosition = pos;
 		// Inside a curtain change, opening the curtain is what reveals the avatar. Without one,
 		// the avatar is simply activated.
 		if( changeAnimation ){
