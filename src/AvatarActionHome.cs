@@ -90,7 +90,7 @@ public class AvatarActionHome : ArcMonoBehaviour
     }
 
     /// <summary>
-    /// Sets the jump flag and waits for the current clip's flag to clear before calling back.
+    /// Sets the jump flag and waits for the jump flag to clear before calling back.
     /// </summary>
     public IEnumerator playAnimatorMoveScene(Action callback)
     {
@@ -100,7 +100,7 @@ public class AvatarActionHome : ArcMonoBehaviour
         }
 
         anim.SetBool(MOVE_SCENE_animator, true);
-        while (anim.GetBool(isPlayingAnimator))
+        while (anim.GetBool(MOVE_SCENE_animator))
         {
             // ジャンプ終了を待つ
             yield return null;
