@@ -45,7 +45,8 @@ public class AvatarBoxSortMenu : MonoBehaviour
 			}
 			else if (ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 			{
-				costumeBoxSort = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort;
+				SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
+				costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
 			}
 		}
 		else if (pageParent == "AvatarChange")
@@ -82,7 +83,8 @@ public class AvatarBoxSortMenu : MonoBehaviour
 			}
 			else if (ParentObj.GetComponent<AvatarList>() != null && ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 			{
-				costumeBoxSort = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort;
+				SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
+				costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
 			}
 		}
 		else
@@ -100,19 +102,22 @@ public class AvatarBoxSortMenu : MonoBehaviour
 			{
 				if (ParentObj.GetComponent<AvatarList>() != null && ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 				{
-					costumeBoxSort = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort;
+					SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
+					costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
 				}
 			}
 			else if (pageParent == "AvatarRankup")
 			{
 				if (ParentObj.GetComponent<AvatarList>() != null && ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 				{
-					costumeBoxSort = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort;
+					SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
+					costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
 				}
 			}
 			else if (pageParent == "AvatarRecycle" && ParentObj.GetComponent<AvatarList>() != null && ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 			{
-				costumeBoxSort = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort;
+				SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
+				costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
 			}
 		}
 		InitLoad();
