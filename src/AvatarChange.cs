@@ -193,12 +193,13 @@ public class AvatarChange : PageBase
         string setLoadBoxSort = PlayerPrefs.GetString("avatarChangeSort", string.Empty);
 
         // The saved sort is used when it deserializes. Otherwise defaults are created. On the
-        // success path costumeBoxSortSaveData is not created here, and SetSort creates it.
+        // success path costumeBoxSortSaveData is created with defaults.
         if(setLoadBoxSort != string.Empty) {
 			Singleton<MC_Config>.getInstance.avatarBoxSort = Singleton<MC_PlayerPrefs>.getInstance.Deserialize<AvatarBoxSort>(
 				                                                                        PlayerPrefs.GetString("avatarChangeSort", string.Empty));
 			if(Singleton<MC_Config>.getInstance.avatarBoxSort != null) {
 				costumeBoxSort = Singleton<MC_Config>.getInstance.avatarBoxSort;
+				costumeBoxSortSaveData = new AvatarBoxSort();
 			} else {
 				costumeBoxSort         = new AvatarBoxSort();
 				costumeBoxSortSaveData = new AvatarBoxSort();
@@ -345,11 +346,13 @@ public class AvatarChange : PageBase
 		
 		isInitEnd = false;
 		// -1 tells CalcCost that no slot has been picked yet, so the first pick subtracts the worn
-		// item's cost.
-		hAddCost = -1;
-		cAddCost = -1;
-		lAddCost = -1;
-		rAddCost = -1;
+		// item's cost. A reload keeps the picks, so it keeps their costs too.
+		if(isReload == false) {
+			hAddCost = -1;
+			cAddCost = -1;
+			lAddCost = -1;
+			rAddCost = -1;
+		}
 		
 		// 初期化
 		if(TabPage < 1 || TabPage > 4) {
@@ -529,7 +532,9 @@ public class AvatarChange : PageBase
 		avatarList = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR>(_dic, MC_LocalData.E_CONDITION.AND);
 	
 		// アバターから現在のアイテム取得
-		nowCost = avatarList[0].AVATAR_COSTS;
+		if(isReload == false || (hAddCost < 0 && cAddCost < 0 && lAddCost < 0 && rAddCost < 0)) {
+			nowCost = avatarList[0].AVATAR_COSTS;
+		}
 		
 		if (avatarCharacterId == 0) {
 			avatarCharacterId = avatarList[0].CHARACTER_ID;
@@ -547,33 +552,33 @@ public class AvatarChange : PageBase
 			switch(item.AVATAR_ITEM_TYPE) {
 			case 1:
 				costumeHeads.Add(item);
-				// On a reload the selectors keep the user's unsaved picks, and the WearOn values
-				// follow them. On a first load both come from the avatar's saved outfit.
+				// On a reload the selectors keep the user's unsaved picks. On a first load they
+				// come from the avatar's saved outfit, and the WearOn values always do.
 				if(isReload == false) {
 					hSelector = avatarList[0].HAIR_ID;
 				}
-				hWearOn = hSelector;
+				hWearOn = avatarList[0].HAIR_ID;
 				break;
 			case 2:
 				costumeClothes.Add(item);
 				if(isReload == false) {
 					cSelector = avatarList[0].CLOTHE_ID;
 				}
-				cWearOn = cSelector;
+				cWearOn = avatarList[0].CLOTHE_ID;
 				break;
 			case 3:
 				costumeLefts.Add(item);
 				if(isReload == false) {
 					lSelector = avatarList[0].LEFT_ID;
 				}
-				lWearOn = lSelector;
+				lWearOn = avatarList[0].LEFT_ID;
 				break;
 			case 4:
 				costumeRights.Add(item);
 				if(isReload == false) {
 					rSelector = avatarList[0].RIGHT_ID;
 				}
-				rWearOn = rSelector;
+				rWearOn = avatarList[0].RIGHT_ID;
 				break;
 			}
 		}
