@@ -925,7 +925,7 @@ public class AvatarComponent : ArcMonoBehaviour
 
 		AvatarLog("@@@@__ ============== START AvatarComponent::CreateFriendAvatar() ==============");
 
-		// A friend with an empty avatar asset path is not built and isFriendEnd stays false.
+		// A friend with an empty avatar asset path is not built and isFriendEnd is set back to true.
 		if (lFriend.AVATARASSETPATH.Length > 0)
 		{
 			StartCoroutine(SetAvatar(lFriend.AVATARASSETPATH));
@@ -935,6 +935,10 @@ public class AvatarComponent : ArcMonoBehaviour
 				AvatarLog("@@@@__ ============== END AvatarComponent::CreateFriendAvatar() ==============");
 			}
 			));
+		}
+		else
+		{
+			isFriendEnd = true;
 		}
 	}
 
@@ -1323,10 +1327,9 @@ public class AvatarComponent : ArcMonoBehaviour
 			{
 				Sprite texture = null;
 				yield return StartCoroutine(AssetBundleResources.Instance.LoadSprite(path, datas[d, 1], false, (Sprite r) => { texture = r; }));
-				// Unlike the player's loaders, a sprite that fails to load leaves the previous
-				// sprite in place instead of clearing the renderer.
+				// Like the player's loaders, a sprite that fails to load clears the renderer.
+				s_temp.sprite = texture;
 				if (texture != null) {
-					s_temp.sprite = texture;
 					s_temp.sprite.name = texture.name;
 				}
 			}
