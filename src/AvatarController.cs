@@ -372,8 +372,8 @@ public class AvatarController : SingletonMonoBehaviour<AvatarController> {
     /// </summary>
     /// <param name="isView"></param>
     public void friendAvatarView(GameObject FObj, bool isView) {
-        // The FObj argument is ignored; this overload always acts on the stored friendAvatar.
-        friendAvatarView(friendAvatar, isView, new Vector3(0f,0.25f,0f), false);
+        // This overload acts on the given FObj at the default position.
+        friendAvatarView(FObj, isView, new Vector3(0f,0.25f,0f), false);
     }
 
     /// <summary>
@@ -626,7 +626,7 @@ public class AvatarController : SingletonMonoBehaviour<AvatarController> {
         StartCoroutine(NowChanging(true, () =>
         {
             ChangingStatus = true;
-            changeingItemIds.Add(itemType, itemId);
+            changeingItemIds[itemType] = itemId;
 
             //脱いでいるリストに含まれていたら削除
             if (itemType == AVATAR_ITEM_TYPE_LEFT || itemType == AVATAR_ITEM_TYPE_RIGHT)
@@ -655,9 +655,8 @@ public class AvatarController : SingletonMonoBehaviour<AvatarController> {
     /// <param name="itemType"></param>
     public void SetOffAvatarItem(int itemType)
     {
-        // ChangingStatus is set even on the early returns below, and only a later checkChange
+        // ChangingStatus is set only once the curtain is started below, and only a later checkChange
         // curtain-open clears it.
-        ChangingStatus = true;
         
         if (avatarComponent == null)
         {
@@ -671,12 +670,13 @@ public class AvatarController : SingletonMonoBehaviour<AvatarController> {
         //もし脱いだリストにあれば行わない
         int setOffItemType = 0;
         bool isSameItemType = SetOffItemTypes.TryGetValue(itemType, out setOffItemType);
-        // Removing an item type that is already in the removed list does nothing, which keeps the
-        // Add below from ever getting a duplicate key.
+        // Removing an item type that is already in the removed list does nothing.
         if (isSameItemType)
         {
             return;
         }
+
+        ChangingStatus = true;
 
         //１．着せ替えフッターは使用不可
         if (FooterController.Instance != null)
@@ -696,7 +696,7 @@ public class AvatarController : SingletonMonoBehaviour<AvatarController> {
                 changeingItemIds.Remove(itemType);
             }
             //脱いでいるリストに追加
-            SetOffItemTypes.Add(itemType, itemType);
+            SetOffItemTypes[itemType] = itemType;
 
             StartCoroutine(checkChange(userAvatar.transform.localPosition, false));
         }));
@@ -795,6 +795,11 @@ public class AvatarController : SingletonMonoBehaviour<AvatarController> {
     /// </summary>
     /// <returns></returns>
     public IEnumerator InitializeAnimation() {
+        if (isCurtainInitialized)
+        {
+            yield break;
+        }
+        isCurtainInitialized = true;
         yield return 0;
         StartCoroutine(InitializeAnimation(this.gameObject));
     }
@@ -899,6 +904,7 @@ public class AvatarController : SingletonMonoBehaviour<AvatarController> {
     }
 
     private GameObject CurtainObj;
+    private bool isCurtainInitialized = false;
     
     
 }
