@@ -226,7 +226,7 @@ public class AvatarDetail : MonoBehaviour {
 		if (isMaxRank) {
 			isMaxView = true;
 			this.gameObject.transform.Find ("ItemMaxRank").gameObject.SetActive (true);
-			this.gameObject.transform.Find ("ItemMaxRank").GetComponent<MC_ImageLoader> ().setup_assetBundle (0, assetName, assetNameSubSub);
+			this.gameObject.transform.Find ("ItemMaxRank").GetComponent<MC_ImageLoader> ().setup_assetBundle (0, assetName, (Type == "AvatarBook" ? uBook.AVATAR_ITEM_ID : vAvatarItem.AVATAR_ITEM_ID).ToString() + "_Max_Preview");
 		}
 	
 		this.gameObject.transform.Find("Item").GetComponent<MC_ImageLoader>().setup_assetBundle(0, assetNameSub, assetNameSubSub);
@@ -368,8 +368,8 @@ public class AvatarDetail : MonoBehaviour {
 	/// お気に入り処理
 	/// </summary>
 	public void OnLockButtonClick() {
-		// The flag is cleared only when the favourite request succeeds, so after a failure the
-		// button stays ignored.
+		// The flag is cleared when the favourite request answers, so taps are ignored while it
+		// is pending.
 		if (isLockButton) {
 			return;
 		}
@@ -608,6 +608,16 @@ public class AvatarDetail : MonoBehaviour {
 	private void _onChangeAvatarItemsApi(bool bConnect) {
 		if (!bConnect) {
 			// お気に入り失敗
+			List<L_USER_AVATAR_ITEM> tmpData = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
+			foreach (L_USER_AVATAR_ITEM val in tmpData) {
+				if (val.ID == ItemId) {
+					val.FAVORITE = isLock ? 1 : 0;
+					break;
+				}
+			}
+			Singleton<MC_GameData>.getInstance.listL_UserAvatarItem = tmpData;
+			Singleton<MC_LocalData>.getInstance.saveData<L_USER_AVATAR_ITEM>(tmpData);
+			isLockButton = false;
 			return;
 		}
 		// お気に入り成功
