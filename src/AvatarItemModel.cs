@@ -441,8 +441,8 @@ public class AvatarItemModel
 				{
 					if(mtc.CHARACTERID != 0)
 					{
-						// Only rows that have a character add their TARGETID to the result.
-						charactarIds.Add(mtc.TARGETID);
+						// Only rows that have a character add their CHARACTERID to the result.
+						charactarIds.Add(mtc.CHARACTERID);
 					}
 				}
 			}
