@@ -394,7 +394,7 @@ public class AvatarMaterialBox : MonoBehaviour {
         if (!Singleton<AssetBundleMng>.getInstance.isAssetBundle("material"))
         {
             // The download is registered under a fixed key, so only one request of this kind is
-            // expected at a time. Its callback ignores both arguments and simply runs Init.
+            // expected at a time. Its callback ignores both arguments and runs Init unless the box is gone.
             GetAssetBundleAPI api = new GetAssetBundleAPI(Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2["material"], _onGetAssetBundleMaterial);
             Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_Material", api);
             Singleton<MC_ApiAssetMng>.getInstance.request("GetAssetBundleAPI_Material");
@@ -406,6 +406,7 @@ public class AvatarMaterialBox : MonoBehaviour {
     }
     void _onGetAssetBundleMaterial(string sKey, AssetBundle assetBundle)
     {
+        if (isDestroy) return;
         Init();
     }
 }
