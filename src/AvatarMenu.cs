@@ -319,8 +319,11 @@ public class AvatarMenu : PageBase {
 		//ボタンチェック
 		if ( isClick ) { return; }
 
-		// Unlike the other buttons, this one neither checks the phase nor sets isClick.
+		//ボタンチェック
+		if ( ePhase != E_PHASE.DRAW ) { return; }
+
 		cHome.GetComponent<Home>().playSe_Button ( true );
+		isClick = true;
 
 		//確認画面へ
 		cHome.changePage( Home.E_PAGE.AVATAR_BOX_EXPAND_CONFIRM, null );
