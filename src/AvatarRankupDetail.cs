@@ -31,6 +31,8 @@ public class AvatarRankupDetail : MonoBehaviour
     private bool isWear;
     private Vector3 TableObjPosition;
     private bool isBackButton;
+    private bool isListLoaded;
+    private bool isMaterialLoaded;
 
     private List<GameObject> rankUpObj = new List<GameObject>();
     private List<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM> rankUpDatas = new List<M_AVATAR_ITEM_RANK_UP_MATERIAL_ITEM>();
@@ -129,6 +131,8 @@ public class AvatarRankupDetail : MonoBehaviour
             return;
         }
         this.rank = vAvatarItem.RANK;
+        this.isListLoaded = false;
+        this.isMaterialLoaded = false;
 
         RequireRankUpMaterialList(
             this.ItemId,
@@ -145,7 +149,11 @@ public class AvatarRankupDetail : MonoBehaviour
         }
         else
         {
-            InitLoad();
+            isMaterialLoaded = true;
+            if (isListLoaded)
+            {
+                InitLoad();
+            }
         }
     }
 
@@ -790,7 +798,11 @@ public class AvatarRankupDetail : MonoBehaviour
 
             
 
-            InitLoad();
+            isListLoaded = true;
+            if (isMaterialLoaded)
+            {
+                InitLoad();
+            }
 
         }
         else
@@ -848,7 +860,11 @@ public class AvatarRankupDetail : MonoBehaviour
     private void _onGetAssetBundleMaterial(string sKey, AssetBundle assetBundle)
     {
 
-        InitLoad();
+        isMaterialLoaded = true;
+        if (isListLoaded)
+        {
+            InitLoad();
+        }
     }
 
     
