@@ -147,7 +147,13 @@ public class AvatarSprite : Button
         IsPresetReady = true;
         presetAvatarData = avatarData;
 
-        if (avatarData != null)
+        if (avatarData != null && avatarData.AssetPath == null)
+        {
+            // Set a question mark image.
+            SetUnknownAvatarThumbnail();
+            presetAvatarSprite = this.GetComponent<Image>().sprite;
+        }
+        else if (avatarData != null)
         {
             AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(avatarData.AssetPath.ToLower());
             Sprite sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", avatarData.AssetName));
