@@ -249,8 +249,8 @@ public class BGMSetting : PageBase
         break;
 
       case E_PHASE.WAIT:
-        // The scene is built only after the banner bundle is available. If the download returns
-        // null, the callback never sets END and the page stays in WAIT.
+        // The scene is built only after the banner request has finished. If the download returns
+        // null, the callback still sets END and the page is built without the banner bundle.
         if (this.eSubPhaseDataDL != E_SUB_PHASE_DATADL.END)
         {
           return;
@@ -936,10 +936,11 @@ public class BGMSetting : PageBase
   {
     if (null == assetBundle)
     {
+      this.eSubPhaseDataDL = E_SUB_PHASE_DATADL.END;
       return;
     }
 
-    // Only a successful download ends the setup step; a null bundle leaves the page waiting.
+    // Both a successful download and a null bundle end the setup step.
     this.eSubPhaseDataDL = E_SUB_PHASE_DATADL.END;
   }
 
