@@ -304,9 +304,10 @@ public class BGMSettingModel {
 		bool result = false;
 
 		// The default album goes first and uses the key "Default". Adding it a second time on the
-		// same instance would throw a duplicate-key error. Event albums are not built here.
+		// same instance would throw a duplicate-key error. Event albums are built after the area albums.
 		createDefaultAlbum();
 		createAreaAlbum();
+		createEventAlbum();
 
 		// Because the default album is always added, this returns true whenever the method
 		// completes.
