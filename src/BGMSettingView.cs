@@ -70,8 +70,8 @@ public class BGMSettingView : ArcMonoBehaviour
 			tempSprite = r;
 		}));
 		// An album whose art resolves to "Card_Unknown" is treated as having none and its row is
-		// destroyed. A null result throws here before that check.
-		if (tempSprite.name == "Card_Unknown")
+		// destroyed. A null result is treated the same way.
+		if (tempSprite != null && tempSprite.name == "Card_Unknown")
 		{
 			tempSprite = null;
 		}
