@@ -393,9 +393,10 @@ public class BattleView : ArcMonoBehaviour {
 		tempPref = null;
 		yield return StartCoroutine(AssetBundleResources.Instance.LoadPrefab("Battle_Prefabs", "Cutin_FriendSkill", (GameObject r) => { tempPref = r; }));
 		if(tempPref != null) {
-			// Unlike the other cut-ins this one is left active after it is created.
+			// Like the other cut-ins this one is made inactive after it is created.
 			friendSkillCutin = Instantiate(tempPref, CutinCamera.gameObject);
 			friendSkillCutin.transform.localPosition = Vector3.zero;
+			friendSkillCutin.SetActive(false);
 		}
 		tempPref = null;
 		yield return StartCoroutine(AssetBundleResources.Instance.LoadPrefab("Battle_Prefabs", "SkillCutin", (GameObject r) => { tempPref = r; }));

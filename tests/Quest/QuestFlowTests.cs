@@ -32,6 +32,19 @@ public class QuestFlowTests
     }
 
     [Fact]
+    public void HelperSkillCutinStaysHiddenUntilItPlays()
+    {
+        using (var play = new QuestPlay())
+        {
+            play.ToTutorialBattle();
+            // Like the battle's other cut-ins, the helper's skill cut-in is loaded hidden under the cut-in camera.
+            var shown = Object.FindObjectsOfType<Transform>();
+            Assert.Contains(shown, t => t.name == "CutinCamera");
+            Assert.DoesNotContain(shown, t => t.name == "Cutin_FriendSkill");
+        }
+    }
+
+    [Fact]
     public void QuestStoppedHalfwayIsOfferedAgainAtMain()
     {
         using (var play = new QuestPlay())
