@@ -871,6 +871,15 @@ public class BoxGachaDetail : PageBase
             case DialogType.BoxGachaPointShort:
             case DialogType.TenTimeBoxGachaPointShort:
                 visibleButtons = parentObj.transform.Find("1Button").gameObject;
+                if (!visibleButtons.activeSelf) {
+                    visibleButtons = parentObj.transform.Find("2Button").gameObject;
+                    objButtonLeft = visibleButtons.transform.Find("LeftBtn").gameObject;
+                    objButtonLeft.transform.Find("Text").GetComponent<Text>().text = buttonLeftLabel;
+                    objButtonRight = visibleButtons.transform.Find("RightBtn").gameObject;
+                    objButtonRight.transform.Find("Text").GetComponent<Text>().text = buttonRightLabel;
+                    objButtonLeft.name = "Cancel";
+                    break;
+                }
                 objButtonCenter = visibleButtons.transform.Find("CenterBtn").gameObject;
 
                 btnCenter = objButtonCenter.GetComponent<Button>();
