@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using BrireFen.WebApi;
 
 namespace BrireFen.AssetBundleSystem
@@ -165,7 +166,7 @@ namespace BrireFen.AssetBundleSystem
 			                     {
 				loadObject = r;
 			}));
-			if( loadObject == null ){
+			if( ( loadObject as AudioClip ) == null ){
 				// When loading fails the caller gets an empty clip instead of null.
 				callback( new AudioClip() );
 			}else{
@@ -209,7 +210,7 @@ namespace BrireFen.AssetBundleSystem
 			                     {
 				loadObject = r;
 			}));
-			if( loadObject == null ){
+			if( ( loadObject as GameObject ) == null ){
 				IsLoadPrefab = false;
 				callback( new GameObject() );
 			}else{
@@ -319,8 +320,8 @@ namespace BrireFen.AssetBundleSystem
 
 			string FilePath = Path + ".pack";
 
-			// A cached bundle is used even when it is null, and then Load would throw.
-			if( AssetBundleDic.ContainsKey( Path ) ){
+			// A cached bundle is used only when it is not null.
+			if( GetAssetBundleDic( Path ) != null ){
 				bundle = GetAssetBundleDic( Path );
 				LoadObject = bundle.Load( fileName );
 				isNowLoading = false;
@@ -396,8 +397,8 @@ namespace BrireFen.AssetBundleSystem
 		}
 
 		/// <summary>
-		/// Yields until the callback has run; since LoadAll's result is object[], the cast to
-		/// Sprite[] gives null.
+		/// Yields until the callback has run; only the Sprite items of LoadAll's result are
+		/// passed on.
 		/// </summary>
 		public IEnumerator LoadSprite( string Path, string FileName, System.Action<Sprite[]> callback )
 		{
@@ -410,7 +411,7 @@ namespace BrireFen.AssetBundleSystem
 			while( loadObject == null ){
 				yield return null;
 			}
-			callback( loadObject as Sprite[] );
+			callback( loadObject.OfType<Sprite>().ToArray() );
 		}
 
 		public IEnumerator LoadSprite( string Path, string FileName,  System.Action<Sprite> callback )
