@@ -165,7 +165,8 @@ namespace BrireFen.Dialog
                             case 2:
                                 // GET表示＆直後にスタンプ
                                 specialGachaCount++;
-                                // Only the last status-2 entry is kept if several arrive.
+                                // Only the last status-2 entry is animated; earlier ones get their stamp directly.
+                                if (specialGachaGetObj != null) setStamp(specialGachaGetObj, true);
                                 specialGachaGetObj = specialGachaObj;
                                 setStamp(specialGachaObj, false);
                                 break;
@@ -188,9 +189,9 @@ namespace BrireFen.Dialog
             // Hidden during playback so the dialog cannot be dismissed mid-animation.
             okButtonObj.SetActive(false);
 
-            // The complete path passes getObj straight on, so it relies on there being a status-2
+            // The complete path passes getObj straight on, so it runs only when there is a status-2
             // entry.
-            if (isComp)
+            if (isComp && getObj != null)
             {
                 yield return StartCoroutine(playCompleteAnimation(getObj));
             }
