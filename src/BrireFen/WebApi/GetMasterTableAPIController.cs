@@ -466,7 +466,7 @@ public class GetMasterTableAPIController : ApiController<GetMasterTableAPIRespon
 			}	
 			LocalMasterData<L_USER_AVATAR_MATERIAL>.CreateMasterData(LUSERAVATARMATERIAL,DOWNLOADCNT,DOWNLOADMAXCNT);
 		}
-		if(MAREA != null && MAREA.Count > 1){
+		if(MAREA != null && MAREA.Count >= 0 && TABLEID == "M_AREA"){
 			LocalMasterData<M_AREA>.CreateMasterData(MAREA,DOWNLOADCNT,DOWNLOADMAXCNT);
 		}
 		if(MATTRIBUTE != null && MATTRIBUTE.Count >= 0 && TABLEID == "M_ATTRIBUTE"){
