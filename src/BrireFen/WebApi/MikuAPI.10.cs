@@ -443,7 +443,7 @@ namespace BrireFen.WebApi {
                     //ネット切断チェック
                     if(Application.internetReachability == NetworkReachability.NotReachable) {
                         error("RELOAD");
-                        break;
+                        yield break;
                     }
                     if (throwIfCancelRequested != null)
                         throwIfCancelRequested();
@@ -492,7 +492,7 @@ namespace BrireFen.WebApi {
                         //ネット切断チェック
                         if(Application.internetReachability == NetworkReachability.NotReachable) {
                             error("RELOAD");
-                            break;
+                            yield break;
                         }
                         if (throwIfCancelRequested != null)
                             throwIfCancelRequested();
