@@ -287,7 +287,7 @@ public class CardDetailSceneController : SceneController
                 SingletonMonoBehaviour<AssetBundleResources>.Instance.LoadSprite(
                 assetPath,
                 assetName + CardSpriteSize.Medium,
-                (r) => { sprite = r; }
+                (r) => { sprite = r; CardDetailViewInstance.SetCardGraphic(r); }
                 )
             );
         }
@@ -353,6 +353,11 @@ public class CardDetailSceneController : SceneController
 
     private void reductionCardSprite()
     {
+        if (CardAnimateSprite == null)
+        {
+            isCardSpriteExpand = false;
+            return;
+        }
         isCardSpriteAnimation = true;
         StartCoroutine(CardDetailViewInstance.AnimateCardSpriteContraction
             (
