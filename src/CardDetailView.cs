@@ -581,6 +581,7 @@ public class CardDetailView : ArcMonoBehaviour
         detailPanel.from = 0.0f;
         detailPanel.to = 1.0f;
         detailPanel.duration = 0.5f;
+        detailPanel.ResetToBeginning();
         detailPanel.PlayForward();
     }
 
@@ -594,6 +595,7 @@ public class CardDetailView : ArcMonoBehaviour
         detailPanel.from = 1.0f;
         detailPanel.to = 0.0f;
         detailPanel.duration = 0.25f;
+        detailPanel.ResetToBeginning();
         detailPanel.PlayForward();
     }
 

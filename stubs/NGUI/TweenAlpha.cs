@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenAlpha: playing applies the end alpha at once, then runs onFinished.
+// Stand-in for NGUI's TweenAlpha: playing applies the end alpha at once, then runs onFinished; resetting applies the start alpha.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,5 +14,11 @@ public class TweenAlpha : MonoBehaviour
         UIRect rect = GetComponent<UIRect>();
         if (rect != null) rect.alpha = to;
         EventDelegate.Execute(onFinished);
+    }
+
+    public void ResetToBeginning()
+    {
+        UIRect rect = GetComponent<UIRect>();
+        if (rect != null) rect.alpha = from;
     }
 }
