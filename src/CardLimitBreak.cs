@@ -1707,7 +1707,9 @@ public class CardLimitBreak : PageBase
 			// passes back for the confirming button; any other press just closes the window.
 			if (eBtnType == MC_WindowMng.E_BTN_TYPE.ONE) {
 				foreach(UserCard data in mCardList.SelectedUserCardList) {
-					cards.Add(data.Id);
+					if (System.Array.IndexOf(new int[] { 1000010, 1000011, 1000012, 1000013 }, data.CardId) == -1) {
+						cards.Add(data.Id);
+					}
 				}
 				List<string> itemList = new List<string>();
 
@@ -1729,7 +1731,9 @@ public class CardLimitBreak : PageBase
 			
 			if (eBtnType == MC_WindowMng.E_BTN_TYPE.ONE) {
 				foreach(UserCard data in mCardList.SelectedUserCardList) {
-					cards.Add(data.Id);
+					if (System.Array.IndexOf(new int[] { 1000010, 1000011, 1000012, 1000013 }, data.CardId) == -1) {
+						cards.Add(data.Id);
+					}
 				}
 				List<string> itemList = new List<string>();
 
