@@ -752,6 +752,25 @@ public class CardListSceneController : SceneController
 	}
 
 	/// <summary>
+	/// Creates empty card components, a table row at a time, until there are at least count.
+	/// </summary>
+	private static void createCardComponents(int count)
+	{
+		GameObject cpsp = (GameObject)Resources.Load("Card/Prefabs/CardSprite");
+		for (int i = CardSpriteComponentList.Count; i < count; i += cardUiTable.columns) {
+			for (int c = 0; c < cardUiTable.columns; c++) {
+				CardSpriteComponent cardSpriteComp = cardModel.CreateEmptyCardSpriteComponents(cpsp);
+				cardSpriteComp.transform.parent = cardUiTable.transform;
+				cardSpriteComp.transform.localScale = Vector3.one;
+				cardSpriteComp.OnCardSpriteShortTapAction = onCardSpriteTap;
+				cardSpriteComp.OnCardSpriteLongTapAction = onCardSpriteLongTap;
+				CardSpriteComponentList.Add(cardSpriteComp);
+			}
+		}
+		cardUiTable.Reposition();
+	}
+
+	/// <summary>
 	/// Raises the sort button click event.
 	/// </summary>
 	public void OnSortButtonClick()
@@ -999,9 +1018,13 @@ public class CardListSceneController : SceneController
 		
 		showCardList = CardModel.SortCardList(showCardList, sortType, order);
 
+		if (showCardList.Count > CardSpriteComponentList.Count) {
+			createCardComponents(showCardList.Count);
+		}
+
 		// Each shown card needs one component at the same index. CreateActiveCardComponent makes
-		// at least ActiveUserCard.Count components, but cards added back above can push
-		// showCardList past that count.
+		// at least ActiveUserCard.Count components, and when cards added back above push
+		// showCardList past that count, the missing components are made just before this loop.
 		for (int i = 0; i < showCardList.Count; i++) {			
 
 			if (tempShowCardComponentsInDeck != null && tempShowCardComponentsInDeck.ContainsKey(showCardList[i].Id)) {
@@ -1386,9 +1409,10 @@ public class CardListSceneController : SceneController
 				   &&CardSpriteComponentList[i].IsSelected == false 
 				   && CardSpriteComponentList[i].CardData != null)
 				{
-					// Cards used in a deck are left as setupCardSpriteComponent made them; cost
-					// must not re-enable a card greyed out for deck use.
-					if(isUsedDeck(CardSpriteComponentList[i])) {
+					// Cards used in a deck, and denied favourite cards, are left as
+					// setupCardSpriteComponent made them; cost must not re-enable them.
+					if(isUsedDeck(CardSpriteComponentList[i])
+					   || (DenySelectFavoriteCards && CardSpriteComponentList[i].CardData.Favorite)) {
 						
 					} else if( CardSpriteComponentList[i].CardData.Cost > AllowCardCost ) {
 
