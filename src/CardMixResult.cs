@@ -807,16 +807,16 @@ public class CardMixResult : PageBase
 		if (endValue > 0) {
 			float stepValue = 0.05f;
 			float leftValue = endValue - expBarSlider.value;
-			// The loop only stops once the bar reaches endValue or a skip is requested, so the
-			// final step may overshoot endValue. Example: endValue 0.12 steps 0.05, 0.05, then
-			// 0.03.
+			// The loop only stops once the bar reaches endValue or a skip is requested; the
+			// final step is the remainder and sets the bar to endValue. Example: endValue 0.12
+			// steps 0.05, 0.05, then 0.02.
 			while (isShowResultSkip == false && expBarSlider.value < endValue) {
 				// Fills the bar toward endValue in steps of at most 0.05 every 0.01 s. leftValue
 				// is computed once from the bar position when this loop starts, so after every
 				// level-up loop the bar has just been reset to 0 and leftValue equals endValue.
-				stepValue = (leftValue >= 0.05f)? 0.05f : (0.05f - leftValue);
+				stepValue = (leftValue >= 0.05f)? 0.05f : leftValue;
 				leftValue -= stepValue;
-				expBarSlider.value += stepValue;
+				expBarSlider.value = (leftValue <= 0f)? endValue : expBarSlider.value + stepValue;
 				yield return new WaitForSeconds(0.01f);
 			}
 		}
@@ -842,6 +842,9 @@ public class CardMixResult : PageBase
 
 			AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UiAssetPath);
 			GameObject effect = assetBundle.LoadAsset<GameObject>(string.Format("{0}.prefab", effectName));
+			if (effect == null) {
+				return;
+			}
 			enhanceEffectObj = GameObject.Instantiate(effect) as GameObject;
 			MC_Master.setMaterial_Shader( enhanceEffectObj, 9, ( GameObject go ) => {
 				if( go.GetComponent<Renderer>() )
@@ -916,6 +919,7 @@ public class CardMixResult : PageBase
 		// Overwrites any partial level-box steps with the real final values, so a skip shows the
 		// same numbers as a full run.
 		SetBoxCardLevelValue(afterResultCardData.Level, afterResultCardData.MaxLevel);
+		SetBoxCardMixValue(afterResultCardData.LimitBreakCount, afterResultCardData.MaxLimitBreakCount);
 		// Each stat row starts 0.1 s after the previous one, giving a top-to-bottom cascade.
 		ShowAnimateAfterAttLabel(0.0f);
 		ShowAnimateAfterDefLabel(0.1f);
