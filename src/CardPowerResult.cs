@@ -1085,6 +1085,7 @@ public class CardPowerResult : PageBase
         ShowExpValueLabel();
 
                 SetBoxCardLevelValue(afterResultCardData.Level, afterResultCardData.MaxLevel);
+        SetBoxCardMixValue(afterResultCardData.LimitBreakCount, afterResultCardData.MaxLimitBreakCount);
         // The four status rows start 0.1 s apart; each arrow scales in over 0.8 s and its after
         // value starts 0.7 s later, so the level value begins at 0.3 + 0.7 = 1.0 s and ends at 1.8
         // s.
