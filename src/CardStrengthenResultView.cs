@@ -896,13 +896,13 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                 while (isShowResultSkip == false && expBarSlider.value < endValue)
                 {
                     // A full 0.05 step is used while at least that much remains. After that the
-                    // step becomes 0.05 minus the remainder, not the remainder itself. The loop
-                    // still stops once value reaches endValue, and the slider clamps any overshoot
-                    // to 1.
-                    stepValue = (leftValue < 0.05f ? 0.05f - leftValue : 0.05f);
+                    // step is the remainder itself, and the last step sets the bar to endValue.
+                    // The loop still stops once value reaches endValue, and the slider clamps any
+                    // overshoot to 1.
+                    stepValue = (leftValue < 0.05f ? leftValue : 0.05f);
                     leftValue -= stepValue;
 
-                    expBarSlider.value += stepValue;
+                    expBarSlider.value = (leftValue <= 0f ? endValue : expBarSlider.value + stepValue);
                     yield return new WaitForSeconds(0.01f);
                 }
             }
