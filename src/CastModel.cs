@@ -79,8 +79,8 @@ public class CastModel
 
     /// <summary>
     /// Damage is taken from current HP, so each tick shrinks. For example, with HP 50 and DOT_small
-    /// 10, the damage is 5. The product is truncated by integer division before CeilToInt, assuming
-    /// the config values are integers. Returns true only when a tick was applied.
+    /// 10, the damage is 5. The product is divided as a float and then rounded up by CeilToInt.
+    /// Returns true only when a tick was applied.
     /// </summary>
     public bool ProcessDOT()
     {
@@ -88,12 +88,12 @@ public class CastModel
         if (!Alive) return false;
         if (TempBadStatus == BadStatusType.Poison)
         {
-            AddDamage(Mathf.CeilToInt((float)(HP * BattleConfig.DOT_small / 100)));
+            AddDamage(Mathf.CeilToInt((float)HP * BattleConfig.DOT_small / 100f));
             result = true;
         }
         if (TempBadStatus == BadStatusType.DeadlyPoison)
         {
-            AddDamage(Mathf.CeilToInt((float)(HP * BattleConfig.DOT_middle / 100)));
+            AddDamage(Mathf.CeilToInt((float)HP * BattleConfig.DOT_middle / 100f));
             result = true;
         }
 

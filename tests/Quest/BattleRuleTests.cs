@@ -63,6 +63,16 @@ public class BattleRuleTests : IDisposable
         Assert.Equal(80, calc.CalcAttackDamage(Detail(EffectBaseParamater.SetValue, 0, 0, fixedValue: true), 80));
     }
 
+    // Poison takes DOT_small percent of the current HP, rounded up, so a card on 5 HP still loses 1.
+    [Fact]
+    public void PoisonHurtsACardOnLowHp()
+    {
+        BattleConfig.DOT_small = 10;
+        var cast = new CastModel(1, "card", 1, 5, 100, 10, 10, 0, 0, 1, 0, 1, 0) { TempBadStatus = CastModel.BadStatusType.Poison };
+        Assert.True(cast.ProcessDOT());
+        Assert.Equal(4, cast.HP);
+    }
+
     [Fact]
     public void BattleSkillBaseIsThePartysTotal()
     {
