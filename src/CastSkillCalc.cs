@@ -571,7 +571,6 @@ public class CastSkillCalc
             Log4u.Log("damageRate=" + damageRate,LogErrorLevel.INFO);
         }
 
-        UnityEngine.Random.seed = Environment.TickCount;
         effectDamage = Mathf.CeilToInt(tempEffectValue * damageRate * UnityEngine.Random.Range(effectRangeMin,effectRangeMax));
         Log4u.Log("effectDamage=" + effectDamage, LogErrorLevel.INFO);
         // The rolled damage also raises the skill value, so later SkillValue-based details can
@@ -610,7 +609,6 @@ public class CastSkillCalc
 
     private bool judgeAttach(int judgeTarget)
     {
-        UnityEngine.Random.seed = Environment.TickCount;
         float rand = UnityEngine.Random.value;
         // The roll runs 0..100, so a chance of 100 or more always succeeds, and 0 succeeds only on
         // an exact 0 roll.
