@@ -261,11 +261,12 @@ public class CheckAllLoginBonusAPI : global::MC_ApiBase
 				// stored.
 				Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(Singleton<MC_GameData>.getInstance.listL_ItemList);
 				// Merge: every cached row whose ITEM_ID matches a received row is replaced by it.
-				// For example, a cache of ids 1, 2, 3 and a response of 2 and 5 gives 1, new 2, 3.
-				// A received item whose id is not already cached, like 5, is not added, and cached
+				// For example, a cache of ids 1, 2, 3 and a response of 2 and 5 gives 1, new 2, 3, 5.
+				// A received item whose id is not already cached, like 5, is appended, and cached
 				// items absent from the response stay as they were.
 				for (int i = 0; i < Singleton<MC_GameData>.getInstance.listL_ItemList.Count; i++)
 				{
+					bool bFound = false;
 					for (int j = 0; j < list.Count; j++)
 					{
 						if (list[j].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[i].ITEM_ID)
@@ -274,7 +275,12 @@ public class CheckAllLoginBonusAPI : global::MC_ApiBase
 							// cache all get replaced; if the response repeats an id, the later row
 							// wins.
 							list[j] = Singleton<MC_GameData>.getInstance.listL_ItemList[i];
+							bFound = true;
 						}
+					}
+					if (!bFound)
+					{
+						list.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[i]);
 					}
 				}
 				// The in-memory list now becomes the merged cache list, so callers see the full
