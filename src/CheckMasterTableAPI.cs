@@ -75,13 +75,13 @@ public class CheckMasterTableAPI : MC_ApiBase {
 			//※CheckDifferentジェネリック情報取得
 			MethodInfo genericMethod = methodInfo.MakeGenericMethod(System.Type.GetType(mData.TABLE_ID));
 		    //※Generic処理を起動
-			if(genericMethod.Invoke(this,new M_MASTER_MANAGEMENT[]{mData}) is bool)
+			if(!(bool)genericMethod.Invoke(this,new M_MASTER_MANAGEMENT[]{mData}))
 			{
 				bFlg = false;
 			}
 		}
 
-		if(wwwUnit.state == Net_wwwMng.E_WWW_STATE.DONE)
+		if(bFlg && wwwUnit.state == Net_wwwMng.E_WWW_STATE.DONE)
 		{
 			onConnected.Invoke(true);
 		}
