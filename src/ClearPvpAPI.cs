@@ -162,8 +162,8 @@ public class ClearPvpAPI : MC_ApiBase
                 nDatas.Add(Singleton<MC_GameData>.getInstance.listL_UserAvatarMaterial[i]);
             }
         }
-        // listL_UserAvatarMaterial in game data keeps only the response rows. Only local storage
-        // gets the merged list.
+        // Both listL_UserAvatarMaterial in game data and local storage get the merged list.
+        Singleton<MC_GameData>.getInstance.listL_UserAvatarMaterial = nDatas;
         Singleton<MC_LocalData>.getInstance.saveData<L_USER_AVATAR_MATERIAL>(nDatas);
     
 
