@@ -1007,6 +1007,14 @@ public class CostumeBookSceneController : SceneController
 				SetButtonAction(false);
 				StartCoroutine(SlidePrevPage());
 			}
+			else
+			{
+				isTapStatus = false;
+			}
+		}
+		else
+		{
+			isTapStatus = false;
 		}
 	}
 
