@@ -115,7 +115,7 @@ public class CostumeBoxItemController : ArcMonoBehaviour
 		CostumeDetail.GetComponent<CostumeDetailSceneController>().ItemId = ItemId;
 		CostumeDetail.GetComponent<CostumeDetailSceneController>().Type = ParentSceneName;
 		// The list scene is shifted aside rather than destroyed so it can be restored on return.
-		costumeParentScene.transform.localPosition = new Vector3(100f, 0f, 0f);
+		costumeParentScene.transform.localPosition = hidePos;
 		AvatarItemModel avatarItemModel = new AvatarItemModel();
 		// The book keeps its own "new" flag, separate from the owned-item flag.
 		if (ParentSceneName == "CostumeBook")
