@@ -199,10 +199,13 @@ public class CostumeChangeSceneController : SceneController
         CostumeLog("@@@@__================ START CostumeChangeSceneController ================");
         // A value of -1 means "category untouched". CalcCost then subtracts the worn item's cost
         // on the first change.
-        hAddCost = -1;
-        cAddCost = -1;
-        lAddCost = -1;
-        rAddCost = -1;
+        if (!isReload)
+        {
+            hAddCost = -1;
+            cAddCost = -1;
+            lAddCost = -1;
+            rAddCost = -1;
+        }
 
         if (TabPage < 1 || TabPage > 4)
         {
@@ -377,7 +380,10 @@ public class CostumeChangeSceneController : SceneController
         sql.Where("IS_ACTIVE", 1);
         sql.OrderBy("IS_ACTIVE", Order.Desc);
         avatarList = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(sql);
-        nowCost = avatarList[0].AVATARCOSTS;
+        if (!isReload || (hAddCost < 0 && cAddCost < 0 && lAddCost < 0 && rAddCost < 0))
+        {
+            nowCost = avatarList[0].AVATARCOSTS;
+        }
         avatarCharacterId = avatarList[0].CHARACTERID;
 
         costumeHeads = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
@@ -706,10 +712,10 @@ public class CostumeChangeSceneController : SceneController
         CostumeLog("@@@@__================ FinalizeScene ================");
         bool isDetailClose = SetEndDetails(true);
 
-        hWinPage = 0;
-        cWinPage = 0;
-        lWinPage = 0;
-        rWinPage = 0;
+        hWinPage = 1;
+        cWinPage = 1;
+        lWinPage = 1;
+        rWinPage = 1;
 
         hSelector = 0;
         cSelector = 0;
@@ -1767,6 +1773,7 @@ public class CostumeChangeSceneController : SceneController
 			bool isSaveCheck = AvatarController.Instance.checkEndChangingAvatar();
 			if (!isSaveCheck)
 			{
+				isBackButton = false;
 				return;
 			}
 

@@ -38,6 +38,18 @@ public class CostumeTests
         }
     }
 
+    // The stage dress chosen but not yet put on (cost 5 for the uniform's 3) keeps its cost when the list is sorted again.
+    [Fact]
+    public void ChosenCostumeKeepsItsCostWhenTheListIsSorted()
+    {
+        using (var play = AtCostumeMenu(0, "click Main/Scenes/CostumeChange/ItemList/ChangeItem01",
+            "click CommonRoot/GeneralUIRoot/NavigationBar/OptionButton", "call CostumeBoxSortMenuController.SetRank",
+            "call CostumeBoxSortMenuController.SetOKButton"))
+        {
+            Assert.Contains("Main/Scenes/CostumeChange/Cost/Label = Cost 5/50", play.Run("screen"));
+        }
+    }
+
     // The stage dress goes up a rank for 100 gold and 2 of the 3 scissors; the next rank needs 2 more, so it can't be asked.
     [Fact]
     public void CostumeIsEnhancedWithMaterialsUntilTooFewAreLeft()
