@@ -29,16 +29,16 @@ public class CostumeEnhanceSceneController : CostumeItemListController
 	}
 
 	/// <summary>
-	/// isRestart skips the rebuild entirely. reRankUp skips re-subscribing the swipe handler, so
-	/// the handler is not added twice after a rank-up.
+	/// isRestart skips the rebuild entirely. The swipe handler is removed before being added, so
+	/// it is not added twice after a rank-up.
 	/// </summary>
 	public override void InitializeScene() {
 		CostumeLog("@@@@__================ CostumeEnhanceSceneController::InitializeScene ================");
 		PAGE_MAX = 15;
-		if (!isRestart && !reRankUp) {
+		if (!isRestart) {
+			Gesture.onDraggingEndE -= this.OnSwipeWindowPaging;
 			Gesture.onDraggingEndE += this.OnSwipeWindowPaging;
-			// Only runs when reRankUp is already false, so this assignment does not change the
-			// flag.
+			// Clears the rank-up flag once the handler is in place.
 			this.reRankUp = false;
 		}
 		if (!isRestart) {
