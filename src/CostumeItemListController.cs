@@ -1076,7 +1076,11 @@ public class CostumeItemListController : SceneController
 
 					SetButtonAction(false);
 					StartCoroutine(SlidePrevPage());
+				}else{
+					isTapStatus = false;
 				}
+			}else{
+				isTapStatus = false;
 			}
 		yield break;
 	}
