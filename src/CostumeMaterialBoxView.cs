@@ -412,7 +412,7 @@ public class CostumeMaterialBoxView : ArcMonoBehaviour
 			yield return new WaitForSeconds(effectiveTime);
 
 			// 退場したらオブジェクトを消す。
-			Destroy(MaterialDetailWindow);
+			Destroy(gameObj);
 		}
 	}
 
