@@ -402,7 +402,7 @@ public class CostumeRecycleSceneController : CostumeItemListController
 				title,
 				retMessage,
 				CommonText.Get ("OK"));
-			isTapStatus = false;
+			OnRecycleCancelButton ();
 		}
 	}
 
