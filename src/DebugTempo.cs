@@ -222,6 +222,7 @@ public class DebugTempo : SceneBase
 				Color.white, FontStyle.Normal, 0.5f, TextAnchor.MiddleCenter);
 		GX_ugUtility.addContentSizeFitter(go, ContentSizeFitter.FitMode.PreferredSize, ContentSizeFitter.FitMode.PreferredSize);
 		go.GetComponent<RectTransform>().localPosition = new Vector3(0.0f, -500.0f, 0.0f);
+		GX_ugUtility.addButton_None(go, _onClick);
 
 		// MusicArea must exist before the notes are built, since MusicNote looks it up by name.
 		GX_ugUtility.createGo("MusicArea", goCanvasUI);
