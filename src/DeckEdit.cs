@@ -574,6 +574,7 @@ public class DeckEdit : PageBase
 		{
 			// Slot 1 of the main deck holds the leader, so no remove button is offered there. Any
 			// other filled slot gets one.
+			mCardList.IsShowRemoveDeckButton = false;
 			if(!(editDeckOrder == 1 && editDeckId == mDeck.MainDeckId))
 			{
 				//リーダーカード以外ならカードを外すボタンを設置
@@ -720,11 +721,15 @@ public class DeckEdit : PageBase
 			SetActive(true);
 			SwitchShowCardList(false);
 			break;
-		// On an error the list is destroyed and the screen rebuilt, but the page is not moved back
-		// on screen here.
+		// On an error a dialog is shown, the page is moved back on screen, and the list is
+		// destroyed and the screen rebuilt.
 		case CostOverErrorApiResponse:
+			showDeckSelectErrorDialog(string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_Deck_DeckCostOver"), Singleton<MC_CommonText>.getInstance.Get(CloseButtonLabel), "Win_Deck_Error");
+			SetActive(true);
 			break;
 		default:
+			showDeckSelectErrorDialog(string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_Deck_SetDeckError"), Singleton<MC_CommonText>.getInstance.Get(CloseButtonLabel), "Win_Deck_Error");
+			SetActive(true);
 			break;
 		}
 		base.gameObject.GetComponent<MC_Deck>().RegisterUserDeckList(Singleton<MC_GameData>.getInstance.listU_Deck);
