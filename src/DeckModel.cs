@@ -79,7 +79,10 @@ public class DeckModel
 	{
 		// The in-memory deck data is updated even when no local U_STATUS row exists; only the
 		// stored status is skipped in that case.
-		UserDeckData.MainDeckId = mainDeckId;
+		if (UserDeckData != null)
+		{
+			UserDeckData.MainDeckId = mainDeckId;
+		}
 		
 		// ResponseからとってこれなかったのでLocalDataから取得
 		var wL_STATUSlist = LocalDataController.GetData <BrireFen.WebApi.U_STATUS> ();
