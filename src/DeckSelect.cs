@@ -231,10 +231,8 @@ public class DeckSelect : PageBase
 		userArea = UserSelectQuestInfo.SelectAreaId;
 		userStage = UserSelectQuestInfo.SelectStageId;
 		userQuest = UserSelectQuestInfo.SelectQuestId;
-		// This second assignment overwrites the quest id with the sub id, so every later lookup
-		// and API call uses the sub id in the quest slot; userQuestSubId itself is never assigned
-		// here and stays at its default of 0.
-		userQuest = UserSelectQuestInfo.SelectQuestSubId;
+		// The sub id is kept apart from the quest id and is passed to the normal quest APIs.
+		userQuestSubId = UserSelectQuestInfo.SelectQuestSubId;
         friendId = UserSelectQuestInfo.SelectFriendId;
 		firstUserId = 0;
 		userRaidBossId = UserSelectQuestInfo.UserRaidBossId;
@@ -931,12 +929,8 @@ public class DeckSelect : PageBase
 
 		case "Win_ErrorQuestStart":
 			MC_WindowMng.getInstance.closeWindow(0);
-			// After a missing-leader error, buttons turn back on only in stage-select mode; in
-			// other modes they stay locked.
-			if (MC_GameMaster.getInstance.TargetMode == FriendMode.StageSelect)
-			{
-				ToggleButton(true);
-			}
+			// After a missing-leader error, buttons turn back on in every mode.
+			ToggleButton(true);
 			break;
 
 		case MessageQuestLimitTitle:
