@@ -133,6 +133,7 @@ public class EnemyCastComponent : CastComponent
 		{
 			// Parented to the enemy so ReleaseCast can destroy the drops along with the cast.
 			GameObject itemPrefab = Instantiate( myItem, gameObject ) as GameObject;
+			dropItemObj.Add(itemPrefab);
 			yield return StartCoroutine(AssetBundleResources.Instance.LoadSprite(
 				iDdata.ICONASSETPATH, iDdata.ICONASSETNAME, (r) =>
 				{
