@@ -149,8 +149,9 @@ public class ExecBoxGachaAPI : MC_ApiBase
 
 
 
-			// Unlike the other sections, listL_UserAvatarMaterial is left holding only the
-			// returned entries; only the saved data gets the merged list.
+			// As in the other sections, listL_UserAvatarMaterial and the saved data both get the
+			// merged list.
+			Singleton<MC_GameData>.getInstance.listL_UserAvatarMaterial = listL_USER_AVATAR_MATERIAL_LOCAL;
 			Singleton<MC_LocalData>.getInstance.saveData<L_USER_AVATAR_MATERIAL>(listL_USER_AVATAR_MATERIAL_LOCAL);
 		}
 		
@@ -190,8 +191,8 @@ public class ExecBoxGachaAPI : MC_ApiBase
 			}
 		}
 		
-		// Item counts only replace local rows with a matching ITEM_ID; returned items with no
-		// local row are dropped from the merged list.
+		// Item counts replace local rows with a matching ITEM_ID; returned items with no
+		// local row are appended to the merged list.
 		if(this.dicJson.ContainsKey("L_ITEM_LIST"))
 		{
 			List<L_ITEM_LIST> listL_ITEM_LIST_LOCAL = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(null , MC_LocalData.E_CONDITION.AND);
@@ -199,12 +200,18 @@ public class ExecBoxGachaAPI : MC_ApiBase
 			Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(Singleton<MC_GameData>.getInstance.listL_ItemList);
 			for (int i = 0; i < Singleton<MC_GameData>.getInstance.listL_ItemList.Count; i++)
 			{
+				bool bItemMatch = false;
 				for (int j = 0; j < listL_ITEM_LIST_LOCAL.Count; j++)
 				{
 					if (listL_ITEM_LIST_LOCAL[j].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[i].ITEM_ID)
 					{
 						listL_ITEM_LIST_LOCAL[j] = Singleton<MC_GameData>.getInstance.listL_ItemList[i];
+						bItemMatch = true;
 					}
+				}
+				if (!bItemMatch)
+				{
+					listL_ITEM_LIST_LOCAL.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[i]);
 				}
 			}
 			Singleton<MC_GameData>.getInstance.listL_ItemList = listL_ITEM_LIST_LOCAL;
