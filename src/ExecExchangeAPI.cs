@@ -47,9 +47,9 @@ public class ExecExchangeAPI : MC_ApiBase
 				Singleton<MC_GameData>.getInstance.setParams<L_CARD>((Dictionary<string, object>)dicL_CARD , false);
 				List<L_CARD> listCardAPI = new List<L_CARD>(Singleton<MC_GameData>.getInstance.listL_Card);
 				
-				// Local entries go in first, so for a duplicate ID the saved record wins and the
-				// returned one is ignored. Example: local ID 10 with count 1 and returned ID 10
-				// with count 2 keep count 1.
+				// Local entries go in first, then returned ones overwrite them, so for a duplicate ID
+				// the returned record wins. Example: local ID 10 with count 1 and returned ID 10
+				// with count 2 keep count 2.
 				for(int i = 0 ; i < listCardLocal.Count ; i++)
 				{
 					if(dicCard.ContainsKey(listCardLocal[i].ID.ToString()) == false)
@@ -60,10 +60,7 @@ public class ExecExchangeAPI : MC_ApiBase
 				
 				for(int i = 0 ; i < listCardAPI.Count ; i++)
 				{
-					if(dicCard.ContainsKey(listCardAPI[i].ID.ToString()) == false)
-					{
-						dicCard.Add(listCardAPI[i].ID.ToString() , listCardAPI[i]);
-					}
+					dicCard[listCardAPI[i].ID.ToString()] = listCardAPI[i];
 				}
 				
 				listCardLocal = null;
@@ -97,7 +94,7 @@ public class ExecExchangeAPI : MC_ApiBase
 				Singleton<MC_GameData>.getInstance.setParams<L_BOOK>((Dictionary<string, object>)dicL_CARD , false);
 				List<L_BOOK> listCardAPI = new List<L_BOOK>(Singleton<MC_GameData>.getInstance.listL_Book);
 				
-				// Book is keyed by CARD_ID, and local entries take priority as with cards.
+				// Book is keyed by CARD_ID, and local entries take priority.
 				for(int i = 0 ; i < listCardLocal.Count ; i++)
 				{
 					if(dicCard.ContainsKey(listCardLocal[i].CARD_ID.ToString()) == false)
@@ -250,7 +247,7 @@ public class ExecExchangeAPI : MC_ApiBase
 				List<L_USER_AVATAR_MATERIAL> listCardAPI = new List<L_USER_AVATAR_MATERIAL>(Singleton<MC_GameData>.getInstance.listL_UserAvatarMaterial);
 				
 				// Materials and backgrounds add returned entries first, so here the server record
-				// replaces the local one for the same key, the reverse of cards and book.
+				// replaces the local one for the same key, the reverse of book.
 				for(int i = 0 ; i < listCardAPI.Count ; i++)
 				{
 					if(dicCard.ContainsKey(listCardAPI[i].ID.ToString()) == false)
@@ -334,8 +331,7 @@ public class ExecExchangeAPI : MC_ApiBase
 
 		if(this.dicJson.ContainsKey("L_ITEM_LIST") == true)
 		{
-			// Item counts: only returned items matching a local ITEM_ID are kept, as in the gacha
-			// call.
+			// Item counts: only returned items matching a local ITEM_ID are kept.
 			List<L_ITEM_LIST> listData = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>();
 			Singleton<MC_GameData>.getInstance.setParams<L_ITEM_LIST>((Dictionary<string, object>)this.dicJson["L_ITEM_LIST"], false);
 			Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(Singleton<MC_GameData>.getInstance.listL_ItemList);
