@@ -67,6 +67,7 @@ public class FriendSearch : PageBase
 		　アクトイン
 		--------------------*/
 		case E_PHASE.ACT_IN:
+			isBackButton = false;
 			updateActIn ();	
 			break;
 			
@@ -135,7 +136,7 @@ public class FriendSearch : PageBase
 		// Takes the first stored status entry, so local data must hold at least one before this
 		// page opens.
 		uStatus = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null)[0];
-		// Cleared here so each time the page is built the back button works once again.
+		// Cleared here and on each act-in so each time the page is shown the back button works once again.
 		isBackButton = false;
 		InitLoad();
 	}
@@ -183,8 +184,8 @@ public class FriendSearch : PageBase
 	/// </summary>
 	public void OnBackButtonClick()
 	{
-		// Guards against repeated taps starting the page change and act-out twice; only Init
-		// clears the flag.
+		// Guards against repeated taps starting the page change and act-out twice; Init and the
+		// act-in phase clear the flag.
 		if(!isBackButton){
 			isBackButton = true;
 			this.cHome.GetComponent<Home>().playSe_Button(true);
@@ -285,9 +286,9 @@ public class FriendSearch : PageBase
 		}
 		// Exactly nine characters are required. Nine digits always fit in an int, since
 		// 999,999,999 is below 2,147,483,647. A nine-character value such as "-12345678" parses as
-		// negative and is rejected here. Text that is not a number makes int.Parse throw instead
-		// of showing a dialog.
-		if (input.Length != 9 || int.Parse(input) < 0)
+		// negative and is rejected here. Text that is not a number is rejected with the same dialog.
+		int parsedInput;
+		if (input.Length != 9 || !int.TryParse(input, out parsedInput) || parsedInput < 0)
 		{
 			_buttonText.Add(MC_WindowMng.KEY_C_BTN,Singleton<MC_CommonText>.getInstance.Get("Close"));
 			_createErrorDialog("Message_BadFormat", 0, Singleton<MC_CommonText>.getInstance.Get("Message_FriendSearchResult"), Singleton<MC_CommonText>.getInstance.Get("Message_BadFormat"), MC_WindowMng.E_BTN_TYPE.ONE, _buttonText);
