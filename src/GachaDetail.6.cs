@@ -477,8 +477,8 @@ public partial class GachaDetail : PageBase {
 								break;
 							case 2:
 								completeCount++;
-								obj.transform.Find ("Stamp").gameObject.SetActive (false);
-								obj.transform.Find ("Get").gameObject.SetActive (false);
+								obj.transform.Find ("Stamp").gameObject.SetActive (true);
+								obj.transform.Find ("Get").gameObject.SetActive (true);
 								break;
 							default:
 								break;
@@ -553,8 +553,8 @@ public partial class GachaDetail : PageBase {
 								break;
 							case 2:
 								completeCount++;
-								obj.transform.Find ("Stamp").gameObject.SetActive (false);
-								obj.transform.Find ("Get").gameObject.SetActive (false);
+								obj.transform.Find ("Stamp").gameObject.SetActive (true);
+								obj.transform.Find ("Get").gameObject.SetActive (true);
 								break;
 							default:
 								break;
@@ -623,8 +623,8 @@ public partial class GachaDetail : PageBase {
 							//証明
 							completeCount++;
 							
-							obj.transform.Find ("Stamp").gameObject.SetActive (false);
-							obj.transform.Find ("Get").gameObject.SetActive (false);
+							obj.transform.Find ("Stamp").gameObject.SetActive (true);
+							obj.transform.Find ("Get").gameObject.SetActive (true);
 							break;
 						default:
 							break;
