@@ -32,7 +32,7 @@ public partial class GachaDetail : PageBase
         }
 
         // The order of the checks below sets the priority. An explicit GACHA_TYPE of Yell, Single,
-        // EventPoint or Chance wins. After that STEP_UP_FLAG beats RANK_MAX_TYPE. Anything else
+        // EventPoint, Chance or VoltagePoint wins. After that STEP_UP_FLAG beats RANK_MAX_TYPE. Anything else
         // falls back to Single, so an unknown GACHA_TYPE still gets the ordinary single/ten
         // buttons.
         nGachaType = 0;
@@ -51,6 +51,10 @@ public partial class GachaDetail : PageBase
         else if (mGachaEvent.GACHA_TYPE == (int)E_EventGachaType.Chance)
         {
             nGachaType = (int)E_EventGachaType.Chance;
+        }
+        else if (mGachaEvent.GACHA_TYPE == (int)E_EventGachaType.VoltagePoint)
+        {
+            nGachaType = (int)E_EventGachaType.VoltagePoint;
         }
         else if (mGachaEvent.STEP_UP_FLAG != 0)
         {
