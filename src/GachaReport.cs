@@ -158,8 +158,8 @@ public class GachaReport : MonoBehaviour
 
             List<L_BREAKING_NEWS> list = Singleton<MC_LocalData>.getInstance.loadData<L_BREAKING_NEWS>(null);
 
-            // Unlike Setup, there is no null check on the list here.
-            for (int i = 0; i < list.Count; i++)
+            // As in Setup, a null list means no rows are created.
+            for (int i = 0; list != null && i < list.Count; i++)
             {
                 GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load(ReportListPath));
                 // localScale is reset after reparenting because SetParent keeps the world scale by
