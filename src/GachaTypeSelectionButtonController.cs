@@ -205,9 +205,9 @@ public class GachaTypeSelectionButtonController : ArcMonoBehaviour {
 	void execGachaAPICallBack()
 	{
 		GameObject centerObj = gameObject.transform.parent.transform.parent.gameObject;
-		// A nonzero error code with cards present shows nothing and leaves the cover on; only an
-		// empty card list opens the error dialog.
-		if(execGachaAPIController.LCARD.Count > 0)
+		// Only a zero error code with cards present starts the animation; any other response
+		// opens the error dialog.
+		if(execGachaAPIController.LCARD.Count > 0 && execGachaAPIController.ERRCODE == 0)
 		{
 			if (execGachaAPIController.ERRCODE == 0)
 			{
