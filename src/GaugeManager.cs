@@ -308,7 +308,13 @@ public class GaugeManager
 			charas.Add(val);
 		}
 		
-		charas.Sort((a,b) => UnityEngine.Random.Range(-1,2));
+		for(int i = charas.Count - 1; i > 0; i--)
+		{
+			int j = UnityEngine.Random.Range(0, i + 1);
+			int tmp = charas[i];
+			charas[i] = charas[j];
+			charas[j] = tmp;
+		}
 		
 		
 		next = 0;
