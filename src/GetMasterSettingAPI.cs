@@ -19,7 +19,7 @@ public class GetMasterSettingAPI : MC_ApiBase {
         wwwUnit.addParam("USER_ID",       (int)nUserId);
         wwwUnit.addParam("UUID",          sUuid);
         wwwUnit.addParam("TRANSACTIONID", sTransactionId);
-        wwwUnit.addParam("PLATFORM", 2);
+        wwwUnit.addParam("PLATFORM", nPlatform);
         wwwUnit.sUrl = Singleton<MC_Config>.getInstance.sApiUrl + "/setting" + phpName;
     }
 
