@@ -57,8 +57,14 @@ public class GetMasterTableAPI : MC_ApiBase
                 continue;
             }
 
+            Type cTableType = Type.GetType(dicValue.Key);
+            if (cTableType == null)
+            {
+                continue;
+            }
+
             MethodInfo method = typeof(GetMasterTableAPI).GetMethod("recodeMasterTable");
-            MethodInfo generic = method.MakeGenericMethod(Type.GetType(sTableId));
+            MethodInfo generic = method.MakeGenericMethod(cTableType);
             generic.Invoke(this, new object[] { sTableId, dicValue.Value ,nDLCnt ,nDLCntMax });
         }
         Singleton<MC_GameMaster>.getInstance.nMasterTableDownloadCnt = int.Parse(dicJson["DOWNLOAD_CNT"].ToString());
