@@ -82,9 +82,9 @@ public class GetMissionListAPI : MC_ApiBase
                         // NOW_DATE and CLEARED_DATE, so a cleared daily mission from an earlier
                         // day is dropped from the list.
                         string[] sNowDate = Singleton<MC_GameMaster>.getInstance.sMissionNowDate.Split(' ');
-                        // CLEARED_DATE is split without a null check, so a locally saved daily
-                        // mission with no cleared date throws here.
-                        string[] sRewardDate = cData.CLEARED_DATE.Split(' ');
+                        // A locally saved daily mission with no cleared date is treated as an
+                        // empty date, so it is dropped as well.
+                        string[] sRewardDate = (cData.CLEARED_DATE ?? string.Empty).Split(' ');
                         if (sNowDate[0] != sRewardDate[0])
                         {
                             continue;
