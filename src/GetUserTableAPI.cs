@@ -239,8 +239,8 @@ public class GetUserTableAPI : MC_ApiBase
 		//U_PRESENT取得処理
 		if (dicJson.ContainsKey("U_PRESENT"))
 		{
-			if (Singleton<MC_GameMaster>.getInstance.sUserTableTableId == "U_PRESENT" || Singleton<MC_GameMaster>.getInstance.sUserTableTableId == string.Empty) {
-				// The presence check uses the U_PRESENT key, but the data is read from L_PRESENT.
+			if ((Singleton<MC_GameMaster>.getInstance.sUserTableTableId == "U_PRESENT" || Singleton<MC_GameMaster>.getInstance.sUserTableTableId == string.Empty) && dicJson.ContainsKey("L_PRESENT")) {
+				// The presence check uses the U_PRESENT key, and the data is read from L_PRESENT when that key is also present.
 				Singleton<MC_GameData>.getInstance.setParams<L_PRESENT> ((Dictionary<string, object>)dicJson ["L_PRESENT"]);
 				Singleton<MC_LocalData>.getInstance.saveData<L_PRESENT> (Singleton<MC_GameData>.getInstance.listL_Present);
 			}
