@@ -14,20 +14,18 @@ public class InputController : MonoBehaviour {
             RaycastHit hit = new RaycastHit();
             Ray ray = Camera.main.ScreenPointToRay(t.position);
 
-            // Creates a new empty scene object on every frame with a touch, and that object alone
-            // is truthy.
-            GameObject hitgameObject = new GameObject();
+            // Holds the object under the touch, if any.
+            GameObject hitgameObject = null;
 
-            // The ray is cast from this object's position toward Vector3.back up to 20 units, not
-            // along the camera ray built above.
-            if (Physics.Raycast(transform.position, Vector3.back, out hit, 20.0f))
+            // The ray is cast along the camera ray built above, up to 20 units.
+            if (Physics.Raycast(ray, out hit, 20.0f))
             {
                 hitgameObject = hit.collider.gameObject;
                 Debug.Log("touched");
             }
 
             //何かのGameObject上だった？
-            if (hitgameObject)
+            if (hitgameObject == null)
             {
                 return;
             }
