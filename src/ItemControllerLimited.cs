@@ -28,9 +28,9 @@ public class ItemControllerLimited :
 
         var rtr = GetComponent<RectTransform> ();
         Vector2 vSizeDelta = rtr.sizeDelta;
-        // Integer division: max 30 gives 6 × itemScaleY, and max 32 also gives 6 because the
-        // remainder is dropped.
-        vSizeDelta.y = (infScroll.itemScaleY * (max / 5));
+        // Rounded up to whole rows: max 30 gives 6 × itemScaleY, and max 32 gives 7 so the
+        // partial last row fits.
+        vSizeDelta.y = (infScroll.itemScaleY * ((max + 4) / 5));
         rtr.sizeDelta = vSizeDelta;
 
         return;
@@ -55,8 +55,8 @@ public class ItemControllerLimited :
 				CardSprite icon = obj.GetComponent<CardSprite>();
 				
 				// This return leaves the whole method, so the avatar setup below is skipped too;
-				// obj stays active.
-				if(cl.ShowCardList.Count<=itemCount) return;	//表示カードリストに無い番号のカードはセットしない（間違ってきた時対策）
+				// obj is hidden first.
+				if(cl.ShowCardList.Count<=itemCount) { obj.SetActive(false); return; }	//表示カードリストに無い番号のカードはセットしない（間違ってきた時対策）
 				
 				UserCard userCard = cl.ShowCardList[itemCount];
 				if(null!=userCard) {
