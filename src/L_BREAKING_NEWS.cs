@@ -39,6 +39,7 @@ public class L_BREAKING_NEWS : DB_TableBase
         this.CARD_ID = param.CARD_ID;
         this.CARD_NAME = param.CARD_NAME;
         this.CARD_ATTRIBUTE_TYPE = param.CARD_ATTRIBUTE_TYPE;
+        this.CHARACTER_ID = param.CHARACTER_ID;
         this.INS_DATE = param.INS_DATE;
         this.UPD_DATE = param.UPD_DATE;
     }
