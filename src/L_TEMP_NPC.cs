@@ -40,7 +40,7 @@ public class L_TEMP_NPC : DB_TableBase
 		}
 
 		/// <summary>
-		/// Takes the fields listed below from the source; IS_TALK is not among them.
+		/// Takes the fields listed below from the source.
 		/// </summary>
 		public override void copy (object objParam)
 		{
@@ -50,5 +50,6 @@ public class L_TEMP_NPC : DB_TableBase
 			this.TALK_ID = data.TALK_ID;
 			this.ASSET_PATH = data.ASSET_PATH;
 			this.ASSET_NAME = data.ASSET_NAME;
+			this.IS_TALK = data.IS_TALK;
 		}
 }
