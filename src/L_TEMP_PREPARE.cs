@@ -81,7 +81,7 @@ public class L_TEMP_PREPARE : DB_TableBase
 		}
 
 		/// <summary>
-		/// Copies the listed fields only. QUEST_SUB_ID keeps this instance's current value.
+		/// Copies the listed fields only. QUEST_SUB_ID is copied as well.
 		/// </summary>
 		public override void copy (object objParam)
 		{
@@ -90,6 +90,7 @@ public class L_TEMP_PREPARE : DB_TableBase
 			this.AREA_ID = data.AREA_ID;
 			this.STAGE_ID = data.STAGE_ID;
 			this.QUEST_ID = data.QUEST_ID;
+			this.QUEST_SUB_ID = data.QUEST_SUB_ID;
 			this.DECK_ID = data.DECK_ID;
 			this.FRIEND_ID = data.FRIEND_ID;
 			this.FIRST_USER_ID = data.FIRST_USER_ID;
