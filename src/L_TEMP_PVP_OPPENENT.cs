@@ -270,8 +270,8 @@ public class L_TEMP_PVP_OPPENENT : DB_TableBase
 		}
 
 		/// <summary>
-		/// Copies the listed fields only. STRENGTH is not among them and keeps this instance's
-		/// value. Strings are shared with the source.
+		/// Copies the listed fields only.
+		/// Strings are shared with the source.
 		/// </summary>
 		public override void copy (object objParam)
 		{
@@ -316,6 +316,7 @@ public class L_TEMP_PVP_OPPENENT : DB_TableBase
 			this.WIN_ITEM_ASSET_NAME = data.WIN_ITEM_ASSET_NAME;
 			this.WIN_ITEM_ASSET_PATH = data.WIN_ITEM_ASSET_PATH;
 			this.WIN_ITEM_NUM = data.WIN_ITEM_NUM;
+			this.STRENGTH = data.STRENGTH;
 			this.CARD_ATTRIBUTE_TYPE = data.CARD_ATTRIBUTE_TYPE;
 			this.WIN_CARD_ATTRIBUTE_TYPE = data.WIN_CARD_ATTRIBUTE_TYPE;
 		}
