@@ -63,8 +63,7 @@ public class L_TEMP_STAGE : DB_TableBase
 	}
 
 	/// <summary>
-	/// Copies only the fields listed below. QUEST_SUB_ID, QUEST_MAP_ID, DAMAGE, IS_FIXED_VALUE and
-	/// START_TALK_ID are not assigned, so they keep whatever this row already held. objParam must
+	/// Copies every field listed below from objParam. objParam must
 	/// be an L_TEMP_STAGE, or the cast throws.
 	/// </summary>
 	public override void copy (object objParam)
@@ -73,6 +72,8 @@ public class L_TEMP_STAGE : DB_TableBase
 		this.AREA_ID = p1.AREA_ID;
 		this.STAGE_ID = p1.STAGE_ID;
 		this.QUEST_ID = p1.QUEST_ID;
+		this.QUEST_SUB_ID = p1.QUEST_SUB_ID;
+		this.QUEST_MAP_ID = p1.QUEST_MAP_ID;
 		this.NAME = p1.NAME;
 		this.EVENT_FLAG = p1.EVENT_FLAG;
 		this.TARGET_SET_ID = p1.TARGET_SET_ID;
@@ -86,8 +87,11 @@ public class L_TEMP_STAGE : DB_TableBase
 		this.FIRST_USER_ID = p1.FIRST_USER_ID;
 		this.USER_RAID_BOSS_ID = p1.USER_RAID_BOSS_ID;
 		this.HIGH_SCORE = p1.HIGH_SCORE;
+		this.DAMAGE = p1.DAMAGE;
+		this.IS_FIXED_VALUE = p1.IS_FIXED_VALUE;
 		this.IS_SCORE_RANKING = p1.IS_SCORE_RANKING;
 		this.QUEST_RULE = p1.QUEST_RULE;
+		this.START_TALK_ID = p1.START_TALK_ID;
 		this.BG_ID = p1.BG_ID;
 		this.TIMEZONE = p1.TIMEZONE;
 	}
