@@ -136,9 +136,8 @@ public class LimitedGachaTicketList : PageBase
 		detailBtnSprite = bundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button_2"));
 
         List<L_LIMITED_GACHA_TICKET> _listL_LimitedGachaTicket = Singleton<MC_LocalData>.getInstance.loadData<L_LIMITED_GACHA_TICKET>(null, MC_LocalData.E_CONDITION.AND);
-        // This logs Count before the null check below, so a null list throws here and the null
-        // branch never runs.
-        Debug.Log("_listL_LimitedGachaTicket:" + _listL_LimitedGachaTicket.Count);
+        // This logs Count, or "null" when no list is saved, before the null check below.
+        Debug.Log("_listL_LimitedGachaTicket:" + (_listL_LimitedGachaTicket != null ? _listL_LimitedGachaTicket.Count.ToString() : "null"));
 
         // With no tickets the scroll content is hidden and no nodes are built; the navigation
         // title set by the caller stays as it is.
