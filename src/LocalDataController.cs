@@ -35,12 +35,13 @@ public static class LocalDataController
 		{
 			localDb.OpenDB();
 			
-			// If the delegate throws, the exception is swallowed and null is returned, so callers
-			// must handle a null list.
+			// If the delegate throws, the error is logged and an empty list is returned.
 			returnData	 = method.Invoke( localDb );
 		}
-		catch
+		catch( System.Exception e )
 		{
+			Log4u.Log( e.ToString(), LogErrorLevel.ERROR );
+			returnData	 = new List<T>();
 		}
 		finally
 		{
