@@ -226,7 +226,7 @@ public class LocalDbManeger
 		}
 		
 		// SQLを実行
-		executeSQL( "SET PRAGMA ENCODING=" + enc );
+		executeSQL( "PRAGMA ENCODING='" + enc + "'" );
 	}
 
 	/// <summary>
@@ -730,6 +730,7 @@ public class LocalDbManeger
 				
 				// Where条件の親記述をプロパティ数分ループし作成
 				condition = new SqlCondition();
+				bool hasWhere = false;
 				foreach( PropertyInfo prop in propList )
 				{
 					fds		 = (FieldData[])prop.GetCustomAttributes( typeof( FieldData ), false );
@@ -753,6 +754,7 @@ public class LocalDbManeger
 									// whether the row already exists. Every other property becomes
 									// a SET assignment.
 									condition.Where( fds[ 0 ].ColumnName, value );
+									hasWhere = true;
 								}
 								else
 								{
@@ -771,7 +773,7 @@ public class LocalDbManeger
 					// Probes for an existing row with the primary-key condition. Found means
 					// UPDATE; not found means INSERT of every mapped value.
 					sqlQuery	 = new SQLiteQuery( localDB, sqlSelect + condition.WhereClause );
-					if( sqlQuery.Step() )
+					if( hasWhere && sqlQuery.Step() )
 					{
 						// The probe query is released before it is replaced, so that handle is not
 						// left open when sqlQuery is reassigned.
