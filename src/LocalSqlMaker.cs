@@ -257,7 +257,7 @@ public static class LocalSqlMaker
 
 		if (condition != null)
 		{
-			where = (condition.WhereClause + condition.OrderByClause + condition.LimitClause);
+			where = (condition.WhereClause + condition.GroupByClause + condition.OrderByClause + condition.LimitClause);
 		}
 
 		return "SELECT " + column + " FROM " + GetTableName<T>() + where;
