@@ -205,7 +205,7 @@ public class MC_ApiAssetMng : Singleton<MC_ApiAssetMng> {
 	 * @return		: なし
 	 */
 	public void reConnect() {
-		if(dicApi[sConectKey].eApiState <= MC_ApiMng.E_API_STATE.ENTRY)
+		if(string.IsNullOrEmpty(sConectKey) == false && dicApi[sConectKey].eApiState <= MC_ApiMng.E_API_STATE.ENTRY)
 			return;
 		
 		if(string.IsNullOrEmpty(sConectKey) == false) {
@@ -370,7 +370,7 @@ public class MC_ApiAssetMng : Singleton<MC_ApiAssetMng> {
 	 */
 	public float getProgressValue() {
 		// Returns 0 when nothing is queued, the tracked key is gone or its unit is null.
-		if(!isConnect() || false == dicApi.ContainsKey(sConectKey) || null == dicApi[sConectKey].wwwUnit)
+		if(!isConnect() || null == sConectKey || false == dicApi.ContainsKey(sConectKey) || null == dicApi[sConectKey].wwwUnit)
 			return 0f;
 		
 		return dicApi[sConectKey].wwwUnit.getProgress();
