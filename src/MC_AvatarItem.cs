@@ -536,9 +536,9 @@ public class MC_AvatarItem : MonoBehaviour
                 }
                 else
                 {
-                    // Without isExist, results is replaced for each id that matches, so only the
-                    // last matching id's rows are returned.
-                    results = items2;
+                    // Without isExist, every matching row is added and results accumulate across
+                    // ids.
+                    results.AddRange(items2);
                 }
             }
         }
@@ -588,15 +588,18 @@ public class MC_AvatarItem : MonoBehaviour
         items = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_BOOK>(null, MC_LocalData.E_CONDITION.AND);
         for (int i = 0; i < itemIds.Length; i++)
         {
-            // This loop breaks after checking the first row, so only the first book row is ever
-            // cleared, whatever ids are passed.
+            // The inner loop breaks at the first AVATAR_ITEM_ID match, so only one book row per id
+            // is cleared.
             for (int j = 0; j < items.Count; j++)
             {
-                if (items[j].IS_NEW == 1)
+                if (itemIds[i] == items[j].AVATAR_ITEM_ID)
                 {
-                    items[j].IS_NEW = 0;
+                    if (items[j].IS_NEW == 1)
+                    {
+                        items[j].IS_NEW = 0;
+                    }
+                    break;
                 }
-                break;
             }
         }
         Singleton<MC_GameData>.getInstance.listL_UserAvatarBook = items;
