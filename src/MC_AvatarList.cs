@@ -1608,7 +1608,10 @@ public class MC_AvatarList : MonoBehaviour
 		{
 			if (this.cSceneName == SceneNames.AvatarBook)
 			{
-				this.setupAvatarListBook(m, this.AvatarSpriteComponentList[m].gameObject);
+				if (m < this.ShowAvatarList.Count)
+				{
+					this.setupAvatarListBook(m, this.AvatarSpriteComponentList[m].gameObject);
+				}
 			}
 			else
 			{
@@ -2617,7 +2620,7 @@ public class MC_AvatarList : MonoBehaviour
 		Sprite sprite = null;
 		if (unit == "avatar")
 		{
-			GmObj.transform.Find("MaterialImage").gameObject.GetComponent<MC_AvatarIcon>().setup(AssetName, AssetPath.ToLower(), SceneNames.AvatarRecycle);
+			GmObj.transform.Find("MaterialImage").gameObject.GetComponent<MC_AvatarIcon>().setup(AssetName.Split('_')[0], AssetName, SceneNames.AvatarRecycle);
 		}
 		else
 		{
