@@ -275,9 +275,11 @@ public class MC_AvatarV2 : MC_Avatar
             }else if(sKey.Contains(ASSET_KEY_BODY)){
             }else if(sKey.Contains(ASSET_KEY_ITEM_L)){
                 cAvatarInfo.goItemL.SetActive(false);
+                _countDL();
             }else if(sKey.Contains(ASSET_KEY_ITEM_R)){
                 cAvatarInfo.goItemR.SetActive(false);
                 cAvatarInfo.goPet.SetActive(false);
+                _countDL();
             }
             return;
         }
@@ -325,6 +327,7 @@ public class MC_AvatarV2 : MC_Avatar
             tex = assetBundle.LoadAsset<Texture2D>(string.Format("{0}.png","Item_L"));
             if(tex == null){
                 cAvatarInfo.goItemL.SetActive(false);
+                _countDL();
                 return;
             }
             spr = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
@@ -339,6 +342,7 @@ public class MC_AvatarV2 : MC_Avatar
                 if(tex == null){
                     cAvatarInfo.goItemR.SetActive(false);
                     cAvatarInfo.goPet.SetActive(false);
+                    _countDL();
                     return;
                 }
                 spr = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
@@ -349,6 +353,7 @@ public class MC_AvatarV2 : MC_Avatar
                 if(tex == null){
                     cAvatarInfo.goItemR.SetActive(false);
                     cAvatarInfo.goPet.SetActive(false);
+                    _countDL();
                     return;
                 }
                 spr = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
@@ -360,9 +365,19 @@ public class MC_AvatarV2 : MC_Avatar
         nDLCount++;
 
         // Four parts count toward the threshold: head, body, left item and right item or pet. Each
-        // is counted once, either when its bundle callback succeeds or when setup skips it. A
-        // callback that returns early on a missing bundle or texture never increments, so the
-        // avatar stays hidden.
+        // is counted once, either when its bundle callback finishes or when setup skips it. A head
+        // or body callback that returns early on a missing bundle or texture never increments, so
+        // the avatar stays hidden.
+        if (nDLCount >= 4)
+        {
+            drawAvatar(true);
+            eState = E_STATE.DRAW;
+        }
+    }
+
+    private void _countDL()
+    {
+        nDLCount++;
         if (nDLCount >= 4)
         {
             drawAvatar(true);
