@@ -421,10 +421,12 @@ public class MC_BattleEffect
 						info.listEffectMove = new List<GameObject>();
 						for (int j = 0; j < info.nTargetCount; j++)
 						{
-							go.transform.position = info.vecPosSt;
+							GameObject goMove = (0 == j) ? go : (GameObject)MonoBehaviour.Instantiate( go );
+							goMove.transform.SetParent( goParent.transform );
+							goMove.transform.position = info.vecPosSt;
 
 							//移動時エフェクト配列に追加
-							info.listEffectMove.Add(go);
+							info.listEffectMove.Add(goMove);
 						}
 						info.sEffectMoveSE	= cEffect.SE;
 						break;
@@ -432,11 +434,14 @@ public class MC_BattleEffect
 					case (int)E_STATE.END:
 						info.listEffectEnd = new List<GameObject>();
 						for (int j = 0; j < info.nTargetCount; j++)  {
+							GameObject goEnd = (0 == j) ? go : (GameObject)MonoBehaviour.Instantiate( go );
+							goEnd.transform.SetParent( goParent.transform );
+
 							//終了時のエフェクトのポジション設定
-							go.transform.position = info.listPosEd[j];
+							goEnd.transform.position = info.listPosEd[j];
 
 							//終了時エフェクト配列に追加
-							info.listEffectEnd.Add(go);
+							info.listEffectEnd.Add(goEnd);
 						}
 						info.sEffectEndSE		= cEffect.SE;
 
