@@ -206,7 +206,7 @@ public class MC_CameraHandler : MonoBehaviour {
 
 		// A locked camera snaps to the bound minimums (0, 0) at z = -10.
 		if (isLock) {
-			transform.position = new Vector3(BoundsX[0], BoundsY[0], -10);
+			pos = new Vector3(BoundsX[0], BoundsY[0], -10);
 		} else if (isFirst) {
 			// A screen whose height/width ratio equals MC_Def.SCREEN_SIZE_ASPECT_MIN within 1e-6
 			// is pinned to the origin. Other screens may slide horizontally within {0, 1}.
