@@ -157,6 +157,11 @@ public class MC_CardList : MonoBehaviour
 	/// </summary>
 	private bool IsAllowTap;
 
+	/// <summary>
+	/// Whether the selected cards' costs are already taken from AllowCardCost.
+	/// </summary>
+	private bool isSelectedCostApplied = false;
+
 	public MC_CardSort CardSortControllerInstance = null;
 	public MC_CardSell CardSellDialogControllerInstance = null;
 
@@ -1040,6 +1045,7 @@ public class MC_CardList : MonoBehaviour
 				}
 			}
 
+			isSelectedCostApplied = false;
 			StartCoroutine( setupSort() );
 		}
 
@@ -1183,6 +1189,7 @@ public class MC_CardList : MonoBehaviour
 			GameObject deckEdit = GameObject.Find( "DeckEdit" );
 			if( deckEdit != null ) {
 				AllowCardCost = deckEdit.GetComponent< MC_Deck >().DeckMaxCost;
+				isSelectedCostApplied = false;
 			}
 		}
 		// A saved value of 0 is reset before the rebuild and restored one frame after it.
@@ -1439,12 +1446,14 @@ public class MC_CardList : MonoBehaviour
 			if( selectedCardSpriteComponentDic.ContainsKey( SelectedUserCardList[i].Id ) == false && SelectedUserCardList[i].Id != -1 ) {
 				selectedCardSpriteComponentDic.Add( SelectedUserCardList[i].Id, null );
 			}
-			// The cost of every already selected card is taken from the remaining cost, except on
-			// the PvP screen where ClearSelectedCards sets the allowance on its own.
-			if( IsCostCheck && IsShowSelectedPvPDeckMark == false ) {
+			// The cost of every already selected card is taken from the remaining cost once after
+			// the allowance is set, except on the PvP screen where ClearSelectedCards sets the
+			// allowance on its own.
+			if( IsCostCheck && IsShowSelectedPvPDeckMark == false && isSelectedCostApplied == false ) {
 				AllowCardCost -= SelectedUserCardList[i].Cost;
 			}
 		}
+		isSelectedCostApplied = true;
 
 		if( SelectedUserCardList != null ) {
 			UserCard tmpUserCard = null;
@@ -4473,8 +4482,8 @@ public class MC_CardList : MonoBehaviour
 		} else {
 			// Widths and progress are taken from neighbouring rows. Continuing the example: range
 			// 18 - 10 = 8, max width 28 - 17 = 11, progress 22 - 18 = 4.
-			levelExpRange = minExpTable[level - 1] - minExpTable[level - 2];
-			levelExpMax = maxExpTable[level - 1] - maxExpTable[level - 2];
+			levelExpRange = minExpTable[level - 1] - ( level > 1 ? minExpTable[level - 2] : 0 );
+			levelExpMax = maxExpTable[level - 1] - ( level > 1 ? maxExpTable[level - 2] : 0 );
 			currentExp = after_exp - minExpTable[level - 1];
 		}
 		levelData[0] = level;
