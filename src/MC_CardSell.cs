@@ -388,9 +388,9 @@ public class MC_CardSell : MonoBehaviour {
 		}
 
 
-		// Materials are placed from slot 1 again and only over slots that still show the
-		// empty-frame sprite. Slots already holding a card are reset to empty instead.
-		int i2 = 1;
+		// Materials are placed from the slot after the last card and only over slots that still
+		// show the empty-frame sprite. Slots already holding a card are reset to empty instead.
+		int i2 = mCardList.SelectedUserCardList.Count + 1;
 		foreach(KeyValuePair<int, int> data in mCardList.SelectedUserMaterialList)
 		{
 			string name2 = "Thumbnail" + i2.ToString("D2");
