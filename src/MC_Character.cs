@@ -604,8 +604,8 @@ public class MC_Character {
 
 
 	/// <summary>
-	/// Fixed-value variant: it clamps the result to between 1 and nMaxDamage and returns it. Unlike
-	/// _attackHit_normal it makes no damageEnemy call, and the attribute ratio stays at 1.0.
+	/// Fixed-value variant: it clamps the result to between 1 and nMaxDamage, applies it through
+	/// damageEnemy and returns it. Unlike _attackHit_normal the attribute ratio stays at 1.0.
 	/// </summary>
 	private int _attackHit_fixing(MC_QuestDef.E_ATK_TYPE eAtkType, int nAtkIdx, int nTargetIdx, int nDamage, int nDamageAttr, int nIgnoreDefence, bool bEnableCounter) {
 		int				nDef;
@@ -631,6 +631,8 @@ public class MC_Character {
 		if (cQuest.nMaxDamage <= nAtkHitDamage) {
 			nAtkHitDamage = cQuest.nMaxDamage;
 		}
+
+		cQuest.damageEnemy(nAtkIdx, nTargetIdx, nAtkHitDamage, eAtkType, fRatio, bEnableCounter, true);
 		return nAtkHitDamage;
 
 	}
@@ -1351,7 +1353,6 @@ public class MC_Character {
 
 		Debug.Log("Use Skill : " + nIdx);
 
-		bUseSkill = true;
 		listPlayer[i].nUseSkillIdx = nIdx;
 		listPlayer[i].nUsedSkill = 0;
 		listPlayer[i].nAtkPoint.Clear();
@@ -1360,6 +1361,7 @@ public class MC_Character {
 		if (!cQuest.cBattle.usePlayerSkill()) {
 			return;
 		}
+		bUseSkill = true;
 
 		listPlayer[i].eBattleState = E_BATTLE_STATE.SKILL_CUTIN;
 		cQuest.playTelop(MC_Telop.E_TELOP.BATTLE_MAGICAL_SKILL, listPlayer[i].listSkill[nIdx].listTempSkill[0].SKILL_NAME);
