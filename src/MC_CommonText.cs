@@ -297,7 +297,7 @@ public class MC_CommonText : Singleton<MC_CommonText>
         dictionary.Add( "Dialog_Mess_DownloadError", Dialog_Mess_DownloadError );
         dictionary.Add( "Dialog_Mess_ClientError", Dialog_Mess_ClientError );
         dictionary.Add( "Dialog_Mess_Maintenance", Dialog_Mess_Maintenance );
-        dictionary.Add( "Dialog_Mess_Goto_Title ", Dialog_Mess_Goto_Title );
+        dictionary.Add( "Dialog_Mess_Goto_Title", Dialog_Mess_Goto_Title );
         dictionary.Add( "Dialog_Title_Goto_Title", Dialog_Title_Goto_Title );
         dictionary.Add( "Dialog_Mess_Date_Update", Dialog_Mess_Date_Update );
         // Keys use a "Message_" prefix even where the constant name does not.
