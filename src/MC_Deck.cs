@@ -397,9 +397,9 @@ public class MC_Deck : MonoBehaviour
 	/// <summary id="OnEndSnap">スロール終了時の処理 </summary>
 	private void OnEndSnap(int screen)
 	{
-		// This stores the page index as the deck id directly, with no DeckIdStartNum offset.
+		// The page index is offset by DeckIdStartNum to get the deck id.
 		// ChangeDeck converts the other way with index = deckId - DeckIdStartNum.
-		SelectDeckId = screen;
+		SelectDeckId = screen + DeckIdStartNum;
 
 		UpdateDeckTotalParameter();
 		SetDeckTotalParameter();
@@ -663,10 +663,15 @@ public class MC_Deck : MonoBehaviour
 			}
 			else
 			{
-				// The entry is set to null rather than removed. GetUserDeckStatus then returns
-				// null for this id, and the deck-wide checks that read .TotalCost and similar
-				// would throw.
-				userDeckStatusDic[deckId] = null;
+				// The entry is reset to zeroed stats, the same as the full load seeds, so
+				// GetUserDeckStatus still returns a status for this id.
+				userDeckStatusDic[deckId] = new DeckStatus()
+				{
+					TotalAttack  = 0,
+					TotalCost    = 0,
+					TotalDefense = 0,
+					TotalHp      = 0,
+				};
 			}
 		}
 	}
@@ -2153,16 +2158,23 @@ public class MC_Deck : MonoBehaviour
 					L_USER_AVATAR_ITEM leftItem  = Singleton<MC_GameMaster>.getInstance.GetUserAvatarItem(userAvatar.LEFT_ID);
 					L_USER_AVATAR_ITEM rightItem = Singleton<MC_GameMaster>.getInstance.GetUserAvatarItem(userAvatar.RIGHT_ID);
 
-					// In the multi-item branch the loop's break only ends the for loop, and check
-					// is never cleared. So a multi-item avatar condition always passes.
+					// In the multi-item branch one equipped listed item is enough; if none is
+					// equipped, check is cleared.
 					if (1 < limit_strings.Length)
 					{
+						bool hasAvatarItem = false;
 						for (int j = 0; j < limit_strings.Length; j++)
 						{
 							if (hairItem.AVATAR_ITEM_ID == int.Parse(limit_strings[j]) || dressItem.AVATAR_ITEM_ID == int.Parse(limit_strings[j]) || leftItem.AVATAR_ITEM_ID == int.Parse(limit_strings[j]) || rightItem.AVATAR_ITEM_ID == int.Parse(limit_strings[j]))
 							{
+								hasAvatarItem = true;
 								break;
 							}
+						}
+						if (!hasAvatarItem)
+						{
+							check    = false;
+							setGrayOutCard(deckIndex);
 						}
 					}
 					else
