@@ -275,9 +275,9 @@ public class MC_DrawStyle : MonoBehaviour {
 				} else if (eAnimMoveDir == E_ANIM_MOVE_DIR.DOWN) {
 					this.transform.localPosition = vecPos + MC_Master.setVector(0f, -fDistanceY2, 0f);
 				} else if (eAnimMoveDir == E_ANIM_MOVE_DIR.LEFT) {
-					this.transform.localPosition = vecPos + MC_Master.setVector(-fDistanceY2, 0f, 0f);
+					this.transform.localPosition = vecPos + MC_Master.setVector(-fDistanceX2, 0f, 0f);
 				} else if (eAnimMoveDir == E_ANIM_MOVE_DIR.RIGHT) {
-					this.transform.localPosition = vecPos + MC_Master.setVector(fDistanceY2, 0f, 0f);
+					this.transform.localPosition = vecPos + MC_Master.setVector(fDistanceX2, 0f, 0f);
 				} else {
 				} //if (eAnimMoveDir == E_ANIM_MOVE_DIR.UP) {
 			} //if (this.GetComponent<RectTransform>() != null) {
