@@ -160,7 +160,7 @@ public class MC_GachaAnimEvent : MonoBehaviour
     public void makeActiveBackgroundCluster()
     {
         UnityEngine.Debug.Log("makeActiveBackgroundCluster");
-        GameObject obj = GameObject.Find("BackgroundCluster");
+        GameObject obj = gameObject.SearchChild("BackgroundCluster");
         obj.SetActive(true);
     }
 
