@@ -441,6 +441,7 @@ public class MC_HomeAvatar
 
     private void _changeAnim( CharaInfo chara )
     {
+        if( chara.listAnim.Count == 0 ) return;
         int   nAnimSelectRate = 0;
         // Weighted pick: Random.Range on ints excludes the upper bound, so nRate lies in
         // 0..nAnimRateMax-1. With rates 10, 30 and 60 the bands are [0,10), [10,40) and [40,100),
@@ -546,7 +547,7 @@ public class MC_HomeAvatar
     //キャラクター（メインプレイグラウンド）を追加
     public void addChara( L_USER_AVATAR cL_Avatar, int nHomeId )
     {
-        addChara( cL_Avatar, false );
+        addChara( cL_Avatar, true );
         CharaInfo   chara = dicChara[cL_Avatar.ASSET_NAME];
 
         chara.vecPos.x = Singleton<MC_GameData>.getInstance.listL_UserAvatarHome[nHomeId].POS_X;
@@ -644,7 +645,7 @@ public class MC_HomeAvatar
         foreach( CharaInfo chara in dicChara.Values )
         {
             chara.goChara.SetActive( false );
-            if( chara.eState == E_STATE.WAIT ) chara.eState = E_STATE.RETURN_WAIT;
+            if( ( chara.eState == E_STATE.WAIT ) || ( chara.eState == E_STATE.ANIM ) ) chara.eState = E_STATE.RETURN_WAIT;
             else
             {
                 chara.eState = E_STATE.WAIT;
