@@ -103,10 +103,10 @@ public class MC_LocalData : Singleton<MC_LocalData>
 
 		// データをセット
 		for (int i=0; i<listData.Count; i++) {
-			// The newline comes before the null check, so a null element still leaves an empty
-			// line in the file.
-			sbSave.Append('\n');
+			// The newline comes after the null check, so a null element leaves no line in the
+			// file.
 			if (listData[i] == null) { continue; }
+			sbSave.Append('\n');
 			for (int k=0; k<infos.Length; k++) { 
 				if (0 < k) {
 					sbSave.Append('\t');
@@ -176,8 +176,8 @@ public class MC_LocalData : Singleton<MC_LocalData>
 
 		// データをセット
 		foreach (string tKey in dicData.Keys) {
-			sbSave.Append('\n');
 			if (dicData[tKey] == null) { continue; }
+			sbSave.Append('\n');
 			for (int i=0; i<infos.Length; i++) {
 				if (0 < i) {
 					sbSave.Append('\t');
@@ -535,8 +535,8 @@ public class MC_LocalData : Singleton<MC_LocalData>
 		// キーパラメータの番号リセット
 		nKeyIndex = -1;
 		for (int i=0; i<infosP.Length; ++i) {
-			// nKeyIndex is a property index, but it is used below to index the row's fields. This
-			// lines up only while the file's column order matches GetProperties order.
+			// This only checks that T has the key property. The index into the row's fields is
+			// looked up in the file's header below.
 			if (infosP[i].Name == sKeyParam) {
 				nKeyIndex = i;
 				break;
@@ -578,6 +578,11 @@ public class MC_LocalData : Singleton<MC_LocalData>
 
 		string[] tLines = tData.Split(new char[]{'\n'});
 		string[] nColumns = tLines[0].Split(new char[]{'\t'});
+
+		nKeyIndex = Array.IndexOf(nColumns, sKeyParam);
+		if (nKeyIndex < 0) {
+			return null;
+		}
 
 		dicReturn = new Dictionary<string, T>();
 
