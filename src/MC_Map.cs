@@ -323,6 +323,7 @@ public class MC_Map
                 goRes.AddComponent<MC_TileGround>();
                 break;
             case E_TYPE.OBSTACLE:
+            case E_TYPE.HIDDEN_PASSAGE:
                 goRes.AddComponent<MC_TileGround>();
                 break;
             case E_TYPE.SIGNBOARD:
