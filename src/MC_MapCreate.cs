@@ -190,10 +190,9 @@ public class MC_MapCreate
 
             //ランダムな位置に作る。すでに部屋がある場合は重ならなくなるまでずらす。
             bIsInRange = false;
-            // insideUnitSphere is a 3D vector; the assignment keeps only x and y, so the drift
-            // direction has a length of at most 1 and is fixed for this room's whole placement
-            // loop.
-            Vector2 vecMove = UnityEngine.Random.insideUnitSphere;
+            // insideUnitSphere is a 3D vector; only x and y are kept and scaled to a length of 1,
+            // and the drift direction is fixed for this room's whole placement loop.
+            Vector2 vecMove = ((Vector2)UnityEngine.Random.insideUnitSphere).normalized;
             // The first room is never moved and stays at the origin; every later room starts at
             // the origin too and is pushed along the same direction until it no longer overlaps
             // any earlier room.
@@ -263,6 +262,21 @@ public class MC_MapCreate
         return vecPivot;
     }
 
+    private static float _getEdgeSide(Vector2 vecA, Vector2 vecB, Vector2 vecPoint)
+    {
+        Vector2 e = vecB - vecA;
+        Vector2 p = vecPoint - vecB;
+        return e.x * p.y - e.y * p.x;
+    }
+
+    private static bool _isOnTriangleEdge(Triangle cTri, Vector2 vecPoint)
+    {
+        float v1 = _getEdgeSide(cTri.vecPoint1, cTri.vecPoint2, vecPoint);
+        float v2 = _getEdgeSide(cTri.vecPoint2, cTri.vecPoint3, vecPoint);
+        float v3 = _getEdgeSide(cTri.vecPoint3, cTri.vecPoint1, vecPoint);
+        return (v1 == 0 && 0 < v2 * v3) || (v2 == 0 && 0 < v3 * v1) || (v3 == 0 && 0 < v1 * v2);
+    }
+
     //--------------------------------------------
     //ドロネー図のルートを生成
     //--------------------------------------------
@@ -294,9 +308,9 @@ public class MC_MapCreate
         //点がある場合は三角をその点を利用して細分化する
         //--------------------------
         bIsFinish = false;
-        // Each pass splits the first triangle found to contain a room centre into three triangles
-        // meeting at that centre, then restarts the scan; the loop ends when no triangle strictly
-        // contains any centre.
+        // Each pass splits the first triangle found to contain a room centre, inside or on an
+        // edge, into triangles meeting at that centre, then restarts the scan; the loop ends when
+        // no triangle contains any centre other than its own corners.
         while (!bIsFinish)
         {
             bIsFinish = true;
@@ -304,10 +318,10 @@ public class MC_MapCreate
             {
                 foreach (RoomInfo room in dicRoom.Values)
                 {
-                    // isInTriangle is strict, so a centre already used as a corner, or lying
-                    // exactly on an edge, is not found again; this is what lets the loop
+                    // isInTriangle is strict and _isOnTriangleEdge skips corners, so a centre
+                    // already used as a corner is not found again; this is what lets the loop
                     // terminate.
-                    if (listTriangle[j].isInTriangle(room.vecPivot))
+                    if (listTriangle[j].isInTriangle(room.vecPivot) || _isOnTriangleEdge(listTriangle[j], room.vecPivot))
                     {
                         vec1 = listTriangle[j].vecPoint1;
                         vec2 = listTriangle[j].vecPoint2;
@@ -321,7 +335,8 @@ public class MC_MapCreate
                         // Room ids follow the corners: nRoom1..3 stay paired with vecPoint1..3,
                         // and the new centre is always the third corner.
                         cInfo.setRoomId(listTriangle[j].nRoom1, listTriangle[j].nRoom2, room.nId);
-                        listTriangle.Add(cInfo);
+                        if (_getEdgeSide(vec1, vec2, room.vecPivot) != 0)
+                            listTriangle.Add(cInfo);
                         cInfo = new Triangle(
                                 nId++,
                                 vec2,
@@ -329,7 +344,8 @@ public class MC_MapCreate
                                 room.vecPivot
                         );
                         cInfo.setRoomId(listTriangle[j].nRoom2, listTriangle[j].nRoom3, room.nId);
-                        listTriangle.Add(cInfo);
+                        if (_getEdgeSide(vec2, vec3, room.vecPivot) != 0)
+                            listTriangle.Add(cInfo);
                         cInfo = new Triangle(
                                 nId++,
                                 vec3,
@@ -337,7 +353,8 @@ public class MC_MapCreate
                                 room.vecPivot
                         );
                         cInfo.setRoomId(listTriangle[j].nRoom3, listTriangle[j].nRoom1, room.nId);
-                        listTriangle.Add(cInfo);
+                        if (_getEdgeSide(vec3, vec1, room.vecPivot) != 0)
+                            listTriangle.Add(cInfo);
                         // Removing index j after the Adds is safe because the new triangles are
                         // appended after it and the loop breaks out immediately.
                         listTriangle.RemoveAt(j);
@@ -519,13 +536,13 @@ public class MC_MapCreate
             vecSub = cRef.vecPoint3;
             nRemoveRoomId = cRef.nRoom3;
         }
-        else if (cSrc.vecPoint1 == cRef.vecPoint2 && cSrc.vecPoint2 == cRef.vecPoint3)
+        else if (cSrc.vecPoint1 == cRef.vecPoint2 && cSrc.vecPoint3 == cRef.vecPoint3)
         {
             fDis = Vector2.Distance(cSrc.vecPivot, cRef.vecPoint1);
             vecSub = cRef.vecPoint1;
             nRemoveRoomId = cRef.nRoom1;
         }
-        else if (cSrc.vecPoint1 == cRef.vecPoint3 && cSrc.vecPoint2 == cRef.vecPoint1)
+        else if (cSrc.vecPoint1 == cRef.vecPoint3 && cSrc.vecPoint3 == cRef.vecPoint1)
         {
             fDis = Vector2.Distance(cSrc.vecPivot, cRef.vecPoint2);
             vecSub = cRef.vecPoint2;
@@ -681,12 +698,14 @@ public class MC_MapCreate
         //生成された辺情報を先頭から処理するので距離順にソート
         //--------------------------
         list = new List<int>();
-        // Key 1 is seeded so the insertion sort has a first entry; the pair.Key != list[j] check
-        // keeps key 1 from being inserted a second time.
+        // Key 1 is seeded so the insertion sort has a first entry, and is skipped when the loop
+        // reaches it so it is not inserted a second time.
         list.Add(1);
         int j;
         foreach (KeyValuePair<int, Side> pair in dicSide)
         {
+            if (pair.Key == 1)
+                continue;
             for (j = 0; j < list.Count; j++)
             {
                 // Insertion sort by ascending distance, so the team pass below handles shorter
