@@ -82,12 +82,14 @@ public class MC_MouseEvent_Avatar : MonoBehaviour
 				float fDist = MC_Math.getDistance(vecUpPos,vecDownPos);
 				if(fDist < MC_Def.SWIPE_DISTANCE) {
 					if(null == onShortTap) {
+						fTapTime = 0.0f;
 						return;
 					}
 					onShortTap.Invoke(gameObject);
 				}
 				else {
 					if(null == onSwipe) {
+						fTapTime = 0.0f;
 						return;
 					}
 					float fDirection = MC_Math.getDirection(vecUpPos.x - vecDownPos.x,vecUpPos.y - vecDownPos.y);
