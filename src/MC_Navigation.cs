@@ -489,7 +489,7 @@ public class MC_Navigation : Singleton<MC_Navigation>
     {
         // This refuses while a sequence is still in progress or assets are loading, so a second
         // trigger cannot overwrite dicNaviCurrent mid-sequence.
-        if (this.nNaviCurrent < this.nNaviCount || this.ePhase == E_PHASE.LOAD)
+        if ((this.nNaviCurrent > 0 && this.nNaviCurrent <= this.nNaviCount) || this.ePhase == E_PHASE.LOAD)
         {
             return false;
         }
@@ -617,7 +617,7 @@ public class MC_Navigation : Singleton<MC_Navigation>
     */
     public bool drawInfomation(string sSceneName, string sTriggerName = "", string sOrderName = "1", bool bForcedDraw = false)
     {
-        if (this.nNaviCurrent < this.nNaviCount)
+        if (this.nNaviCurrent > 0 && this.nNaviCurrent <= this.nNaviCount)
         {
             return false;
         }
@@ -626,8 +626,15 @@ public class MC_Navigation : Singleton<MC_Navigation>
         string nowDate = MC_Clock.getServerTime().ToString("yyyy-MM-dd HH:mm:ss");
         nTempNow = MC_Master.convertDateTime(nowDate);
 
-        // The indexer throws KeyNotFoundException when the scene, trigger or order is absent,
-        // unlike drawNavigation, which checks first.
+        // The scene, trigger and order are checked first, as in drawNavigation, and an absent one
+        // returns false.
+        string sTypeKey = (string.Empty == sTriggerName) ? DIC_KEY_ENPTY : sTriggerName;
+        if (!this.dicNaviScene_Master.ContainsKey(sSceneName) ||
+                !this.dicNaviScene_Master[sSceneName].dicNavi.ContainsKey(sTypeKey) ||
+                !this.dicNaviScene_Master[sSceneName].dicNavi[sTypeKey].dicNavi.ContainsKey(sOrderName))
+        {
+            return false;
+        }
         Dictionary<string, NaviInfo> dicNaviCurrentTemp = this.dicNaviScene_Master[sSceneName].dicNavi[(string.Empty == sTriggerName) ? DIC_KEY_ENPTY : sTriggerName].dicNavi[sOrderName].dicNavi;
         if (dicNaviCurrentTemp.Count == 0)
         {
