@@ -71,7 +71,7 @@ public class MC_Number : MonoBehaviour
 
     private void Start()
     {
-        if (E_STATE.NONE != ePhase)
+        if (E_STATE.DRAW <= ePhase)
         {
             return;
         }
@@ -226,14 +226,15 @@ public class MC_Number : MonoBehaviour
                 continue;
             }
 
-            // Shifting by half the width before and after placing the image puts each image's
-            // centre in the middle of its own slot.
-            ptPos.x -= fWidth;
+            // Shifting by half the width plus half the margin before and after placing the image
+            // puts each image's centre in the middle of its own slot.
+            ptPos.x -= fWidth + fMargin * 0.5f;
             goNum[i].transform.localPosition = ptPos;
-            ptPos.x -= fWidth;
+            goNum[i].SetActive(true);
+            ptPos.x -= fWidth + fMargin * 0.5f;
             
             // fHold totals the slot widths plus fMargin per drawn character, e.g. three 20-wide
-            // digits with fMargin 2 give 66; fMargin adds to the total width but not to the
+            // digits with fMargin 2 give 66; fMargin adds to both the total width and the
             // positions.
             fHold += (fWidth * 2) + fMargin;
         }
@@ -502,7 +503,7 @@ public class MC_Number : MonoBehaviour
         GameObject  go = GX_ugUtility.createGo(sName, goParent);
 
         go.AddComponent<MC_Number>();
-        go.GetComponent<MC_Number>().setup_assetBundle(sSpName, sAssetName, sAssetPath, E_ALIGNMENT.R, false, 0, E_PACK.STUFF, fMargin);
+        go.GetComponent<MC_Number>().setup_assetBundle(sSpName, sAssetName, sAssetPath, eAlignment, bComma, nDigit, ePack, fMargin);
         go.GetComponent<MC_Number>().setNum(0);
 
         return go;
