@@ -51,7 +51,7 @@ public class MC_PlayerPrefs : Singleton<MC_PlayerPrefs>
 		new KEY_DATA("userid",			typeof(int)),
 		new KEY_DATA("isTutorialUser",	typeof(int)),
 		new KEY_DATA("StartDate",		typeof(string)),
-		new KEY_DATA("StartDate",		typeof(string)),
+		new KEY_DATA("EndDate",		typeof(string)),
 		new KEY_DATA("QuestSpeedUpFlag",		typeof(float)),
 		new KEY_DATA("QuestStartVoice",		typeof(string)),
 		new KEY_DATA("HomeShareSSPath",		typeof(string)),
