@@ -182,7 +182,7 @@ public class MC_PvPDeck : MonoBehaviour
 
     void OnEndSnap(int screen)
     {
-        SelectDeckId = screen;
+        SelectDeckId = screen + DeckIdStartNum;
         UpdateDeckTotalParameter();
         ChangeDeckObject();
         SetDeckTotalParameter();
@@ -669,9 +669,12 @@ public class MC_PvPDeck : MonoBehaviour
             {
                 newSprite = uiPartsAssetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PageDotDisable));
                 tempObject.transform.Find("Background").GetComponent<Image>().sprite = newSprite;
+                deckDotSprites[i] = tempObject.transform.Find("Background").GetComponent<Image>();
+                selectDeckDotDisableSprite = newSprite;
 
                 newSprite = uiPartsAssetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PageDotEnable));
                 tempObject.transform.Find("Background").transform.Find("Checkmark").GetComponent<Image>().sprite = newSprite;
+                selectDeckDotEnableSprite = newSprite;
             }
         }
 
@@ -1131,7 +1134,7 @@ public class MC_PvPDeck : MonoBehaviour
             }
             else
             {
-                OnEndSnap(1);
+                OnEndSnap(0);
             }
         }
         yield break;
@@ -1319,6 +1322,8 @@ public class MC_PvPDeck : MonoBehaviour
 
         valueTotalLabel.text = Singleton<MC_CommonText>.getInstance.Get("TotalPower") + "：" + totalAttack;
         valueCostLabel.text = "使用" + Singleton<MC_CommonText>.getInstance.Get("CostTotal") + "：" + totalCost + "/" + DeckMaxCost.ToString();
+
+        loadUserDeckStatus(GroupId);
 
     }
 
