@@ -210,8 +210,7 @@ public class MC_PvpEffect
                         // ロックオンエフェクトを非表示にして
                         for (int nLoop2 = 0; nLoop2 < info.nTargetCount; ++nLoop2)
                         {
-                            // Every index of listEffectMove holds the same clone, so these calls
-                            // hit one object repeatedly.
+                            // Every index of listEffectMove holds its own clone, one per target.
                             info.listEffectMove[nLoop2].SetActive(false);
                             GameObject.Destroy(info.listEffectMove[nLoop2]);
 
@@ -378,8 +377,10 @@ public class MC_PvpEffect
                         info.listEffectMove = new List<GameObject>();
                         for (int nLoop3 = 0; nLoop3 < info.nTargetCount; ++nLoop3)
                         {
-                            clone.transform.position = info.vecPosSt;
-                            info.listEffectMove.Add(clone);
+                            GameObject goMove = (nLoop3 == 0) ? clone : (GameObject)GameObject.Instantiate(clone);
+                            goMove.transform.SetParent(this.goParent.transform);
+                            goMove.transform.position = info.vecPosSt;
+                            info.listEffectMove.Add(goMove);
                         }
                         // サウンドセット
                         info.sEffectMoveSE = list.SE;
@@ -389,8 +390,10 @@ public class MC_PvpEffect
                         info.listEffectEnd = new List<GameObject>();
                         for (int nLoop3 = 0; nLoop3 < info.nTargetCount; ++nLoop3)
                         {
-                            clone.transform.position = info.listPosEd[nLoop3];
-                            info.listEffectEnd.Add(clone);
+                            GameObject goEnd = (nLoop3 == 0) ? clone : (GameObject)GameObject.Instantiate(clone);
+                            goEnd.transform.SetParent(this.goParent.transform);
+                            goEnd.transform.position = info.listPosEd[nLoop3];
+                            info.listEffectEnd.Add(goEnd);
                         }
                         // サウンドセット
                         info.sEffectEndSE = list.SE;
