@@ -189,11 +189,10 @@ public class MC_PvpFryMess
         tmpData.goMess.GetComponent<UnityEngine.UI.Text>().raycastTarget = false;
 
         // 色変更スクリプトを入れる
-        tmpData.goMess.AddComponent<MC_UguiColorEffect>();
-        // AddComponent is called again on each of these lines, so each setter is applied to a
-        // freshly added component rather than the first one.
-        tmpData.goMess.AddComponent<MC_UguiColorEffect>().setGradationDir(MC_UguiColorEffect.E_DIRECTION.VERTICAL);
-        tmpData.goMess.AddComponent<MC_UguiColorEffect>().setGradationColor(colorFont1, colorFont2);
+        MC_UguiColorEffect colorEffect = tmpData.goMess.AddComponent<MC_UguiColorEffect>();
+        // Both setters are applied to the single component added above.
+        colorEffect.setGradationDir(MC_UguiColorEffect.E_DIRECTION.VERTICAL);
+        colorEffect.setGradationColor(colorFont1, colorFont2);
         // アウトライン
         tmpData.goMess.AddComponent<UnityEngine.UI.Outline>();
         tmpData.goMess.GetComponent<UnityEngine.UI.Outline>().effectDistance = new Vector2(1.0f, 1.0f);
