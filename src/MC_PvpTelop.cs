@@ -230,6 +230,12 @@ public class MC_PvpTelop
 
         if (eTelop == E_TELOP.NONE) return;
 
+        Telop _telop;
+        if (dicTelop.TryGetValue(sFileName, out _telop) && _telop.goTelop)
+        {
+            Object.Destroy(_telop.goTelop);
+            _telop.goTelop = null;
+        }
         dicTelop.Remove(sFileName);
     }
 
