@@ -118,6 +118,21 @@ public class MC_QuestDeck
                 cQuest.playBattleSE(MC_QuestDef.E_BATTLE_SE.S_SKILL_COMBO);
                 cardInfo[nUseCardIdx].eCardState = E_CARD_STATE.COMBO_WAIT;
             }
+            else if (cardInfo[nUseCardIdx].cardSkill.Count == 0)
+            {
+                cardInfo[nUseCardIdx].eCardState = E_CARD_STATE.WAIT;
+                _updateSkillPoint(nUseCardIdx);
+                nAttackCard++;
+                if (listAtkCardId.Count <= nAttackCard)
+                {
+                    bSkillCombo = false;
+                    bCardAttack = false;
+                }
+                else
+                {
+                    _attackCard();
+                }
+            }
             else
             {
                 cardInfo[nUseCardIdx].eCardState = E_CARD_STATE.COMBO;
@@ -984,7 +999,7 @@ public class MC_QuestDeck
             cardInfo[nIdx].bUseSkill = false;
         }
 
-        if (0 < cardInfo[nIdx].card.SKILL_ID && 0 < cardInfo[nIdx].card.SKILL_TRIGGER && 0 < cardInfo[nIdx].card.SKILL_POINT)
+        if (0 < cardInfo[nIdx].card.SKILL_ID && 0 < cardInfo[nIdx].card.SKILL_TRIGGER)
         {
             cardInfo[nIdx].goBattleCard.transform.Find("CardUnit/Battle_Skill_1").gameObject.SetActive(true);
             cardInfo[nIdx].goBattleCard.transform.Find("CardUnit/Battle_Skill_1").localScale = new Vector3(1, fRatio, 1);
@@ -1318,7 +1333,15 @@ public class MC_QuestDeck
 
                             if (listAtkCardId.Count <= nAttackCard)
                             {
-                                bCardAttack = false;
+                                if (3 <= nSkillCount)
+                                {
+                                    _cardSkillCombo();
+                                    _attackCard();
+                                }
+                                else
+                                {
+                                    bCardAttack = false;
+                                }
                             }
                             else
                             {
