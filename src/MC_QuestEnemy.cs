@@ -199,7 +199,7 @@ public class MC_QuestEnemy
 			// by the cooldown check below instead of ending the scan.
 			if((0 < listEnemy[nIdx].listBattleEnemy[i].cL_TempEnemyDetail.HP) || MC_BattleMaster.isCastStatus(MC_QuestDef.E_CAST_STATUS.FREEZE, listEnemy[nIdx].listBattleEnemy[i].listL_CastStatus)) {
 				// 生きている
-				if((!bFirstAttack && !bFirstSkill) || bFirstAttack && 0 < listEnemy[nIdx].listBattleEnemy[i].cL_TempEnemyDetail.FIRST_ATTACK || bFirstSkill && 0 < listEnemy[nIdx].listBattleEnemy[i].cL_TempEnemyDetail.FIRST_SKILL_ID) {
+				if((!bFirstAttack && !bFirstSkill) || bFirstAttack && 0 < listEnemy[nIdx].listBattleEnemy[i].cL_TempEnemyDetail.FIRST_ATTACK || bFirstSkill && (0 < listEnemy[nIdx].listBattleEnemy[i].cL_TempEnemyDetail.FIRST_SKILL_ID || listEnemy[nIdx].listBattleEnemy[i].eBattleState == E_BATTLE_STATE.FIRST_SKILL)) {
 					nAttackEnemy = i;
 					break;
 				}
@@ -743,7 +743,7 @@ public class MC_QuestEnemy
 			|| cLCastStatus.CAST_STATUS == 17// 発光(ステータス異常)
 			) {
 				// 付与率から成否抽選
-				if(!MC_BattleMaster.checkprobability(((float)MC_BattleMaster.getRandom(cLCastStatus.CAST_VALUE_MIN, cLCastStatus.CAST_VALUE_MIN)/100.0f))) {
+				if(!MC_BattleMaster.checkprobability(((float)MC_BattleMaster.getRandom(cLCastStatus.CAST_VALUE_MIN, cLCastStatus.CAST_VALUE_MAX)/100.0f))) {
 					// The miss popup needs the world position, which is only available while an
 					// encounter id is set.
 					if(0 < cQuest.cBattle.nEncounterEnemyId) {
@@ -2225,7 +2225,7 @@ public class MC_QuestEnemy
 			} else {
 				if(0 < listWork.Count) {
 					listRand = MC_Math.getNotConflictRandom(listWork.Count);
-					for(int i=0; i<(int)eRange; i++, i++) {
+					for(int i=0; i<(int)eRange; i++) {
 						if(listRand.Count <= i) {
 							break ;
 						}
@@ -2260,7 +2260,7 @@ public class MC_QuestEnemy
 				}
 				if(0 < listWork.Count) {
 					listRand = MC_Math.getNotConflictRandom(listWork.Count);
-					for(int i=nTargetEnemyIdx; i<(int)eRange; i++, i++) {
+					for(int i=nTargetEnemyIdx; i<(int)eRange; i++) {
 						if(listRand.Count <= i) {
 							break ;
 						}
