@@ -237,9 +237,9 @@ public class MC_QuestFryMess{
 		// The text is set not to catch raycasts, so it never blocks input to the UI underneath.
 		fryMess.goMess.GetComponent<Text>().raycastTarget	= false;
 
-		fryMess.goMess.AddComponent<MC_UguiColorEffect>();
-		fryMess.goMess.AddComponent<MC_UguiColorEffect>().setGradationDir( MC_UguiColorEffect.E_DIRECTION.VERTICAL );
-		fryMess.goMess.AddComponent<MC_UguiColorEffect>().setGradationColor( colorFont1, colorFont2 );
+		MC_UguiColorEffect	colorEffect	= fryMess.goMess.AddComponent<MC_UguiColorEffect>();
+		colorEffect.setGradationDir( MC_UguiColorEffect.E_DIRECTION.VERTICAL );
+		colorEffect.setGradationColor( colorFont1, colorFont2 );
 
 		// A second Outline is added below with the same settings, which draws a thicker border.
 		outline	= fryMess.goMess.AddComponent<Outline>();
