@@ -481,7 +481,7 @@ public class MC_RaidDeck : MonoBehaviour {
     /// limits.
     /// </summary>
     void OnEndSnap(int screen) {
-        SelectDeckId = screen;
+        SelectDeckId = screen + DeckIdStartNum;
 
         UpdateDeckTotalParameter();
         SetDeckTotalParameter();
@@ -587,7 +587,7 @@ public class MC_RaidDeck : MonoBehaviour {
         List<U_RAID_DECK> localDeckList = Singleton<MC_LocalData>.getInstance.loadData<U_RAID_DECK>(null);
         for (int i = 0; i < localDeckList.Count; i++) {
             if (localDeckList[i].DECK_ID == userDeck.DECK_ID &&
-                localDeckList[i].DECK_ID == userDeck.DECK_ORDER) {
+                localDeckList[i].DECK_ORDER == userDeck.DECK_ORDER) {
                 localDeckList[i] = userDeck;
             }
         }
@@ -827,7 +827,7 @@ public class MC_RaidDeck : MonoBehaviour {
             // ローカルディスクから指定したデッキに紐ずくカードのデータを読み込む
             Dictionary<string, object> cond = new Dictionary<string, object>();
             cond.Add("DECK_ID", deckId);
-            List<U_RAID_DECK> userDeckList = Singleton<MC_LocalData>.getInstance.loadData<U_RAID_DECK>(null);
+            List<U_RAID_DECK> userDeckList = Singleton<MC_LocalData>.getInstance.loadData<U_RAID_DECK>(cond, MC_LocalData.E_CONDITION.AND);
             if (userDeckList != null) {
                 int cardIndex = 0;
                 for (int i = 0; i < userDeckList.Count; i++) {
@@ -1249,8 +1249,11 @@ public class MC_RaidDeck : MonoBehaviour {
                 if (tmp != null) {
                     tmpImage = ab.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PageDotDisable));
                     tmp.transform.Find("Background").GetComponent<Image>().sprite = tmpImage;
+                    selectDeckDotDisableSprite = tmpImage;
+                    deckDotSprites[i] = tmp.transform.Find("Background").GetComponent<Image>();
 
                     tmpImage = ab.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PageDotEnable));
+                    selectDeckDotEnableSprite = tmpImage;
                     tmp.transform.Find("Background").transform.Find("Checkmark").GetComponent<Image>().sprite = tmpImage;
                 }
             }
