@@ -849,10 +849,10 @@ public class MC_TileSwitch : MC_TileBase
 
 		goGimmick.GetComponent<Animator>().enabled = true;
 		cQuest.cLTempSwitch[nDbIdx].COUNT	= nCount;
-		// This compares the plain sum with zero, not its parity as setup does, so any nonzero
-		// INIT_FLAG + COUNT counts as on. The triggers below also fire "On" when bFlag is false.
-		bFlag				= (0 != (cQuest.cLTempSwitch[nDbIdx].INIT_FLAG + cQuest.cLTempSwitch[nDbIdx].COUNT));
-		if (!bFlag)
+		// This uses the parity of INIT_FLAG + COUNT, as setup does, and the triggers below fire
+		// "On" when bFlag is true.
+		bFlag				= (0 != (cQuest.cLTempSwitch[nDbIdx].INIT_FLAG + cQuest.cLTempSwitch[nDbIdx].COUNT) % 2);
+		if (bFlag)
 		{
 			goGimmick.GetComponent<Animator>().SetTrigger("On");
 		}
