@@ -289,6 +289,9 @@ public class MC_TipsMng : Singleton<MC_TipsMng> {
 					GameObject goTips = listTips[1].goTips;
 					_drawArrow( goTips );
 					_drawNavi( listTips[1].nNaviType, listTips[1].rectNavi );
+					if ( bNextTips ) {
+						_drawArrow( goTips );
+					}
 					
 					Singleton<MC_Sound>.getInstance.loadPlaySE("SE-C01-0929_4416", string.Empty);
 					
@@ -331,6 +334,7 @@ public class MC_TipsMng : Singleton<MC_TipsMng> {
 		ctrlParam.goTips.transform.localScale = Vector3.one;
 		// The loaded prefab is sized to fill the whole Common_Canvas.
 		ctrlParam.goTips.GetComponent<RectTransform>().sizeDelta = new Vector2( GameObject.Find("Common_Canvas").GetComponent<RectTransform>().rect.width, GameObject.Find("Common_Canvas").GetComponent<RectTransform>().rect.height );
+		ctrlParam.goMessage = ctrlParam.goTips;
 
 		_drawArrow( ctrlParam.goTips );
 		listTips.Add( ctrlParam );
@@ -349,7 +353,7 @@ public class MC_TipsMng : Singleton<MC_TipsMng> {
 		goTipsRoot.SetActive( true );
 		// Set even when the new window was only queued, while the current one may already be in
 		// DRAW.
-		eState = E_STATE.ACT_IN;
+		eState = ( eAdd == E_ADD_TYPE.CHANGE && 1 < listTips.Count ) ? E_STATE.ACT_OUT : E_STATE.ACT_IN;
 	}
 
 	//-----------------------------------------------------------------
