@@ -136,10 +136,18 @@ public class MC_UtageMng : Singleton<MC_UtageMng>
     /// </summary>
     public void drawUtage(int nTalkId, OnSuccess onSuccess = null, bool bRecord = false)
     {
+        if (bDrawFlag)
+        {
+            if (!Singleton<MC_GameData>.getInstance.dicM_Talk.ContainsKey(nTalkId.ToString()) && null != onSuccess)
+            {
+                onSuccess(true);
+            }
+            return;
+        }
+
         onFinished = onSuccess;
 
-        // The lookup runs before the bDrawFlag check, so an unknown id reports true at once, even
-        // while another scene is playing.
+        // An unknown id reports true at once, even while another scene is playing.
         if (Singleton<MC_GameData>.getInstance.dicM_Talk.ContainsKey(nTalkId.ToString()))
         {
             sScenarioName = Singleton<MC_GameData>.getInstance.dicM_Talk[nTalkId.ToString()].SCENARIOS_NAME;
@@ -166,7 +174,7 @@ public class MC_UtageMng : Singleton<MC_UtageMng>
             return;
         }
 
-        // A second draw while one is active returns here without loading anything.
+        // A second draw while one is active returns before this point without loading anything.
         if (bDrawFlag)
         {
             return;
