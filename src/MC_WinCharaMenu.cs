@@ -82,9 +82,9 @@ public class MC_WinCharaMenu : MC_WinBase
 
         goSetting.SetActive(true);
 
-        // The toggle is on only when IS_ACTIVE is exactly 1; every other value, order numbers
-        // above 1 included, turns it off.
-        if (dicAvatar[sName].IS_ACTIVE == 1)
+        // The toggle is on when IS_ACTIVE holds an order number above 0; 0 or below
+        // turns it off.
+        if (0 < dicAvatar[sName].IS_ACTIVE)
         {
             goSetting.transform.Find("Enable/AvatarToggle").GetComponent<Toggle>().isOn = true;
         }
@@ -193,9 +193,9 @@ public class MC_WinCharaMenu : MC_WinBase
                     // その他の場合
                     else
                     {
-                        // Every IS_ACTIVE of 0 or more gets a badge here, 0 included, while
-                        // setBatchNum shows badges only for values above 0.
-                        if (-1 < dicAvatar[chara.name].IS_ACTIVE)
+                        // Only an IS_ACTIVE above 0 gets a badge here, as in
+                        // setBatchNum.
+                        if (0 < dicAvatar[chara.name].IS_ACTIVE)
                         {
                             GameObject goBuf = GX_ugUtility.createText("Batch", base.transform.Find(string.Format("Setting/Chara/{0}", chara.name)).gameObject, SingletonMono<ResourceMng>.getInstance.getResource("Font") as Font, string.Format(TEXT_CHARA_SUB, dicAvatar[chara.name].IS_ACTIVE.ToString()), 20, COL_FONT_SUB, FontStyle.Normal, 0.5f, TextAnchor.MiddleCenter, null, true);
                             GX_ugUtility.addContentSizeFitter(goBuf, ContentSizeFitter.FitMode.PreferredSize, ContentSizeFitter.FitMode.PreferredSize);
