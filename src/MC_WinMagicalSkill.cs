@@ -25,6 +25,7 @@ public class MC_WinMagicalSkill : MC_WinBase
         {      
 			for(int i=0;i < 4;i++){
 				Transform t = gameObject.transform.Find("BG/Skill_"+i);
+				if (t == null) continue;
 				// SkillNum, and SkillName_, SkillCount_, SkillCountTotal_ and SkillUse_ for each
 				// shown slot, are required; a missing key throws. Slots at or beyond SkillNum are
 				// hidden.
