@@ -14,10 +14,9 @@ public class MC_WinRecovery : MC_WinBase
 
     private void Awake()
     {
-        // The lookups search the whole scene by name, so another active object with the same name
-        // could be picked.
-        goTitle = GameObject.Find("DialogTitle");
-        goMessage = GameObject.Find("Message");
+        // The lookups search this dialog's own children by name.
+        goTitle = gameObject.SearchChild("DialogTitle");
+        goMessage = gameObject.SearchChild("Message");
     }
 
     /// <summary>
