@@ -346,9 +346,9 @@ public class MC_WindowMng : Singleton<MC_WindowMng>
 			{
 				goCloess = dicWindow[nNextWindow];
 				goCloess.GetComponent<MC_DrawStyle>().startActIn();
-				// Unlike addLoadPrefab, this turns off the buttons of the new window, not the one
-				// below.
-				_setButtonEnable(goCloess, false);
+				// Like addLoadPrefab, this turns off the buttons of the window below, not the new
+				// one.
+				_setButtonEnable(dicWindow[nCurrentWindow], false);
 
 				nCurrentWindow = nNextWindow;
 			}
@@ -506,9 +506,16 @@ public class MC_WindowMng : Singleton<MC_WindowMng>
 
 		if (1 < dicWindow.Count)
 		{
-			// Chains behind the current window without showing it; it appears when the current one
-			// closes.
-			dicWindow[nCurrentWindow].GetComponent<MC_WinBase>().nNextId = nNextWindow;
+			// Chains behind the last window of the current chain without showing it; it appears
+			// when the one before it closes.
+			int nLast = nCurrentWindow;
+			while (0 < dicWindow[nLast].GetComponent<MC_WinBase>().nNextId &&
+			       nId != dicWindow[nLast].GetComponent<MC_WinBase>().nNextId &&
+			       dicWindow.ContainsKey(dicWindow[nLast].GetComponent<MC_WinBase>().nNextId))
+			{
+				nLast = dicWindow[nLast].GetComponent<MC_WinBase>().nNextId;
+			}
+			dicWindow[nLast].GetComponent<MC_WinBase>().nNextId = nNextWindow;
 		}
 		else
 		{
