@@ -173,6 +173,12 @@ public class M_TUTORIAL_NAVI_LIST : DB_TableBase
         this.NAVI_MESSAGE = bean.NAVI_MESSAGE;
         this.ASSET_NAME = bean.ASSET_NAME;
         this.ASSET_PATH = bean.ASSET_PATH;
+        this.EFFECT_ID = bean.EFFECT_ID;
+        this.SE_NAME = bean.SE_NAME;
+        this.NAVI_POS_X = bean.NAVI_POS_X;
+        this.NAVI_POS_Y = bean.NAVI_POS_Y;
+        this.NAVI_SIZE_W = bean.NAVI_SIZE_W;
+        this.NAVI_SIZE_H = bean.NAVI_SIZE_H;
 
     } // copy
 } // class M_TUTORIAL_NAVI_LIST
