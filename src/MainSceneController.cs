@@ -41,6 +41,7 @@ public partial class MainSceneController : SingletonMonoBehaviour<MainSceneContr
     private string firstSceneName = "MyRoom";
     public bool isFadeEnd = true;
     private GameObject connectObj;
+    private bool isBackKeyDown = false;
 
     public static NewsDialogStatus newsDialogStatus;
 
@@ -158,6 +159,10 @@ public partial class MainSceneController : SingletonMonoBehaviour<MainSceneContr
     /// </summary>
     private void Update()
     {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            isBackKeyDown = true;
+        }
 
         // Boot state machine, stepped once per frame: InitCommonRoot, then InitLoad, InitLoadWait,
         // CheckResumeQuest, ShowNews, InitMain, InitMainWait, End. Each active case sets the next
@@ -581,7 +586,13 @@ public partial class MainSceneController : SingletonMonoBehaviour<MainSceneContr
     {
         // The screen popped from the history becomes the one to show, and the current screen is
         // hidden.
-        changeScene(getHistory(), CurrentSceneName, false, false, true); //前の画面に遷移
+        string backSceneName = getHistory();
+        int historyCount = sceneHistory.Count;
+        changeScene(backSceneName, CurrentSceneName, false, false, true); //前の画面に遷移
+        if (sceneHistory.Count > historyCount)
+        {
+            sceneHistory.Pop();
+        }
     }
 
     ///<summary>
@@ -1228,14 +1239,15 @@ public partial class MainSceneController : SingletonMonoBehaviour<MainSceneContr
     public string getHistory()
     {
         // With an empty history the result is null.
-        if (sceneHistory.Count != 0)
+        while (sceneHistory.Count != 0)
         {
-            return sceneHistory.Pop().ToString();
+            object sceneName = sceneHistory.Pop();
+            if (sceneName != null)
+            {
+                return sceneName.ToString();
+            }
         }
-        else
-        {
-            return null;
-        }
+        return null;
     }
     #endregion
 
@@ -1335,8 +1347,9 @@ public partial class MainSceneController : SingletonMonoBehaviour<MainSceneContr
     private void FixedUpdate()
     {
         // ダイアログ等ブロッカー表示時は端末の戻るボタンでシーン遷移が起こらないようにロジックを追加
-        if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
+        if (Application.platform == RuntimePlatform.Android && isBackKeyDown)
         {
+            isBackKeyDown = false;
             // The back-key handling below uses the singleton, so it stops if there is none.
             if (MainSceneController.Instance == null)
             {
