@@ -646,9 +646,9 @@ public class MikucoinShop : PageBase {
                     continue;
                 }
                 GameObject itemwindowprehub;
-				// Items with a description use the prefab that has a description field. Only the
-				// empty string counts as having none; a null description also takes this branch.
-				if(item.DESCRIPTION != string.Empty )
+				// Items with a description use the prefab that has a description field. A null or
+				// empty string counts as having none.
+				if(!string.IsNullOrEmpty(item.DESCRIPTION))
 				{
 					itemwindowprehub = (GameObject)Resources.Load("Graphics/Shop/Prefab/itemDesWindow");
 				}else{
@@ -659,7 +659,7 @@ public class MikucoinShop : PageBase {
                 itemWindowInstns.transform.localScale = Vector3.one;
                 itemWindowInstns.transform.Find("itemNameText").GetComponent<Text>().text = item.PRODUCT_NAME;
                 itemWindowInstns.transform.Find("itemPriceValue").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("PriceMark") + item.PRICE.ToString();
-				if (item.DESCRIPTION != string.Empty)
+				if (!string.IsNullOrEmpty(item.DESCRIPTION))
 				{
 					// A BUY_CNT of -1 or less means no limit, so the "(bought/limit)" text is not
 					// put into the {0} placeholder.
