@@ -927,7 +927,7 @@ public class MiniAmidaLottery : SceneBase {
 
                         nIdx = listCross_Entry.IndexOf(listRoad[cChara.nMainLine].listCloss[cChara.nCrossIdx]);
                         cChara.fMoveDir = MC_Math.getDirection(now.x - listCrossPoint[nIdx].vecPos.x, now.y - listCrossPoint[nIdx].vecPos.y);
-                        cChara.nPassageSubRoadId = 0;
+                        cChara.nPassageSubRoadId = p.nSubRoadId;
                     }
                     break;
                 case E_TURN_DIR.RIGHT:
@@ -953,9 +953,9 @@ public class MiniAmidaLottery : SceneBase {
                         // Horizontal overshoot is carried downward, because after crossing a rung
                         // the character always heads down.
                         now.y -= Mathf.Abs(vecBuf.x); //y座標の調整
-                        // Records the rung being crossed, taken from the arrival crossing, so
-                        // _deleteSubLine refuses to remove it.
-                        cChara.nPassageSubRoadId = nextCross.nSubRoadId;
+                        // The character is back on a main road, so no rung is held against
+                        // deletion.
+                        cChara.nPassageSubRoadId = 0;
 
                         nIdx = listCross_Entry.IndexOf(listRoad[cChara.nMainLine].listCloss[cChara.nCrossIdx]);
                         cChara.fMoveDir = MC_Math.getDirection(now.x - listCrossPoint[nIdx].vecPos.x, now.y - listCrossPoint[nIdx].vecPos.y);
