@@ -210,7 +210,9 @@ public class MiniScratch : SceneBase
 		Debug.Log( num );
 
 		// マスの削除.
-		go.transform.Find( "Mask" ).GetComponent<Animator>().speed = 1;
+		Animator animMask = go.transform.Find( "Mask" ).GetComponent<Animator>();
+		if( animMask.speed != 0 ) return;
+		animMask.speed = 1;
 
 		// 開けられる回数の減算.
 		nOpenCount--;
