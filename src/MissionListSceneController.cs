@@ -155,18 +155,21 @@ public class MissionListSceneController : SceneController {
 				BrireFen.WebApi.L_REWARD lMissionReward = missionModel.GetRewardInfo(lMission.REWARDID, lMissionRewardlist);
 				// A mission whose reward is not found is skipped, but addCnt was already counted,
 				// so that page closes with fewer rows and leaves a null slot.
-				if (lMissionReward == null)
+				if (lMissionReward == null && addCnt < displayCountPerPage && i < lMissionList.Count)
 				{
 					continue;
 				}
 
-				// ミッション項目オブジェクトを生成
-				addObjList[addCnt - 1] = Instantiate(receiveItemBaseObj, missionListTableObj) as GameObject;
-				// Zero-padded names, e.g. 0007, make the UITable's name-sorted order match list
-				// order up to 9999 rows.
-				addObjList[addCnt - 1].name = i.ToString("D4") + "_receiveItemObj";
+				if (lMissionReward != null)
+				{
+					// ミッション項目オブジェクトを生成
+					addObjList[addCnt - 1] = Instantiate(receiveItemBaseObj, missionListTableObj) as GameObject;
+					// Zero-padded names, e.g. 0007, make the UITable's name-sorted order match list
+					// order up to 9999 rows.
+					addObjList[addCnt - 1].name = i.ToString("D4") + "_receiveItemObj";
 
-				yield return StartCoroutine(MissionListViewInstance.InitReceiveItemObject(addObjList[addCnt - 1], lMission, lMissionReward));
+					yield return StartCoroutine(MissionListViewInstance.InitReceiveItemObject(addObjList[addCnt - 1], lMission, lMissionReward));
+				}
 
 				// A page closes when full or at the last mission, so a short final page is still
 				// shown.
