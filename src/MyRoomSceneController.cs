@@ -125,9 +125,9 @@ public class MyRoomSceneController : SceneController
 
 		//現在のメインデッキのカードを表示
 		List<BrireFen.WebApi.U_DECK> deckCardInfo = LocalDataController.GetData<BrireFen.WebApi.U_DECK>(condition);
-		// The completion callback sets isInitEnd to false rather than true, so this flag is not
-		// set by the deck load finishing.
-		StartCoroutine(mRoomView.SetDeckCard(deckCardInfo, () => isInitEnd = false));
+		// The completion callback sets isInitEnd to true, so this flag is set by the deck load
+		// finishing.
+		StartCoroutine(mRoomView.SetDeckCard(deckCardInfo, () => isInitEnd = true));
 
 		StartCoroutine(avatarInitializeScene());
 		gameObject.GetComponent<MyRoomView>().MoveIntoTheRoom();
