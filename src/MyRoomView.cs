@@ -720,7 +720,7 @@ public class MyRoomView : ArcMonoBehaviour
 			disableSprite = dotObj.SearchChild(Const_DisableDot).GetComponent<UI2DSprite>();
 
 			enableSprite.enabled = false;
-			disableSprite.enabled = false;
+			disableSprite.enabled = true;
 		}
 
 		if (dotObjList.Count <= enableIndex)
@@ -731,7 +731,7 @@ public class MyRoomView : ArcMonoBehaviour
 
 		enableSprite = dotObjList[enableIndex].SearchChild(Const_EnableDot).GetComponent<UI2DSprite>();
 		disableSprite = dotObjList[enableIndex].SearchChild(Const_DisableDot).GetComponent<UI2DSprite>();
-		enableSprite.enabled = false;
+		enableSprite.enabled = true;
 		disableSprite.enabled = false;
 	}
 
