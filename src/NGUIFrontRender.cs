@@ -12,12 +12,15 @@ public class NGUIFrontRender : MonoBehaviour {
 
     void Start () {
         // Reading .material creates a material instance per renderer. The call fails if this
-        // object or any direct child has no renderer.
+        // object has no renderer; direct children without one are skipped.
         gameObject.renderer.material.renderQueue = renderQueue;
         Transform nodeTransform = this.transform;
 
         for (int i = 0; i < nodeTransform.childCount; i++) {
-            nodeTransform.GetChild(i).gameObject.renderer.material.renderQueue = renderQueue;
+            Renderer childRenderer = nodeTransform.GetChild(i).gameObject.renderer;
+            if (childRenderer != null) {
+                childRenderer.material.renderQueue = renderQueue;
+            }
         }
     }      
 }
