@@ -139,8 +139,8 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
         || NaviScene == "EventQuest"
         || NaviScene == "BattleStage")
         {
-            // Steps in these scenes are saved on the device only. The flag is never reset here, so
-            // it stays set for every later navigation in this instance.
+            // Steps in these scenes are saved on the device only. The flag is cleared again once
+            // this navigation records its completion.
             isSyncDataSum = true;
         }
 
@@ -240,8 +240,8 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
 		{
 	        //webAPIに渡して同期を取る
 	        SetUserTutorialApi(uTutorial);
-			isSyncDataSum = false;
 		}
+		isSyncDataSum = false;
     }
 
     public void SetUserTutorialApi()
@@ -540,7 +540,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
 
             if (isTimer)
             {
-                StartCoroutine(TipsEnd());
+                StartCoroutine("TipsEnd");
             }
         }
         else
