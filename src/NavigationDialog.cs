@@ -380,6 +380,7 @@ public class NavigationDialog : ArcMonoBehaviour {
         GameObject namePlateLabelObj = gameObject.SearchChild("NamePlate");
         switch (layout) {
             case DialogLayout.pictLeft:
+                characterPictObj.GetComponent<UI2DSprite>().enabled = true;
                 // With the picture on the left it spans 128 px (-302 to -174) and the message
                 // starts 27 px to its right at -147; pictRight mirrors these values.
                 characterPictObj.GetComponent<UI2DSprite>().SetLeftAnchor(dialogBackGroundObj, 0.5f, -302f);
@@ -393,6 +394,7 @@ public class NavigationDialog : ArcMonoBehaviour {
                 messageLabelObj.GetComponent<UILabel>().SetTopAnchor(dialogBackGroundObj, 0.5f, +93f);
                 break;
             case DialogLayout.pictRight:
+                characterPictObj.GetComponent<UI2DSprite>().enabled = true;
                 characterPictObj.GetComponent<UI2DSprite>().SetLeftAnchor(dialogBackGroundObj, 0.5f, 174f);
                 characterPictObj.GetComponent<UI2DSprite>().SetRightAnchor(dialogBackGroundObj, 0.5f, 302f);
                 characterPictObj.GetComponent<UI2DSprite>().SetBottomAnchor(dialogBackGroundObj, 0.5f, -104f);
@@ -404,9 +406,8 @@ public class NavigationDialog : ArcMonoBehaviour {
                 messageLabelObj.GetComponent<UILabel>().SetTopAnchor(dialogBackGroundObj, 0.5f, +93f);
                 break;
             case DialogLayout.noPict:
-                // The noPict layout disables the face sprite and clears the name text but never
-                // enables them again, so a later pictLeft or pictRight on the same object shows no
-                // picture.
+                // The noPict layout disables the face sprite and clears the name text; the
+                // pictLeft and pictRight layouts enable the sprite again.
                 characterPictObj.GetComponent<UI2DSprite>().enabled = false;
                 namePlateLabelObj.GetComponent<UILabel>().text = string.Empty;
                 messageLabelObj.GetComponent<UILabel>().SetLeftAnchor(dialogBackGroundObj, 0.5f, -277f);
@@ -465,12 +466,12 @@ public class NavigationDialog : ArcMonoBehaviour {
             TalkingDialogObj.transform.localScale = Vector3.zero;
 
 			if( !isTapButton ){
-				// The arrow is only ever hidden here, never shown again, so a reused dialog keeps
-				// it hidden after a call with isTapButton false.
+				// The arrow is hidden here and shown again when isTapButton is true.
 				GameObject triangleObj = TalkingDialogObj.SearchChild("Tutorial_Message_Arrow");
                 triangleObj.SetActive(false);
 			}
 			else{
+				TalkingDialogObj.SearchChild("Tutorial_Message_Arrow").SetActive(true);
 				SingletonMonoBehaviour<SoundPlayer>.Instance.SePlay(navigationClip);
 			}
 
