@@ -22,8 +22,10 @@ public class PartyTrackModel {
 	}
 
 	public void SendAppStart(){
-		Log4u.Log("API URL::" + SingletonMonoBehaviour<WebApiController>.Instance.ApiUrl, LogErrorLevel.INFO);
-		Log4u.Log("partytrack SendAppStart isReleaseApp?" + SingletonMonoBehaviour<WebApiController>.Instance.isReleaseApp.ToString(), LogErrorLevel.INFO);
+		if (SingletonMonoBehaviour<WebApiController>.Instance != null) {
+			Log4u.Log("API URL::" + SingletonMonoBehaviour<WebApiController>.Instance.ApiUrl, LogErrorLevel.INFO);
+			Log4u.Log("partytrack SendAppStart isReleaseApp?" + SingletonMonoBehaviour<WebApiController>.Instance.isReleaseApp.ToString(), LogErrorLevel.INFO);
+		}
 		
 		// Nothing is sent to PartyTrack unless the controller exists, flags a release build, and
 		// usePartyTrack is set. Otherwise the call only logs.
@@ -38,7 +40,9 @@ public class PartyTrackModel {
 	}
 
 	public void SendPayment(string itemName, int itemNum, string itemPriceCurrency, double itemPrice){
-		Log4u.Log("partytrack SendPayment isReleaseApp?" + SingletonMonoBehaviour<WebApiController>.Instance.isReleaseApp.ToString(), LogErrorLevel.INFO);
+		if (SingletonMonoBehaviour<WebApiController>.Instance != null) {
+			Log4u.Log("partytrack SendPayment isReleaseApp?" + SingletonMonoBehaviour<WebApiController>.Instance.isReleaseApp.ToString(), LogErrorLevel.INFO);
+		}
 		
 		if (SingletonMonoBehaviour<WebApiController>.Instance != null && SingletonMonoBehaviour<WebApiController>.Instance.isReleaseApp == true && usePartyTrack){
 			Log4u.Log("paytrack Partytrack.payment send::" + itemName + ", " + itemPrice, LogErrorLevel.INFO);
@@ -49,7 +53,9 @@ public class PartyTrackModel {
 	}
 
 	public void SendCustomEvent(int eventId){
-		Log4u.Log("partytrack SendCustomEvent isReleaseApp?" + SingletonMonoBehaviour<WebApiController>.Instance.isReleaseApp.ToString(), LogErrorLevel.INFO);
+		if (SingletonMonoBehaviour<WebApiController>.Instance != null) {
+			Log4u.Log("partytrack SendCustomEvent isReleaseApp?" + SingletonMonoBehaviour<WebApiController>.Instance.isReleaseApp.ToString(), LogErrorLevel.INFO);
+		}
 
 		if (SingletonMonoBehaviour<WebApiController>.Instance != null && SingletonMonoBehaviour<WebApiController>.Instance.isReleaseApp == true && usePartyTrack) {
 			Log4u.Log("paytrack Partytrack.send eventId::" + eventId, LogErrorLevel.INFO);
