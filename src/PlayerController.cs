@@ -89,9 +89,9 @@ public class PlayerController : AvatarController {
 			var stateInfo = avatarAnimator.GetCurrentAnimatorStateInfo(0);
 
 			// Idle counts as not animating, and so does any state whose normalized time has
-			// reached its length.
+			// reached one, the end of its clip.
 			if(stateInfo.nameHash == avatarStandAnimationNameHash ||
-			   stateInfo.length <= stateInfo.normalizedTime) {
+			   1f <= stateInfo.normalizedTime) {
 				return false;
 			}
 
