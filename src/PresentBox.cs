@@ -989,6 +989,10 @@ public class PresentBox : PageBase
         {
             // A failed connection still shows the "not received" dialog and reloads the list once
             // the dialog is closed.
+            foreach (Transform child in presentListTableObj.transform)
+            {
+                Destroy(child.gameObject);
+            }
             StartCoroutine(afterReceived(false));
             return;
         }
