@@ -503,8 +503,9 @@ public class QuestAreaSelectView : ArcMonoBehaviour {
                     while ((disableNoteObject = GameObjectExtensions.SearchChild(warpNoteObject, NoteObjectName + noteNumber)) != null)
                     {
                         //背景
+                        var currentDisableNoteObject = disableNoteObject;
                         StartCoroutine(SingletonMonoBehaviour<AssetBundleResources>.Instance.LoadSprite(UIAssetPath, ResourceName.NoteDisableIcon, 
-                            (r) => { disableNoteObject.GetComponent<UI2DSprite>().sprite2D = r; }));
+                            (r) => { currentDisableNoteObject.GetComponent<UI2DSprite>().sprite2D = r; }));
                         // Without this increment the same child would be found again on every
                         // pass.
                         noteNumber++;
@@ -614,8 +615,8 @@ public class QuestAreaSelectView : ArcMonoBehaviour {
         {
             //有効なリソース
             var characterNumber = CharacterStartNum;
-            // Unlike the normal view, AreaCharacterTypes is read here without a null check.
-            for (; characterNumber <= areaInfo.AreaCharacterTypes.Length; characterNumber++)
+            // As in the normal view, a null AreaCharacterTypes hides every Character slot.
+            for (; areaInfo.AreaCharacterTypes != null && characterNumber <= areaInfo.AreaCharacterTypes.Length; characterNumber++)
             {
                 GameObject characterObject = GameObjectExtensions.SearchChild(charactersObject, CharacterObjectName + characterNumber);
                 if (characterObject != null)
