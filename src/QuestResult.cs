@@ -784,7 +784,7 @@ public class QuestResult : SceneBase
 			{
 				// Once the list has scrolled back to the top, manual scrolling is allowed only
 				// when the items could overflow the two visible rows, which means more than ten.
-				if( 10 < Singleton<MC_GameMaster>.getInstance.cUserEventQuestResultItem.Count )
+				if( 10 < this.listGetItem.Count )
 				{
 					this.goQuestResult.transform.Find( "DropItem/Item" ).GetComponent<UnityEngine.UI.ScrollRect>().enabled = true;
 					this.goQuestResult.transform.Find( "DropItem/Item" ).GetComponent<UnityEngine.UI.ScrollRect>().verticalNormalizedPosition = 1f;
