@@ -1314,6 +1314,7 @@ public class QuestResultSceneController : ArcMonoBehaviour
 		{
 			// With nothing to reveal, the button switches straight to OK.
 			SetResultOkButtonMode(ResultOkButtonMode.ResultOk);
+			setResultOkButtonEnable(true);
 		}
 	}
 

@@ -31,6 +31,25 @@ public class QuestFlowTests
         }
     }
 
+    // The result's button skips while the EXP gauge fills; with nothing to reveal after it, the button is an enabled OK again.
+    [Fact]
+    public void ResultSkippedDuringTheGaugeCanBeLeft()
+    {
+        const string Ok = "QuestResult/Contents(Scrollable)/OKButton";
+        using (var play = new QuestPlay())
+        {
+            play.ToTutorialBattle();
+            play.FightUntilDecided();
+            play.Run("call CutinController.pauseCutin");
+            Gesture.ShortTap(Vector2.zero);
+            Player.RunUntil(() => Object.FindObjectsOfType<UIButton>().Any(b => b.name == "OKButton" && b.gameObject.activeInHierarchy), 900);
+
+            Assert.Contains("[click] " + Ok, play.Run("call QuestResultSceneController.OnClickResultOkButton", "screen"));
+            play.Run("call QuestResultSceneController.OnClickResultOkButton", "frames 300");
+            Assert.NotNull(Object.FindObjectOfType<TutorialSecondSceneController>());
+        }
+    }
+
     [Fact]
     public void HelperSkillCutinStaysHiddenUntilItPlays()
     {
