@@ -435,6 +435,17 @@ public class QuestSoundController : SoundPlayer
 			Log4u.Log(ResourceName.WarpSound + "の読み込みに失敗しました。", LogErrorLevel.ERROR);
 		}
 
+		yield return StartCoroutine(AssetBundleResources.Instance.LoadAudioClip(
+			areaAssetPath, ResourceName.ReverseSound, obj =>
+			{
+				questSoundClipDic[ResourceName.ReverseSound] = obj;
+			}));
+
+		if (questSoundClipDic[ResourceName.ReverseSound] == null)
+		{
+			Log4u.Log(ResourceName.ReverseSound + "の読み込みに失敗しました。", LogErrorLevel.ERROR);
+		}
+
 	}
 
 	/// <summary>
