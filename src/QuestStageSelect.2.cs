@@ -87,7 +87,7 @@ public partial class QuestStageSelect : PageBase
 				   )
 				{
 					//m_quest_list_cnvの数を超えてはいけない。ないはずがないのだが、一応リストの要素数で判断する。最終章の5（エキストラステージ）を読むとエラーが出る事を確認しているので対策
-					if (m_quest_list_cnv.Count < j)
+					if (m_quest_list_cnv.Count <= j)
 					{
 						break;
 					}
