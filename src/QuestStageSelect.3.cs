@@ -184,7 +184,7 @@ public partial class QuestStageSelect : PageBase
 						stageIndicatorObj.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
 
 						// クリア判定
-						if(_strNote == ("100 %") || _strNote == ("100%"))
+						if(_noteTotal > 0 && _note >= _noteTotal)
 						{
 							clearFlg =  true;
 						}
@@ -264,13 +264,17 @@ public partial class QuestStageSelect : PageBase
 
 				if(stageListObj != null){
 
-					L_STAGE_STATUS _status =	dicL_StageStatus[OptimizedStringOperation.i + UserSelectQuestInfo.SelectAreaId + "-" + _stageInfoDatas[i].StageId + "-" + _stageInfoDatas[i].QuestId];
-					string _key			=		OptimizedStringOperation.i + _status.AREA_ID + "-" + _status.STAGE_ID + "-" + _status.QUEST_ID;
+					L_STAGE_STATUS _status =	dicL_StageStatus.ContainsKey(_strKey) ? dicL_StageStatus[_strKey] : null;
+					string _key			=		null;
+					if(_status != null)
+					{
+						_key			=		OptimizedStringOperation.i + _status.AREA_ID + "-" + _status.STAGE_ID + "-" + _status.QUEST_ID;
+					}
 					_status = null;
 
 					// The Next marker is shown only on the row whose key matches NextStage
 					// exactly.
-					if(_key == NextStage)
+					if(_key != null && _key == NextStage)
 					{
 						stageListObj.SetActive(true);
 					}else
