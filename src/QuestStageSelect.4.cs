@@ -300,13 +300,7 @@ public partial class QuestStageSelect : PageBase
         }
 
         RowObj = Resources.Load<GameObject>("Graphics/Friend/Prefab/FriendListSelectObj");
-        // In QuestClear mode loadFriendData also runs here, in addition to the call at the end of
-        // the dialog block.
-        if (TargetMode == FriendMode.QuestClear)
-        {
-            loadFriendData();
-        }
-        
+        // loadFriendData runs once, at the end of the dialog block.
         if (questDialogObj != null)
         {
             GameObject optionButton = questDialogObj.transform.Find("OptionButton").gameObject;
