@@ -472,7 +472,7 @@ public partial class QuestStageSelect : PageBase
 					// is longer than CommentLength it is cut and NextText is added. For example,
 					// with CommentLength 10, a 15-character line shows 10 characters plus the
 					// suffix.
-					string replaceText = commentText.Replace("\r\n", "\n").Replace("\r", "\n");
+					string replaceText = commentText?.Replace("\r\n", "\n").Replace("\r", "\n");
 					string[] commentLines = replaceText?.Split('\n');
 					if (null != commentLines && commentLines.Length > 0)
 					{
