@@ -318,6 +318,8 @@ public partial class QuestStageSelect : PageBase {
 				
 				// The window is made visible only after it is filled in.
 				GameObject.Find ("Win_QuestConfirm").GetComponent<CanvasGroup> ().alpha = 1.0f;
+			} else {
+				StartCoroutine (OnClickQuestImage ());
 			}
 
 			// Tutorial guidance waits for on-screen tips to close, checking once per frame.
