@@ -954,7 +954,7 @@ public partial class QuestStageSelect : PageBase
         List<M_EVENT_QUEST> listAllQuest = new List<M_EVENT_QUEST>();
         Dictionary<string, string> dicAllQuestId = new Dictionary<string, string>();
 
-        foreach (var quest in allQuest)
+        foreach (var quest in allQuest ?? new List<M_EVENT_QUEST>())
         {
             // The key combines event, quest and sub id. For example, event 5, quest 2, sub 1 gives
             // "S5-2-1", and only the first row for each key is kept.
@@ -1051,7 +1051,7 @@ public partial class QuestStageSelect : PageBase
         List<M_EVENT_QUEST> listAllQuest = new List<M_EVENT_QUEST>();
         Dictionary<string, string> dicAllQuestId = new Dictionary<string, string>();
 
-        foreach (var quest in allMstQuest)
+        foreach (var quest in allMstQuest ?? new List<M_EVENT_QUEST>())
         {
             // For extra events, quest 1 is always open. Any later quest is only listed once quest
             // N-1 has a user row with CLEAR_COUNT above 0, so stages unlock one at a time.
