@@ -449,7 +449,7 @@ public class RaidDeckEdit : PageBase
 			return;
 		}
 		// Tapping the card that is already in the slot being edited sends nothing.
-		if (editDeckCardId != -1 && component2.CardData.CardId == editDeckCardId)
+		if (editDeckCardId != -1 && component2.CardData.Id == editDeckCardId)
 		{
 			return;
 		}
@@ -524,6 +524,7 @@ public class RaidDeckEdit : PageBase
 		{
 			// The remove button is offered for any filled slot except slot 1 of the main deck, so
 			// the main deck's leader card can only be swapped, never removed.
+			mCardList.IsShowRemoveDeckButton = false;
 			if (editDeckOrder != 1 || editDeckId != mDeck.MainDeckId)
 			{
 				mCardList.OnRemoveDeckButtonClickEvent = delegate
@@ -655,9 +656,11 @@ public class RaidDeckEdit : PageBase
 			SetActive(true);
 			SwitchShowCardList(false);
 			break;
-		// Over the cost limit leaves this page off screen; the deck is still reloaded and the card
-		// list destroyed below.
+		// Over the cost limit shows an error and brings this page back on screen; the deck is still
+		// reloaded and the card list destroyed below.
 		case 100:
+			SetActive(true);
+			showDeckSelectErrorDialog(string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_Deck_DeckCostOver"), Singleton<MC_CommonText>.getInstance.Get("Close"), "Win_Deck_Error");
 			break;
 		}
 		base.gameObject.GetComponent<MC_RaidDeck>().RegisterUserDeckList(Singleton<MC_GameData>.getInstance.listU_RaidDeck);
