@@ -102,7 +102,7 @@ public class RaidMain : SceneBase
         goCanvasBg = GameObject.Find("BG_Canvas");
         // Back_Camera draws the background canvas at distance 14, while setup places the UI canvas
         // at 10.
-        goCanvasBg.GetComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+        goCanvasBg.GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceCamera;
         goCanvasBg.GetComponent<Canvas>().worldCamera = GameObject.Find("Back_Camera").GetComponent<Camera>();
         goCanvasBg.GetComponent<Canvas>().planeDistance = 14.0f;
         goCanvasBg.GetComponent<Canvas>().sortingOrder = 0;
