@@ -78,14 +78,20 @@ public class ReceiveMissionRewardAPI : MC_ApiBase
             for (int i = 0, iMax = Singleton<MC_GameData>.getInstance.listL_ItemList.Count; i < iMax; ++i)
             {
                 // There is no break, so every local row with the same ITEM_ID is replaced; new
-                // items not held locally are not added.
+                // items not held locally are added.
+                bool bFound = false;
                 for (int j = 0, jMax = listDestItemList.Count; j < jMax; ++j)
                 {
                     // 該当IDがあった場合
                     if (listDestItemList[j].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[i].ITEM_ID)
                     {
                         listDestItemList[j] = Singleton<MC_GameData>.getInstance.listL_ItemList[i];
+                        bFound = true;
                     }
+                }
+                if (!bFound)
+                {
+                    listDestItemList.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[i]);
                 }
             }
 
