@@ -347,8 +347,8 @@ public class ReceivePresentAPI : MC_ApiBase
             }
         }
 
-        // Only items already saved locally are updated; an item ID the server sends that is not in
-        // the local list is dropped from the final list.
+        // Items already saved locally are updated; an item ID the server sends that is not in
+        // the local list is appended to the final list.
         if (dicJson.ContainsKey("L_ITEM_LIST"))
         {
             List<L_ITEM_LIST> listItemList = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>();
@@ -359,12 +359,18 @@ public class ReceivePresentAPI : MC_ApiBase
 
             for (int i = 0; i < Singleton<MC_GameData>.getInstance.listL_ItemList.Count; i++)
             {
+                bool bFound = false;
                 for (int j = 0; j < listItemList.Count; j++)
                 {
                     if (listItemList[j].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[i].ITEM_ID)
                     {
                         listItemList[j] = Singleton<MC_GameData>.getInstance.listL_ItemList[i];
+                        bFound = true;
                     }
+                }
+                if (!bFound)
+                {
+                    listItemList.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[i]);
                 }
             }
 
