@@ -42,10 +42,27 @@ public class RecycleAvatarItemAPI : MC_ApiBase
 
         // 入手図鑑リスト
         List<L_BOOK> listTmpLBook = Singleton<MC_LocalData>.getInstance.loadData<L_BOOK>();
-        // The received books are saved and then replaced by the reloaded local list; only the
-        // OWN_TYPE marks below change it.
+        // The received books are saved and then merged into the reloaded local list; the
+        // OWN_TYPE marks below also change it.
         Singleton<MC_GameData>.getInstance.setParams<L_BOOK>((Dictionary<string, object>)dicJson["L_BOOK"]);
         Singleton<MC_LocalData>.getInstance.saveData<L_BOOK>(Singleton<MC_GameData>.getInstance.listL_Book);
+        for (int i = 0; i < Singleton<MC_GameData>.getInstance.listL_Book.Count; i++)
+        {
+            bool bFound = false;
+            for (int j = 0; j < listTmpLBook.Count; j++)
+            {
+                if (Singleton<MC_GameData>.getInstance.listL_Book[i].CARD_ID == listTmpLBook[j].CARD_ID)
+                {
+                    listTmpLBook[j] = Singleton<MC_GameData>.getInstance.listL_Book[i];
+                    bFound = true;
+                    break;
+                }
+            }
+            if (!bFound)
+            {
+                listTmpLBook.Add(Singleton<MC_GameData>.getInstance.listL_Book[i]);
+            }
+        }
 
         // A book is marked owned when any card in the cache shares its CARD_ID; marks are only
         // set, never cleared.
@@ -144,9 +161,9 @@ public class RecycleAvatarItemAPI : MC_ApiBase
         {
             lTmpL_Book.Add(Singleton<MC_GameData>.getInstance.listL_UserAvatarBook[i]);
         }
-        // Only the saved copy gets the combined list; listL_UserAvatarBook in memory still holds
-        // just the received entries.
+        // Both the saved copy and listL_UserAvatarBook in memory get the combined list.
         Singleton<MC_LocalData>.getInstance.saveData<L_USER_AVATAR_BOOK>(lTmpL_Book);
+        Singleton<MC_GameData>.getInstance.listL_UserAvatarBook = lTmpL_Book;
 
         // ユーザーステータス
         MC_User.SetU_Status(dicJson);
