@@ -134,13 +134,15 @@ public class RewardDialogView : ArcMonoBehaviour
 				// Each icon loads in turn, so rows fill in one at a time.
 				yield return StartCoroutine (AssetBundleResources.Instance.LoadSprite (lReward.ASSETPATH, lReward.ASSETNAME, r => tmpSprite = r));
 
-				// If the loader never returns a sprite, this loop waits forever and the remaining
-				// rows are never filled.
-				while (tmpSprite == null) {
+				// If the loader returns no sprite, the row keeps its template icon and the
+				// remaining rows are still filled.
+				if (tmpSprite == null) {
 					yield return null;
 				}
 
-				itemSprite.sprite2D = tmpSprite;
+				if (tmpSprite != null) {
+					itemSprite.sprite2D = tmpSprite;
+				}
 				// Cleared so that the next row's wait is not satisfied by this sprite.
 				tmpSprite = null;
 			}
