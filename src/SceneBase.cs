@@ -67,7 +67,7 @@ public class SceneBase : MonoBehaviour
         // Without a UI_Camera, the canvas keeps the render settings from the scene.
         if (null != GameObject.Find("UI_Camera"))
         {
-            goCanvasUI.GetComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+            goCanvasUI.GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceCamera;
             goCanvasUI.GetComponent<Canvas>().worldCamera = GameObject.Find("UI_Camera").GetComponent<Camera>();
             // Distance 10 puts the UI in front of the raid background canvas placed at 14.
             goCanvasUI.GetComponent<Canvas>().planeDistance = 10.0f;
