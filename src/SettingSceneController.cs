@@ -51,9 +51,9 @@ public class SettingSceneController : SceneController {
 
         packageName = string.Empty;
 
-        // The URL built here always replaces the one assigned above, and packageName is always
-        // empty at this point, so the store link carries an empty id.
-        url = string.Format("https://play.google.com/store/apps/details?id={0}&hl=ja", packageName);
+        // The store URL replaces the one assigned above only when a package name is known.
+        if (!string.IsNullOrEmpty(packageName))
+            url = string.Format("https://play.google.com/store/apps/details?id={0}&hl=ja", packageName);
         Application.OpenURL(url);
     }
 
