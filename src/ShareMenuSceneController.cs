@@ -318,6 +318,10 @@ public class ShareMenuSceneController : SceneController
                     // shown as unusable.
                     defaultMenuList["CostumeCharacterChange"].isActive = false;
                 }
+                else
+                {
+                    defaultMenuList["CostumeCharacterChange"].isActive = true;
+                }
 
                 break;
             case "FriendMenu":
