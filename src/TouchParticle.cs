@@ -98,7 +98,7 @@ public class TouchParticle : MonoBehaviour
             }
         }
 
-        if (!isTouched && !isStoped)
+        if (!isTouched && !isStoped && !Input.GetMouseButton(0))
         {
             for (int i = 0; i < particles.Length; i++)
             {
