@@ -80,6 +80,7 @@ public class TransferSceneController : SceneController
     {
         string code = this.gameObject.SearchChild("CodeText").GetComponent<UILabel>().text;
         string password = this.gameObject.SearchChild("PasswordText").GetComponent<UILabel>().text;
+        int parsedCode;
 
 
         
@@ -94,7 +95,7 @@ public class TransferSceneController : SceneController
         }
         /// 「userID」は0～99999～までの半角数字なので もし９桁でない場合Error
         
-        else if (code.Length != 9 || int.Parse(code) < 0)
+        else if (code.Length != 9 || !int.TryParse(code, out parsedCode) || parsedCode < 0)
         {
             /// <summary>
             /// 「ID、またはパスワードを確認して下さい。」をコールします

@@ -28,4 +28,16 @@ public class TransferTests
             Assert.Contains("Header/headerView/PlayerName/Name = Rin", play.Run("screen"));
         }
     }
+
+    // A nine-character code with a letter in it is refused with the same dialog as a wrong id.
+    [Fact]
+    public void TransferCodeWithALetterIsRefused()
+    {
+        using (var play = new QuestPlay())
+        {
+            play.Run("call TitleController.OnClickTransferButton", "frames 300", "type TransferMain/Transfer/CodeText 00000000a",
+                "type TransferMain/Transfer/PasswordText abc123", "call TransferSceneController.OnClickSendButton");
+            Assert.Contains("BasicDialog(OneButton)/MessageLabel_Half", play.Run("screen"));
+        }
+    }
 }
