@@ -450,9 +450,9 @@ public class TransferTitleMenu : PageBase {
 			return;
 		}
 
-		// Index 0 is read before the null check, so an empty or null list throws instead of
-		// showing the error window.
-		U_TRANSFER user_transfer = Singleton<MC_LocalData>.getInstance.loadData<U_TRANSFER>(null, MC_LocalData.E_CONDITION.AND)[0];
+		// An empty or null list is treated as no record, and the error window is shown.
+		List<U_TRANSFER> user_transfers = Singleton<MC_LocalData>.getInstance.loadData<U_TRANSFER>(null, MC_LocalData.E_CONDITION.AND);
+		U_TRANSFER user_transfer = (user_transfers != null && user_transfers.Count > 0) ? user_transfers[0] : null;
 		// A USER_ID of 0 is treated as a failed match, and the error window is shown.
 		if (user_transfer != null && user_transfer.USER_ID != 0)
 		{
