@@ -471,9 +471,9 @@ public partial class UserCard {
             deckIdBit = 0;
             for(int i = 0; i < deckIds.Length; i++)
             {
-                // Entries are ORed as given and not passed through convertDeckIdToBit. For
-                // example, {1, 4} gives 5, and duplicates have no extra effect.
-                deckIdBit |= deckIds[i];
+                // Entries are passed through convertDeckIdToBit before the OR. For
+                // example, {1, 3} gives 5, and duplicates have no extra effect.
+                deckIdBit |= this.convertDeckIdToBit(deckIds[i]);
             }
         }
 
