@@ -100,8 +100,8 @@ public class UserNameChangeController : SceneController
 		
 		switch (setUserNameAPIController.ERRCODE) {
 		case 0:
-			// Code 0 shows the name the server returns rather than what was typed.
-			UserName = setUserNameAPIController.USTATUS.USERNAME;
+			// Code 0 shows the name the server returns, when it returns one, rather than what was typed.
+			UserName = setUserNameAPIController.USTATUS != null ? setUserNameAPIController.USTATUS.USERNAME : UserName;
 			title = UserNameChange_UserName;
 			message = UserNameChange_SuccessMessage + "\n" + UserNameChange_UserName + " : " + UserName;
 			OnResult = SuccessEdit;
