@@ -176,8 +176,8 @@ public class ClearUserEventQuestAPI : MC_ApiBase
             }
         }
 
-        // listL_UserAvatarMaterial in game data keeps only the response rows. Only local storage
-        // gets the merged list.
+        // Both listL_UserAvatarMaterial in game data and local storage get the merged list.
+        Singleton<MC_GameData>.getInstance.listL_UserAvatarMaterial = nDatas;
         Singleton<MC_LocalData>.getInstance.saveData<L_USER_AVATAR_MATERIAL>(nDatas);
 
 
@@ -311,17 +311,23 @@ public class ClearUserEventQuestAPI : MC_ApiBase
 
             for (int i = 0; i < Singleton<MC_GameData>.getInstance.listL_ItemList.Count; i++)
             {
+                bool bFound = false;
                 for (int j = 0; j < nDatasL_ITEM_LIST.Count; j++)
                 {
-                    // A returned item only replaces stored rows with the same ITEM_ID, and every
-                    // matching row is replaced. Item IDs not already stored are not added.
+                    // A returned item replaces stored rows with the same ITEM_ID, and every
+                    // matching row is replaced. Item IDs not already stored are appended.
                     if (nDatasL_ITEM_LIST[j].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[i].ITEM_ID)
                     {
                         nDatasL_ITEM_LIST[j] = Singleton<MC_GameData>.getInstance.listL_ItemList[i];
+                        bFound = true;
                     }
                 }
+                if (!bFound)
+                {
+                    nDatasL_ITEM_LIST.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[i]);
+                }
             }
-            // Here the game data gets the merged list, unlike for materials and event details.
+            // Here the game data gets the merged list, unlike for event details.
             Singleton<MC_GameData>.getInstance.listL_ItemList = nDatasL_ITEM_LIST;
             Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(nDatasL_ITEM_LIST);
         }

@@ -231,8 +231,8 @@ public class ClearUserQuestAPI : MC_ApiBase
 				listLUserAvatarMaterial.Add( Singleton<MC_GameData>.getInstance.listL_UserAvatarMaterial[ i ] );
 			}
 		}
-		// Unlike cards and avatar items, the merged material list is only saved. The in-memory
-		// list still holds just this reply's rows.
+		// As with cards and avatar items, the merged material list goes to game data and is saved.
+		Singleton<MC_GameData>.getInstance.listL_UserAvatarMaterial = listLUserAvatarMaterial;
 		Singleton<MC_LocalData>.getInstance.saveData<L_USER_AVATAR_MATERIAL>( listLUserAvatarMaterial );
 
 		// (クリア報酬アイテム)
@@ -556,15 +556,21 @@ public class ClearUserQuestAPI : MC_ApiBase
 			Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>( Singleton<MC_GameData>.getInstance.listL_ItemList );
 			for( int i = 0; i < Singleton<MC_GameData>.getInstance.listL_ItemList.Count; i++ )
 			{
+				bool bFound = false;
 				for( int j = 0; j < listLItemList.Count; j++ )
 				{
-					// Only items already in local data are replaced, and returned items with a new
-					// ITEM_ID are not added. The loop has no break, so every local row with that
+					// Items already in local data are replaced, and returned items with a new
+					// ITEM_ID are appended. The loop has no break, so every local row with that
 					// ID is replaced.
 					if( listLItemList[ j ].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[ i ].ITEM_ID )
 					{
 						listLItemList[ j ] = Singleton<MC_GameData>.getInstance.listL_ItemList[ i ];
+						bFound = true;
 					}
+				}
+				if( !bFound )
+				{
+					listLItemList.Add( Singleton<MC_GameData>.getInstance.listL_ItemList[ i ] );
 				}
 			}
 			// The merged list replaces this reply's rows in memory, then overwrites the save made

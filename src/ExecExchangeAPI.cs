@@ -331,18 +331,24 @@ public class ExecExchangeAPI : MC_ApiBase
 
 		if(this.dicJson.ContainsKey("L_ITEM_LIST") == true)
 		{
-			// Item counts: only returned items matching a local ITEM_ID are kept.
+			// Item counts: returned items replace local rows with the same ITEM_ID; others are appended.
 			List<L_ITEM_LIST> listData = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>();
 			Singleton<MC_GameData>.getInstance.setParams<L_ITEM_LIST>((Dictionary<string, object>)this.dicJson["L_ITEM_LIST"], false);
 			Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(Singleton<MC_GameData>.getInstance.listL_ItemList);
 			for (int i = 0; i < Singleton<MC_GameData>.getInstance.listL_ItemList.Count; i++)
 			{
+				bool bFound = false;
 				for (int j = 0; j < listData.Count; j++)
 				{
 					if (listData[j].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[i].ITEM_ID)
 					{
 						listData[j] = Singleton<MC_GameData>.getInstance.listL_ItemList[i];
+						bFound = true;
 					}
+				}
+				if (!bFound)
+				{
+					listData.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[i]);
 				}
 			}
 			Singleton<MC_GameData>.getInstance.listL_ItemList = listData;

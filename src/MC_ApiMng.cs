@@ -296,17 +296,23 @@ public class ExecGachaAPI : MC_ApiBase
 
             for (int nCnt = 0; nCnt < Singleton<MC_GameData>.getInstance.listL_ItemList.Count; nCnt++)
             {
+                bool bFound = false;
                 for (int nCnt2 = 0; nCnt2 < listItemList.Count; nCnt2++)
                 {
-                    // Only items already present locally are replaced; a returned item id with no
-                    // local entry is not added to the merged list.
+                    // Items already present locally are replaced; a returned item id with no
+                    // local entry is appended to the merged list.
                     if (listItemList[nCnt2].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[nCnt].ITEM_ID)
                     {
                         listItemList[nCnt2] = Singleton<MC_GameData>.getInstance.listL_ItemList[nCnt];
+                        bFound = true;
                     }
                 }
+                if (!bFound)
+                {
+                    listItemList.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[nCnt]);
+                }
             }
-            // After this, memory and storage hold the full local list with the updated entries.
+            // After this, memory and storage hold the full local list with the updated and new entries.
             Singleton<MC_GameData>.getInstance.listL_ItemList = listItemList;
 
             Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(listItemList);

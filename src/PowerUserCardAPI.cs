@@ -89,12 +89,17 @@ public class PowerUserCardAPI : MC_ApiBase {
             MC_LocalData.getInstance.saveData<L_ITEM_LIST>(MC_GameData.getInstance.listL_ItemList);
 
             // Each returned item replaces every local entry with the same ITEM_ID. Returned items
-            // with no local entry are dropped from the saved list.
+            // with no local entry are appended to the saved list.
             for (int i = 0; i < MC_GameData.getInstance.listL_ItemList.Count; i++) {
+                bool bFound = false;
                 for (int j = 0; j < listL_ItemList_Temp.Count; j++) {
                     if (listL_ItemList_Temp[j].ITEM_ID == MC_GameData.getInstance.listL_ItemList[i].ITEM_ID) {
                         listL_ItemList_Temp[j] = MC_GameData.getInstance.listL_ItemList[i];
+                        bFound = true;
                     }
+                }
+                if (!bFound) {
+                    listL_ItemList_Temp.Add(MC_GameData.getInstance.listL_ItemList[i]);
                 }
             }
 
