@@ -1058,12 +1058,11 @@ public class CardLimitBreakResult : MonoBehaviour
             // passes endValue. A skip stops it at once.
             while (isShowResultSkip == false && expBarSlider.value < endValue)
             {
-                // The step is 0.05 while at least 0.05 is left. When less is left, it uses 0.05
-                // minus the rest rather than the rest itself, so the last steps can be sized in
-                // ways other than an exact fill.
-                stepValue = leftValue >= 0.05f ? 0.05f : 0.05f - leftValue;
+                // The step is 0.05 while at least 0.05 is left. When less is left, the step is the
+                // remainder itself, and the last step sets the bar to endValue.
+                stepValue = leftValue >= 0.05f ? 0.05f : leftValue;
                 leftValue -= stepValue;
-                expBarSlider.value += stepValue;
+                expBarSlider.value = leftValue <= 0f ? endValue : expBarSlider.value + stepValue;
                 yield return new WaitForSeconds(0.01f);
             }
         }

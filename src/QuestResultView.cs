@@ -148,12 +148,12 @@ public class QuestResultView : ArcMonoBehaviour {
 
             while (!isShowResultSkip && expUISlider.value < endValue)
             {
-                // Near the end the step is 0.05 minus the remainder rather than the remainder, so
-                // the bar may pass endValue; the assignment after the loop snaps it back exactly.
+                // Near the end the step is the remainder, and the last step sets the bar to
+                // endValue; the assignment after the loop also sets it when skipping.
                 expStepValue = (leftValue >= afterExpStepMinLengthValue) ? afterExpStepMinLengthValue :
-                    (afterExpStepMinLengthValue - leftValue);
+                    leftValue;
                 leftValue -= expStepValue;
-                expUISlider.value += expStepValue;
+                expUISlider.value = (leftValue <= 0.0f) ? endValue : expUISlider.value + expStepValue;
                 yield return new WaitForSeconds(0.01f);
             }
             expUISlider.value = endValue;
