@@ -82,8 +82,7 @@ public class L_TEMP_PVP_STATUS : DB_TableBase
 		}
 
 		/// <summary>
-		/// WINNING_STREAK and WINNING_STREAK_MAX are not among the copied fields, so they keep this
-		/// instance's values.
+		/// Copies every field listed below from the source.
 		/// </summary>
 		public override void copy (object objParam)
 		{
@@ -98,6 +97,8 @@ public class L_TEMP_PVP_STATUS : DB_TableBase
 			this.ERR_MESSAGE = data.ERR_MESSAGE;
 			this.WIN_COUNT = data.WIN_COUNT;
 			this.LOSE_COUNT = data.LOSE_COUNT;
+			this.WINNING_STREAK = data.WINNING_STREAK;
+			this.WINNING_STREAK_MAX = data.WINNING_STREAK_MAX;
 			this.BP_COUNT = data.BP_COUNT;
 			this.BP_HEAL_TIME = data.BP_HEAL_TIME;
 			this.RECOVERY_ERROR = data.RECOVERY_ERROR;
