@@ -485,7 +485,7 @@ public class DeckEdit : PageBase
 				// Tapping the card that is already in the slot sends nothing. Otherwise the new
 				// card is placed, and if it already sits in the selected deck its old slot is sent
 				// too so the server can move it.
-				if(editDeckCardId == -1 || cs.CardData.CardId != editDeckCardId)
+				if(editDeckCardId == -1 || cs.CardData.Id != editDeckCardId)
 				{
 					//デッキにセットする
 					int nBefDeckId = -1;

@@ -176,7 +176,7 @@ public class EditDeckSceneController : CardSceneController
 
                 // 選択したデッキ内のカードを編集中であり、タップされたのが編集対象と同じカードならば何もしない
                 // コスト依存のため編集対象のままでカードを外そうとしてコストの関係で編集不可と表示されるのを防止する為
-                if (editDeckCardId != -1 && cardSpriteComponent.CardData.CardId == editDeckCardId)
+                if (editDeckCardId != -1 && cardSpriteComponent.CardData.Id == editDeckCardId)
                 {
                     // Tapping the card that is already being edited would ask the server to swap
                     // it with itself, which can fail the cost check and show a misleading error,

@@ -676,7 +676,7 @@ public class PvPDeckEdit : PageBase
 				// Tapping the card already in the slot sends nothing; otherwise the request swaps
 				// the slot's card for the tapped one, also passing where that card sat in this
 				// deck.
-				if (editDeckCardId == -1 || cardSprite.CardData.CardId != editDeckCardId)
+				if (editDeckCardId == -1 || cardSprite.CardData.Id != editDeckCardId)
 				{
 					int preDeckId		= -1;
 					int preDeckOrder	= -1;
@@ -758,6 +758,7 @@ public class PvPDeckEdit : PageBase
 		if (editDeckCardId != -1)
 		{
 			// Order 1 is the leader slot, so no remove button is offered for it.
+			mCardList.IsShowRemoveDeckButton = false;
 			if (editDeckOrder != 1)
 			{
 				mCardList.OnRemoveDeckButtonClickEvent = () => {
