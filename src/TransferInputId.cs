@@ -379,9 +379,9 @@ public class TransferInputId : PageBase {
 		List<U_TRANSFER> user = Singleton<MC_LocalData>.getInstance.loadData<U_TRANSFER>(condition, MC_LocalData.E_CONDITION.AND) as List<U_TRANSFER>;  
 
 
-		// Only user[0] is read, so an empty result list throws here instead of showing the alert;
-		// a USER_ID of 0 is treated as a failed lookup.
-		if (user[0] != null && user[0].USER_ID != 0) {
+		// Only user[0] is read; an empty or null result list shows the alert, and a USER_ID of 0
+		// is treated as a failed lookup.
+		if (user != null && user.Count > 0 && user[0] != null && user[0].USER_ID != 0) {
 			// The display code is converted again from the field rather than reusing userId, so
 			// the field must not change between the request and this reply.
 			Singleton<MC_GameMaster>.getInstance.sTransferCode = MC_User.ConvertUserIDFromDispUserID (codeText.GetComponent<InputField> ().text).ToString ();

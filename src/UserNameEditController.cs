@@ -87,7 +87,7 @@ public class UserNameEditController : ArcMonoBehaviour
 		switch (setUserNameAPIController.ERRCODE) {
 		case (int)SetUserNameAPIController.STATUS_CODE.SUCCESS: {
 				// 操作成功
-				UserName = setUserNameAPIController.USTATUS.USERNAME;
+				UserName = setUserNameAPIController.USTATUS != null ? setUserNameAPIController.USTATUS.USERNAME : UserName;
 				titleEdit = UserNameEdit_UserName;
 				message = UserNameEdit_SuccessMessage + "\nユーザー名 : " + UserName;
 				OnResult = SuccessEdit;
