@@ -407,10 +407,10 @@ public class CostumeChangeSceneController : SceneController
                         hSelector = avatarList[0].HAIRID;
                     }
                     // A WearOn value of 0 means "not yet recorded". The worn ID is captured once
-                    // from the selector and reset to 0 only by Reload and FinalizeScene.
+                    // from the active avatar and reset to 0 only by Reload and FinalizeScene.
                     if (hWearOn == 0)
                     {
-                        hWearOn = hSelector;
+                        hWearOn = avatarList[0].HAIRID;
                     }
                     break;
 
@@ -422,7 +422,7 @@ public class CostumeChangeSceneController : SceneController
                     }
                     if (cWearOn == 0)
                     {
-                        cWearOn = cSelector;
+                        cWearOn = avatarList[0].CLOTHEID;
                     }
                     break;
 
@@ -434,7 +434,7 @@ public class CostumeChangeSceneController : SceneController
                     }
                     if (lWearOn == 0)
                     {
-                        lWearOn = lSelector;
+                        lWearOn = avatarList[0].LEFTID;
                     }
                     break;
 
@@ -446,7 +446,7 @@ public class CostumeChangeSceneController : SceneController
                     }
                     if (rWearOn == 0)
                     {
-                        rWearOn = rSelector;
+                        rWearOn = avatarList[0].RIGHTID;
                     }
                     break;
             }

@@ -491,14 +491,14 @@ public class MC_AvatarItem : MonoBehaviour
         {
             for (int j = 0; j < mTargetCharacters.Count; j++)
             {
-                // Rows with CHARACTER_ID 0 are skipped, and the result collects TARGET_ID rather
-                // than CHARACTER_ID, with duplicates removed.
+                // Rows with CHARACTER_ID 0 are skipped, and the result collects CHARACTER_ID,
+                // with duplicates removed.
                 if (mTargetCharacters[j].CHARACTER_ID != 0 
                     && targetSetIds[i] == mTargetCharacters[j].TARGET_SET_ID 
-                    && ! characterIds.Contains(mTargetCharacters[j].TARGET_ID)
+                    && ! characterIds.Contains(mTargetCharacters[j].CHARACTER_ID)
                     )
                 {
-                    characterIds.Add(mTargetCharacters[j].TARGET_ID);
+                    characterIds.Add(mTargetCharacters[j].CHARACTER_ID);
                 }
             }
         }
