@@ -1245,8 +1245,6 @@ public class MC_Deck : MonoBehaviour
 		}
 
 
-		// deckDotSprites is sized here but its entries are never filled, so SetPageDot sees null
-		// Images.
 		deckDotSprites = new Image[DeckMaxCount];
 		ab = abManager.getAssetBundle (UiPartsAssetPath);
 		for (int i = 0; i < DeckMaxCount; i++)
@@ -1257,9 +1255,12 @@ public class MC_Deck : MonoBehaviour
 			{
 				sp = ab.LoadAsset<Sprite>(ResourceName.PageDotDisable + ".png");
 				obj.transform.Find("Background").GetComponent<Image>().sprite = sp;
+				deckDotSprites[i] = obj.transform.Find("Background").GetComponent<Image>();
+				selectDeckDotDisableSprite = sp;
 
 				sp = ab.LoadAsset<Sprite>(ResourceName.PageDotEnable + ".png");
 				obj.transform.Find("Background").transform.Find("Checkmark").GetComponent<Image>().sprite = sp;
+				selectDeckDotEnableSprite = sp;
 			}
 		}
 

@@ -755,8 +755,13 @@ public class MC_RaidDeck : MonoBehaviour {
                 userDeckStatusDic[deckId].BonusDefense = uDeckStatusList[0].DEF_BONUS;
                 userDeckStatusDic[deckId].BonusHp = uDeckStatusList[0].HP_BONUS;
             } else {
-                // 対象デッキにカードが存在していなかったのでデッキのステータスをnullにしておく
-                userDeckStatusDic[deckId] = null;
+                // 対象デッキにカードが存在していなかったのでデッキのステータスを初期値にしておく
+                userDeckStatusDic[deckId] = new DeckStatus() {
+                    TotalAttack = 0,
+                    TotalCost = 0,
+                    TotalDefense = 0,
+                    TotalHp = 0
+                };
             }
         }
     }
@@ -859,8 +864,7 @@ public class MC_RaidDeck : MonoBehaviour {
     }
 
     /// <summary>
-    /// Loads the cache on first use. Returns null for an unknown id, or for a deck whose entry was
-    /// set to null by the single-deck reload.
+    /// Loads the cache on first use. Returns null for an unknown id.
     /// </summary>
     public DeckStatus GetUserDeckStatus(int deckId) {
         if (userDeckStatusDic == null) {
@@ -1932,16 +1936,22 @@ public class MC_RaidDeck : MonoBehaviour {
                         L_USER_AVATAR_ITEM hleft = Singleton<MC_GameMaster>.getInstance.GetUserAvatarItem(nowAvatar.LEFT_ID);
                         L_USER_AVATAR_ITEM hright = Singleton<MC_GameMaster>.getInstance.GetUserAvatarItem(nowAvatar.RIGHT_ID);
 
-                        // A list value only ever leaves the loop early. In this form the rule
-                        // never fails the deck; only the single-value form can grey it.
+                        // With a list value one equipped listed item is enough; if none is
+                        // equipped, the deck fails and is greyed.
                         if (strValue.Length > 1) {
+                            bool hasAvatarItem = false;
                             for (int haveitem = 0; haveitem < strValue.Length; haveitem++) {
                                 if (hhair.AVATAR_ITEM_ID == int.Parse(strValue[haveitem]) ||
                                     hclothe.AVATAR_ITEM_ID == int.Parse(strValue[haveitem]) ||
                                     hleft.AVATAR_ITEM_ID == int.Parse(strValue[haveitem]) ||
                                     hright.AVATAR_ITEM_ID == int.Parse(strValue[haveitem])) {
+                                    hasAvatarItem = true;
                                     break;
                                 }
+                            }
+                            if (!hasAvatarItem) {
+                                result = false;
+                                setGrayOutCard(deckIndex);
                             }
                         } else {
                             if (hhair.AVATAR_ITEM_ID == masters_value ||

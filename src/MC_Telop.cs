@@ -297,7 +297,12 @@ public class MC_Telop
 
         if (E_TELOP.NONE == eTelop) return;
 
-        // Only drops the entry and leaves the GameObject in place, so release will not destroy it.
+        Telop _telop;
+        if (dicTelop.TryGetValue(sKey, out _telop) && _telop.goTelop)
+        {
+            GameObject.Destroy(_telop.goTelop);
+            _telop.goTelop = null;
+        }
         dicTelop.Remove(sKey);
     }
     //--------------------------------------------------------------------------

@@ -9,9 +9,9 @@ public class MC_WinMaintenance : MC_WinBase
 
 	void Awake()
 	{
-		// Scene-wide name lookups: the first active "DialogTitle" and "Message" anywhere are used.
-		goTitle = GameObject.Find ("DialogTitle");
-		goMessage = GameObject.Find ("Message");
+		// The lookups search this dialog's own children by name.
+		goTitle = gameObject.SearchChild ("DialogTitle");
+		goMessage = gameObject.SearchChild ("Message");
 	}
 
 	public override void setParam( Dictionary<string,string> dicParam )
