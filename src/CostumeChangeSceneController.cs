@@ -199,10 +199,13 @@ public class CostumeChangeSceneController : SceneController
         CostumeLog("@@@@__================ START CostumeChangeSceneController ================");
         // A value of -1 means "category untouched". CalcCost then subtracts the worn item's cost
         // on the first change.
-        hAddCost = -1;
-        cAddCost = -1;
-        lAddCost = -1;
-        rAddCost = -1;
+        if (!isReload)
+        {
+            hAddCost = -1;
+            cAddCost = -1;
+            lAddCost = -1;
+            rAddCost = -1;
+        }
 
         if (TabPage < 1 || TabPage > 4)
         {
@@ -377,7 +380,10 @@ public class CostumeChangeSceneController : SceneController
         sql.Where("IS_ACTIVE", 1);
         sql.OrderBy("IS_ACTIVE", Order.Desc);
         avatarList = LocalDataController.GetData<BrireFen.WebApi.L_USER_AVATAR>(sql);
-        nowCost = avatarList[0].AVATARCOSTS;
+        if (!isReload || (hAddCost < 0 && cAddCost < 0 && lAddCost < 0 && rAddCost < 0))
+        {
+            nowCost = avatarList[0].AVATARCOSTS;
+        }
         avatarCharacterId = avatarList[0].CHARACTERID;
 
         costumeHeads = new List<BrireFen.WebApi.L_USER_AVATAR_ITEM>();
@@ -401,10 +407,10 @@ public class CostumeChangeSceneController : SceneController
                         hSelector = avatarList[0].HAIRID;
                     }
                     // A WearOn value of 0 means "not yet recorded". The worn ID is captured once
-                    // from the selector and reset to 0 only by Reload and FinalizeScene.
+                    // from the active avatar and reset to 0 only by Reload and FinalizeScene.
                     if (hWearOn == 0)
                     {
-                        hWearOn = hSelector;
+                        hWearOn = avatarList[0].HAIRID;
                     }
                     break;
 
@@ -416,7 +422,7 @@ public class CostumeChangeSceneController : SceneController
                     }
                     if (cWearOn == 0)
                     {
-                        cWearOn = cSelector;
+                        cWearOn = avatarList[0].CLOTHEID;
                     }
                     break;
 
@@ -428,7 +434,7 @@ public class CostumeChangeSceneController : SceneController
                     }
                     if (lWearOn == 0)
                     {
-                        lWearOn = lSelector;
+                        lWearOn = avatarList[0].LEFTID;
                     }
                     break;
 
@@ -440,7 +446,7 @@ public class CostumeChangeSceneController : SceneController
                     }
                     if (rWearOn == 0)
                     {
-                        rWearOn = rSelector;
+                        rWearOn = avatarList[0].RIGHTID;
                     }
                     break;
             }
@@ -706,10 +712,10 @@ public class CostumeChangeSceneController : SceneController
         CostumeLog("@@@@__================ FinalizeScene ================");
         bool isDetailClose = SetEndDetails(true);
 
-        hWinPage = 0;
-        cWinPage = 0;
-        lWinPage = 0;
-        rWinPage = 0;
+        hWinPage = 1;
+        cWinPage = 1;
+        lWinPage = 1;
+        rWinPage = 1;
 
         hSelector = 0;
         cSelector = 0;
@@ -1767,6 +1773,7 @@ public class CostumeChangeSceneController : SceneController
 			bool isSaveCheck = AvatarController.Instance.checkEndChangingAvatar();
 			if (!isSaveCheck)
 			{
+				isBackButton = false;
 				return;
 			}
 

@@ -481,7 +481,7 @@ public class MC_RaidDeck : MonoBehaviour {
     /// limits.
     /// </summary>
     void OnEndSnap(int screen) {
-        SelectDeckId = screen;
+        SelectDeckId = screen + DeckIdStartNum;
 
         UpdateDeckTotalParameter();
         SetDeckTotalParameter();
@@ -587,7 +587,7 @@ public class MC_RaidDeck : MonoBehaviour {
         List<U_RAID_DECK> localDeckList = Singleton<MC_LocalData>.getInstance.loadData<U_RAID_DECK>(null);
         for (int i = 0; i < localDeckList.Count; i++) {
             if (localDeckList[i].DECK_ID == userDeck.DECK_ID &&
-                localDeckList[i].DECK_ID == userDeck.DECK_ORDER) {
+                localDeckList[i].DECK_ORDER == userDeck.DECK_ORDER) {
                 localDeckList[i] = userDeck;
             }
         }
@@ -755,8 +755,13 @@ public class MC_RaidDeck : MonoBehaviour {
                 userDeckStatusDic[deckId].BonusDefense = uDeckStatusList[0].DEF_BONUS;
                 userDeckStatusDic[deckId].BonusHp = uDeckStatusList[0].HP_BONUS;
             } else {
-                // 対象デッキにカードが存在していなかったのでデッキのステータスをnullにしておく
-                userDeckStatusDic[deckId] = null;
+                // 対象デッキにカードが存在していなかったのでデッキのステータスを初期値にしておく
+                userDeckStatusDic[deckId] = new DeckStatus() {
+                    TotalAttack = 0,
+                    TotalCost = 0,
+                    TotalDefense = 0,
+                    TotalHp = 0
+                };
             }
         }
     }
@@ -827,7 +832,7 @@ public class MC_RaidDeck : MonoBehaviour {
             // ローカルディスクから指定したデッキに紐ずくカードのデータを読み込む
             Dictionary<string, object> cond = new Dictionary<string, object>();
             cond.Add("DECK_ID", deckId);
-            List<U_RAID_DECK> userDeckList = Singleton<MC_LocalData>.getInstance.loadData<U_RAID_DECK>(null);
+            List<U_RAID_DECK> userDeckList = Singleton<MC_LocalData>.getInstance.loadData<U_RAID_DECK>(cond, MC_LocalData.E_CONDITION.AND);
             if (userDeckList != null) {
                 int cardIndex = 0;
                 for (int i = 0; i < userDeckList.Count; i++) {
@@ -859,8 +864,7 @@ public class MC_RaidDeck : MonoBehaviour {
     }
 
     /// <summary>
-    /// Loads the cache on first use. Returns null for an unknown id, or for a deck whose entry was
-    /// set to null by the single-deck reload.
+    /// Loads the cache on first use. Returns null for an unknown id.
     /// </summary>
     public DeckStatus GetUserDeckStatus(int deckId) {
         if (userDeckStatusDic == null) {
@@ -1249,8 +1253,11 @@ public class MC_RaidDeck : MonoBehaviour {
                 if (tmp != null) {
                     tmpImage = ab.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PageDotDisable));
                     tmp.transform.Find("Background").GetComponent<Image>().sprite = tmpImage;
+                    selectDeckDotDisableSprite = tmpImage;
+                    deckDotSprites[i] = tmp.transform.Find("Background").GetComponent<Image>();
 
                     tmpImage = ab.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PageDotEnable));
+                    selectDeckDotEnableSprite = tmpImage;
                     tmp.transform.Find("Background").transform.Find("Checkmark").GetComponent<Image>().sprite = tmpImage;
                 }
             }
@@ -1929,16 +1936,22 @@ public class MC_RaidDeck : MonoBehaviour {
                         L_USER_AVATAR_ITEM hleft = Singleton<MC_GameMaster>.getInstance.GetUserAvatarItem(nowAvatar.LEFT_ID);
                         L_USER_AVATAR_ITEM hright = Singleton<MC_GameMaster>.getInstance.GetUserAvatarItem(nowAvatar.RIGHT_ID);
 
-                        // A list value only ever leaves the loop early. In this form the rule
-                        // never fails the deck; only the single-value form can grey it.
+                        // With a list value one equipped listed item is enough; if none is
+                        // equipped, the deck fails and is greyed.
                         if (strValue.Length > 1) {
+                            bool hasAvatarItem = false;
                             for (int haveitem = 0; haveitem < strValue.Length; haveitem++) {
                                 if (hhair.AVATAR_ITEM_ID == int.Parse(strValue[haveitem]) ||
                                     hclothe.AVATAR_ITEM_ID == int.Parse(strValue[haveitem]) ||
                                     hleft.AVATAR_ITEM_ID == int.Parse(strValue[haveitem]) ||
                                     hright.AVATAR_ITEM_ID == int.Parse(strValue[haveitem])) {
+                                    hasAvatarItem = true;
                                     break;
                                 }
+                            }
+                            if (!hasAvatarItem) {
+                                result = false;
+                                setGrayOutCard(deckIndex);
                             }
                         } else {
                             if (hhair.AVATAR_ITEM_ID == masters_value ||
