@@ -45,8 +45,7 @@ public class AvatarBoxSortMenu : MonoBehaviour
 			}
 			else if (ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 			{
-				SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
-				costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
+				CopyParentSort();
 			}
 		}
 		else if (pageParent == "AvatarChange")
@@ -83,8 +82,7 @@ public class AvatarBoxSortMenu : MonoBehaviour
 			}
 			else if (ParentObj.GetComponent<AvatarList>() != null && ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 			{
-				SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
-				costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
+				CopyParentSort();
 			}
 		}
 		else
@@ -102,22 +100,19 @@ public class AvatarBoxSortMenu : MonoBehaviour
 			{
 				if (ParentObj.GetComponent<AvatarList>() != null && ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 				{
-					SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
-					costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
+					CopyParentSort();
 				}
 			}
 			else if (pageParent == "AvatarRankup")
 			{
 				if (ParentObj.GetComponent<AvatarList>() != null && ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 				{
-					SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
-					costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
+					CopyParentSort();
 				}
 			}
 			else if (pageParent == "AvatarRecycle" && ParentObj.GetComponent<AvatarList>() != null && ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort != null)
 			{
-				SetCostumeSort(costumeBoxSort, ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort);
-				costumeBoxSort.isFirst = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort.isFirst;
+				CopyParentSort();
 			}
 		}
 		InitLoad();
@@ -786,6 +781,17 @@ public class AvatarBoxSortMenu : MonoBehaviour
 		section.transform.Find("02OKButton").GetComponent<Image>().sprite.name = sprite.name;
 		section.transform.Find("02OKButton").transform.Find("ButtonText").GetComponent<Text>()
 			.text = Singleton<MC_CommonText>.getInstance.Get("SortMenu_Submit");
+	}
+
+	/// <summary>
+	/// Copies the parent list's sort, with its first-visit flag, into the panel's own sort, so that
+	/// Close can discard the panel's changes.
+	/// </summary>
+	private void CopyParentSort()
+	{
+		AvatarBoxSort parentSort = ParentObj.GetComponent<MC_AvatarList>().costumeBoxSort;
+		SetCostumeSort(costumeBoxSort, parentSort);
+		costumeBoxSort.isFirst = parentSort.isFirst;
 	}
 
 	/// <summary>
