@@ -122,16 +122,7 @@ public class MC_QuestDeck
             {
                 cardInfo[nUseCardIdx].eCardState = E_CARD_STATE.WAIT;
                 _updateSkillPoint(nUseCardIdx);
-                nAttackCard++;
-                if (listAtkCardId.Count <= nAttackCard)
-                {
-                    bSkillCombo = false;
-                    bCardAttack = false;
-                }
-                else
-                {
-                    _attackCard();
-                }
+                _nextComboCard();
             }
             else
             {
@@ -161,6 +152,23 @@ public class MC_QuestDeck
             // The card index in listAtkCardId is passed as nCharaIdx. _charaAction uses it to
             // index cardInfo when the effect lands.
             cQuest.cBattleEffect.create("PlayerNormal", cardInfo[nUseCardIdx].goBattleCard.transform.Find("CardUnit").position, cQuest.cEnemy.getWorldPos(cQuest.cBattle.nEncounterEnemyId, listTargetId[0]), listAtkCardId[nAttackCard], MC_QuestDef.E_CHARA_TYPE.ENEMY, listTargetId[0], null, false, true, new MC_BattleEffect.OnCharaAction(this._charaAction), cQuest.getTarget_BattleEnemyObj(listTargetId[0]));
+        }
+    }
+    /// <summary>
+    /// The combo pass moves on to the next attacker. After the last one the combo ends and does not
+    /// set off another.
+    /// </summary>
+    private void _nextComboCard()
+    {
+        nAttackCard++;
+        if (listAtkCardId.Count <= nAttackCard)
+        {
+            bSkillCombo = false;
+            bCardAttack = false;
+        }
+        else
+        {
+            _attackCard();
         }
     }
     /// <summary>
@@ -1489,17 +1497,7 @@ public class MC_QuestDeck
                                 break;
                             }
 
-                            nAttackCard++;
-                            if (listAtkCardId.Count <= nAttackCard)
-                            {
-                                // The combo ends after one full pass and does not set off another.
-                                bSkillCombo = false;
-                                bCardAttack = false;
-                            }
-                            else
-                            {
-                                _attackCard();
-                            }
+                            _nextComboCard();
                         }
                     }
                     break;
