@@ -159,7 +159,7 @@ public class WebApiController : SingletonMonoBehaviour<WebApiController>
         api.OnSuccess += (T message) =>
             {
                 // On success apiCommand finds apiAction empty, so it hides the connecting dialog
-                // and resets the counters.
+                // and resets the counters, unless a DoApi batch is still running.
                 apiCommand();
             };
         apiAction = () =>
@@ -205,9 +205,12 @@ public class WebApiController : SingletonMonoBehaviour<WebApiController>
         }
         else
         {
-            SetConnectDialog(false);
+            if (!IsDoingApi)
+            {
+                SetConnectDialog(false);
+                doApiCount = doneApiCount = 0;
+            }
             Log4u.Log("apiCommand" + "完了");
-            doApiCount = doneApiCount = 0;
         }
     }
 
