@@ -77,6 +77,8 @@ public class M_AVATAR_ANIMATION : DB_TableBase
 		this.RATE = data.RATE;
 		this.SP_ASSET_PATH = data.SP_ASSET_PATH;
 		this.SP_ASSET_NAME = data.SP_ASSET_NAME;
+		this.START_DATE = data.START_DATE;
+		this.END_DATE = data.END_DATE;
 	}
 
 }
