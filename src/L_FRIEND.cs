@@ -350,8 +350,7 @@ public class L_FRIEND : DB_TableBase
 	}
 
 	/// <summary>
-	/// Copies every field except SPECIAL_TYPE and EVENT_SPECIAL_TYPE, which keep whatever value the
-	/// target already held. The argument must be an L_FRIEND, or the cast throws.
+	/// Copies every field. The argument must be an L_FRIEND, or the cast throws.
 	/// </summary>
 	public override void copy(object objParam)
 	{
@@ -397,5 +396,7 @@ public class L_FRIEND : DB_TableBase
 		this.CLOTHE_SP_TYPE = l_FRIEND.CLOTHE_SP_TYPE;
 		this.LEFT_SP_TYPE = l_FRIEND.LEFT_SP_TYPE;
 		this.RIGHT_SP_TYPE = l_FRIEND.RIGHT_SP_TYPE;
+		this.SPECIAL_TYPE = l_FRIEND.SPECIAL_TYPE;
+		this.EVENT_SPECIAL_TYPE = l_FRIEND.EVENT_SPECIAL_TYPE;
 	}
 }
