@@ -11,42 +11,22 @@ using UnityEngine.UI;
 public partial class QuestStageSelect : PageBase
 {
     /// <summary>
-    /// 通常クエスト一つの表示内容 (version A の QuestInfo とは別のクラス)
+    /// 通常クエスト一つの表示内容 (version A の QuestInfo にステージ・敵の属性を足したもの)
     /// </summary>
-    public class QuestInfo
+    public class QuestInfo : global::QuestInfo
     {
         public int StageId;
-        public int QuestId;
         public int QuestSubId;
-        public bool IsNew;
-        public bool IsClear;
-        public int UseStamina;
-        public int AppearNoteCount;
-        public int AppearTreasureCount;
-        public int GetNoteCount;
         public int NoteCount;
-        public int GetTreasureCount;
         public string Attribute;        // 敵の属性 ("1,3" の並び)
     }
 
     /// <summary>
-    /// イベントクエスト一つの表示内容 (version A の EventInfo とは別のクラス)
+    /// イベントクエスト一つの表示内容 (version A の EventInfo にレイド・敵の属性・鍵・ボイスを足したもの)
     /// </summary>
-    public class EventInfo
+    public class EventInfo : global::EventInfo
     {
-        public int EventId;
-        public int EventMissionId;
-        public int EventMissionSubId;
-        public string Title;
-        public bool IsNew;
-        public bool IsClear;
-        public bool IsSpecial;
         public bool IsRaid;
-        public int UseStamina;
-        public int AppearNoteCount;
-        public int AppearTreasureCount;
-        public int GetNoteCount;
-        public int GetTreasureCount;
         public string Attribute;
         public int KeyFlag;             // 1: 鍵で開けるクエスト
         public string sStartVoiceName;
