@@ -1,788 +1,688 @@
-using UnityEngine;
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Sends one gacha draw and, on reply, merges the drawn cards, the card book, rewards, tickets and
-/// voltage data into memory and local storage.
+/// APIをコールするためのクラス
 /// </summary>
-public class ExecGachaAPI : MC_ApiBase
+public class MC_ApiMng : Singleton<MC_ApiMng>
 {
-    private int nUserId;
-    private int nGachaId;
-    private int nGivenLimit;
-    private int nYellPoint;
-    private int nMikucoin;
-    private int nPurchaseFlag;
-    private string sUuid = string.Empty;
-    //--------------------------------------------
-    public ExecGachaAPI(int nGachaId, int nGivenLimit, int nYellPoint, int nMikucoin, int nPurchaseFlag, OnSuccess onSuccess)
+    #region define
+
+    /// <summary>
+    /// APIの処理ステータス
+    /// </summary>
+    public enum E_API_STATE
     {
-        // int.Parse throws a FormatException when the stored user id is empty or not numeric, so
-        // the request is never built.
-        nUserId = int.Parse(Singleton<MC_Config>.getInstance.sUserId);
-        sUuid = Singleton<MC_Config>.getInstance.sUuId;
-        this.nGachaId = nGachaId;
-        this.nGivenLimit = nGivenLimit;
-        this.nYellPoint = nYellPoint;
-        this.nMikucoin = nMikucoin;
-        this.nPurchaseFlag = nPurchaseFlag;
-        this.onConnected = onSuccess;
+        /// <summary>
+        /// update sends ENTRY entries and moves them to CONNECT; it removes COMPLETE entries; NONE,
+        /// CONNECT and ERROR entries wait without being touched.
+        /// </summary>
+        NONE = 0,
+        ENTRY,
+        CONNECT,
+        COMPLETE,
+        ERROR,
+    }
 
-        // Each request gets its own transaction id built from the user id and UUID, so it is
-        // created after both fields are set.
-        this.sTransactionId = Singleton<MC_ApiMng>.getInstance.createTransactionID(this.nUserId, this.sUuid);
+    /// <summary>
+    /// APIのレスポンスのエラー種別
+    /// </summary>
+    private enum E_ERROR_CATEGORY
+    {
+        /// <summary>
+        /// Each value equals a result code divided by 100, as computed in isServerError.
+        /// </summary>
+        LOGIC = 3,          // 不正な処理エラー
+        PARAMETER = 4,      // パラメータ不正
+        SERVER = 5,         // サーバエラー
+        SERVERBUSY = 6,     // サーバビジー
+        MULTIPLELOGIN = 7,  // マルチログインエラー
+        FORCED_UPDATE = 8,  // 強制アップデートエラー
+        MAINTENANCE = 9,    // メンテナンス強制終了
+        APP_VERSION_UP = 10,// アプリバージョン更新必須
+        CHEAT_ERROR = 20,   // 改ざんチェック・リトライ制限処理でユーザステータスを閉じられた
+    }
 
-        this.wwwUnit.addParam("USER_ID", this.nUserId);
-        this.wwwUnit.addParam("UUID", this.sUuid);
-        this.wwwUnit.addParam("TRANSACTIONID", this.sTransactionId);
-        this.wwwUnit.addParam("GACHA_ID", this.nGachaId);
-        this.wwwUnit.addParam("GIVEN_LIMIT", this.nGivenLimit);
-        // The client's current point and coin balances are sent with the draw.
-        this.wwwUnit.addParam("OWNED_POINT", this.nYellPoint);
-        this.wwwUnit.addParam("OWNED_STONE", this.nMikucoin);
-        this.wwwUnit.addParam("PURCHASE_FLAG", this.nPurchaseFlag);
-        this.wwwUnit.sUrl = Singleton<MC_Config>.getInstance.sApiUrl + "/gacha/" + phpName;
+    /// <summary>
+    /// API追加エラーコード
+    /// </summary>
+    public enum E_SERVER_ERROR
+    {
+        NORMAL = 200,               /// 成功
+        LOGIC = 300,                /// 不正な処理エラー
+        PARAMETER = 400,            /// パラメータ不正
+        AUTHENTICATION = 401,       /// 認証エラー
+        CONFLICT = 409,             /// コンフリクトエラー
+        MULTIPLELOGIN = 700,        /// マルチログインエラー
+        CONFIGURED = 701,           /// ＩＤ連携してない
+
+        SERVER = 500,               /// サーバエラー
+        SERVERBUSY = 600,           /// サーバビジー
+
+        FORCED_UPDATE = 800,        /// 強制アップデートエラー
+        FORCED_SYNC = 801,          /// アプリ内ストレージが通常利用できる状態になく引き継ぎ要求が必要 ※データ侵食エラー扱い
+        DATE_UPDATE = 802,
+        MAINTENANCE = 900,          /// メンテナンス強制終了
+
+        EMERGENCY_MAINTENANCE = 901,/// 緊急メンテナンス強制終了
+        APP_VERSION_UP = 1000,      /// アプリバージョンUP必須
+
+        CHEAT_ERROR = 2000,         /// 改ざんチェック・リトライ制限処理でユーザステータスを閉じられた
 
     }
 
     /// <summary>
-    /// Order matters here: the drawn cards must be read out of listL_Card before it is replaced by
-    /// the merged list further down.
+    /// 処理結果ステータス
     /// </summary>
-    public override void onCompleted(WWW www)
+    public enum E_STATE
     {
-        if(this.isError(www, true))
+        NOMAL = 0,
+        ERROR,
+        CANCEL,
+    }
+
+    #endregion
+
+    #region membership variable
+
+    /// <summary>
+    /// 通信中のリクエストキー
+    /// </summary>
+    private string sConectKey;
+    /// <summary>
+    /// リクエストしているAPIの情報
+    /// </summary>
+    private Dictionary<string, MC_ApiBase> dicApi;
+    /// <summary>
+    /// エラー直前のウィンドウID
+    /// </summary>
+    public List<int> listPrevErrorWindowId;
+
+    #endregion
+
+
+    #region APIキューのローカル保存
+    /// <summary>
+    /// APIキューのローカル保存
+    /// ※同じAPIが複数同時でコールされるのを防ぐ
+    /// </summary>
+    /// <param name="sTransactionId"></param>
+    /// <param name="sApiName"></param>
+    private void _saveLocalTransaction(string sTransactionId, string sApiName)
+    {
+        // A single record holds the call in flight; it is written when the request is sent and
+        // emptied on COMPLETE, so it stays stored if the call never finishes.
+        APITRANSACTION cLocalData = new APITRANSACTION();
+        cLocalData.TRANSACTIONID = sTransactionId;
+        cLocalData.API = sApiName;
+        cLocalData.DODATE = createDate();
+        Singleton<MC_LocalData>.getInstance.saveData<APITRANSACTION>(cLocalData);
+    }
+
+    /// <summary>
+    /// ローカルデータの削除
+    /// </summary>
+    private void _deleteLocalTransaction()
+    {
+        // This empties all stored APITRANSACTION data, not one record by ID.
+        Singleton<MC_LocalData>.getInstance.emptyData<APITRANSACTION>();
+    }
+
+    #endregion
+
+    #region method
+
+    /// <summary>
+    /// 初期化処理
+    /// </summary>
+    public void init()
+    {
+        dicApi = new Dictionary<string, MC_ApiBase>();
+        listPrevErrorWindowId = new List<int>();
+    }
+
+    /// <summary>
+    /// 開放処理
+    /// </summary>
+    public void remove()
+    {
+
+    }
+
+    /// <summary>
+    /// 更新
+    /// </summary>
+    public void update()
+    {
+        int nIndex = 0;
+
+        foreach (KeyValuePair<string, MC_ApiBase> e in dicApi)
         {
-            eApiState = MC_ApiMng.E_API_STATE.ERROR;
-            return;
-        }
-
-        // User status is applied before anything else, so it is updated even if a later key is
-        // missing and the cast throws.
-        MC_User.SetU_Status(dicJson);
-
-        //////////////////////////////////////////   カードデータの登録
-        List<L_CARD> listL_Card = (List<L_CARD>)Singleton<MC_LocalData>.getInstance.loadData<L_CARD>(null, MC_LocalData.E_CONDITION.AND);
-        List<L_CARD> listL_Card2 = new List<L_CARD>();
-        if (this.dicJson.ContainsKey("L_CARD2") == true)
-        {
-            // setParams overwrites listL_Card, so this block must run before L_CARD is parsed or
-            // its cards would be lost.
-            Singleton<MC_GameData>.getInstance.setParams<L_CARD>((Dictionary<string, System.Object>)this.dicJson["L_CARD2"]);
-            Singleton<MC_LocalData>.getInstance.saveData<L_CARD>(Singleton<MC_GameData>.getInstance.listL_Card);
-            for (int nCnt = 0; nCnt < Singleton<MC_GameData>.getInstance.listL_Card.Count; nCnt++)
+            // The limit counts every non-null entry reached, waiting or in flight, not only the
+            // ones sent this frame; entries past MULTIPLE_API_CONNECT_NUM are not looked at.
+            if (MC_Def.MULTIPLE_API_CONNECT_NUM <= nIndex)
             {
-                listL_Card2.Add(Singleton<MC_GameData>.getInstance.listL_Card[nCnt]);
+                break;
             }
-            // lCard2 holds its own copy, so it keeps these cards after listL_Card is overwritten
-            // on the next step.
-            Singleton<MC_GameMaster>.getInstance.lCard2 = listL_Card2;
-        }
-		
-        //今回引いたカードデータ
-        Singleton<MC_GameData>.getInstance.setParams<L_CARD>((Dictionary<string, System.Object>)this.dicJson["L_CARD"]);
-        // At this point listL_Card holds only the cards from this draw.
-        Singleton<MC_LocalData>.getInstance.saveData<L_CARD>(Singleton<MC_GameData>.getInstance.listL_Card);
 
-        //全部のカードデータ
-        for (int nCnt = 0; nCnt < Singleton<MC_GameData>.getInstance.listL_Card.Count; nCnt++)
-        {
-            // Duplicates are not checked, so a card id already stored locally is added again. For
-            // example, 40 stored cards plus 10 drawn gives 50 entries.
-            listL_Card.Add(Singleton<MC_GameData>.getInstance.listL_Card[nCnt]);
-        }
-
-        // lCard keeps only this draw's cards for the result screen; it must be taken before the
-        // next line swaps in the full list.
-        Singleton<MC_GameMaster>.getInstance.lCard = Singleton<MC_GameData>.getInstance.listL_Card;
-        Singleton<MC_GameData>.getInstance.listL_Card = listL_Card;
-        // The merged list is saved last, so local storage ends up holding every card.
-        Singleton<MC_LocalData>.getInstance.saveData<L_CARD>(listL_Card);
-
-        //////////////////////////////////////////   図鑑データの登録
-        List<L_BOOK> listL_Book = (List<L_BOOK>)Singleton<MC_LocalData>.getInstance.loadData<L_BOOK>(null, MC_LocalData.E_CONDITION.AND);
-        // listL_Card is the full merged list here, so every owned card, not only the new ones,
-        // marks its book entry as owned.
-        for (int nCnt = 0; nCnt < Singleton<MC_GameData>.getInstance.listL_Card.Count; nCnt++)
-        {
-            for (int nCnt2 = 0; nCnt2 < listL_Book.Count; nCnt2++)
+            if (e.Value == null)
             {
-                // Book entries with no matching card keep their current OWN_TYPE; nothing is ever
-                // reset to unowned here.
-                if (Singleton<MC_GameData>.getInstance.listL_Card[nCnt].CARD_ID == listL_Book[nCnt2].CARD_ID)
-                {
-                    listL_Book[nCnt2].OWN_TYPE = 1;
-                }
+                continue;
             }
-        }
-        Singleton<MC_GameData>.getInstance.listL_Book = listL_Book;
-        Singleton<MC_LocalData>.getInstance.saveData<L_BOOK>(listL_Book);
 
-        //////////////////////////////////////////   提供IDデータの登録
-        Singleton<MC_GameData>.getInstance.setParams<ID_LIST>((Dictionary<string, System.Object>)this.dicJson["ID_LIST"]);
-        Singleton<MC_LocalData>.getInstance.saveData<ID_LIST>(Singleton<MC_GameData>.getInstance.listIdList);
-
-        //////////////////////////////////////////   スペシャルガチャ選択時の報酬データの登録
-        //すべてのガチャの報酬データ登録
-        Singleton<MC_GameData>.getInstance.setParams<L_SPECIAL_GACHA>((Dictionary<string, System.Object>)this.dicJson["L_SPECIAL_GACHA"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_SPECIAL_GACHA>(Singleton<MC_GameData>.getInstance.listL_SpecialGacha);
-
-        //////////////////////////////////////////   特殊ガチャボーナスリザルトメッセージデータ登録
-        Singleton<MC_GameData>.getInstance.setParams<L_BONUS_REWARD>((Dictionary<string, System.Object>)this.dicJson["L_BONUS_REWARD"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_BONUS_REWARD>(Singleton<MC_GameData>.getInstance.listL_BonusReward);
-
-
-        //////////////////////////////////////////   エラーコードの確認
-        Singleton<MC_Config>.getInstance.ERR_CODE = (int)(System.Int64)this.dicJson["ERR_CODE"];
-
-        //////////////////////////////////////////   特殊ガチャエラーメッセージ
-        Singleton<MC_Config>.getInstance.SPECIAL_GACHA_RESULT_MESSAGE = (string)this.dicJson["SPECIAL_GACHA_RESULT_MESSAGE"];
-
-        //////////////////////////////////////////   交換ポイント
-        if (this.dicJson.ContainsKey("U_EVENT_POINT") == true)
-        {
-            Singleton<MC_GameData>.getInstance.setParams<U_EVENT_POINT>((Dictionary<string, System.Object>)this.dicJson["U_EVENT_POINT"]);
-            Singleton<MC_LocalData>.getInstance.saveData<U_EVENT_POINT>(Singleton<MC_GameData>.getInstance.listU_EventPoint);
-        }
-
-        //////////////////////////////////////////   ガチャ対象ガチャID
-        if ((this.dicJson.ContainsKey("L_GACHA_LIST") == true) && (Singleton<MC_GameMaster>.getInstance.gachaStepUp == 1))
-        {
-            // The gacha list is replaced only for step-up draws; for any other draw the previous
-            // list stays in place.
-            Singleton<MC_GameMaster>.getInstance.listGachaEvent = MC_Master.convartClass_fromDic<L_GACHA_LIST>((Dictionary<string, System.Object>)this.dicJson["L_GACHA_LIST"]);
-        }
-
-        //////////////////////////////////////////   ガチャチケット残数
-        if (this.dicJson.ContainsKey("GACHA_TICKET_FLAG"))
-        {
-            // For each ticket and voltage key, an absent key leaves the previous value unchanged,
-            // while a key that is present but null resets it to 0 or to an empty list.
-            if (this.dicJson["GACHA_TICKET_FLAG"] != null)
+            switch (e.Value.eApiState)
             {
-                Singleton<MC_GameMaster>.getInstance.nGachaTicketFlag = (int)(System.Int64)this.dicJson["GACHA_TICKET_FLAG"];
-            }
-            else
-            {
-                Singleton<MC_GameMaster>.getInstance.nGachaTicketFlag = 0;
-            }
-        }
+                case E_API_STATE.NONE:
+                    //何もしない
+                    break;
 
-        if (this.dicJson.ContainsKey("L_LIMITED_GACHA_TICKET"))
-        {
-            if (this.dicJson["L_LIMITED_GACHA_TICKET"] != null)
-            {
-                Singleton<MC_GameMaster>.getInstance.nGachaTicketCount = (int)(System.Int64)this.dicJson["L_LIMITED_GACHA_TICKET"];
-            }
-            else
-            {
-                Singleton<MC_GameMaster>.getInstance.nGachaTicketCount = 0;
-            }
-        }
+                case E_API_STATE.ENTRY:
 
-        if (this.dicJson.ContainsKey("L_CONFIRM_GACHA_TICKET"))
-        {
-            if (this.dicJson["L_CONFIRM_GACHA_TICKET"] != null)
-            {
-                Singleton<MC_GameMaster>.getInstance.nGachaTicketRankCount = (int)(System.Int64)this.dicJson["L_CONFIRM_GACHA_TICKET"];
-            }
-            else
-            {
-                Singleton<MC_GameMaster>.getInstance.nGachaTicketRankCount = 0;
-            }
-        }
-
-        //////////////////////////////////////////   ボルテージポイント
-        if (this.dicJson.ContainsKey("BEFORE_VOLTAGE_POINT"))
-        {
-            // The before and after voltage points are stored separately so the caller can show the
-            // change, for example 120 before and 150 after.
-            if (this.dicJson["BEFORE_VOLTAGE_POINT"] != null)
-            {
-                Singleton<MC_GameMaster>.getInstance.nBeforeVoltagePoint = (int)(System.Int64)this.dicJson["BEFORE_VOLTAGE_POINT"];
-            }
-            else
-            {
-                Singleton<MC_GameMaster>.getInstance.nBeforeVoltagePoint = 0;
-            }
-        }
-
-        if (this.dicJson.ContainsKey("AFTER_VOLTAGE_POINT"))
-        {
-            if (this.dicJson["AFTER_VOLTAGE_POINT"] != null)
-            {
-                Singleton<MC_GameMaster>.getInstance.nAfterVoltagePoint = (int)(System.Int64)this.dicJson["AFTER_VOLTAGE_POINT"];
-            }
-            else
-            {
-                Singleton<MC_GameMaster>.getInstance.nAfterVoltagePoint = 0;
-            }
-        }
-
-        if (this.dicJson.ContainsKey("MUSIC_VOLTAGE_CARD_LIST"))
-        {
-            if (this.dicJson["MUSIC_VOLTAGE_CARD_LIST"] != null)
-            {
-                Singleton<MC_GameMaster>.getInstance.listMusicVoltageCardList = MC_Master.convartClass_fromDic<ID_LIST>((Dictionary<string, System.Object>)this.dicJson["MUSIC_VOLTAGE_CARD_LIST"]);
-            }
-            else
-            {
-                // An empty ID_LIST is stored instead of null, so readers can iterate it without a
-                // null check.
-                Singleton<MC_GameMaster>.getInstance.listMusicVoltageCardList = new ID_LIST();
-            }
-        }
-
-        if (this.dicJson.ContainsKey("MUSIC_VOLTAGE_ID_LIST"))
-        {
-            if (this.dicJson["MUSIC_VOLTAGE_ID_LIST"] != null)
-            {
-                Singleton<MC_GameMaster>.getInstance.listMusicVoltageIdList = MC_Master.convartClass_fromDic<ID_LIST>((Dictionary<string, System.Object>)this.dicJson["MUSIC_VOLTAGE_ID_LIST"]);
-            }
-            else
-            {
-                Singleton<MC_GameMaster>.getInstance.listMusicVoltageIdList = new ID_LIST();
-            }
-        }
-
-        if (this.dicJson.ContainsKey("IS_VOLTAGE_COUNT"))
-        {
-            if (this.dicJson["IS_VOLTAGE_COUNT"] != null)
-            {
-                Singleton<MC_GameMaster>.getInstance.nIsVoltageCount = (int)(System.Int64)this.dicJson["IS_VOLTAGE_COUNT"];
-            }
-            else
-            {
-                Singleton<MC_GameMaster>.getInstance.nIsVoltageCount = 0;
-            }
-        }
-
-        if (this.dicJson.ContainsKey("IS_VOLTAGE_OVER_COUNT"))
-        {
-            if (this.dicJson["IS_VOLTAGE_OVER_COUNT"] != null)
-            {
-                Singleton<MC_GameMaster>.getInstance.nIsVoltageOverCount = (int)(System.Int64)this.dicJson["IS_VOLTAGE_OVER_COUNT"];
-            }
-            else
-            {
-                Singleton<MC_GameMaster>.getInstance.nIsVoltageOverCount = 0;
-            }
-        }
-
-        if (this.dicJson.ContainsKey("L_MUSIC_VOLTAGE_REWARD"))
-        {
-            Singleton<MC_GameData>.getInstance.setParams<L_MUSIC_VOLTAGE_REWARD>((Dictionary<string, System.Object>)this.dicJson["L_MUSIC_VOLTAGE_REWARD"]);
-            Singleton<MC_LocalData>.getInstance.saveData<L_MUSIC_VOLTAGE_REWARD>(Singleton<MC_GameData>.getInstance.listL_MusicVoltageReward);
-
-            for (int nCnt = 0; nCnt < Singleton<MC_GameData>.getInstance.listL_MusicVoltageReward.Count; nCnt++)
-            {
-                // Rewards are appended to the GameMaster list and nothing here clears it, so
-                // entries from earlier draws stay in it.
-                Singleton<MC_GameMaster>.getInstance.listMusicVoltageReward.Add(Singleton<MC_GameData>.getInstance.listL_MusicVoltageReward[nCnt]);
-            }
-        }
-
-        if (this.dicJson.ContainsKey("L_ITEM_LIST"))
-        {
-            // The local item list is loaded before setParams, because setParams replaces
-            // listL_ItemList with only the items in the reply.
-            List<L_ITEM_LIST> listItemList = (List<L_ITEM_LIST>)Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(null, MC_LocalData.E_CONDITION.AND);
-            Singleton<MC_GameData>.getInstance.setParams<L_ITEM_LIST>((Dictionary<string, System.Object>)this.dicJson["L_ITEM_LIST"]);
-            // This first save writes only the returned items; the merged list is saved again
-            // below.
-            Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(Singleton<MC_GameData>.getInstance.listL_ItemList);
-
-            for (int nCnt = 0; nCnt < Singleton<MC_GameData>.getInstance.listL_ItemList.Count; nCnt++)
-            {
-                bool bFound = false;
-                for (int nCnt2 = 0; nCnt2 < listItemList.Count; nCnt2++)
-                {
-                    // Items already present locally are replaced; a returned item id with no
-                    // local entry is appended to the merged list.
-                    if (listItemList[nCnt2].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[nCnt].ITEM_ID)
+                    //バック遷移中は通信しない。復活してからリクエストに入る。
+                    if (Singleton<MC_WindowMng>.getInstance.isBackWindow())
                     {
-                        listItemList[nCnt2] = Singleton<MC_GameData>.getInstance.listL_ItemList[nCnt];
-                        bFound = true;
+                        // Returning rather than breaking stops the whole scan for this frame, so
+                        // no later entry is sent either until the back transition ends.
+                        return;
                     }
-                }
-                if (!bFound)
-                {
-                    listItemList.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[nCnt]);
-                }
+
+                    // The key is recorded before sending so that reConnect can re-flag this exact
+                    // entry as ENTRY if the call fails.
+                    sConectKey = e.Key;
+                    Singleton<MC_IconConnect>.getInstance.draw();
+                    SingletonMono<Net_wwwMng>.getInstance.request(e.Key, e.Value.wwwUnit);
+                    // The state changes only after the request is handed off, so this entry is
+                    // sent once; the next frame sees CONNECT and just waits.
+                    e.Value.eApiState = E_API_STATE.CONNECT;
+                    
+                    _saveLocalTransaction(e.Value.sTransactionId, e.Value.keyName);
+                    break;
+
+                case E_API_STATE.CONNECT:
+                    //通信完了待ち
+                    break;
+
+                case E_API_STATE.COMPLETE:
+                    // Removing an entry while the foreach is still running invalidates the
+                    // enumerator, so the method must return straight after this; only one finished
+                    // call is cleared per frame and the rest are handled on later frames.
+                    dicApi.Remove(e.Key);
+                    sConectKey = string.Empty;
+                    Singleton<MC_IconConnect>.getInstance.hide(false);
+                    
+                    _deleteLocalTransaction();
+                    return;
+
+                case E_API_STATE.ERROR:
+                    //何もしない
+                    break;
             }
-            // After this, memory and storage hold the full local list with the updated and new entries.
-            Singleton<MC_GameData>.getInstance.listL_ItemList = listItemList;
 
-            Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(listItemList);
+            ++nIndex;
+
         }
 
-        //通信
-        if (wwwUnit.state == Net_wwwMng.E_WWW_STATE.DONE)
-        {
-            // The callback gets false when the transfer did not reach DONE, but the API is still
-            // marked COMPLETE rather than ERROR.
-            onConnected(true);
-        }
-        else
-        {
-            onConnected(false);
-        }
-        eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-        return;
     }
-}
 
-/// <summary>
-/// Spends coins to raise the card storage limit; the server's result code is left in
-/// nCardBoxErrCode for the caller to check.
-/// </summary>
-public class ExpandCardBoxAPI : MC_ApiBase
-{
-    private int nUserId;
-    private int nStoneCnt;                                          //消費コスト
     /// <summary>
-    /// This is the limit before the expansion, not the new one.
+    /// APIの作成
     /// </summary>
-    private int nPossessionLimit;                                   //消費前の最大所持数
-    private int nOwnedStone;                                        //ミクコイン所持数
-    private string sUuid = string.Empty;
-
-    //--------------------------------------------
-    public ExpandCardBoxAPI(int nStoneCnt, int nPossessionLimit, int nOwnedStone, OnSuccess onSuccess)
+    /// <param name="sKey"></param>
+    /// <param name="apiBase"></param>
+    public void createApi(string sKey, MC_ApiBase apiBase)
     {
-        // int.Parse throws when the stored user id is not numeric.
-        this.nUserId = int.Parse(Singleton<MC_Config>.getInstance.sUserId);
-        this.sUuid = Singleton<MC_Config>.getInstance.sUuId;
-        this.nStoneCnt = nStoneCnt;
-        this.nPossessionLimit = nPossessionLimit;
-        this.nOwnedStone = nOwnedStone;
-        this.onConnected = onSuccess;
-
-        this.sTransactionId = Singleton<MC_ApiMng>.getInstance.createTransactionID(this.nUserId, this.sUuid);
-
-        this.wwwUnit.addParam("USER_ID", this.nUserId);
-        this.wwwUnit.addParam("UUID", this.sUuid);
-        this.wwwUnit.addParam("TRANSACTIONID", this.sTransactionId);
-        this.wwwUnit.addParam("STONE_CNT", this.nStoneCnt);
-        this.wwwUnit.addParam("POSSESSION_LIMIT", this.nPossessionLimit);
-        this.wwwUnit.addParam("OWNED_STONE", this.nOwnedStone);
-        this.wwwUnit.sUrl = Singleton<MC_Config>.getInstance.sApiUrl + "/card/" + phpName;
-
-    }
-
-    public override void onCompleted(WWW www)
-    {
-        if (this.isError(www, true))
+        if (dicApi == null)
         {
-            eApiState = MC_ApiMng.E_API_STATE.ERROR;
             return;
         }
 
-        MC_User.SetU_Status(dicJson);
-
-        //////////////////////////////////////////   カード拡張が成功したかの判定
-        Singleton<MC_GameMaster>.getInstance.nCardBoxErrCode = (int)(System.Int64)this.dicJson["ERR_CODE"];
-
-        //通信
-        if (wwwUnit.state == Net_wwwMng.E_WWW_STATE.DONE)
-        {
-            // The callback only reports whether the transfer finished; whether the expansion
-            // succeeded is read from nCardBoxErrCode.
-            onConnected(true);
-        }
-        else
-        {
-            onConnected(false);
-        }
-        eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-        return;
-    }
-}
-
-/// <summary>
-/// Same request as the card storage expansion, but for costumes; the arguments go straight into the
-/// request and are not kept in fields.
-/// </summary>
-public class ExpandCostumeBoxAPI : MC_ApiBase
-{
-    private int nUserId;
-    private string sUuid = string.Empty;
-
-    //--------------------------------------------
-    public ExpandCostumeBoxAPI(int nStoneCnt, int nPossessionLimit, int nOwnedStone, OnSuccess onSuccess)
-    {
-        this.nUserId = int.Parse(Singleton<MC_Config>.getInstance.sUserId);
-        this.sUuid = Singleton<MC_Config>.getInstance.sUuId;
-        this.onConnected = onSuccess;
-
-        this.sTransactionId = Singleton<MC_ApiMng>.getInstance.createTransactionID(this.nUserId, this.sUuid);
-
-        this.wwwUnit.addParam("USER_ID", this.nUserId);
-        this.wwwUnit.addParam("UUID", this.sUuid);
-        this.wwwUnit.addParam("TRANSACTIONID", this.sTransactionId);
-        this.wwwUnit.addParam("STONE_CNT", nStoneCnt);
-        this.wwwUnit.addParam("POSSESSION_LIMIT", nPossessionLimit);
-        this.wwwUnit.addParam("OWNED_STONE", nOwnedStone);
-        this.wwwUnit.sUrl = Singleton<MC_Config>.getInstance.sApiUrl + "/avatar" + phpName;
-
+        // Dictionary.Add throws on a duplicate key, so a key can be registered only once until its
+        // entry is removed. Before init the call is dropped.
+        dicApi.Add(sKey, apiBase);
     }
 
-    public override void onCompleted(WWW www)
+    /// <summary>
+    /// リクエスト
+    /// </summary>
+    /// <param name="sKey"></param>
+    public void request(string sKey)
     {
-        if (this.isError(www, true))
+        if (sKey == null || dicApi == null)
         {
-            eApiState = MC_ApiMng.E_API_STATE.ERROR;
             return;
         }
 
-        MC_User.SetU_Status(dicJson);
-
-        //////////////////////////////////////////   アバター拡張が成功したかの判定
-        Singleton<MC_GameMaster>.getInstance.nCostumeBoxErrCode = int.Parse(this.dicJson["ERR_CODE"].ToString());
-
-        //通信
-        if (wwwUnit.state == Net_wwwMng.E_WWW_STATE.DONE)
-        {
-            onConnected(true);
-        }
-        else
-        {
-            onConnected(false);
-        }
-        eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-        return;
-    }
-}
-
-/// <summary>
-/// Loads area, stage and quest data and stores every table both in memory and in local storage.
-/// </summary>
-public class GetAreaStageQuestAPI : MC_ApiBase
-{
-    private int nUserId;
-    private string sUuid = string.Empty;
-
-    //--------------------------------------------
-    public GetAreaStageQuestAPI(OnSuccess onSuccess)
-    {
-        this.nUserId = int.Parse(Singleton<MC_Config>.getInstance.sUserId);
-        this.sUuid = Singleton<MC_Config>.getInstance.sUuId;
-        this.onConnected = onSuccess;
-
-        this.sTransactionId = Singleton<MC_ApiMng>.getInstance.createTransactionID(this.nUserId, this.sUuid);
-
-        this.wwwUnit.addParam("USER_ID", this.nUserId);
-        this.wwwUnit.addParam("UUID", this.sUuid);
-        this.wwwUnit.addParam("TRANSACTIONID", this.sTransactionId);
-
-        this.wwwUnit.sUrl = Singleton<MC_Config>.getInstance.sApiUrl + "/quest/" + phpName;
-
+        // The key must already be registered by createApi; an unknown key throws
+        // KeyNotFoundException, while a null key is ignored.
+        dicApi[sKey].eApiState = E_API_STATE.ENTRY;
+        dicApi[sKey].wwwUnit.setBinary();
     }
 
-    public override void onCompleted(WWW www)
+    /// <summary>
+    /// 再接続
+    /// </summary>
+    public void reConnect()
     {
-        if (this.isError(www, true))
+        if (!string.IsNullOrEmpty(sConectKey))
         {
-            eApiState = MC_ApiMng.E_API_STATE.ERROR;
-            return;
+            // The entry goes back to ENTRY, so update sends it again on the next frame. After
+            // COMPLETE the key is empty and nothing happens.
+            dicApi[sConectKey].eApiState = E_API_STATE.ENTRY;
         }
-
-        //////////////////////////////////////////////////////////
-        //マスターデータ格納
-        Singleton<MC_GameData>.getInstance.setParams<L_AREA_STATUS>((Dictionary<string, System.Object>)this.dicJson["L_AREA_STATUS"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_AREA_STATUS>(Singleton<MC_GameData>.getInstance.listL_AreaStatus);
-
-        Singleton<MC_GameData>.getInstance.setParams<L_STAGE_STATUS>((Dictionary<string, System.Object>)this.dicJson["L_STAGE_STATUS"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_STAGE_STATUS>(Singleton<MC_GameData>.getInstance.listL_StageStatus);
-
-        Singleton<MC_GameData>.getInstance.setParams<L_STAGE_MAP_STATUS>((Dictionary<string, System.Object>)this.dicJson["L_STAGE_MAP_STATUS"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_STAGE_MAP_STATUS>(Singleton<MC_GameData>.getInstance.listL_StageMapStatus);
-
-        Singleton<MC_GameData>.getInstance.setParams<L_STAGE_PICTURE_STATUS>((Dictionary<string, System.Object>)this.dicJson["L_STAGE_PICTURE_STATUS"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_STAGE_PICTURE_STATUS>(Singleton<MC_GameData>.getInstance.listL_StagePictureStatus);
-
-        Singleton<MC_GameData>.getInstance.setParams<L_STAGE_MAP_MELOPY_TEXT>((Dictionary<string, System.Object>)this.dicJson["L_STAGE_MAP_MELOPY_TEXT"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_STAGE_MAP_MELOPY_TEXT>(Singleton<MC_GameData>.getInstance.listL_StageMapMelopyText);
-
-        Singleton<MC_GameData>.getInstance.setParams<L_AREA_TALK>((Dictionary<string, System.Object>)this.dicJson["L_AREA_TALK"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_AREA_TALK>(Singleton<MC_GameData>.getInstance.listL_AreaTalk);
-
-        Singleton<MC_GameData>.getInstance.setParams<L_STAGE_TALK>((Dictionary<string, System.Object>)this.dicJson["L_STAGE_TALK"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_STAGE_TALK>(Singleton<MC_GameData>.getInstance.listL_StageTalk);
-
-        Singleton<MC_GameData>.getInstance.setParams<L_QUEST_START_DETAIL_DATE>((Dictionary<string, System.Object>)this.dicJson["L_QUEST_START_DETAIL_DATE"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_QUEST_START_DETAIL_DATE>(Singleton<MC_GameData>.getInstance.listL_QuestStartDetailDate);
-
-        Singleton<MC_GameData>.getInstance.setParams<L_EVENT_QUEST_START_DETAIL_DATE>((Dictionary<string, System.Object>)this.dicJson["L_EVENT_QUEST_START_DETAIL_DATE"]);
-        Singleton<MC_LocalData>.getInstance.saveData<L_EVENT_QUEST_START_DETAIL_DATE>(Singleton<MC_GameData>.getInstance.listL_EventQuestStartDetailDate);
-
-        // L_AREA_BGM and L_DOUBLE are optional; without them the previously stored tables stay as
-        // they are.
-        if (this.dicJson.ContainsKey("L_AREA_BGM") == true)
-        {
-            Singleton<MC_GameData>.getInstance.setParams<L_AREA_BGM>((Dictionary<string, System.Object>)this.dicJson["L_AREA_BGM"]);
-            Singleton<MC_LocalData>.getInstance.saveData<L_AREA_BGM>(Singleton<MC_GameData>.getInstance.listL_AreaBgm);
-        }
-
-        if (this.dicJson.ContainsKey("L_DOUBLE") == true)
-        {
-            Singleton<MC_GameData>.getInstance.setParams<L_DOUBLE>((Dictionary<string, System.Object>)this.dicJson["L_DOUBLE"]);
-            Singleton<MC_LocalData>.getInstance.saveData<L_DOUBLE>(Singleton<MC_GameData>.getInstance.listL_Double);
-        }
-
-        //通信
-        if (wwwUnit.state == Net_wwwMng.E_WWW_STATE.DONE)
-        {
-            // DONE decides the callback result; the state is COMPLETE either way.
-            onConnected(true);
-        }
-        else
-        {
-            onConnected(false);
-        }
-        eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-        return;
-    }
-}
-
-/// <summary>
-/// Gets an asset bundle from memory if it is already loaded, otherwise from the network or local
-/// storage, and hands it to the caller's callback.
-/// </summary>
-public class GetAssetBundleAPI : MC_ApiBase
-{
-    //--------------------------------------------
-    public GetAssetBundleAPI(M_ASSET_BUNDLE_LIST cMAssetBundleList, OnAssetSuccess onSuccess)
-    {
-
-        this.sKey = cMAssetBundleList.ASSET_BUNDLE_NAME;
-
-        this.onAssetConnected = onSuccess;
-        // A cache hit calls the callback synchronously inside the constructor, before the caller
-        // has received this object, and leaves wwwUnit unconfigured.
-        if ((Singleton<AssetBundleMng>.getInstance.isAssetBundle(sKey)) && (Singleton<AssetBundleMng>.getInstance.getAssetBundle(sKey) != null))
-        {
-            onSuccess(sKey, Singleton<AssetBundleMng>.getInstance.getAssetBundle(sKey));
-            eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-            return;
-        }
-
-        // This overload builds the URL from path and name, and leaves sPath and onDone_asset
-        // unset, unlike the other overloads.
-        this.wwwUnit.sUrl = _getUrl(Singleton<MC_Config>.getInstance.sAssetBundleUrl, cMAssetBundleList.ASSET_BUNDLE_PATH, cMAssetBundleList.ASSET_BUNDLE_NAME);
-        this.wwwUnit.sHash = cMAssetBundleList.HASH;
-        this.wwwUnit.sCrc = cMAssetBundleList.CRC;
-        this.wwwUnit.nVersion = cMAssetBundleList.VERSION;
-        // Timeouts are turned off for bundle downloads, so a large bundle is not cut off.
-        this.wwwUnit.bTimeout = false;
-
-        Debug.Log(wwwUnit.sUrl);
-
-        this.wwwUnit.eConnectType = Net_wwwMng.E_CONNECT_TYPE.ASSET;
     }
 
-    //--------------------------------------------
-    public GetAssetBundleAPI(M_ASSET_BUNDLE_LIST_2 cMAssetBundleList2, OnAssetSuccess onSuccess)
+    /// <summary>
+    /// クライアントエラー
+    /// </summary>
+    /// <param name="apiBase"></param>
+    /// <param name="www"></param>
+    public bool isClientError(MC_ApiBase apiBase, UnityEngine.WWW www)
     {
-
-        this.sKey = cMAssetBundleList2.ASSET_BUNDLE_NAME;
-        this.onAssetConnected = onSuccess;
-        if ((Singleton<AssetBundleMng>.getInstance.isAssetBundle(sKey)) && (Singleton<AssetBundleMng>.getInstance.getAssetBundle(sKey) != null))
+        // A null WWW and a non-empty error both count as client errors; only a WWW with an empty
+        // error passes.
+        if (www != null)
         {
-            onSuccess(sKey, Singleton<AssetBundleMng>.getInstance.getAssetBundle(sKey));
-            eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-            return;
+            if (string.IsNullOrEmpty(www.error))
+            {
+                // A successful response clears the window history, so it only ever holds the
+                // windows of consecutive failures.
+                listPrevErrorWindowId.Clear();
+                return false;
+            }
+            Debug.Log(apiBase.wwwUnit.sUrl + " : " + www.error);
         }
 
-        // sPath doubles as the PlayerPrefs key for the stored version and as the local file name.
-        this.wwwUnit.sPath = cMAssetBundleList2.ASSET_BUNDLE_NAME;
-        this.wwwUnit.sUrl = _getUrl(Singleton<MC_Config>.getInstance.sAssetBundleUrl, cMAssetBundleList2.ASSET_BUNDLE_PATH);
+        // The current window is recorded before the error dialog is added, so the list holds the
+        // window the user was on.
+        listPrevErrorWindowId.Add(Singleton<MC_WindowMng>.getInstance.getCurrentWindowId());
 
-        this.wwwUnit.sHash = cMAssetBundleList2.HASH;
-        this.wwwUnit.sCrc = cMAssetBundleList2.CRC;
-        this.wwwUnit.nVersion = cMAssetBundleList2.VERSION;
-        this.wwwUnit.bTimeout = false;
-        // A bundle loaded from local storage finishes in onCompleted_asset instead of onCompleted.
-        this.wwwUnit.onDone_asset = onCompleted_asset;
-        this.wwwUnit.eConnectType = Net_wwwMng.E_CONNECT_TYPE.ASSET;
-    }
+        // 13 marks client-side failures in the shown error code; server failures use 10 together
+        // with the result code.
+        const int nErroeCode = 13;
+        const int nSubErrorCode = 0;
 
-    //--------------------------------------------
-    public GetAssetBundleAPI(M_ASSET_BUNDLE_LIST_2 cMAssetBundleList2, OnAssetSuccess_inKeyword onSuccess, System.Object objKeyward)
-    {
-
-        this.sKey = cMAssetBundleList2.ASSET_BUNDLE_NAME;
-        // The keyword is handed back unchanged to the callback so the caller can tell which
-        // request finished.
-        this.objKeyword = objKeyward;
-        this.onAssetConnected_inKeyword = onSuccess;
-
-        if ((Singleton<AssetBundleMng>.getInstance.isAssetBundle(sKey)) && (Singleton<AssetBundleMng>.getInstance.getAssetBundle(sKey) != null))
-        {
-            // This overload only sets the keyword callback; onAssetConnected stays null, which is
-            // how the completion handlers pick which one to call.
-            onSuccess(sKey, Singleton<AssetBundleMng>.getInstance.getAssetBundle(sKey), objKeyward);
-            eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-            return;
-        }
-
-        this.wwwUnit.sPath = cMAssetBundleList2.ASSET_BUNDLE_NAME;
-        this.wwwUnit.sUrl = _getUrl(Singleton<MC_Config>.getInstance.sAssetBundleUrl, cMAssetBundleList2.ASSET_BUNDLE_PATH);
-
-        this.wwwUnit.sHash = cMAssetBundleList2.HASH;
-        this.wwwUnit.sCrc = cMAssetBundleList2.CRC;
-        this.wwwUnit.nVersion = cMAssetBundleList2.VERSION;
-        this.wwwUnit.bTimeout = false;
-        this.wwwUnit.onDone_asset = onCompleted_asset;
-        this.wwwUnit.eConnectType = Net_wwwMng.E_CONNECT_TYPE.ASSET;
-    }
-
-    //--------------------------------------------
-    public GetAssetBundleAPI(string sAssetPath, string sAssetName, string sHash, string sCrc, int nVersion, OnAssetSuccess onSuccess)
-    {
-        this.sKey = sAssetName;
-        this.onAssetConnected = onSuccess;
-        if ((Singleton<AssetBundleMng>.getInstance.isAssetBundle(sKey)) && (Singleton<AssetBundleMng>.getInstance.getAssetBundle(sKey) != null))
-        {
-            onSuccess(sKey, Singleton<AssetBundleMng>.getInstance.getAssetBundle(sKey));
-            eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-            return;
-        }
-
-        this.wwwUnit.sPath = sAssetName;
-        this.wwwUnit.sUrl = _getUrl(Singleton<MC_Config>.getInstance.sAssetBundleUrl, sAssetPath);
-
-        this.wwwUnit.sHash = sHash;
-        this.wwwUnit.sCrc = sCrc;
-        this.wwwUnit.nVersion = nVersion;
-        this.wwwUnit.bTimeout = false;
-        this.wwwUnit.onDone_asset = onCompleted_asset;
-        this.wwwUnit.eConnectType = Net_wwwMng.E_CONNECT_TYPE.ASSET;
-    }
-
-    //--------------------------------------------
-    private string _getUrl(string sDomain, string sPath)
-    {
-        return string.Format("{0}{1}", sDomain, sPath);
-    }
-
-    //--------------------------------------------
-    private string _getUrl(string sDomain, string sPath, string sName)
-    {
-        return string.Format("{0}{1}/{2}", sDomain, sPath, sName);
-    }
-
-    //--------------------------------------------
-    public override void onCompleted(WWW www)
-    {
-        // A null response finishes the request without calling any callback.
+        // www.error が null→WWWのインスタンス化失敗でリクエストしている
         if (www == null)
         {
-            eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-            return;
-        }
+            Dictionary<string, string> dicDialogText = new Dictionary<string, string>();
+            dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Error"));
+            dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_ClientError")
+               + MC_Master.getErrorCode(nErroeCode, nSubErrorCode, apiBase.keyName.Replace("API", string.Empty)));
+            dicDialogText.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Reconnect"));
+            dicDialogText.Add(MC_WindowMng.KEY_L_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Title"));
 
-        //エラー判定
-        if (Singleton<MC_ApiAssetMng>.getInstance.isAssetError(this, www))
-        {
-            eApiState = MC_ApiMng.E_API_STATE.ERROR;
-            return;
-        }
-
-        //ローカル保存
-        Singleton<AssetBundleMng>.getInstance.save(MC_Def.LOCAL_ASSETBUNDLE_DIR + this.wwwUnit.sPath + ".pack", www.bytes);
-        Singleton<MC_PlayerPrefs>.getInstance.setData(this.wwwUnit.sPath, this.wwwUnit.nVersion.ToString());
-
-        //通信
-        if (wwwUnit.state == Net_wwwMng.E_WWW_STATE.DONE)
-        {
-            Singleton<AssetBundleMng>.getInstance.add(this.sKey, www.assetBundle, AssetBundleMng.E_LOAD_TYPE.GAME);
-            // Exactly one callback is set per instance; when onAssetConnected is null, the keyword
-            // overload was used.
-            if (this.onAssetConnected != null)
-            {
-                onAssetConnected(sKey, www.assetBundle);
-            }
-            else
-            {
-                onAssetConnected_inKeyword(sKey, www.assetBundle, this.objKeyword);
-            }
+            Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                MC_WindowMng.E_ADD_MODE.ADD,
+                "Win_Error",
+                dicDialogText,
+                MC_WindowMng.E_BTN_TYPE.TWO,
+                actRightBtn: apiBase.onRetry,
+                actLeftBtn: apiBase.onTitle);
         }
         else
         {
-            if (null != www.assetBundle)
-            {
-                // Unload(true) also frees any objects already loaded from the bundle, so the
-                // failed bundle leaves nothing in memory.
-                www.assetBundle.Unload(true);
-            }
-            if (this.onAssetConnected != null)
-            {
-                onAssetConnected(sKey, null);
-            }
-            else
-            {
-                onAssetConnected_inKeyword(sKey, null, this.objKeyword);
-            }
+            //- エラー原稿
+            Dictionary<string, string> dicDialogText = new Dictionary<string, string>();
+            dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Error"));
+            // This differs from the null-WWW dialog only in the message text; both offer reconnect
+            // and back to title.
+            dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_CriticalError")
+               + MC_Master.getErrorCode(nErroeCode, nSubErrorCode, apiBase.keyName.Replace("API", string.Empty)));
+            dicDialogText.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Reconnect"));
+            dicDialogText.Add(MC_WindowMng.KEY_L_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Title"));
+
+            Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                MC_WindowMng.E_ADD_MODE.ADD,
+                "Win_Error",
+                dicDialogText,
+                MC_WindowMng.E_BTN_TYPE.TWO,
+                actRightBtn: apiBase.onRetry,
+                actLeftBtn: apiBase.onTitle);
         }
-        eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-        return;
+        //エラー結果エラーなので
+        Singleton<MC_Navigation>.getInstance.releaseForced();
+        Singleton<MC_IconConnect>.getInstance.hide(true);
+
+        return true;
     }
 
-    //--------------------------------------------
-    public void onCompleted_asset(AssetBundleCreateRequest asset)
+    /// <summary>
+    /// 全てのAPIの通信キャンセル処理
+    /// </summary>
+    public void cancelConnect_all()
     {
-        //エラー判定
-        if (Singleton<MC_ApiAssetMng>.getInstance.isClientError_asset(this, asset))
+        foreach (string sKey in dicApi.Keys)
         {
-            // When a stored bundle fails to load, its recorded version is removed and the request
-            // is retried. The state is left unchanged, so this request is neither COMPLETE nor
-            // ERROR.
-            Debug.Log("Local Load Error : " + this.sKey);
-            Singleton<MC_PlayerPrefs>.getInstance.delete(this.wwwUnit.sPath);
-            Singleton<MC_ApiAssetMng>.getInstance.reConnect();
-            return;
+            // Setting a property on each value does not change the dictionary itself, so
+            // enumerating Keys here is allowed; Clear then drops every entry.
+            dicApi[sKey].wwwUnit = null;
         }
+        dicApi.Clear();
+    }
 
-        // The version is written again after a local load, so the stored record matches the
-        // version this request expects.
-        Singleton<MC_PlayerPrefs>.getInstance.setData(this.wwwUnit.sPath, this.wwwUnit.nVersion.ToString());
+    /// <summary>
+    /// サーバーエラーをチェック
+    /// </summary>
+    /// <param name="apiBase"></param>
+    /// <param name="cResult"></param>
+    /// <returns></returns>
+    public bool isServerError(MC_ApiBase apiBase, RESULT cResult)
+    {
+        int nErroeCode = 10;
+        int nResultCode = cResult.CODE;
 
-        //通信
-        if (wwwUnit.state == Net_wwwMng.E_WWW_STATE.DONE)
+        // Only 200 counts as success; any other code, including unlisted ones, is handled as an
+        // error.
+        if (nResultCode == (int)E_SERVER_ERROR.NORMAL)
         {
-            // Bundles are registered under sKey, the bundle name, which is also what the cache
-            // check in the constructors looks up.
-            Singleton<AssetBundleMng>.getInstance.add(this.sKey, asset.assetBundle, AssetBundleMng.E_LOAD_TYPE.GAME);
-            if (this.onAssetConnected != null)
-            {
-                onAssetConnected(sKey, asset.assetBundle);
-            }
-            else
-            {
-                onAssetConnected_inKeyword(sKey, asset.assetBundle, this.objKeyword);
-            }
+            listPrevErrorWindowId.Clear();
+            return false;
         }
         else
         {
-            if (null != asset.assetBundle)
-            {
-                asset.assetBundle.Unload(true);
-            }
-            if (this.onAssetConnected != null)
-            {
-                onAssetConnected(sKey, null);
-            }
-            else
-            {
-                onAssetConnected_inKeyword(sKey, null, this.objKeyword);
-            }
+            listPrevErrorWindowId.Add(Singleton<MC_WindowMng>.getInstance.getCurrentWindowId());
         }
+        
+        Dictionary<string, string> dicDialogText = new Dictionary<string, string>();
+        // Integer division picks the category, which must match E_ERROR_CATEGORY: 401 / 100 = 4
+        // (PARAMETER), 701 / 100 = 7 (MULTIPLELOGIN), 1000 / 100 = 10 (APP_VERSION_UP), 2000 / 100
+        // = 20 (CHEAT_ERROR).
+        int nNetCode = Mathf.FloorToInt(nResultCode / 100);
+        // A category or code with no branch, such as 409 or CHEAT_ERROR, shows no dialog but still
+        // returns true and still hides the icon and releases navigation.
+        switch ((E_ERROR_CATEGORY)nNetCode)
+        {
+            case E_ERROR_CATEGORY.LOGIC:
+                dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Error"));
+                dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_CriticalError")
+                    + MC_Master.getErrorCode(nErroeCode, nResultCode, apiBase.keyName.Replace("API", string.Empty)));
+                dicDialogText.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("OkButtonText"));
 
+                Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                    MC_WindowMng.E_ADD_MODE.ADD,
+                    "Win_Error",
+                    dicDialogText,
+                    MC_WindowMng.E_BTN_TYPE.ONE,
+                    actCenterBtn: apiBase.onTitle);
+                break;
 
-        eApiState = MC_ApiMng.E_API_STATE.COMPLETE;
-        return;
+            case E_ERROR_CATEGORY.PARAMETER:
+
+                switch ((E_SERVER_ERROR)nResultCode)
+                {
+                    case E_SERVER_ERROR.PARAMETER:
+                        dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Error"));
+                        dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_CriticalError")
+                            + MC_Master.getErrorCode(nErroeCode, nResultCode, apiBase.keyName.Replace("API", string.Empty)));
+                        dicDialogText.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("OkButtonText"));
+
+                        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                            MC_WindowMng.E_ADD_MODE.ADD,
+                            "Win_Error",
+                            dicDialogText,
+                            MC_WindowMng.E_BTN_TYPE.ONE,
+                            actCenterBtn: apiBase.onTitle);
+                        break;
+
+                    case E_SERVER_ERROR.AUTHENTICATION:
+                        dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Error"));
+                        dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_CriticalError")
+                            + MC_Master.getErrorCode(nErroeCode, nResultCode, apiBase.keyName.Replace("API", string.Empty)));
+
+                        string strInquiryButtonText = Singleton<MC_CommonText>.getInstance.Get("InquiryButtonText");
+                        string strTransferButtonText = Singleton<MC_CommonText>.getInstance.Get("TransferButtonText");
+
+                        // A null lookup falls back to the fixed Japanese labels so the buttons are
+                        // never blank.
+                        if (Singleton<MC_CommonText>.getInstance.Get("InquiryButtonText") == null)
+                        {
+                            strInquiryButtonText = "お問い合わせ";
+                        }
+
+                        if (Singleton<MC_CommonText>.getInstance.Get("TransferButtonText") == null)
+                        {
+                            strTransferButtonText = "引き継ぎ";
+                        }
+
+                        // The three-button layout adds a data reset action; right is actRightBtn,
+                        // left actLeftBtn and centre actCenterBtn, as in every dialog here.
+                        if (MC_Master.isVarsion(MC_Master.E_VERSION.V_0_0_60, MC_Master.E_VERSION.V_0_0_61, MC_Master.E_VERSION.V_0_0_999))
+                        {
+                            dicDialogText.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_RemoveData"));
+                            dicDialogText.Add(MC_WindowMng.KEY_C_BTN, strInquiryButtonText);
+                            dicDialogText.Add(MC_WindowMng.KEY_L_BTN, strTransferButtonText);
+
+                            Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                                MC_WindowMng.E_ADD_MODE.ADD,
+                                "Win_Error",
+                                dicDialogText,
+                                MC_WindowMng.E_BTN_TYPE.THREE,
+                                actRightBtn: apiBase.onDataReset,
+                                actLeftBtn: apiBase.onTransfer,
+                                actCenterBtn: apiBase.onInquiry);
+                        }
+
+                        else
+                        {
+
+                            dicDialogText.Add(MC_WindowMng.KEY_R_BTN, strTransferButtonText);
+                            dicDialogText.Add(MC_WindowMng.KEY_L_BTN, strInquiryButtonText);
+                            Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                                MC_WindowMng.E_ADD_MODE.ADD,
+                                "Win_Error",
+                                dicDialogText,
+                                MC_WindowMng.E_BTN_TYPE.TWO,
+                                actRightBtn: apiBase.onTransfer,
+                                actLeftBtn: apiBase.onInquiry);
+                        }
+                        break;
+                }
+                break;
+
+            case E_ERROR_CATEGORY.SERVER:
+            // Server errors and busy responses both allow a retry, unlike the other categories,
+            // which only lead back to title or to another action.
+            case E_ERROR_CATEGORY.SERVERBUSY:
+                dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Error"));
+                dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_NormalError")
+                    + MC_Master.getErrorCode(nErroeCode, nResultCode, apiBase.keyName.Replace("API", string.Empty)));
+                dicDialogText.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Reconnect"));
+                dicDialogText.Add(MC_WindowMng.KEY_L_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Title"));
+
+                Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                    MC_WindowMng.E_ADD_MODE.ADD,
+                    "Win_Error",
+                    dicDialogText,
+                    MC_WindowMng.E_BTN_TYPE.TWO,
+                    actRightBtn: apiBase.onRetry,
+                    actLeftBtn: apiBase.onTitle);
+                break;
+
+            case E_ERROR_CATEGORY.MULTIPLELOGIN:
+
+                switch ((E_SERVER_ERROR)nResultCode)
+                {
+                    case E_SERVER_ERROR.MULTIPLELOGIN:
+                        dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("GameCenter_DialogTitleMultipleLoginError"));
+                        dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("GameCenter_DialogDescriptionMultipleLoginError"));
+                        dicDialogText.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("OkButtonText"));
+
+                        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                            MC_WindowMng.E_ADD_MODE.ADD,
+                            "Win_Error",
+                            dicDialogText,
+                            MC_WindowMng.E_BTN_TYPE.ONE,
+                            actCenterBtn: apiBase.onTitle);
+                        break;
+
+                    case E_SERVER_ERROR.CONFIGURED:
+                        dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("GameCenter_DialogTitleConfigureError"));
+                        dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("GameCenter_DialogDescriptionConfigureError"));
+                        dicDialogText.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("OkButtonText"));
+
+                        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                            MC_WindowMng.E_ADD_MODE.ADD,
+                            "Win_Error",
+                            dicDialogText,
+                            MC_WindowMng.E_BTN_TYPE.ONE,
+                            actCenterBtn: apiBase.onGameCenterClose);
+                        break;
+                }
+                break;
+
+            case E_ERROR_CATEGORY.FORCED_UPDATE:
+
+                switch ((E_SERVER_ERROR)nResultCode)
+                {
+                    case E_SERVER_ERROR.FORCED_UPDATE:
+                        dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Goto_Title"));
+                        dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_Goto_Title"));
+                        dicDialogText.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Title"));
+
+                        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                            MC_WindowMng.E_ADD_MODE.ADD,
+                            "Win_Error",
+                            dicDialogText,
+                            MC_WindowMng.E_BTN_TYPE.ONE,
+                            actCenterBtn: apiBase.onTitle);
+                        break;
+
+                    case E_SERVER_ERROR.FORCED_SYNC:
+                        // 引き継ぎするでOKを押した時はタイトルに戻る（800の強制アップデートと同じ処理）
+                        dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Goto_Title"));
+                        dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_Goto_Title"));
+                        dicDialogText.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Title"));
+
+                        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                            MC_WindowMng.E_ADD_MODE.ADD,
+                            "Win_Error",
+                            dicDialogText,
+                            MC_WindowMng.E_BTN_TYPE.ONE,
+                            actCenterBtn: apiBase.onTitle);
+                        break;
+
+                    case E_SERVER_ERROR.DATE_UPDATE:
+                        dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Goto_Title"));
+                        dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_Date_Update"));
+                        dicDialogText.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Title"));
+
+                        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                            MC_WindowMng.E_ADD_MODE.ADD,
+                            "Win_Error",
+                            dicDialogText,
+                            MC_WindowMng.E_BTN_TYPE.ONE,
+                            actCenterBtn: apiBase.onTitle);
+                        break;
+                }
+                break;
+
+            case E_ERROR_CATEGORY.MAINTENANCE:
+
+                // On the Title scene no dialog is shown, but the maintenance dates and word below
+                // are still stored.
+                if (SceneManager.GetActiveScene().name != "Title")
+                {
+                    dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Maintenance"));
+                    dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Mess_Maintenance"));
+                    dicDialogText.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Title"));
+
+                    Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                        MC_WindowMng.E_ADD_MODE.ADD,
+                        "Win_Error",
+                        dicDialogText,
+                        MC_WindowMng.E_BTN_TYPE.ONE,
+                        actCenterBtn: apiBase.onTitle);
+                }
+
+                // Only 900 carries the period; 901 skips this and keeps whatever dates were stored
+                // before.
+                if (nResultCode == (int)E_SERVER_ERROR.MAINTENANCE)
+                {
+                    if (cResult != null)
+                    {
+                        if (cResult.MESSAGE != null)
+                        {
+                            // MESSAGE must hold exactly two comma-separated parts, start then end;
+                            // "a, b" stores "a" and "b" after Trim. Any other count leaves the
+                            // stored values unchanged.
+                            var tempList = cResult.MESSAGE.Split(',');
+                            if (tempList.Length == 2)
+                            {
+                                PlayerPrefs.SetString("StartDate", tempList[0].Trim());
+                                PlayerPrefs.SetString("EndDate", tempList[1].Trim());
+                                PlayerPrefs.Save();
+                            }
+                        }
+                    }
+                }
+
+                // This is set for every 9xx code, on the Title scene as well.
+                Singleton<MC_GameMaster>.getInstance.sMaintenanceWord = cResult.MAINTENANCE_WORD;
+
+                break;
+
+            case E_ERROR_CATEGORY.APP_VERSION_UP:
+                
+                dicDialogText.Add(MC_WindowMng.KEY_TITLE, Singleton<MC_CommonText>.getInstance.Get("Dialog_Title_Error"));
+                dicDialogText.Add(MC_WindowMng.KEY_MESSAGE, Singleton<MC_CommonText>.getInstance.Get("AppVersionUpRequest_Dialog_Title"));
+                dicDialogText.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Btn_Title"));
+
+                Singleton<MC_WindowMng>.getInstance.addCommonPrefab(
+                    MC_WindowMng.E_ADD_MODE.ADD,
+                    "Win_Error",
+                    dicDialogText,
+                    MC_WindowMng.E_BTN_TYPE.ONE,
+                    actCenterBtn: apiBase.onTitle);
+
+                break;
+
+            case E_ERROR_CATEGORY.CHEAT_ERROR:
+                // 処理なし
+                break;
+        }
+        
+        Singleton<MC_IconConnect>.getInstance.hide(true);
+        //エラー結果エラーなので
+        Singleton<MC_Navigation>.getInstance.releaseForced();
+        return true;
     }
+
+    /// <summary>
+    /// 通信中か確認
+    /// </summary>
+    /// <returns></returns>
+    public bool isConnect()
+    {
+        // Only COMPLETE entries are removed by update, so an entry left in ERROR keeps this true
+        // until it is retried or cancelled.
+        return 0 < dicApi.Count;
+    }
+
+    /// <summary>
+    /// トランザクションIDを作成する
+    /// </summary>
+    /// <param name="nUserId">ユーザID</param>
+    /// <param name="sUuid">デバイス固有ID</param>
+    /// <returns>トランザクションID</returns>
+    public string createTransactionID(int nUserId, string sUuid)
+    {
+        DateTime cNowDate = DateTime.Now;
+
+        
+        // The time is local, with 14 fixed digits then milliseconds without padding, 1 to 3
+        // digits, so the ID length varies.
+        return sUuid
+            + (cNowDate.ToString("yyyyMMddHHmmss")) 
+            + cNowDate.Millisecond;
+    }
+
+    public string createDate()
+    {
+        // Local time, in the format stored in DODATE.
+        return DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+    }
+    #endregion
+
 }
