@@ -371,7 +371,7 @@ public class AssetBundleLoading : ArcMonoBehaviour
         SingletonMonoBehaviour<NavigationController>.Instance.HideTips();
         bool is_err404 = true;
 
-        string ErrorMsg = ((int)0).ToString(); ;
+        string ErrorMsg = 0.ToString();
 
         //**404	：　ファイルが見つかりません　−１
         if (error_messege.IndexOf("404") != -1)

@@ -14,11 +14,11 @@ public class L_BONUS_REWARD : DB_TableBase
 	{
 		// IDs and count start at -1, the card attribute at 0, the unit empty; display strings stay
 		// null.
-		REWARD_ID = (int)-1;
-		ITEM_TYPE_ID = (int)-1;
-		ITEM_ID = (int)-1;
-		ITEM_COUNT = (int)-1;
-		CARD_ATTRIBUTE_TYPE = (int)0;
+		REWARD_ID = -1;
+		ITEM_TYPE_ID = -1;
+		ITEM_ID = -1;
+		ITEM_COUNT = -1;
+		CARD_ATTRIBUTE_TYPE = 0;
 		ITEM_UNIT= string.Empty;
 	}
 

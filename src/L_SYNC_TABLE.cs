@@ -13,7 +13,7 @@ public class L_SYNC_TABLE : DB_TableBase {
         this.TRANSACTIONID = string.Empty;
         this.API = string.Empty;
         // -1 keeps a row with no recorded count apart from one that downloaded 0 records.
-        this.DOWNLOAD_CNT = (int)-1;
+        this.DOWNLOAD_CNT = -1;
     }
 
 	/// <summary> 値 </summary>

@@ -11,12 +11,12 @@ public class L_TALK : DB_TableBase {
 	{
         // Every field, ID included, starts at -1, so a row never filled differs from one holding a
         // real 0.
-        this.ID = (int)-1;
-        this.USER_ID = (int)-1;
-        this.TALK_ID = (int)-1;
-        this.SCENE_TYPE = (int)-1;
-        this.AREA_ID = (int)-1;
-        this.EVENT_ID = (int)-1;
+        this.ID = -1;
+        this.USER_ID = -1;
+        this.TALK_ID = -1;
+        this.SCENE_TYPE = -1;
+        this.AREA_ID = -1;
+        this.EVENT_ID = -1;
     }
 
 	/// <summary> ID </summary>

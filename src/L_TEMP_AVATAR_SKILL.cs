@@ -9,20 +9,20 @@ public class L_TEMP_AVATAR_SKILL : DB_TableBase {
 	/// </summary>
 	public L_TEMP_AVATAR_SKILL()
 	{
-        this.ID = (int)-1;
+        this.ID = -1;
         // Skill ID and level are strings here, while L_TEMP_DECK holds them as int, so matching
         // the two needs a conversion.
         this.SKILL_ID = string.Empty;
         this.SKILL_LV = string.Empty;
         // SKILL_TYPE 0 is a real effect (own HP), so only the -1 default marks a row with no
         // effect type set.
-        this.SKILL_TYPE = (int)-1;
-        this.TARGET_SET_ID = (int)-1;
-        this.BASE_PARAMATER = (int)-1;
-        this.TARGET_PARAMATER = (int)-1;
-        this.VALUE = (float)-1f;
+        this.SKILL_TYPE = -1;
+        this.TARGET_SET_ID = -1;
+        this.BASE_PARAMATER = -1;
+        this.TARGET_PARAMATER = -1;
+        this.VALUE = -1f;
         // SCENE 0 means battle only, so a fresh row is limited to battle until it is set to 1.
-        this.SCENE = (int)0;
+        this.SCENE = 0;
     }
 
 	/// <summary> ID </summary>

@@ -9,11 +9,11 @@ public class L_TEMP_BATTLE_DAMAGED : DB_TableBase {
 	/// </summary>
 	public L_TEMP_BATTLE_DAMAGED()
 	{
-        this.ID = (int)-1;
-        this.CARD_ID = (int)-1;
-        this.ENEMY_ID = (int)-1;
+        this.ID = -1;
+        this.CARD_ID = -1;
+        this.ENEMY_ID = -1;
         // -1 keeps an unfilled row apart from a recorded hit that dealt 0 damage.
-        this.DAMAGE = (int)-1;
+        this.DAMAGE = -1;
     }
 
 	/// <summary> ID </summary>

@@ -9,12 +9,12 @@ public class L_TEMP_BATTLE_SKILL : DB_TableBase {
 	/// </summary>
 	public L_TEMP_BATTLE_SKILL()
 	{
-        this.ID = (int)0;
+        this.ID = 0;
         this.SKILL_ID = string.Empty;
         this.SKILL_LV = string.Empty;
         // COUNT is kept per battle and COUNT_TOTAL per stage, and both start at 0.
-        this.COUNT = (int)0;
-        this.COUNT_TOTAL = (int)0;
+        this.COUNT = 0;
+        this.COUNT_TOTAL = 0;
     }
 
 	/// <summary> ID </summary>

@@ -11,10 +11,10 @@ public class L_TEMP_BATTLE_SYMBOL : DB_TableBase {
 	{
         // Every field starts at -1, so a symbol count or volume of 0 is a real setting, not the
         // default.
-        this.CIRCLE_ID = (int)-1;
-        this.SYMBOL = (int)-1;
-        this.VOLUME = (int)-1;
-        this.SPEED = (float)-1f;
+        this.CIRCLE_ID = -1;
+        this.SYMBOL = -1;
+        this.VOLUME = -1;
+        this.SPEED = -1f;
     }
 
 	/// <summary>

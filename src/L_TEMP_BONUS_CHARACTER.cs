@@ -9,10 +9,10 @@ public class L_TEMP_BONUS_CHARACTER : DB_TableBase {
 	/// </summary>
 	public L_TEMP_BONUS_CHARACTER()
 	{
-        this.AREA_ID = (int)-1;
-        this.CHARACTER_ID = (int)-1;
+        this.AREA_ID = -1;
+        this.CHARACTER_ID = -1;
         // WEIGHT starts at -1, so summing weights 3, 5 and an unset row gives 7, not 8.
-        this.WEIGHT = (int)-1;
+        this.WEIGHT = -1;
     }
 
 	/// <summary>

@@ -9,10 +9,10 @@ public class L_TEMP_BONUS_SYMBOL : DB_TableBase {
 	/// </summary>
 	public L_TEMP_BONUS_SYMBOL()
 	{
-        this.AREA_ID = (int)-1;
-        this.BONUS_SYMBOL = (int)-1;
+        this.AREA_ID = -1;
+        this.BONUS_SYMBOL = -1;
         // As in the other bonus tables, a fresh WEIGHT of -1 lowers any weight total by one.
-        this.WEIGHT = (int)-1;
+        this.WEIGHT = -1;
     }
 
 	/// <summary>

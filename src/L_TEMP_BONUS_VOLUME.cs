@@ -9,11 +9,11 @@ public class L_TEMP_BONUS_VOLUME : DB_TableBase {
 	/// </summary>
 	public L_TEMP_BONUS_VOLUME()
 	{
-        this.AREA_ID = (int)-1;
-        this.BONUS_VOLUME = (int)-1;
+        this.AREA_ID = -1;
+        this.BONUS_VOLUME = -1;
         // WEIGHT starts at -1, not 0, so an unset row does not act as a zero-weight entry in a
         // sum.
-        this.WEIGHT = (int)-1;
+        this.WEIGHT = -1;
     }
 
 	/// <summary>

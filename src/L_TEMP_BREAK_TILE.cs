@@ -11,10 +11,10 @@ public class L_TEMP_BREAK_TILE : DB_TableBase {
 	{
         // ID starts at 0, not -1 as in most tables here, so an unset row shares ID 0 with a real
         // block 0.
-        this.ID = (int)0;
+        this.ID = 0;
         this.ASSET_PATH = string.Empty;
         this.ASSET_NAME = string.Empty;
-        this.PASSED = (int)0;
+        this.PASSED = 0;
     }
 
 	/// <summary> ブロックID </summary>

@@ -12,21 +12,21 @@ public class L_TEMP_CAST_STATUS : DB_TableBase {
         // Unlike most tables here, every number starts at 0, so a fresh row is a zero-amount
         // effect rather than a -1 marker.
         this.SKILL_GROWTH_ID = string.Empty;
-        this.SKILL_LV = (int)0;
-        this.CAST_CHARACTER = (int)0;
-        this.CAST_ENEMY_ID = (int)0;
-        this.CAST_CHARACTER_IDX = (int)0;
-        this.CAST_STATUS = (int)0;
-        this.CAST_VALUE = (float)0f;
+        this.SKILL_LV = 0;
+        this.CAST_CHARACTER = 0;
+        this.CAST_ENEMY_ID = 0;
+        this.CAST_CHARACTER_IDX = 0;
+        this.CAST_STATUS = 0;
+        this.CAST_VALUE = 0f;
         // MIN and MAX both start at 0f, which gives a draw range of 0 to 0 until they are set.
-        this.CAST_VALUE_MIN = (float)0f;
-        this.CAST_VALUE_MAX = (float)0f;
-        this.CAST_VALUE_EFFECT = (float)0f;
-        this.IS_PERCENT = (int)0;
-        this.TURN = (int)0;
+        this.CAST_VALUE_MIN = 0f;
+        this.CAST_VALUE_MAX = 0f;
+        this.CAST_VALUE_EFFECT = 0f;
+        this.IS_PERCENT = 0;
+        this.TURN = 0;
         // By the property note, 0 means every rate is 1, so a fresh row uses that mode and not the
         // normal rates.
-        this.NORMALIZE_PROBABILITY = (int)0;
+        this.NORMALIZE_PROBABILITY = 0;
     }
 
 	/// <summary> 成長効果ID </summary>

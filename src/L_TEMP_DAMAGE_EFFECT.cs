@@ -9,11 +9,11 @@ public class L_TEMP_DAMAGE_EFFECT : DB_TableBase {
 	/// </summary>
 	public L_TEMP_DAMAGE_EFFECT()
 	{
-        this.ID = (int)0;
+        this.ID = 0;
         // DAMAGE is a float read as either a fixed amount or a percent, per IS_FIXED_VALUE, so 10
         // can mean 10 points or 10%.
-        this.DAMAGE = (float)0f;
-        this.IS_FIXED_VALUE = (int)0;
+        this.DAMAGE = 0f;
+        this.IS_FIXED_VALUE = 0;
         this.EFFECT_ASSET_PATH = string.Empty;
         this.EFFECT_ASSET_NAME = string.Empty;
     }

@@ -9,32 +9,32 @@ public class L_TEMP_DECK : DB_TableBase {
 	/// </summary>
 	public L_TEMP_DECK()
 	{
-        this.DECK_ORDER = (int)-1;
-        this.CARD_ID = (int)-1;
+        this.DECK_ORDER = -1;
+        this.CARD_ID = -1;
         this.CARD_NAME = string.Empty;
-        this.TYPE = (int)-1;
-        this.RARE = (int)-1;
-        this.HP = (int)-1;
-        this.ATT = (int)-1;
-        this.DEF = (int)-1;
+        this.TYPE = -1;
+        this.RARE = -1;
+        this.HP = -1;
+        this.ATT = -1;
+        this.DEF = -1;
         // CRITICAL_RATE starts at 0f, not -1, so a fresh card reads as a rate of 0 rather than as
         // an unset marker.
-        this.CRITICAL_RATE = (float)0f;
-        this.COOL_TIME = (int)-1;
+        this.CRITICAL_RATE = 0f;
+        this.COOL_TIME = -1;
         // TEMP_COOL_TIME and EX_COOL_TIME start at 0 while COOL_TIME is -1. EX_COOL_TIME is a
         // change from the initial value, so 0 means unchanged.
-        this.TEMP_COOL_TIME = (int)0;
-        this.EX_COOL_TIME = (int)0;
-        this.SKILL_ID = (int)-1;
-        this.SKILL_LV = (int)-1;
-        this.SKILL_TRIGGER = (int)-1;
-        this.SKILL_POINT = (int)0;
+        this.TEMP_COOL_TIME = 0;
+        this.EX_COOL_TIME = 0;
+        this.SKILL_ID = -1;
+        this.SKILL_LV = -1;
+        this.SKILL_TRIGGER = -1;
+        this.SKILL_POINT = 0;
         this.SKILL_SE = string.Empty;
         // IS_LEADER and IS_FRIEND start at -1, so a flag test written as == 0 does not match a
         // fresh row.
-        this.IS_LEADER = (int)-1;
-        this.IS_FRIEND = (int)-1;
-        this.ATTRIBUTE_TYPE = (int)-1;
+        this.IS_LEADER = -1;
+        this.IS_FRIEND = -1;
+        this.ATTRIBUTE_TYPE = -1;
     }
 
 	/// <summary> デッキオーダー </summary>

@@ -9,19 +9,19 @@ public class L_TEMP_DOOR : DB_TableBase {
 	/// </summary>
 	public L_TEMP_DOOR()
 	{
-        this.ID = (int)0;
-        this.LINK_ID = (int)0;
-        this.MODE = (int)0;
+        this.ID = 0;
+        this.LINK_ID = 0;
+        this.MODE = 0;
         // 0 is listed as door open, so a fresh row describes a door that starts open.
-        this.INIT_FLAG = (int)0;
-        this.LIMIT_COUNT = (int)0;
-        this.COUNT = (int)0;
+        this.INIT_FLAG = 0;
+        this.LIMIT_COUNT = 0;
+        this.COUNT = 0;
         this.ASSET_PATH = string.Empty;
         this.ASSET_NAME = string.Empty;
         // X and Y start at 0, the same as a real coordinate of 0, so the position alone does not
         // show that a row was filled.
-        this.X = (int)0;
-        this.Y = (int)0;
+        this.X = 0;
+        this.Y = 0;
     }
 
 	/// <summary> 扉ID </summary>

@@ -10,7 +10,7 @@ public class L_TEMP_EFFECT_TILE : DB_TableBase {
 	public L_TEMP_EFFECT_TILE()
 	{
         // ID is a block ID, as in L_TEMP_BREAK_TILE, and it starts at 0 there as well.
-        this.ID = (int)0;
+        this.ID = 0;
         // All five strings start empty, not null, so string methods can be called on a fresh row.
         this.AVATAR_MOTION_NAME = string.Empty;
         this.EFFECT_ASSET_PATH = string.Empty;

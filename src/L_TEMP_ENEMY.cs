@@ -9,22 +9,22 @@ public class L_TEMP_ENEMY : DB_TableBase {
 	/// </summary>
 	public L_TEMP_ENEMY()
 	{
-        this.ENEMY_GROUP_ID = (int)-1;
-        this.VIEW_ENEMY_ID = (int)-1;
+        this.ENEMY_GROUP_ID = -1;
+        this.VIEW_ENEMY_ID = -1;
         // BATTLE_TYPE -1 is neither normal enemy (0) nor boss (1), so a fresh row matches neither
         // listed type.
-        this.BATTLE_TYPE = (int)-1;
-        this.IS_BATTLE = (int)-1;
+        this.BATTLE_TYPE = -1;
+        this.IS_BATTLE = -1;
         // IS_DEFEAT starts at -1, not 0, so a test of == 0 for not defeated is false on a fresh
         // row. L_TEMP_ENEMY_DETAIL starts this flag at 0.
-        this.IS_DEFEAT = (int)-1;
-        this.MOVE_PATTERN = (int)-1;
-        this.MOVE_PATTERN_INDEX = (int)-1;
-        this.POINT_X = (int)-1;
-        this.POINT_Y = (int)-1;
+        this.IS_DEFEAT = -1;
+        this.MOVE_PATTERN = -1;
+        this.MOVE_PATTERN_INDEX = -1;
+        this.POINT_X = -1;
+        this.POINT_Y = -1;
         this.ASSET_NAME = string.Empty;
         this.ASSET_PATH = string.Empty;
-        this.GIMMICK_TYPE = (int)-1;
+        this.GIMMICK_TYPE = -1;
     }
 
 	/// <summary> 敵グループID </summary>

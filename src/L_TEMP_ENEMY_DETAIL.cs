@@ -9,40 +9,40 @@ public class L_TEMP_ENEMY_DETAIL : DB_TableBase {
 	/// </summary>
 	public L_TEMP_ENEMY_DETAIL()
 	{
-        this.ENEMY_GROUP_ID = (int)-1;
-        this.APPEAR_POSITION = (int)-1;
-        this.ENEMY_ID = (int)-1;
-        this.ENEMY_TYPE = (int)-1;
+        this.ENEMY_GROUP_ID = -1;
+        this.APPEAR_POSITION = -1;
+        this.ENEMY_ID = -1;
+        this.ENEMY_TYPE = -1;
         this.ENEMY_NAME = string.Empty;
-        this.EXP = (int)-1;
-        this.GP = (int)-1;
+        this.EXP = -1;
+        this.GP = -1;
         // Most numbers start at -1, but YELL, TEMP_COOL_TIME, SKILL_POINT and the fields after
         // SKILL_TRIGGER start at 0, so a check for an unset row must know which default applies.
-        this.YELL = (int)0;
+        this.YELL = 0;
         // HP is noted as a change amount and HP_MAX as the maximum. Both stay -1 until filled.
-        this.HP = (int)-1;
-        this.HP_MAX = (int)-1;
-        this.ATT = (int)-1;
-        this.DEF = (int)-1;
-        this.SKILL_ID = (int)-1;
-        this.COOL_TIME = (int)-1;
-        this.TEMP_COOL_TIME = (int)0;
-        this.DROP_ID = (int)-1;
+        this.HP = -1;
+        this.HP_MAX = -1;
+        this.ATT = -1;
+        this.DEF = -1;
+        this.SKILL_ID = -1;
+        this.COOL_TIME = -1;
+        this.TEMP_COOL_TIME = 0;
+        this.DROP_ID = -1;
         this.ASSET_NAME = string.Empty;
         this.ASSET_PATH = string.Empty;
-        this.SKILL_LV = (int)-1;
-        this.SKILL_TRIGGER = (int)-1;
-        this.SKILL_POINT = (int)0;
+        this.SKILL_LV = -1;
+        this.SKILL_TRIGGER = -1;
+        this.SKILL_POINT = 0;
         // IS_DEFEAT starts at 0 here, which L_TEMP_ENEMY lists as not defeated, while a fresh
         // L_TEMP_ENEMY row holds -1.
-        this.IS_DEFEAT = (int)0;
-        this.ATTRIBUTE_TYPE = (int)0;
-        this.FIRST_SKILL_ID = (int)0;
-        this.FIRST_SKILL_LV = (int)0;
-        this.FIRST_ATTACK = (int)0;
+        this.IS_DEFEAT = 0;
+        this.ATTRIBUTE_TYPE = 0;
+        this.FIRST_SKILL_ID = 0;
+        this.FIRST_SKILL_LV = 0;
+        this.FIRST_ATTACK = 0;
         // PARENT_ID starts at 0, not -1, so a row with no parent and a row pointing at ID 0 look
         // the same.
-        this.PARENT_ID = (int)0;
+        this.PARENT_ID = 0;
     }
 
 	/// <summary> 敵グループID </summary>

@@ -9,17 +9,17 @@ public class L_TEMP_ENEMY_DROP : DB_TableBase {
 	/// </summary>
 	public L_TEMP_ENEMY_DROP()
 	{
-        this.ID = (int)-1;
-        this.ITEM_TYPE = (int)-1;
-        this.ITEM_ID = (int)-1;
+        this.ID = -1;
+        this.ITEM_TYPE = -1;
+        this.ITEM_ID = -1;
         // ITEM_NUM starts at -1, so a drop count summed without a check loses one for each unset
         // row.
-        this.ITEM_NUM = (int)-1;
+        this.ITEM_NUM = -1;
         this.ICON_SPRITE_NAME = string.Empty;
         this.ICON_ASSET_NAME = string.Empty;
         this.ICON_ASSET_PATH = string.Empty;
         // ITEM_RANK starts at 0, listed as no rank, unlike the -1 given to the other numbers.
-        this.ITEM_RANK = (int)0;
+        this.ITEM_RANK = 0;
     }
 
 	/// <summary> ID </summary>

@@ -10,18 +10,18 @@ public class L_TEMP_EVENT_POINT : DB_TableBase {
 	public L_TEMP_EVENT_POINT()
 	{
         this.EVENT_POINT_ID = string.Empty;
-        this.ITEM_ID = (int)0;
-        this.EVENT_POINT_VALUE = (int)-1;
+        this.ITEM_ID = 0;
+        this.EVENT_POINT_VALUE = -1;
         // Type 0 is the add-as-is mode, so the -1 default is not that mode and must be set before
         // use.
-        this.EVENT_POINT_TYPE = (int)-1;
+        this.EVENT_POINT_TYPE = -1;
         this.ASSET_PATH = string.Empty;
         this.ASSET_NAME = string.Empty;
         this.SOUND_PATH = string.Empty;
         this.SOUND_NAME = string.Empty;
         // USE_FLAG and IS_GET start at 0, while VALUE and TYPE start at -1.
-        this.USE_FLAG = (int)0;
-        this.IS_GET = (int)0;
+        this.USE_FLAG = 0;
+        this.IS_GET = 0;
     }
 
 	/// <summary> イベントポイントID </summary>
