@@ -271,12 +271,12 @@ using UnityEngine;
                     switch (res.CODE)
                     {
                         // Only 200 allows the chained RequestMethod to run.
-                        case 200:
+                        case (int)ApiResultType.NORMAL:
                             IsAllowRequest = true;
                             isDeleteTransaction = true;
                             Log4u.Log("ApiResultType------"+ApiResultType.NORMAL, LogErrorLevel.DEBUG);
                             break;
-                        case 300:
+                        case (int)ApiResultType.LOGICERROR:
                             // Logic, parameter, auth and server errors still delete the
                             // transaction, since resending would fail again.
                             isDeleteTransaction = true;
@@ -292,7 +292,7 @@ using UnityEngine;
                                         Application.LoadLevel("Title");
                                     });
                             break;
-                        case 400:
+                        case (int)ApiResultType.PARAMETERERROR:
                             isDeleteTransaction = true;
                             errorTitle = CommonText.Get("PrameterError");
                             errorMessage = (CommonText.Get("PrameterError"))+"\n" + CommonText.Get("ErrorCode")+ " : "+res.CODE;
@@ -305,12 +305,12 @@ using UnityEngine;
                                         Application.LoadLevel("Title");
                                     });
                             break;
-                        case 401:
+                        case (int)ApiResultType.AUTHENTICATIONERROR:
                             isDeleteTransaction = true;
                             Log4u.Log("■■■■■■■■■■■■■■■■■■認証エラーAUTHENTICATIONERROR------"+ApiResultType.AUTHENTICATIONERROR, LogErrorLevel.DEBUG);
                             Application.LoadLevel ("AuthenticationError");
                             break;
-                        case 500:
+                        case (int)ApiResultType.SERVERERROR:
                             isDeleteTransaction = true;
                             Log4u.Log("■■■■■■■■■■■■■■■■■■サーバエラーSERVERERROR------"+ApiResultType.SERVERERROR, LogErrorLevel.DEBUG);
                             errorTitle = CommonText.Get("ServerError");
@@ -324,10 +324,10 @@ using UnityEngine;
                                         Application.LoadLevel("Title");
                                     });
                             break;
-                        case 900:
-                        case 901:
+                        case (int)ApiResultType.MAINTENANCE:
+                        case (int)ApiResultType.EMERGENCY_MAINTENANCE:
                             // 900 and 901 share the dialog below; only 900 carries a schedule.
-                            if(res.CODE == 900)
+                            if(res.CODE == (int)ApiResultType.MAINTENANCE)
                             {
                                 Log4u.Log("■■■■■■■■■■■■■■■■■■メンテナンス------"+ApiResultType.MAINTENANCE, LogErrorLevel.DEBUG);
                                 if(res != null && res.MESSAGE != null)
@@ -375,13 +375,13 @@ using UnityEngine;
                                     });
                             }
                             break;
-                        case 1000:
+                        case (int)ApiResultType.APP_VERSION_UP:
                             Log4u.Log("■■■■■■■■■■■■■■■■■■アプリバージョンアップ要請------"+ApiResultType.APP_VERSION_UP, LogErrorLevel.DEBUG);
                             // Code 1000 keeps the transaction and leaves the prompt to the shared
                             // controller.
                             SingletonMonoBehaviour<WebApiController>.Instance.ShowVersionUpRequestDialog();
                             break;
-                        case 2000:
+                        case (int)ApiResultType.CHEAT_ERROR:
                             // Code 2000 shows the server's own text as the message.
                             CommonDialogs.CreateOneButtonDialogMedium (
                                     string.Empty,

@@ -537,7 +537,7 @@ namespace BrireFen.WebApi{
 			// controller, so callers can still read RESULT and ERRMSG but nothing is written to
 			// local storage. RESULT is read without a null check, so a reply that has no RESULT
 			// object throws at this line.
-			if(RESULT.CODE == 900  || RESULT.CODE == 901) {
+			if(RESULT.CODE == (int)ApiResultType.MAINTENANCE  || RESULT.CODE == (int)ApiResultType.EMERGENCY_MAINTENANCE) {
 				return ;
 			}
 			
