@@ -126,7 +126,7 @@ public class PresentModel
     {
         var presentSqlWhere = new SqlCondition();
         // Only rows with ENABLE = 1 are returned.
-        presentSqlWhere.Where("ENABLE", (object)1);
+        presentSqlWhere.Where("ENABLE", 1);
         var presentList = LocalDataController.GetData<BrireFen.WebApi.L_PRESENT>(presentSqlWhere);
         return presentList;
     }

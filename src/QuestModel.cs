@@ -100,7 +100,7 @@ public class QuestModel
         int[] result = null;
 
         var where = new SqlCondition();
-        where.Where("TARGET_SET_ID", (object)targetSetId);
+        where.Where("TARGET_SET_ID", targetSetId);
         var list = LocalDataController.GetData<BrireFen.WebApi.M_TARGET_SET>(where);
 
         if (list == null || list.Count == 0)
