@@ -10,37 +10,37 @@ public class ConfirmCardStrengthenFooterController : ArcMonoBehaviour
 	{
 		// Every lookup below is null-guarded, so a missing child just leaves that label as it was,
 		// with no error.
-		GameObject gameObject = GameObjectExtensions.SearchChild(base.gameObject, "CardStrengthenFooter");
-		if (gameObject != null)
+		GameObject footer = GameObjectExtensions.SearchChild(base.gameObject, "CardStrengthenFooter");
+		if (footer != null)
 		{
-			GameObject gameObject2 = GameObjectExtensions.SearchChild(gameObject, "Expense");
-			if (gameObject2 != null)
+			GameObject child = GameObjectExtensions.SearchChild(footer, "Expense");
+			if (child != null)
 			{
-				gameObject2 = GameObjectExtensions.SearchChild(gameObject2, "Value");
-				if (gameObject2 != null)
+				child = GameObjectExtensions.SearchChild(child, "Value");
+				if (child != null)
 				{
-					UILabel componentInChildren = gameObject2.GetComponentInChildren<UILabel>();
-					if (componentInChildren != null)
+					UILabel expenseLabel = child.GetComponentInChildren<UILabel>();
+					if (expenseLabel != null)
 					{
-						componentInChildren.text = 0.ToString();
+						expenseLabel.text = 0.ToString();
 					}
 				}
 			}
-			gameObject2 = GameObjectExtensions.SearchChild(gameObject, "GetExp");
-			if (gameObject2 != null)
+			child = GameObjectExtensions.SearchChild(footer, "GetExp");
+			if (child != null)
 			{
-				gameObject2 = GameObjectExtensions.SearchChild(gameObject2, "Value");
-				if (gameObject2 != null)
+				child = GameObjectExtensions.SearchChild(child, "Value");
+				if (child != null)
 				{
-					UILabel componentInChildren2 = gameObject2.GetComponentInChildren<UILabel>();
-					if (componentInChildren2 != null)
+					UILabel getExpLabel = child.GetComponentInChildren<UILabel>();
+					if (getExpLabel != null)
 					{
-						componentInChildren2.text = 0.ToString();
+						getExpLabel.text = 0.ToString();
 					}
 				}
 			}
-			gameObject2 = GameObjectExtensions.SearchChild(gameObject, "StrengthenCardButton");
-			if (gameObject2 != null)
+			child = GameObjectExtensions.SearchChild(footer, "StrengthenCardButton");
+			if (child != null)
 			{
 			}
 		}
