@@ -153,31 +153,31 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 		base.InitializeScene();
 		loadResource();
 		setLabelText();
-		GameObject gameObject;
-		GameObject gameObject2 = GameObjectExtensions.SearchChild(base.gameObject, "Cards");
-		if (gameObject2 != null)
+		GameObject spriteObject;
+		GameObject cards = GameObjectExtensions.SearchChild(base.gameObject, "Cards");
+		if (cards != null)
 		{
 			int i = 1;
 			// Wires slots CardSprite1, CardSprite2, ... in order and stops at the first missing
 			// index, so a gap in the numbering leaves later slots unwired.
-			while ((gameObject = GameObjectExtensions.SearchChild(base.gameObject, "CardSprite" + i)) != null)
+			while ((spriteObject = GameObjectExtensions.SearchChild(base.gameObject, "CardSprite" + i)) != null)
 			{
-				CardSpriteComponent component = gameObject.GetComponent<CardSpriteComponent>();
-				if (component != null)
+				CardSpriteComponent materialSprite = spriteObject.GetComponent<CardSpriteComponent>();
+				if (materialSprite != null)
 				{
-					component.OnCardSpriteShortTapAction = onMaterialCardTap;
-					component.OnCardSpriteLongTapAction = onMaterialCardLongTap;
+					materialSprite.OnCardSpriteShortTapAction = onMaterialCardTap;
+					materialSprite.OnCardSpriteLongTapAction = onMaterialCardLongTap;
 				}
 				i++;
 			}
 		}
-		gameObject = GameObjectExtensions.SearchChild(base.gameObject, "CardGraphicSprite");
-		if (gameObject != null)
+		spriteObject = GameObjectExtensions.SearchChild(base.gameObject, "CardGraphicSprite");
+		if (spriteObject != null)
 		{
-			CardSpriteComponent component2 = gameObject.GetComponent<CardSpriteComponent>();
-			if (component2 != null)
+			CardSpriteComponent limitBreakSprite = spriteObject.GetComponent<CardSpriteComponent>();
+			if (limitBreakSprite != null)
 			{
-				component2.OnCardSpriteLongTapAction = onLimitBreakCardLongTap;
+				limitBreakSprite.OnCardSpriteLongTapAction = onLimitBreakCardLongTap;
 			}
 		}
 		ConfirmCardLimitBreakViewInstance.Init();
@@ -217,14 +217,14 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 		{
 			return;
 		}
-		GameObject gameObject = GameObjectExtensions.SearchChild(base.gameObject, "CardMaterials");
-		if (gameObject != null)
+		GameObject child = GameObjectExtensions.SearchChild(base.gameObject, "CardMaterials");
+		if (child != null)
 		{
-			gameObject = GameObjectExtensions.SearchChild(gameObject.gameObject, "Background");
-			if (gameObject != null)
+			child = GameObjectExtensions.SearchChild(child.gameObject, "Background");
+			if (child != null)
 			{
-				UI2DSprite componentInChildren = gameObject.GetComponentInChildren<UI2DSprite>();
-				if (componentInChildren != null)
+				UI2DSprite backgroundSprite = child.GetComponentInChildren<UI2DSprite>();
+				if (backgroundSprite != null)
 				{
 				}
 			}
@@ -233,74 +233,74 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 
 	private void setLabelText()
 	{
-		GameObject gameObject = GameObjectExtensions.SearchChild(base.gameObject, "CardDataLabels");
-		if (!(gameObject != null))
+		GameObject labels = GameObjectExtensions.SearchChild(base.gameObject, "CardDataLabels");
+		if (!(labels != null))
 		{
 			return;
 		}
-		GameObject gameObject2 = null;
-		UILabel uILabel = null;
-		gameObject2 = GameObjectExtensions.SearchChild(gameObject, "Level");
-		if (gameObject2 != null)
+		GameObject labelObject = null;
+		UILabel label = null;
+		labelObject = GameObjectExtensions.SearchChild(labels, "Level");
+		if (labelObject != null)
 		{
-			uILabel = gameObject2.GetComponentInChildren<UILabel>();
-			if (uILabel != null)
+			label = labelObject.GetComponentInChildren<UILabel>();
+			if (label != null)
 			{
-				uILabel.text = CommonText.Get("LevelHead");
+				label.text = CommonText.Get("LevelHead");
 			}
 		}
-		gameObject2 = GameObjectExtensions.SearchChild(gameObject, "Attack");
-		if (gameObject2 != null)
+		labelObject = GameObjectExtensions.SearchChild(labels, "Attack");
+		if (labelObject != null)
 		{
-			uILabel = gameObject2.GetComponentInChildren<UILabel>();
-			if (uILabel != null)
+			label = labelObject.GetComponentInChildren<UILabel>();
+			if (label != null)
 			{
-				uILabel.text = CommonText.Get("Attack");
+				label.text = CommonText.Get("Attack");
 			}
 		}
-		gameObject2 = GameObjectExtensions.SearchChild(gameObject, "Defense");
-		if (gameObject2 != null)
+		labelObject = GameObjectExtensions.SearchChild(labels, "Defense");
+		if (labelObject != null)
 		{
-			uILabel = gameObject2.GetComponentInChildren<UILabel>();
-			if (uILabel != null)
+			label = labelObject.GetComponentInChildren<UILabel>();
+			if (label != null)
 			{
-				uILabel.text = CommonText.Get("Defense");
+				label.text = CommonText.Get("Defense");
 			}
 		}
-		gameObject2 = GameObjectExtensions.SearchChild(gameObject, "HP");
-		if (gameObject2 != null)
+		labelObject = GameObjectExtensions.SearchChild(labels, "HP");
+		if (labelObject != null)
 		{
-			uILabel = gameObject2.GetComponentInChildren<UILabel>();
-			if (uILabel != null)
+			label = labelObject.GetComponentInChildren<UILabel>();
+			if (label != null)
 			{
-				uILabel.text = CommonText.Get("HP");
+				label.text = CommonText.Get("HP");
 			}
 		}
-		gameObject2 = GameObjectExtensions.SearchChild(gameObject, "Exp");
-		if (gameObject2 != null)
+		labelObject = GameObjectExtensions.SearchChild(labels, "Exp");
+		if (labelObject != null)
 		{
-			uILabel = gameObject2.GetComponentInChildren<UILabel>();
-			if (uILabel != null)
+			label = labelObject.GetComponentInChildren<UILabel>();
+			if (label != null)
 			{
-				uILabel.text = CommonText.Get("Exp");
+				label.text = CommonText.Get("Exp");
 			}
 		}
-		gameObject2 = GameObjectExtensions.SearchChild(gameObject, "Cost");
-		if (gameObject2 != null)
+		labelObject = GameObjectExtensions.SearchChild(labels, "Cost");
+		if (labelObject != null)
 		{
-			uILabel = gameObject2.GetComponentInChildren<UILabel>();
-			if (uILabel != null)
+			label = labelObject.GetComponentInChildren<UILabel>();
+			if (label != null)
 			{
-				uILabel.text = CommonText.Get("CostJP");
+				label.text = CommonText.Get("CostJP");
 			}
 		}
-		gameObject2 = GameObjectExtensions.SearchChild(gameObject, "Skill");
-		if (gameObject2 != null)
+		labelObject = GameObjectExtensions.SearchChild(labels, "Skill");
+		if (labelObject != null)
 		{
-			uILabel = gameObject2.GetComponentInChildren<UILabel>();
-			if (uILabel != null)
+			label = labelObject.GetComponentInChildren<UILabel>();
+			if (label != null)
 			{
-				uILabel.text = CommonText.Get("SkillLevel");
+				label.text = CommonText.Get("SkillLevel");
 			}
 		}
 	}
@@ -353,9 +353,9 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 		limitBreakCardData = userCard;
 	}
 
-	private void cardLimitBreak(List<int> val)
+	private void cardLimitBreak(List<int> materialCardIds)
 	{
-		limitBreakUserCardAPIController = new LimitBreakUserCardAPIController(limitBreakCardData.Id, val);
+		limitBreakUserCardAPIController = new LimitBreakUserCardAPIController(limitBreakCardData.Id, materialCardIds);
 		limitBreakUserCardAPIController.RequestMethod = resultCardLimitBreak;
 		SingletonMonoBehaviour<WebApiController>.Instance.StartApi<LimitBreakUserCardAPIResponse>(limitBreakUserCardAPIController);
 	}
@@ -369,37 +369,37 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 		}
 		// Total cost is MixGold per material, e.g. 1500 × 3 cards = 4500 gold, checked against
 		// GOLD in the first U_STATUS row.
-		int value = limitBreakCardData.MixGold * CardListSceneController.SelectedCardSpriteComponentList.Count;
+		int cost = limitBreakCardData.MixGold * CardListSceneController.SelectedCardSpriteComponentList.Count;
 		List<BrireFen.WebApi.U_STATUS> data = LocalDataController.GetData<BrireFen.WebApi.U_STATUS>();
-		if (value > data[0].GOLD)
+		if (cost > data[0].GOLD)
 		{
 			CommonDialogs.CreateOneButtonDialogMedium(string.Empty, CommonText.Get("Message_OverBudget", string.Empty), CommonText.Get("Close"));
 			return;
 		}
-		List<int> list = new List<int>();
-		bool flag = false;
+		List<int> materialCardIds = new List<int>();
+		bool hasRareMaterial = false;
 		foreach (CardSpriteComponent selectedCardSpriteComponent in CardListSceneController.SelectedCardSpriteComponentList)
 		{
-			list.Add(selectedCardSpriteComponent.CardData.Id);
+			materialCardIds.Add(selectedCardSpriteComponent.CardData.Id);
 			// Any material of AR rarity or higher switches to the rarity warning in place of the
 			// plain confirm text; either way, Yes sends the same ID list.
 			if (selectedCardSpriteComponent.CardData.Rarity >= CardRarity.Rare)
 			{
-				flag = true;
+				hasRareMaterial = true;
 			}
 		}
-		if (flag)
+		if (hasRareMaterial)
 		{
 			CommonDialogs.CreateDoubleButtonDialogMedium(CommonText.Get("Message_CommonConfirm"), CommonText.Get("Message_ConfirmChechkRarity"), CommonText.Get("No"), CommonText.Get("Yes"), null, delegate
 			{
-				cardLimitBreak(list);
+				cardLimitBreak(materialCardIds);
 			});
 		}
 		else
 		{
 			CommonDialogs.CreateDoubleButtonDialogMedium(CommonText.Get("Message_CommonConfirm"), CommonText.Get("Message_ConfirmCardLimitBreak"), CommonText.Get("No"), CommonText.Get("Yes"), null, delegate
 			{
-				cardLimitBreak(list);
+				cardLimitBreak(materialCardIds);
 			});
 		}
 	}
@@ -426,15 +426,15 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 	{
 		// Same cost formula as the OK-button check, so the footer shows exactly the amount that
 		// will be checked against gold.
-		int value = limitBreakCardData.MixGold * CardListSceneController.SelectedCardSpriteComponentList.Count;
-		ConfirmCardLimitBreakFooterViewInstance.SetCardLimitBreakExpenseValue(value);
-		CardListFooterView.SetCardSelectExpenseValue(value);
+		int expense = limitBreakCardData.MixGold * CardListSceneController.SelectedCardSpriteComponentList.Count;
+		ConfirmCardLimitBreakFooterViewInstance.SetCardLimitBreakExpenseValue(expense);
+		CardListFooterView.SetCardSelectExpenseValue(expense);
 		ConfirmCardLimitBreakFooterViewInstance.SetCardLimitBreakUntilLevelUpValue(limitBreakCardData);
 		// Experience comes from the whole current selection, so it is worked out again on each
 		// scene open.
-		int value2 = CardModel.CalcMixExp(limitBreakCardData, CardListSceneController.SelectedCardSpriteComponentList);
-		ConfirmCardLimitBreakFooterViewInstance.SetCardLimitBreakGetExpValue(value2);
-		CardListFooterView.SetCardSelectGetExpValue(value2);
+		int getExp = CardModel.CalcMixExp(limitBreakCardData, CardListSceneController.SelectedCardSpriteComponentList);
+		ConfirmCardLimitBreakFooterViewInstance.SetCardLimitBreakGetExpValue(getExp);
+		CardListFooterView.SetCardSelectGetExpValue(getExp);
 	}
 
 	private void onShortTap(Vector2 pos)
@@ -459,10 +459,10 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 		{
 			return;
 		}
-		CardSpriteComponent component = collider2D.gameObject.GetComponent<CardSpriteComponent>();
-		if (component != null && component.CardData != null)
+		CardSpriteComponent cardSprite = collider2D.gameObject.GetComponent<CardSpriteComponent>();
+		if (cardSprite != null && cardSprite.CardData != null)
 		{
-			CardDetailSceneController.ShowCardDetail(component.CardData, true);
+			CardDetailSceneController.ShowCardDetail(cardSprite.CardData, true);
 		}
 	}
 
