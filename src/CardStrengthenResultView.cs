@@ -77,20 +77,20 @@ public class CardStrengthenResultView : ArcMonoBehaviour
             }
 
             // 攻撃力
-            GameObject frame = labels.SearchChild("CardDataFrame_Att");
-            if (frame != null)
+            GameObject attFrame = labels.SearchChild("CardDataFrame_Att");
+            if (attFrame != null)
             {
-                GameObject label = frame.SearchChild("Label");
+                GameObject label = attFrame.SearchChild("Label");
                 if (label != null)
                 {
-                    UILabel component = label.GetComponent<UILabel>();
-                    if (component)
+                    UILabel caption = label.GetComponent<UILabel>();
+                    if (caption)
                     {
-                        component.text = CommonText.Get("Attack", new string[0]);
+                        caption.text = CommonText.Get("Attack", new string[0]);
                     }
                 }
 
-                var ui2dSprite = frame.GetComponent<UI2DSprite>();
+                var ui2dSprite = attFrame.GetComponent<UI2DSprite>();
                 if (ui2dSprite != null)
                 {
                     StartCoroutine(SingletonMonoBehaviour<AssetBundleResources>.Instance.LoadSprite(CardStrengthenResultView.UiAssetPath, ResourceName.CardDataStatusBackground, delegate(Sprite r)
@@ -99,13 +99,13 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                     }));
                 }
 
-                GameObject beforeValue = frame.SearchChild("BeforeValue");
+                GameObject beforeValue = attFrame.SearchChild("BeforeValue");
                 if (beforeValue != null)
                 {
                     beforeAttLabel = beforeValue.GetComponent<UILabel>();
                 }
 
-                GameObject arrow = frame.SearchChild("Arrow");
+                GameObject arrow = attFrame.SearchChild("Arrow");
                 if (arrow != null)
                 {
                     arrowAttLabel = arrow.GetComponent<UILabel>();
@@ -114,7 +114,7 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                     arrowAttLabel.text = "\u2192";
                 }
 
-                GameObject afterValue = frame.SearchChild("AfterValue");
+                GameObject afterValue = attFrame.SearchChild("AfterValue");
                 if (afterValue != null)
                 {
                     afterAttLabel = afterValue.GetComponent<UILabel>();
@@ -122,20 +122,20 @@ public class CardStrengthenResultView : ArcMonoBehaviour
             }
 
             // 防御力
-            GameObject frame2 = labels.SearchChild("CardDataFrame_Def");
-            if (frame2 != null)
+            GameObject defFrame = labels.SearchChild("CardDataFrame_Def");
+            if (defFrame != null)
             {
-                GameObject label = frame2.SearchChild("Label");
+                GameObject label = defFrame.SearchChild("Label");
                 if (label != null)
                 {
-                    UILabel component = label.GetComponent<UILabel>();
-                    if (component)
+                    UILabel caption = label.GetComponent<UILabel>();
+                    if (caption)
                     {
-                        component.text = CommonText.Get("Def", new string[0]);
+                        caption.text = CommonText.Get("Def", new string[0]);
                     }
                 }
 
-                var ui2dSprite = frame2.GetComponent<UI2DSprite>();
+                var ui2dSprite = defFrame.GetComponent<UI2DSprite>();
                 if (ui2dSprite != null)
                 {
                     StartCoroutine(SingletonMonoBehaviour<AssetBundleResources>.Instance.LoadSprite(CardStrengthenResultView.UiAssetPath, ResourceName.CardDataStatusBackground, delegate(Sprite r)
@@ -144,20 +144,20 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                     }));
                 }
 
-                GameObject beforeValue = frame2.SearchChild("BeforeValue");
+                GameObject beforeValue = defFrame.SearchChild("BeforeValue");
                 if (beforeValue != null)
                 {
                     beforeDefLabel = beforeValue.GetComponent<UILabel>();
                 }
 
-                GameObject arrow = frame2.SearchChild("Arrow");
+                GameObject arrow = defFrame.SearchChild("Arrow");
                 if (arrow != null)
                 {
                     arrowDefLabel = arrow.GetComponent<UILabel>();
                     arrowDefLabel.text = "\u2192";
                 }
 
-                GameObject afterValue = frame2.SearchChild("AfterValue");
+                GameObject afterValue = defFrame.SearchChild("AfterValue");
                 if (afterValue != null)
                 {
                     afterDefLabel = afterValue.GetComponent<UILabel>();
@@ -165,20 +165,20 @@ public class CardStrengthenResultView : ArcMonoBehaviour
             }
 
             // HP
-            GameObject frame3 = labels.SearchChild("CardDataFrame_Hp");
-            if (frame3 != null)
+            GameObject hpFrame = labels.SearchChild("CardDataFrame_Hp");
+            if (hpFrame != null)
             {
-                GameObject label = frame3.SearchChild("Label");
+                GameObject label = hpFrame.SearchChild("Label");
                 if (label != null)
                 {
-                    UILabel component = label.GetComponent<UILabel>();
-                    if (component)
+                    UILabel caption = label.GetComponent<UILabel>();
+                    if (caption)
                     {
-                        component.text = CommonText.Get("HP", new string[0]);
+                        caption.text = CommonText.Get("HP", new string[0]);
                     }
                 }
 
-                var ui2dSprite = frame3.GetComponent<UI2DSprite>();
+                var ui2dSprite = hpFrame.GetComponent<UI2DSprite>();
                 if (ui2dSprite != null)
                 {
                     StartCoroutine(SingletonMonoBehaviour<AssetBundleResources>.Instance.LoadSprite(CardStrengthenResultView.UiAssetPath, ResourceName.CardDataStatusBackground,
@@ -188,20 +188,20 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                         }));
                 }
 
-                GameObject beforeValue = frame3.SearchChild("BeforeValue");
+                GameObject beforeValue = hpFrame.SearchChild("BeforeValue");
                 if (beforeValue != null)
                 {
                     beforeHpLabel = beforeValue.GetComponent<UILabel>();
                 }
 
-                GameObject arrow = frame3.SearchChild("Arrow");
+                GameObject arrow = hpFrame.SearchChild("Arrow");
                 if (arrow != null)
                 {
                     arrowHpLabel = arrow.GetComponent<UILabel>();
                     arrowHpLabel.text = "\u2192";
                 }
 
-                GameObject afterValue = frame3.SearchChild("AfterValue");
+                GameObject afterValue = hpFrame.SearchChild("AfterValue");
                 if (afterValue != null)
                 {
                     afterHpLabel = afterValue.GetComponent<UILabel>();
@@ -209,20 +209,20 @@ public class CardStrengthenResultView : ArcMonoBehaviour
             }
 
             // カードレベル
-            GameObject frame4 = labels.SearchChild("CardDataFrame_Level");
-            if (frame4 != null)
+            GameObject levelFrame = labels.SearchChild("CardDataFrame_Level");
+            if (levelFrame != null)
             {
-                GameObject label = frame4.SearchChild("Label");
+                GameObject label = levelFrame.SearchChild("Label");
                 if (label != null)
                 {
-                    UILabel component = label.GetComponent<UILabel>();
-                    if (component)
+                    UILabel caption = label.GetComponent<UILabel>();
+                    if (caption)
                     {
-                        component.text = CommonText.Get("Level", new string[0]);
+                        caption.text = CommonText.Get("Level", new string[0]);
                     }
                 }
 
-                var ui2dSprite = frame4.GetComponent<UI2DSprite>();
+                var ui2dSprite = levelFrame.GetComponent<UI2DSprite>();
                 if (ui2dSprite != null)
                 {
                     StartCoroutine(SingletonMonoBehaviour<AssetBundleResources>.Instance.LoadSprite(CardStrengthenResultView.UiAssetPath, ResourceName.CardDataStatusBackground,
@@ -232,13 +232,13 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                         }));
                 }
 
-                GameObject beforeValue = frame4.SearchChild("BeforeValue");
+                GameObject beforeValue = levelFrame.SearchChild("BeforeValue");
                 if (beforeValue != null)
                 {
                     beforeCardLevelLabel = beforeValue.GetComponent<UILabel>();
                 }
 
-                GameObject arrow = frame4.SearchChild("Arrow");
+                GameObject arrow = levelFrame.SearchChild("Arrow");
                 if (arrow != null)
                 {
                     arrowCardLevelLabel = arrow.GetComponent<UILabel>();
@@ -248,7 +248,7 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                     }
                 }
 
-                GameObject afterValue = frame4.SearchChild("AfterValue");
+                GameObject afterValue = levelFrame.SearchChild("AfterValue");
                 if (afterValue != null)
                 {
                     afterCardLevelLabel = afterValue.GetComponent<UILabel>();
@@ -282,10 +282,10 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                 label = limitBreakValueLabels.SearchChild("Separate");
                 if (label != null)
                 {
-                    UILabel component = label.GetComponent<UILabel>();
-                    if (component)
+                    UILabel separator = label.GetComponent<UILabel>();
+                    if (separator)
                     {
-                        component.text = "/";
+                        separator.text = "/";
                     }
                 }
 
@@ -303,10 +303,10 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                 GameObject label = levelValueLabels.SearchChild("Label");
                 if (label != null)
                 {
-                    UILabel component = label.GetComponent<UILabel>();
-                    if (component)
+                    UILabel caption = label.GetComponent<UILabel>();
+                    if (caption)
                     {
-                        component.text = CommonText.Get("Level", new string[0]);
+                        caption.text = CommonText.Get("Level", new string[0]);
                     }
                 }
 
@@ -392,10 +392,10 @@ public class CardStrengthenResultView : ArcMonoBehaviour
                 GameObject label = expBar.SearchChild("Label");
                 if (label != null)
                 {
-                    UILabel component = label.GetComponent<UILabel>();
-                    if (component)
+                    UILabel caption = label.GetComponent<UILabel>();
+                    if (caption)
                     {
-                        component.text = CommonText.Get("ExpLabel", new string[0]);
+                        caption.text = CommonText.Get("ExpLabel", new string[0]);
                     }
                 }
 
@@ -685,9 +685,9 @@ public class CardStrengthenResultView : ArcMonoBehaviour
     }
 
     // リザルト演出スキップフラグを設定する
-    public void SetShowResultSkipFlag(bool flag)
+    public void SetShowResultSkipFlag(bool skip)
     {
-        isShowResultSkip = flag;
+        isShowResultSkip = skip;
     }
 
     // after表示要素アニメーションの消去
