@@ -147,8 +147,8 @@ public class CardPower : PageBase
         this.mCardList = this.CardListObj.GetComponent<MC_CardList>();
         Singleton<GX_Sprite>.getInstance.add("MC_SP_Mission", Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts").LoadAssetWithSubAssets<Sprite>("MC_SP_Mission"), GX_Sprite.E_LOAD_TYPE.GAME);
         this.mCardList.SetCardInfoFooterMessage(Singleton<MC_CommonText>.getInstance.Get("Message_Card_FooterInfo", new string[] { Singleton<MC_CommonText>.getInstance.Get("CardPower_FooterInfo", new string[0]) }));
-        Text component = GameObject.Find("NavigationBar").transform.Find("Text").GetComponent<Text>();
-        component.text = Singleton<MC_CommonText>.getInstance.Get("Title_CardPower", new string[0]);
+        Text titleText = GameObject.Find("NavigationBar").transform.Find("Text").GetComponent<Text>();
+        titleText.text = Singleton<MC_CommonText>.getInstance.Get("Title_CardPower", new string[0]);
     }
 
     // Update is called once per frame
@@ -200,9 +200,9 @@ public class CardPower : PageBase
     /// </summary>
     public void Init()
     {
-        GameObject obj2;
+        GameObject materialCard;
         Transform cardTransform;
-        GameObject gameObj;
+        GameObject child;
         // All three ids are re-added with zero every time, so earlier counts never carry over into
         // a new Init.
         this.dicL_ItemList = new Dictionary<int, L_ITEM_LIST>();
@@ -220,19 +220,19 @@ public class CardPower : PageBase
         this.dicCardPowerList.Add(0x323, 0);
         AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
         this.onLongTap(GameObject.Find("CardGraphicSprite"));
-        GameObject gameObject = this.gameObject.transform.Find("NavigationBar").gameObject;
+        GameObject navigationBar = this.gameObject.transform.Find("NavigationBar").gameObject;
         AssetBundle bundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
         Sprite sprite = bundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Background"));
         if (sprite != null)
         {
-            gameObject.GetComponent<Image>().sprite = sprite;
+            navigationBar.GetComponent<Image>().sprite = sprite;
         }
-        gameObject.transform.Find("Text").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_ConfirmCardPower", new string[0]);
-        GameObject obj6 = gameObject.transform.Find("BackButton").gameObject;
+        navigationBar.transform.Find("Text").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_ConfirmCardPower", new string[0]);
+        GameObject backButton = navigationBar.transform.Find("BackButton").gameObject;
         sprite = bundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button_Back"));
         if (sprite != null)
         {
-            obj6.GetComponent<Image>().sprite = sprite;
+            backButton.GetComponent<Image>().sprite = sprite;
         }
         this.mCardList.OnCardSelectOkButtonClickAction = new Action(this.onCardSelectFooterOkButtonClick);
         // Material slots are redrawn from zeroed counts only when not coming back. Their visuals
@@ -245,134 +245,134 @@ public class CardPower : PageBase
                 this.SetMaterialCard(i);
             }
         }
-        GameObject obj3 = GameObject.Find("CardDataTexts");
-        if (obj3 != null)
+        GameObject cardDataTexts = GameObject.Find("CardDataTexts");
+        if (cardDataTexts != null)
         {
-            gameObj = obj3.transform.Find("Level").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Level").gameObject;
+            if (child != null)
             {
-                Text text2 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text2 != null)
+                Text levelText = child.transform.Find("Text").GetComponent<Text>();
+                if (levelText != null)
                 {
-                    text2.text = Singleton<MC_CommonText>.getInstance.Get("LevelHead", new string[0]);
+                    levelText.text = Singleton<MC_CommonText>.getInstance.Get("LevelHead", new string[0]);
                 }
-                this.levelValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                Image image2 = gameObj.GetComponent<Image>();
-                if (image2 != null)
+                this.levelValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                Image levelImage = child.GetComponent<Image>();
+                if (levelImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image2.sprite = sprite;
+                    levelImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Attack").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Attack").gameObject;
+            if (child != null)
             {
-                Text text3 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text3 != null)
+                Text attackText = child.transform.Find("Text").GetComponent<Text>();
+                if (attackText != null)
                 {
-                    text3.text = Singleton<MC_CommonText>.getInstance.Get("Attack", new string[0]);
+                    attackText.text = Singleton<MC_CommonText>.getInstance.Get("Attack", new string[0]);
                 }
-                this.attackValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                this.attackFadeValueLabel = gameObj.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
-                this.attackPowerValueLabel = gameObj.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
-                Image image3 = gameObj.GetComponent<Image>();
-                if (image3 != null)
+                this.attackValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                this.attackFadeValueLabel = child.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
+                this.attackPowerValueLabel = child.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
+                Image attackImage = child.GetComponent<Image>();
+                if (attackImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image3.sprite = sprite;
+                    attackImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Defense").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Defense").gameObject;
+            if (child != null)
             {
-                Text text4 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text4 != null)
+                Text defenseText = child.transform.Find("Text").GetComponent<Text>();
+                if (defenseText != null)
                 {
-                    text4.text = Singleton<MC_CommonText>.getInstance.Get("Defense", new string[0]);
+                    defenseText.text = Singleton<MC_CommonText>.getInstance.Get("Defense", new string[0]);
                 }
-                this.defenseValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                this.defenseFadeValueLabel = gameObj.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
-                this.defensePowerValueLabel = gameObj.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
-                Image image4 = gameObj.GetComponent<Image>();
-                if (image4 != null)
+                this.defenseValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                this.defenseFadeValueLabel = child.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
+                this.defensePowerValueLabel = child.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
+                Image defenseImage = child.GetComponent<Image>();
+                if (defenseImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image4.sprite = sprite;
+                    defenseImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("HP").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("HP").gameObject;
+            if (child != null)
             {
-                Text text5 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text5 != null)
+                Text hpText = child.transform.Find("Text").GetComponent<Text>();
+                if (hpText != null)
                 {
-                    text5.text = Singleton<MC_CommonText>.getInstance.Get("HP", new string[0]);
+                    hpText.text = Singleton<MC_CommonText>.getInstance.Get("HP", new string[0]);
                 }
-                this.hpValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                this.hpFadeValueLabel = gameObj.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
-                this.hpPowerValueLabel = gameObj.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
-                Image image5 = gameObj.GetComponent<Image>();
-                if (image5 != null)
+                this.hpValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                this.hpFadeValueLabel = child.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
+                this.hpPowerValueLabel = child.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
+                Image hpImage = child.GetComponent<Image>();
+                if (hpImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image5.sprite = sprite;
+                    hpImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Exp").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Exp").gameObject;
+            if (child != null)
             {
-                Text text6 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text6 != null)
+                Text expText = child.transform.Find("Text").GetComponent<Text>();
+                if (expText != null)
                 {
-                    text6.text = Singleton<MC_CommonText>.getInstance.Get("Exp", new string[0]);
+                    expText.text = Singleton<MC_CommonText>.getInstance.Get("Exp", new string[0]);
                 }
-                this.expValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                Image image6 = gameObj.GetComponent<Image>();
-                if (image6 != null)
+                this.expValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                Image expImage = child.GetComponent<Image>();
+                if (expImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image6.sprite = sprite;
+                    expImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Cost").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Cost").gameObject;
+            if (child != null)
             {
-                Text text7 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text7 != null)
+                Text costText = child.transform.Find("Text").GetComponent<Text>();
+                if (costText != null)
                 {
-                    text7.text = Singleton<MC_CommonText>.getInstance.Get("CostJP", new string[0]);
+                    costText.text = Singleton<MC_CommonText>.getInstance.Get("CostJP", new string[0]);
                 }
-                this.costValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                Image image7 = gameObj.GetComponent<Image>();
-                if (image7 != null)
+                this.costValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                Image costImage = child.GetComponent<Image>();
+                if (costImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image7.sprite = sprite;
+                    costImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Skill").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Skill").gameObject;
+            if (child != null)
             {
-                Text text8 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text8 != null)
+                Text skillText = child.transform.Find("Text").GetComponent<Text>();
+                if (skillText != null)
                 {
-                    text8.text = Singleton<MC_CommonText>.getInstance.Get("SkillLevel", new string[0]);
+                    skillText.text = Singleton<MC_CommonText>.getInstance.Get("SkillLevel", new string[0]);
                 }
-                this.skillValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                Image image8 = gameObj.GetComponent<Image>();
-                if (image8 != null)
+                this.skillValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                Image skillImage = child.GetComponent<Image>();
+                if (skillImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image8.sprite = sprite;
+                    skillImage.sprite = sprite;
                 }
             }
         }
         // powerCardSpriteComponent must be found before SetMixCard, which does nothing while it is
         // null.
-        gameObj = GameObject.Find("CardData").transform.Find("CardGraphicSprite").gameObject;
-        if (gameObj != null)
+        child = GameObject.Find("CardData").transform.Find("CardGraphicSprite").gameObject;
+        if (child != null)
         {
-            this.powerCardSpriteComponent = gameObj.GetComponentInChildren<CardSprite>();
+            this.powerCardSpriteComponent = child.GetComponentInChildren<CardSprite>();
         }
         // SetMixCard also sets nMaxValue from the limit break count. The slider maxValue
         // assignment further down depends on this order.
@@ -382,115 +382,115 @@ public class CardPower : PageBase
         }
         if (this.MaterialCards != null)
         {
-            gameObj = this.MaterialCards.gameObject;
-            if (gameObj != null)
+            child = this.MaterialCards.gameObject;
+            if (child != null)
             {
-                Image image9 = gameObj.GetComponent<Image>();
-                if (image9 != null)
+                Image materialCardsImage = child.GetComponent<Image>();
+                if (materialCardsImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "sozai_bg"));
-                    image9.sprite = sprite;
+                    materialCardsImage.sprite = sprite;
                 }
             }
         }
         this.CardPowerFooter = GameObject.Find("CardMixFooter");
         if (this.CardPowerFooter != null)
         {
-            gameObj = this.CardPowerFooter.transform.Find("Background").gameObject;
-            if (gameObj != null)
+            child = this.CardPowerFooter.transform.Find("Background").gameObject;
+            if (child != null)
             {
-                Image image10 = gameObj.GetComponent<Image>();
-                if (image10 != null)
+                Image footerBackgroundImage = child.GetComponent<Image>();
+                if (footerBackgroundImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Background"));
-                    image10.sprite = sprite;
+                    footerBackgroundImage.sprite = sprite;
                 }
             }
-            gameObj = this.CardPowerFooter.transform.Find("MixCardButton").gameObject;
-            this.MixCardButtonObj = gameObj;
-            if (gameObj != null)
+            child = this.CardPowerFooter.transform.Find("MixCardButton").gameObject;
+            this.MixCardButtonObj = child;
+            if (child != null)
             {
-                Image image11 = gameObj.GetComponent<Image>();
-                if (image11 != null)
+                Image mixButtonImage = child.GetComponent<Image>();
+                if (mixButtonImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_Yes"));
-                    image11.sprite = sprite;
+                    mixButtonImage.sprite = sprite;
                 }
-                gameObj = gameObj.transform.Find("Text").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Text").gameObject;
+                if (child != null)
                 {
-                    Text text9 = gameObj.GetComponent<Text>();
-                    if (text9 != null)
+                    Text mixButtonText = child.GetComponent<Text>();
+                    if (mixButtonText != null)
                     {
-                        text9.text = Singleton<MC_CommonText>.getInstance.Get("CardPower_FooterButton", new string[0]);
+                        mixButtonText.text = Singleton<MC_CommonText>.getInstance.Get("CardPower_FooterButton", new string[0]);
                     }
                 }
             }
-            gameObj = this.CardPowerFooter.transform.Find("ResetButton").gameObject;
-            this.ResetButtonObj = gameObj;
-            if (gameObj != null)
+            child = this.CardPowerFooter.transform.Find("ResetButton").gameObject;
+            this.ResetButtonObj = child;
+            if (child != null)
             {
-                Image image12 = gameObj.GetComponent<Image>();
-                if (image12 != null)
+                Image resetButtonImage = child.GetComponent<Image>();
+                if (resetButtonImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_No"));
-                    image12.sprite = sprite;
+                    resetButtonImage.sprite = sprite;
                 }
-                gameObj = gameObj.transform.Find("Text").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Text").gameObject;
+                if (child != null)
                 {
-                    Text text10 = gameObj.GetComponent<Text>();
-                    if (text10 != null)
+                    Text resetButtonText = child.GetComponent<Text>();
+                    if (resetButtonText != null)
                     {
-                        text10.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
+                        resetButtonText.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
                     }
                 }
             }
-            Transform transform = this.CardPowerFooter.transform.Find("Expense");
-            if (transform != null)
+            Transform expense = this.CardPowerFooter.transform.Find("Expense");
+            if (expense != null)
             {
-                gameObj = transform.transform.Find("Background").gameObject;
-                if (gameObj != null)
+                child = expense.transform.Find("Background").gameObject;
+                if (child != null)
                 {
-                    Image image13 = gameObj.GetComponent<Image>();
-                    if (image13 != null)
+                    Image expenseBackgroundImage = child.GetComponent<Image>();
+                    if (expenseBackgroundImage != null)
                     {
                         sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_Cost_Frame"));
-                        image13.sprite = sprite;
+                        expenseBackgroundImage.sprite = sprite;
                     }
                 }
-                gameObj = transform.transform.Find("Coin").gameObject;
-                if (gameObj != null)
+                child = expense.transform.Find("Coin").gameObject;
+                if (child != null)
                 {
-                    Image image14 = gameObj.GetComponent<Image>();
-                    if (image14 != null)
+                    Image coinImage = child.GetComponent<Image>();
+                    if (coinImage != null)
                     {
                         sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_Icon_Coin"));
-                        image14.sprite = sprite;
+                        coinImage.sprite = sprite;
                     }
-                    gameObj = transform.transform.Find("Value").gameObject;
-                    if (gameObj != null)
+                    child = expense.transform.Find("Value").gameObject;
+                    if (child != null)
                     {
-                        this.cardPowerExpenseValueLabel = gameObj.GetComponent<Text>();
+                        this.cardPowerExpenseValueLabel = child.GetComponent<Text>();
                     }
                 }
             }
         }
         // The Expense label starts at "0" here, and setFooterLabel then overwrites it with the
         // cost from dicGpList, which is zero right after the reset above.
-        GameObject obj4 = GameObject.Find("CardMixFooter");
-        if (obj4 != null)
+        GameObject footer = GameObject.Find("CardMixFooter");
+        if (footer != null)
         {
-            gameObj = obj4.transform.Find("Expense").gameObject;
-            if (gameObj != null)
+            child = footer.transform.Find("Expense").gameObject;
+            if (child != null)
             {
-                gameObj = gameObj.transform.Find("Value").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Value").gameObject;
+                if (child != null)
                 {
-                    Text text11 = gameObj.GetComponent<Text>();
-                    if (text11 != null)
+                    Text expenseText = child.GetComponent<Text>();
+                    if (expenseText != null)
                     {
-                        text11.text = Convert.ToString(0);
+                        expenseText.text = Convert.ToString(0);
                     }
                 }
             }
@@ -505,53 +505,53 @@ public class CardPower : PageBase
         }
         if (this.CardPowerWindowObj != null)
         {
-            gameObj = this.CardPowerWindowObj.gameObject;
-            if (gameObj != null)
+            child = this.CardPowerWindowObj.gameObject;
+            if (child != null)
             {
-                Image image15 = gameObj.GetComponent<Image>();
-                if (image15 != null)
+                Image windowImage = child.GetComponent<Image>();
+                if (windowImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "sozai_bg2"));
-                    image15.sprite = sprite;
+                    windowImage.sprite = sprite;
                 }
             }
             this.CardPowerWindowObj.transform.Find("MinusBtn").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "button_minus.png");
             this.CardPowerWindowObj.transform.Find("PlusBtn").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "button_plus.png");
-            gameObj = this.CardPowerWindowObj.transform.Find("CancelButton").gameObject;
-            if (gameObj != null)
+            child = this.CardPowerWindowObj.transform.Find("CancelButton").gameObject;
+            if (child != null)
             {
-                Image image17 = gameObj.GetComponent<Image>();
-                if (image17 != null)
+                Image cancelButtonImage = child.GetComponent<Image>();
+                if (cancelButtonImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_No"));
-                    image17.sprite = sprite;
+                    cancelButtonImage.sprite = sprite;
                 }
-                gameObj = gameObj.transform.Find("Text").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Text").gameObject;
+                if (child != null)
                 {
-                    Text text12 = gameObj.GetComponent<Text>();
-                    if (text12 != null)
+                    Text cancelButtonText = child.GetComponent<Text>();
+                    if (cancelButtonText != null)
                     {
-                        text12.text = Singleton<MC_CommonText>.getInstance.Get("Cancel", new string[0]);
+                        cancelButtonText.text = Singleton<MC_CommonText>.getInstance.Get("Cancel", new string[0]);
                     }
                 }
             }
-            gameObj = this.CardPowerWindowObj.transform.Find("OKButton").gameObject;
-            if (gameObj != null)
+            child = this.CardPowerWindowObj.transform.Find("OKButton").gameObject;
+            if (child != null)
             {
-                Image image18 = gameObj.GetComponent<Image>();
-                if (image18 != null)
+                Image okButtonImage = child.GetComponent<Image>();
+                if (okButtonImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_Yes"));
-                    image18.sprite = sprite;
+                    okButtonImage.sprite = sprite;
                 }
-                gameObj = gameObj.transform.Find("Text").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Text").gameObject;
+                if (child != null)
                 {
-                    Text text13 = gameObj.GetComponent<Text>();
-                    if (text13 != null)
+                    Text okButtonText = child.GetComponent<Text>();
+                    if (okButtonText != null)
                     {
-                        text13.text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
+                        okButtonText.text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
                     }
                 }
             }
@@ -563,14 +563,14 @@ public class CardPower : PageBase
         }
         // Only the three stat item ids are kept. Add throws if the local data holds two rows with
         // the same one of these ids.
-        List<L_ITEM_LIST> list = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(null, MC_LocalData.E_CONDITION.AND);
-        if (list != null)
+        List<L_ITEM_LIST> itemList = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(null, MC_LocalData.E_CONDITION.AND);
+        if (itemList != null)
         {
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < itemList.Count; j++)
             {
-                if (((list[j].ITEM_ID == 0x321) || (list[j].ITEM_ID == 0x322)) || (list[j].ITEM_ID == 0x323))
+                if (((itemList[j].ITEM_ID == 0x321) || (itemList[j].ITEM_ID == 0x322)) || (itemList[j].ITEM_ID == 0x323))
                 {
-                    this.dicL_ItemList.Add(list[j].ITEM_ID, list[j]);
+                    this.dicL_ItemList.Add(itemList[j].ITEM_ID, itemList[j]);
                 }
             }
         }
@@ -584,67 +584,67 @@ public class CardPower : PageBase
             this.dicCardPowerList[0x322] = l_card_power.DEF_ADD / 10;
             this.dicCardPowerList[0x323] = l_card_power.HP_ADD / 10;
         }
-        GameObject obj5 = this.MaterialCards.transform.Find("Cards").gameObject;
-        if (obj5 != null)
+        GameObject cards = this.MaterialCards.transform.Find("Cards").gameObject;
+        if (cards != null)
         {
             // Walks the children named "801", "802" and so on until one is missing. int.Parse("80"
             // + k) turns the name into the matching ITEM_ID, for example "801" into 801, which is
             // 0x321. Only k from 1 to 3 has a case below.
-            for (int k = 1; (cardTransform = obj5.transform.Find("80" + Convert.ToString(k))) != null; k++)
+            for (int k = 1; (cardTransform = cards.transform.Find("80" + Convert.ToString(k))) != null; k++)
             {
-                obj2 = cardTransform.gameObject;
-                int num4 = int.Parse("80" + k);
-                if (this.dicL_ItemList.ContainsKey(num4))
+                materialCard = cardTransform.gameObject;
+                int itemId = int.Parse("80" + k);
+                if (this.dicL_ItemList.ContainsKey(itemId))
                 {
-                    GameObject obj8 = obj2.transform.Find("Count").gameObject;
-                    obj8.GetComponent<Text>().text = "x " + Convert.ToString(this.dicL_ItemList[num4].NUM);
+                    GameObject countObject = materialCard.transform.Find("Count").gameObject;
+                    countObject.GetComponent<Text>().text = "x " + Convert.ToString(this.dicL_ItemList[itemId].NUM);
                     switch (k)
                     {
                         case 1:
                             // The slot is greyed out and made untappable when this stat's ADD
                             // equals 0x3e8 or the player owns none of the item. Otherwise its
                             // click is rebound to open the select window.
-                            if ((l_card_power.ATT_ADD == 0x3e8) || (this.dicL_ItemList[num4].NUM == 0))
+                            if ((l_card_power.ATT_ADD == 0x3e8) || (this.dicL_ItemList[itemId].NUM == 0))
                             {
-                                obj2.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
-                                obj2.GetComponent<Button>().interactable = false;
+                                materialCard.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
+                                materialCard.GetComponent<Button>().interactable = false;
                             }
                             else
                             {
-                                obj2.SetActive(true);
-                                obj2.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
-                                obj2.GetComponent<Button>().interactable = true;
-                                this.onShortTap(obj2);
+                                materialCard.SetActive(true);
+                                materialCard.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
+                                materialCard.GetComponent<Button>().interactable = true;
+                                this.onShortTap(materialCard);
                             }
                             break;
 
                         case 2:
-                            if ((l_card_power.DEF_ADD == 0x3e8) || (this.dicL_ItemList[num4].NUM == 0))
+                            if ((l_card_power.DEF_ADD == 0x3e8) || (this.dicL_ItemList[itemId].NUM == 0))
                             {
-                                obj2.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
-                                obj2.GetComponent<Button>().interactable = false;
+                                materialCard.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
+                                materialCard.GetComponent<Button>().interactable = false;
                             }
                             else
                             {
-                                obj2.SetActive(true);
-                                obj2.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
-                                obj2.GetComponent<Button>().interactable = true;
-                                this.onShortTap(obj2);
+                                materialCard.SetActive(true);
+                                materialCard.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
+                                materialCard.GetComponent<Button>().interactable = true;
+                                this.onShortTap(materialCard);
                             }
                             break;
 
                         case 3:
-                            if ((l_card_power.HP_ADD == 0x3e8) || (this.dicL_ItemList[num4].NUM == 0))
+                            if ((l_card_power.HP_ADD == 0x3e8) || (this.dicL_ItemList[itemId].NUM == 0))
                             {
-                                obj2.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
-                                obj2.GetComponent<Button>().interactable = false;
+                                materialCard.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
+                                materialCard.GetComponent<Button>().interactable = false;
                             }
                             else
                             {
-                                obj2.SetActive(true);
-                                obj2.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
-                                obj2.GetComponent<Button>().interactable = true;
-                                this.onShortTap(obj2);
+                                materialCard.SetActive(true);
+                                materialCard.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
+                                materialCard.GetComponent<Button>().interactable = true;
+                                this.onShortTap(materialCard);
                             }
                             break;
                     }
