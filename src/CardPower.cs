@@ -673,7 +673,7 @@ public class CardPower : PageBase
     /// </summary>
     public void ShowSelectWindow()
     {
-        int num = this.dicL_ItemList[this.nMaterialId].NUM;
+        int ownedCount = this.dicL_ItemList[this.nMaterialId].NUM;
         this.CardPowerWindowObj.SetActive(true);
         this.MixCardButtonObj.GetComponent<Button>().interactable = false;
         this.ResetButtonObj.GetComponent<Button>().interactable = false;
@@ -693,13 +693,13 @@ public class CardPower : PageBase
             // break 1 gives nMaxValue 40, and 15 are already applied, so 25 remain. Owning 30
             // items then gives max 25, while owning 10 gives max 10. If applied exceeds nMaxValue,
             // the max goes negative.
-            if (num >= (this.nMaxValue - this.dicCardPowerList[this.nMaterialId]))
+            if (ownedCount >= (this.nMaxValue - this.dicCardPowerList[this.nMaterialId]))
             {
                 this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = this.nMaxValue - this.dicCardPowerList[this.nMaterialId];
             }
             else
             {
-                this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = num;
+                this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = ownedCount;
             }
         }
         else
@@ -712,13 +712,13 @@ public class CardPower : PageBase
             {
                 this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().value = 0f;
             }
-            if (num >= this.nMaxValue)
+            if (ownedCount >= this.nMaxValue)
             {
                 this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = this.nMaxValue;
             }
             else
             {
-                this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = num;
+                this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = ownedCount;
             }
         }
         if (this.dicL_ItemList.ContainsKey(this.nMaterialId))
@@ -784,26 +784,26 @@ public class CardPower : PageBase
 
     /// <summary>
     /// Slider change handler. It records the count for cost in dicGpList and previews the stat.
-    /// Each item adds 10 points. Example: Attack 500 with 15 already applied and num 5 shows 550
+    /// Each item adds 10 points. Example: Attack 500 with 15 already applied and count 5 shows 550
     /// and "(+ 200)".
     /// </summary>
     public void ChangeSliderValue()
     {
         if (this.CardPowerWindowObj.transform.Find("Value") != null)
         {
-            int num = (int) this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().value;
+            int count = (int) this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().value;
             if (this.dicGpList.ContainsKey(this.nMaterialId))
             {
-                this.dicGpList[this.nMaterialId] = num;
+                this.dicGpList[this.nMaterialId] = count;
             }
-            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(num);
+            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(count);
             switch (this.nMaterialId)
             {
                 case 0x321:
-                    this.setmixCardAttackValue(mixCardData.Attack + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardAttackValue(mixCardData.Attack + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     // The preview animation runs when either this selection or an earlier boost is
                     // non-zero. It is off only when both are zero.
-                    if ((num != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
+                    if ((count != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
                     {
                         this.bAttackAnimation = true;
                     }
@@ -813,13 +813,13 @@ public class CardPower : PageBase
                     }
                     if (this.bAttackAnimation)
                     {
-                        this.setmixCardAttackPowerValue(mixCardData.Attack + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                        this.setmixCardAttackPowerValue(mixCardData.Attack + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     }
                     break;
 
                 case 0x322:
-                    this.setmixCardDefenseValue(mixCardData.Defense + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
-                    if ((num != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
+                    this.setmixCardDefenseValue(mixCardData.Defense + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
+                    if ((count != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
                     {
                         this.bdefenseAnimation = true;
                     }
@@ -829,13 +829,13 @@ public class CardPower : PageBase
                     }
                     if (this.bdefenseAnimation)
                     {
-                        this.setmixCardDefensePowerValue(mixCardData.Defense + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                        this.setmixCardDefensePowerValue(mixCardData.Defense + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     }
                     break;
 
                 case 0x323:
-                    this.setmixCardHpValue(mixCardData.Hp + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
-                    if ((num != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
+                    this.setmixCardHpValue(mixCardData.Hp + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
+                    if ((count != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
                     {
                         this.bhpAnimation = true;
                     }
@@ -845,7 +845,7 @@ public class CardPower : PageBase
                     }
                     if (this.bhpAnimation)
                     {
-                        this.setmixCardHpPowerValue(mixCardData.Hp + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                        this.setmixCardHpPowerValue(mixCardData.Hp + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     }
                     break;
             }
@@ -855,7 +855,7 @@ public class CardPower : PageBase
     }
 
     /// <summary>
-    /// Raises the slider by one. The Slider clamps the value to its maxValue, so num never passes
+    /// Raises the slider by one. The Slider clamps the value to its maxValue, so count never passes
     /// the cap. Only the value label and stat preview are updated here, not dicGpList or the
     /// footer.
     /// </summary>
@@ -863,22 +863,22 @@ public class CardPower : PageBase
     {
         if (this.CardPowerWindowObj.transform.Find("Value") != null)
         {
-            Slider component = this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>();
-            component.value++;
-            int num = (int) component.value;
-            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(num);
+            Slider slider = this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>();
+            slider.value++;
+            int count = (int) slider.value;
+            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(count);
             switch (this.nMaterialId)
             {
                 case 0x321:
-                    this.setmixCardAttackValue(mixCardData.Attack + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardAttackValue(mixCardData.Attack + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
 
                 case 0x322:
-                    this.setmixCardDefenseValue(mixCardData.Defense + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardDefenseValue(mixCardData.Defense + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
 
                 case 0x323:
-                    this.setmixCardHpValue(mixCardData.Hp + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardHpValue(mixCardData.Hp + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
             }
         }
@@ -891,22 +891,22 @@ public class CardPower : PageBase
     {
         if (this.CardPowerWindowObj.transform.Find("Value") != null)
         {
-            Slider component = this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>();
-            component.value--;
-            int num = (int) component.value;
-            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(num);
+            Slider slider = this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>();
+            slider.value--;
+            int count = (int) slider.value;
+            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(count);
             switch (this.nMaterialId)
             {
                 case 0x321:
-                    this.setmixCardAttackValue(mixCardData.Attack + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardAttackValue(mixCardData.Attack + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
 
                 case 0x322:
-                    this.setmixCardDefenseValue(mixCardData.Defense + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardDefenseValue(mixCardData.Defense + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
 
                 case 0x323:
-                    this.setmixCardHpValue(mixCardData.Hp + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardHpValue(mixCardData.Hp + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
             }
         }
@@ -963,15 +963,15 @@ public class CardPower : PageBase
             this.powerCardSpriteComponent.SetCardData(cardData);
             this.powerCardSpriteComponent.gameObject.GetComponent<MC_Card>().setup(MC_Def.E_CARD_TYPE.CARD_M, int.Parse(cardData.AssetName));
             MC_Master.createAttributeIcon((int) cardData.Attribute, "m", this.powerCardSpriteComponent.gameObject, SpriteAlignment.TopLeft, 0f, 0f, 46f);
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
+            int attackAdd = 0;
+            int defenseAdd = 0;
+            int hpAdd = 0;
             if (Singleton<MC_GameData>.getInstance.dicL_CardPower.ContainsKey(Convert.ToString(cardData.Id)))
             {
                 L_CARD_POWER l_card_power = Singleton<MC_GameData>.getInstance.dicL_CardPower[Convert.ToString(cardData.Id)];
-                num = l_card_power.ATT_ADD;
-                num2 = l_card_power.DEF_ADD;
-                num3 = l_card_power.HP_ADD;
+                attackAdd = l_card_power.ATT_ADD;
+                defenseAdd = l_card_power.DEF_ADD;
+                hpAdd = l_card_power.HP_ADD;
             }
             // The cap uses mixCardData, not the cardData argument: 20 items per limit break step
             // plus 20, from 20 at count 0 to 100 at count 4. Any other count leaves nMaxValue
@@ -999,31 +999,31 @@ public class CardPower : PageBase
                     break;
             }
             this.setmixCardLevelValue(cardData.Level);
-            this.setmixCardAttackValue(cardData.Attack, num);
-            if (num != 0)
+            this.setmixCardAttackValue(cardData.Attack, attackAdd);
+            if (attackAdd != 0)
             {
                 this.bAttackAnimation = true;
-                this.setmixCardAttackPowerValue(cardData.Attack, num);
+                this.setmixCardAttackPowerValue(cardData.Attack, attackAdd);
             }
             else
             {
                 this.bAttackAnimation = false;
             }
-            this.setmixCardDefenseValue(cardData.Defense, num2);
-            if (num2 != 0)
+            this.setmixCardDefenseValue(cardData.Defense, defenseAdd);
+            if (defenseAdd != 0)
             {
                 this.bdefenseAnimation = true;
-                this.setmixCardDefensePowerValue(cardData.Defense, num2);
+                this.setmixCardDefensePowerValue(cardData.Defense, defenseAdd);
             }
             else
             {
                 this.bdefenseAnimation = false;
             }
-            this.setmixCardHpValue(cardData.Hp, num3);
-            if (num3 != 0)
+            this.setmixCardHpValue(cardData.Hp, hpAdd);
+            if (hpAdd != 0)
             {
                 this.bhpAnimation = true;
-                this.setmixCardHpPowerValue(cardData.Hp, num3);
+                this.setmixCardHpPowerValue(cardData.Hp, hpAdd);
             }
             else
             {
@@ -1046,8 +1046,8 @@ public class CardPower : PageBase
         Sprite sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_NoSelect_Background_S"));
         if (this.MaterialCards != null)
         {
-            Transform transform = this.MaterialCards.transform.Find("Cards").transform.GetChild(index);
-            if (transform != null)
+            Transform slot = this.MaterialCards.transform.Find("Cards").transform.GetChild(index);
+            if (slot != null)
             {
                 int itemId = 0;
                 Dictionary<string, object> dicJoinKeyValue = new Dictionary<string, object>();
@@ -1070,14 +1070,14 @@ public class CardPower : PageBase
                     dicJoinKeyValue.Add("ITEM_ID", itemId);
                 }
                 // With a filter on ITEM_ID, at most the matching rows come back. A non-null but
-                // empty list makes list[0] throw.
-                List<L_ITEM_LIST> list = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(dicJoinKeyValue, MC_LocalData.E_CONDITION.AND);
-                if (list != null)
+                // empty list makes itemList[0] throw.
+                List<L_ITEM_LIST> itemList = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(dicJoinKeyValue, MC_LocalData.E_CONDITION.AND);
+                if (itemList != null)
                 {
-                    transform.gameObject.GetComponent<MC_ImageLoader>().setup_assetBundle(0, list[0].ASSET_PATH.ToLower(), list[0].ASSET_NAME);
+                    slot.gameObject.GetComponent<MC_ImageLoader>().setup_assetBundle(0, itemList[0].ASSET_PATH.ToLower(), itemList[0].ASSET_NAME);
                 }
-                transform.transform.Find("Background").GetComponent<Image>().sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "item_number_bg"));
-                transform.transform.Find("Num").GetComponent<Text>().text = Convert.ToString(this.dicMaterialList[itemId]);
+                slot.transform.Find("Background").GetComponent<Image>().sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "item_number_bg"));
+                slot.transform.Find("Num").GetComponent<Text>().text = Convert.ToString(this.dicMaterialList[itemId]);
             }
         }
     }
@@ -1126,9 +1126,9 @@ public class CardPower : PageBase
         Home home = base.GetComponentInParent<Home>();
         home.GetComponent<Home>().playSe_Button(true);
         this.mCardList.eCardListType = MC_CardList.CardListType.CardPowerConfirm;
-        CardSprite component = go.GetComponent<CardSprite>();
-        UserCard cardData = component.CardData;
-        if ((this.mCardList != null) && component.AllowSelect)
+        CardSprite cardSprite = go.GetComponent<CardSprite>();
+        UserCard cardData = cardSprite.CardData;
+        if ((this.mCardList != null) && cardSprite.AllowSelect)
         {
             this.mCardList.SaveScrollBarValue();
             SetCardData(cardData);
@@ -1140,20 +1140,20 @@ public class CardPower : PageBase
 
     public void onCardTap(GameObject go)
     {
-        CardSprite component = go.GetComponent<CardSprite>();
+        CardSprite cardSprite = go.GetComponent<CardSprite>();
         if (this.mCardList != null)
         {
             Home home = base.GetComponentInParent<Home>();
             home.GetComponent<Home>().playSe_Button(true);
-            this.mCardList.SelectCardTapEvent(component);
+            this.mCardList.SelectCardTapEvent(cardSprite);
             this.mCardList.SetCardSelectFooterLabel(mixCardData.MixGold);
         }
     }
 
     public void onCardListBackButtonClick()
     {
-        Home component = base.GetComponentInParent<Home>();
-        component.changePage(Home.E_PAGE.CARD_LIMIT, null);
+        Home home = base.GetComponentInParent<Home>();
+        home.changePage(Home.E_PAGE.CARD_LIMIT, null);
     }
 
     public void TurnOnCardMixFooter()
@@ -1193,45 +1193,45 @@ public class CardPower : PageBase
     /// </summary>
     public float CalcUiSliderValue(float nowValue, float startValue, float endValue)
     {
-        float num = nowValue - startValue;
-        if (num > 0f)
+        float progress = nowValue - startValue;
+        if (progress > 0f)
         {
-            num /= endValue - startValue;
+            progress /= endValue - startValue;
         }
-        return num;
+        return progress;
     }
 
     public string GetExpText(UserCard cardData)
     {
-        string str = string.Empty;
+        string expText = string.Empty;
         if (cardData != null)
         {
             // At max level the exp text is replaced by the ExpMax text instead of "exp/end".
             if (cardData.Level == cardData.MaxLevel)
             {
-                str = Singleton<MC_CommonText>.getInstance.Get("ExpMax", new string[0]);
+                expText = Singleton<MC_CommonText>.getInstance.Get("ExpMax", new string[0]);
             }
             else
             {
-                str = Convert.ToString(cardData.Exp) + "/" + Convert.ToString(cardData.LevelEndExp);
+                expText = Convert.ToString(cardData.Exp) + "/" + Convert.ToString(cardData.LevelEndExp);
             }
         }
-        return str;
+        return expText;
     }
 
-    public void SetCardMixExpenseValue(int val)
+    public void SetCardMixExpenseValue(int expense)
     {
         if (this.cardPowerExpenseValueLabel != null)
         {
-            this.cardPowerExpenseValueLabel.text = Convert.ToString(val);
+            this.cardPowerExpenseValueLabel.text = Convert.ToString(expense);
         }
     }
 
-    public void SetCardMixGetExpValue(int val)
+    public void SetCardMixGetExpValue(int getExp)
     {
         if (this.cardPowerGetExpValueLabel != null)
         {
-            this.cardPowerGetExpValueLabel.text = Convert.ToString(val);
+            this.cardPowerGetExpValueLabel.text = Convert.ToString(getExp);
         }
     }
 
@@ -1334,11 +1334,11 @@ public class CardPower : PageBase
     }
 
     /// <summary>
-    /// Sends the boost request for mixCardData. Each entry in val is "itemId,count".
+    /// Sends the boost request for mixCardData. Each entry in itemCounts is "itemId,count".
     /// </summary>
-    private void cardPower(List<string> val)
+    private void cardPower(List<string> itemCounts)
     {
-        PowerUserCardAPI api = new PowerUserCardAPI(mixCardData.Id, val, new MC_ApiBase.OnSuccess(this._onPowerUserCardAPI));
+        PowerUserCardAPI api = new PowerUserCardAPI(mixCardData.Id, itemCounts, new MC_ApiBase.OnSuccess(this._onPowerUserCardAPI));
         Singleton<MC_ApiMng>.getInstance.createApi("PowerUserCardAPI", api);
         Singleton<MC_ApiMng>.getInstance.request("PowerUserCardAPI");
     }
@@ -1351,33 +1351,33 @@ public class CardPower : PageBase
     {
         // The check uses committed counts, but the cost below uses dicGpList, the last slider
         // positions.
-        int num = (this.dicMaterialList[0x321] + this.dicMaterialList[0x322]) + this.dicMaterialList[0x323];
+        int selectedCount = (this.dicMaterialList[0x321] + this.dicMaterialList[0x322]) + this.dicMaterialList[0x323];
         this.mCardList.eCardListType = MC_CardList.CardListType.CardPowerConfirm;
-        Dictionary<string, string> dictionary = new Dictionary<string, string>();
-        if (num < 1)
+        Dictionary<string, string> buttons = new Dictionary<string, string>();
+        if (selectedCount < 1)
         {
-            dictionary.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Close", new string[0]));
-            this._createErrorDialog("Message_NoSelectMaterial", 0, string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_NoSelectMaterial", new string[0]), MC_WindowMng.E_BTN_TYPE.ONE, dictionary);
+            buttons.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Close", new string[0]));
+            this._createErrorDialog("Message_NoSelectMaterial", 0, string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_NoSelectMaterial", new string[0]), MC_WindowMng.E_BTN_TYPE.ONE, buttons);
         }
         else
         {
-            List<U_STATUS> list = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND);
+            List<U_STATUS> statusList = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND);
             // Gold per item comes from the common settings. A missing or non-numeric value makes
             // int.Parse throw. Example: 100 gold with 5 and 3 items selected costs 800.
-            int num2 = int.Parse(Singleton<MC_CommonSetting>.getInstance.Get("POWER_UP_MATERIAL_USE_GOLD", new string[0]));
-            int num3 = num2 * ((this.dicGpList[0x321] + this.dicGpList[0x322]) + this.dicGpList[0x323]);
+            int goldPerItem = int.Parse(Singleton<MC_CommonSetting>.getInstance.Get("POWER_UP_MATERIAL_USE_GOLD", new string[0]));
+            int cost = goldPerItem * ((this.dicGpList[0x321] + this.dicGpList[0x322]) + this.dicGpList[0x323]);
             // Only the first U_STATUS row is read. The comparison is strict, so a cost equal to
             // the player's gold passes.
-            if (num3 > list[0].GOLD)
+            if (cost > statusList[0].GOLD)
             {
-                dictionary.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Close", new string[0]));
-                this._createErrorDialog("Message_OverBudget", 0, string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_OverBudget", new string[0]), MC_WindowMng.E_BTN_TYPE.ONE, dictionary);
+                buttons.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Close", new string[0]));
+                this._createErrorDialog("Message_OverBudget", 0, string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_OverBudget", new string[0]), MC_WindowMng.E_BTN_TYPE.ONE, buttons);
             }
             else
             {
-                dictionary.Add(MC_WindowMng.KEY_L_BTN, Singleton<MC_CommonText>.getInstance.Get("No", new string[0]));
-                dictionary.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("Yes", new string[0]));
-                this._createErrorDialog("Message_CommonConfirm", 0, Singleton<MC_CommonText>.getInstance.Get("Message_CommonConfirm", new string[0]), Singleton<MC_CommonText>.getInstance.Get("Message_ConfirmCardPower", new string[0]), MC_WindowMng.E_BTN_TYPE.TWO, dictionary);
+                buttons.Add(MC_WindowMng.KEY_L_BTN, Singleton<MC_CommonText>.getInstance.Get("No", new string[0]));
+                buttons.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("Yes", new string[0]));
+                this._createErrorDialog("Message_CommonConfirm", 0, Singleton<MC_CommonText>.getInstance.Get("Message_CommonConfirm", new string[0]), Singleton<MC_CommonText>.getInstance.Get("Message_ConfirmCardPower", new string[0]), MC_WindowMng.E_BTN_TYPE.TWO, buttons);
             }
         }
     }
@@ -1435,8 +1435,8 @@ public class CardPower : PageBase
     /// </summary>
     private void setFooterLabel()
     {
-        int num = int.Parse(Singleton<MC_CommonSetting>.getInstance.Get("POWER_UP_MATERIAL_USE_GOLD", new string[0]));
-        int newExpense = num * ((this.dicGpList[0x321] + this.dicGpList[0x322]) + this.dicGpList[0x323]);
+        int goldPerItem = int.Parse(Singleton<MC_CommonSetting>.getInstance.Get("POWER_UP_MATERIAL_USE_GOLD", new string[0]));
+        int newExpense = goldPerItem * ((this.dicGpList[0x321] + this.dicGpList[0x322]) + this.dicGpList[0x323]);
         this.SetCardMixExpenseValue(newExpense);
         this.mCardList.SetCardSelectExpenseValue(newExpense);
     }
@@ -1487,10 +1487,10 @@ public class CardPower : PageBase
                 this.CardDetailObj.GetComponent<RectTransform>().sizeDelta = new Vector2(0f, 0f);
             }
             this.CardDetailObj.SetActive(true);
-            CardDetail component = this.CardDetailObj.GetComponent<CardDetail>();
-            component.eCardListType = this.mCardList.eCardListType;
-            component.ShowCardDetail(obj.GetComponent<CardSprite>().CardData, true);
-            component.IsShowFavoriteButton = true;
+            CardDetail cardDetail = this.CardDetailObj.GetComponent<CardDetail>();
+            cardDetail.eCardListType = this.mCardList.eCardListType;
+            cardDetail.ShowCardDetail(obj.GetComponent<CardSprite>().CardData, true);
+            cardDetail.IsShowFavoriteButton = true;
         }
     }
 
@@ -1500,9 +1500,9 @@ public class CardPower : PageBase
     /// </summary>
     private void onShortTap(GameObject obj)
     {
-        Button component = obj.GetComponent<Button>();
-        component.onClick.RemoveAllListeners();
-        component.onClick.AddListener(delegate {
+        Button button = obj.GetComponent<Button>();
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(delegate {
             this.onMaterialCardTap(obj);
         });
     }
@@ -1545,9 +1545,9 @@ public class CardPower : PageBase
         }
     }
 
-    private void setmixCardLevelValue(int val)
+    private void setmixCardLevelValue(int level)
     {
-        this.levelValueLabel.text = Convert.ToString(val);
+        this.levelValueLabel.text = Convert.ToString(level);
     }
 
     /// <summary>
@@ -1555,10 +1555,10 @@ public class CardPower : PageBase
     /// fade text is cleared. Otherwise the label is narrowed and shifted left to make room for the
     /// "+" text.
     /// </summary>
-    private void setmixCardAttackValue(int val, int plus)
+    private void setmixCardAttackValue(int attack, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
-        this.attackValueLabel.text = Convert.ToString(val);
+        int remaining = (this.nMaxValue * 10) - plus;
+        this.attackValueLabel.text = Convert.ToString(attack);
         if (plus == 0)
         {
             this.attackValueLabel.GetComponent<RectTransform>().sizeDelta = new Vector2(130f, 30f);
@@ -1581,23 +1581,23 @@ public class CardPower : PageBase
     /// Shows the room left under the cap in stat points, nMaxValue*10 - plus. Example: nMaxValue 40
     /// with plus 200 shows 200.
     /// </summary>
-    private void setmixCardAttackPowerValue(int val, int plus)
+    private void setmixCardAttackPowerValue(int attack, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
+        int remaining = (this.nMaxValue * 10) - plus;
         if (plus == 0)
         {
             this.attackPowerValueLabel.text = string.Empty;
         }
         else
         {
-            this.attackPowerValueLabel.text = "<color='red'>(あと " + num + ")</color>";
+            this.attackPowerValueLabel.text = "<color='red'>(あと " + remaining + ")</color>";
         }
     }
 
-    private void setmixCardDefenseValue(int val, int plus)
+    private void setmixCardDefenseValue(int defense, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
-        this.defenseValueLabel.text = Convert.ToString(val);
+        int remaining = (this.nMaxValue * 10) - plus;
+        this.defenseValueLabel.text = Convert.ToString(defense);
         if (plus == 0)
         {
             this.defenseValueLabel.GetComponent<RectTransform>().sizeDelta = new Vector2(130f, 30f);
@@ -1616,23 +1616,23 @@ public class CardPower : PageBase
         }
     }
 
-    private void setmixCardDefensePowerValue(int val, int plus)
+    private void setmixCardDefensePowerValue(int defense, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
+        int remaining = (this.nMaxValue * 10) - plus;
         if (plus == 0)
         {
             this.defensePowerValueLabel.text = string.Empty;
         }
         else
         {
-            this.defensePowerValueLabel.text = "<color='red'>(あと " + num + ")</color>";
+            this.defensePowerValueLabel.text = "<color='red'>(あと " + remaining + ")</color>";
         }
     }
 
-    private void setmixCardHpValue(int val, int plus)
+    private void setmixCardHpValue(int hp, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
-        this.hpValueLabel.text = Convert.ToString(val);
+        int remaining = (this.nMaxValue * 10) - plus;
+        this.hpValueLabel.text = Convert.ToString(hp);
         if (plus == 0)
         {
             this.hpValueLabel.GetComponent<RectTransform>().sizeDelta = new Vector2(130f, 30f);
@@ -1651,32 +1651,32 @@ public class CardPower : PageBase
         }
     }
 
-    private void setmixCardHpPowerValue(int val, int plus)
+    private void setmixCardHpPowerValue(int hp, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
+        int remaining = (this.nMaxValue * 10) - plus;
         if (plus == 0)
         {
             this.hpPowerValueLabel.text = string.Empty;
         }
         else
         {
-            this.hpPowerValueLabel.text = "<color='red'>(あと " + num + ")</color>";
+            this.hpPowerValueLabel.text = "<color='red'>(あと " + remaining + ")</color>";
         }
     }
 
-    private void setmixCardExpValue(int val)
+    private void setmixCardExpValue(int exp)
     {
-        this.expValueLabel.text = Convert.ToString(val);
+        this.expValueLabel.text = Convert.ToString(exp);
     }
 
-    private void setmixCardCostValue(int val)
+    private void setmixCardCostValue(int cost)
     {
-        this.costValueLabel.text = Convert.ToString(val);
+        this.costValueLabel.text = Convert.ToString(cost);
     }
 
-    private void setmixCardSkillValue(int val)
+    private void setmixCardSkillValue(int skillLevel)
     {
-        this.skillValueLabel.text = Convert.ToString(val);
+        this.skillValueLabel.text = Convert.ToString(skillLevel);
     }
 
     /// <summary>
@@ -1686,23 +1686,23 @@ public class CardPower : PageBase
     /// </summary>
     private void _createErrorDialog(string name, int eErrorDetail, string title, string message, MC_WindowMng.E_BTN_TYPE type, Dictionary<string, string> _buttondic)
     {
-        Dictionary<string, string> dictionary = new Dictionary<string, string>();
-        dictionary.Add(MC_WindowMng.KEY_TITLE, title);
-        dictionary.Add(MC_WindowMng.KEY_MESSAGE, message);
+        Dictionary<string, string> windowTexts = new Dictionary<string, string>();
+        windowTexts.Add(MC_WindowMng.KEY_TITLE, title);
+        windowTexts.Add(MC_WindowMng.KEY_MESSAGE, message);
         if (_buttondic != null)
         {
-            foreach (string str in _buttondic.Keys)
+            foreach (string key in _buttondic.Keys)
             {
-                dictionary.Add(str, _buttondic[str]);
+                windowTexts.Add(key, _buttondic[key]);
             }
         }
-        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, name, dictionary, type, 0f, new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick));
+        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, name, windowTexts, type, 0f, new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick));
     }
 
     public void onWindowClick(GameObject go, MC_WindowMng.E_BTN_TYPE eBtnType)
     {
         string name = go.name;
-        List<string> val = new List<string>();
+        List<string> itemCounts = new List<string>();
         switch (name)
         {
             case "Win_Error":
@@ -1728,11 +1728,11 @@ public class CardPower : PageBase
                     {
                         while (enumerator.MoveNext())
                         {
-                            KeyValuePair<int, int> current = enumerator.Current;
-                            val.Add(current.Key + "," + current.Value);
+                            KeyValuePair<int, int> pair = enumerator.Current;
+                            itemCounts.Add(pair.Key + "," + pair.Value);
                         }
                     }
-                    this.cardPower(val);
+                    this.cardPower(itemCounts);
                 }
                 break;
 
@@ -1740,15 +1740,15 @@ public class CardPower : PageBase
                 Singleton<MC_WindowMng>.getInstance.closeWindow(0);
                 if (eBtnType == MC_WindowMng.E_BTN_TYPE.ONE)
                 {
-                    using (Dictionary<int, int>.Enumerator enumerator2 = this.dicMaterialList.GetEnumerator())
+                    using (Dictionary<int, int>.Enumerator enumerator = this.dicMaterialList.GetEnumerator())
                     {
-                        while (enumerator2.MoveNext())
+                        while (enumerator.MoveNext())
                         {
-                            KeyValuePair<int, int> pair2 = enumerator2.Current;
-                            val.Add(pair2.Key + "," + pair2.Value);
+                            KeyValuePair<int, int> pair = enumerator.Current;
+                            itemCounts.Add(pair.Key + "," + pair.Value);
                         }
                     }
-                    this.cardPower(val);
+                    this.cardPower(itemCounts);
                 }
                 break;
 
@@ -1756,15 +1756,15 @@ public class CardPower : PageBase
                 Singleton<MC_WindowMng>.getInstance.closeWindow(0);
                 if (eBtnType == MC_WindowMng.E_BTN_TYPE.ONE)
                 {
-                    using (Dictionary<int, int>.Enumerator enumerator3 = this.dicMaterialList.GetEnumerator())
+                    using (Dictionary<int, int>.Enumerator enumerator = this.dicMaterialList.GetEnumerator())
                     {
-                        while (enumerator3.MoveNext())
+                        while (enumerator.MoveNext())
                         {
-                            KeyValuePair<int, int> pair3 = enumerator3.Current;
-                            val.Add(pair3.Key + "," + pair3.Value);
+                            KeyValuePair<int, int> pair = enumerator.Current;
+                            itemCounts.Add(pair.Key + "," + pair.Value);
                         }
                     }
-                    this.cardPower(val);
+                    this.cardPower(itemCounts);
                 }
                 break;
 
@@ -1774,16 +1774,16 @@ public class CardPower : PageBase
                 {
                     return;
                 }
-                val = new List<string>();
-                using (Dictionary<int, int>.Enumerator enumerator4 = this.dicMaterialList.GetEnumerator())
+                itemCounts = new List<string>();
+                using (Dictionary<int, int>.Enumerator enumerator = this.dicMaterialList.GetEnumerator())
                 {
-                    while (enumerator4.MoveNext())
+                    while (enumerator.MoveNext())
                     {
-                        KeyValuePair<int, int> pair = enumerator4.Current;
-                        val.Add(pair.Key + "," + pair.Value);
+                        KeyValuePair<int, int> pair = enumerator.Current;
+                        itemCounts.Add(pair.Key + "," + pair.Value);
                     }
                 }
-                this.cardPower(val);
+                this.cardPower(itemCounts);
                 break;
         }
     }
@@ -1796,8 +1796,8 @@ public class CardPower : PageBase
     {
         if (bConnect)
         {
-            Home component = base.GetComponentInParent<Home>();
-            component.UpdateUserStatus();
+            Home home = base.GetComponentInParent<Home>();
+            home.UpdateUserStatus();
             this.resultCardMix();
         }
     }
@@ -1806,8 +1806,8 @@ public class CardPower : PageBase
     {
         if (bConnect)
         {
-            Home component = base.GetComponentInParent<Home>();
-            component.UpdateUserStatus();
+            Home home = base.GetComponentInParent<Home>();
+            home.UpdateUserStatus();
             this.resultCardMix();
         }
     }
