@@ -886,12 +886,12 @@ public class CardMix : PageBase
 	/// </summary>
 	public float CalcUiSliderValue(float nowValue, float startValue, float endValue)
 	{
-		float num = nowValue - startValue;
-		if (num > 0f)
+		float progress = nowValue - startValue;
+		if (progress > 0f)
 		{
-			num /= endValue - startValue;
+			progress /= endValue - startValue;
 		}
-		return num;
+		return progress;
 	}
 
 	public string GetExpText(UserCard cardData)
@@ -912,19 +912,19 @@ public class CardMix : PageBase
 		return result;
 	}
 
-	public void SetCardMixExpenseValue(int val)
+	public void SetCardMixExpenseValue(int expense)
 	{
 		if (cardMixExpenseValueLabel != null)
 		{
-			cardMixExpenseValueLabel.text = val.ToString();
+			cardMixExpenseValueLabel.text = expense.ToString();
 		}
 	}
 
-	public void SetCardMixGetExpValue(int val)
+	public void SetCardMixGetExpValue(int getExp)
 	{
 		if (cardMixGetExpValueLabel != null)
 		{
-			cardMixGetExpValueLabel.text = val.ToString();
+			cardMixGetExpValueLabel.text = getExp.ToString();
 		}
 	}
 
@@ -1033,11 +1033,11 @@ public class CardMix : PageBase
 	}
 
 	/// <summary>
-	/// val holds user card ids. itemList holds "itemKey,quantity" strings built in onWindowClick.
+	/// cardIds holds user card ids. itemList holds "itemKey,quantity" strings built in onWindowClick.
 	/// </summary>
-	private void cardMix(List<int> val, List<string> itemList)
+	private void cardMix(List<int> cardIds, List<string> itemList)
 	{
-		MixUserCardAPI api = new MixUserCardAPI(mixCardData.Id, val, itemList, _onMixUserCardAPI);
+		MixUserCardAPI api = new MixUserCardAPI(mixCardData.Id, cardIds, itemList, _onMixUserCardAPI);
 		Singleton<MC_ApiMng>.getInstance.createApi("MixUserCardAPI", api);
 		Singleton<MC_ApiMng>.getInstance.request("MixUserCardAPI");
 	}
@@ -1325,62 +1325,62 @@ public class CardMix : PageBase
 		}
 	}
 
-	private void setmixCardLevelValue(int val)
+	private void setmixCardLevelValue(int level)
 	{
-		levelValueLabel.text = val.ToString();
+		levelValueLabel.text = level.ToString();
 	}
 
-	private void setmixCardAttackValue(int val, int plus)
+	private void setmixCardAttackValue(int attack, int plus)
 	{
 		if (plus == 0)
 		{
-			attackValueLabel.text = val.ToString();
+			attackValueLabel.text = attack.ToString();
 		}
 		else
 		{
 			// For example, a value of 120 with a bonus of 15 becomes "120<color='red'>(+
 			// 15)</color>", which renders through rich text.
-			attackValueLabel.text = val + "<color='red'>(+ " + plus + ")</color>";
+			attackValueLabel.text = attack + "<color='red'>(+ " + plus + ")</color>";
 		}
 	}
 
-	private void setmixCardDefenseValue(int val, int plus)
+	private void setmixCardDefenseValue(int defense, int plus)
 	{
 		if (plus == 0)
 		{
-			defenseValueLabel.text = val.ToString();
+			defenseValueLabel.text = defense.ToString();
 		}
 		else
 		{
-			defenseValueLabel.text = val + "<color='red'>(+ " + plus + ")</color>";
+			defenseValueLabel.text = defense + "<color='red'>(+ " + plus + ")</color>";
 		}
 	}
 
-	private void setmixCardHpValue(int val, int plus)
+	private void setmixCardHpValue(int hp, int plus)
 	{
 		if (plus == 0)
 		{
-			hpValueLabel.text = val.ToString();
+			hpValueLabel.text = hp.ToString();
 		}
 		else
 		{
-			hpValueLabel.text = val + "<color='red'>(+ " + plus + ")</color>";
+			hpValueLabel.text = hp + "<color='red'>(+ " + plus + ")</color>";
 		}
 	}
 
-	private void setmixCardExpValue(int val)
+	private void setmixCardExpValue(int exp)
 	{
-		expValueLabel.text = val.ToString();
+		expValueLabel.text = exp.ToString();
 	}
 
-	private void setmixCardCostValue(int val)
+	private void setmixCardCostValue(int cost)
 	{
-		costValueLabel.text = val.ToString();
+		costValueLabel.text = cost.ToString();
 	}
 
-	private void setmixCardSkillValue(int val)
+	private void setmixCardSkillValue(int skillLevel)
 	{
-		skillValueLabel.text = val.ToString();
+		skillValueLabel.text = skillLevel.ToString();
 	}
 
 	/// <summary>
