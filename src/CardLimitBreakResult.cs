@@ -612,10 +612,10 @@ public class CardLimitBreakResult : MonoBehaviour
     {
         // If the label does not parse as an int, it is left unchanged. Any waiting StepAnimate
         // coroutine then keeps polling until a skip.
-        int value = -1;
-        if (int.TryParse(boxLevelValueLabel.text, out value))
+        int currentValue = -1;
+        if (int.TryParse(boxLevelValueLabel.text, out currentValue))
         {
-            boxLevelValueLabel.text = (++value).ToString();
+            boxLevelValueLabel.text = (++currentValue).ToString();
         }
     }
 
@@ -624,12 +624,12 @@ public class CardLimitBreakResult : MonoBehaviour
     /// </summary>
     private void stepBoxCardMaxLevelValue()
     {
-        int value = -1;
-        if (int.TryParse(boxMaxLevelValueLabel.text, out value))
+        int currentValue = -1;
+        if (int.TryParse(boxMaxLevelValueLabel.text, out currentValue))
         {
             // The cap label rises by MaxLevelStepValue per step, for example from 50 to 60, to
             // match the step count worked out in animateShowResult.
-            boxMaxLevelValueLabel.text = (value + MaxLevelStepValue).ToString();
+            boxMaxLevelValueLabel.text = (currentValue + MaxLevelStepValue).ToString();
         }
     }
 
@@ -647,10 +647,10 @@ public class CardLimitBreakResult : MonoBehaviour
     /// </summary>
     private void stepBoxCardLimitBreakValue()
     {
-        int value = -1;
-        if (int.TryParse(boxLimitBreakValueLabel.text, out value))
+        int currentValue = -1;
+        if (int.TryParse(boxLimitBreakValueLabel.text, out currentValue))
         {
-            boxLimitBreakValueLabel.text = (++value).ToString();
+            boxLimitBreakValueLabel.text = (++currentValue).ToString();
         }
     }
 
@@ -756,12 +756,12 @@ public class CardLimitBreakResult : MonoBehaviour
     /// </summary>
     private void stepSkillLevelValue()
     {
-        int value = -1;
+        int currentValue = -1;
         // Takes off the "LV." prefix that SetSkill writes, so the number can be parsed and put
         // back with the same prefix.
-        if (int.TryParse(skilllvLabel.text.Replace("LV.", string.Empty), out value))
+        if (int.TryParse(skilllvLabel.text.Replace("LV.", string.Empty), out currentValue))
         {
-            skilllvLabel.text = "LV." + (++value).ToString();
+            skilllvLabel.text = "LV." + (++currentValue).ToString();
         }
     }
 
@@ -802,9 +802,9 @@ public class CardLimitBreakResult : MonoBehaviour
     /// <summary>
     /// リザルト演出のスキップ状態を設定.
     /// </summary>
-    public void SetShowResultSkipFlag(bool flag)
+    public void SetShowResultSkipFlag(bool skip)
     {
-        isShowResultSkip = flag;
+        isShowResultSkip = skip;
     }
 
     /// <summary>
@@ -1093,9 +1093,9 @@ public class CardLimitBreakResult : MonoBehaviour
             }
 
             AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UiAssetPath);
-            GameObject gameObject = assetBundle.LoadAsset<GameObject>(string.Format("{0}.prefab", effectName));
+            GameObject effect = assetBundle.LoadAsset<GameObject>(string.Format("{0}.prefab", effectName));
 
-            enhanceEffectObj = Instantiate(gameObject) as GameObject;
+            enhanceEffectObj = Instantiate(effect) as GameObject;
 
             // Puts every renderer in the effect on the "FG" sorting layer so it draws in front of
             // the UI.
@@ -1122,9 +1122,9 @@ public class CardLimitBreakResult : MonoBehaviour
         if (touchParticleCameraObj != null)
         {
             AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UiAssetPath);
-            GameObject gameObject = assetBundle.LoadAsset<GameObject>(string.Format("{0}.prefab", ResourceName.LimitBreakChangeEffectName));
+            GameObject effect = assetBundle.LoadAsset<GameObject>(string.Format("{0}.prefab", ResourceName.LimitBreakChangeEffectName));
 
-            limitBreakChangeEffectObj = Instantiate(gameObject) as GameObject;
+            limitBreakChangeEffectObj = Instantiate(effect) as GameObject;
 
             MC_Master.setMaterial_Shader(limitBreakChangeEffectObj, 9, go =>
             {
@@ -1357,16 +1357,16 @@ public class CardLimitBreakResult : MonoBehaviour
     /// </summary>
     public float CalcUiSliderValue(float nowValue, float startValue, float endValue)
     {
-        float addValue = nowValue - startValue;
-        if (addValue > 0)
+        float progress = nowValue - startValue;
+        if (progress > 0)
         {
             // Scales the exp gained within the level to a 0 to 1 slider fraction. A zero or
             // negative gain is returned unscaled, so it stays at zero or below. If endValue equals
             // startValue, a positive gain is divided by zero.
-            addValue = addValue / (endValue - startValue);
+            progress = progress / (endValue - startValue);
         }
 
-        return addValue;
+        return progress;
     }
 
     /// <summary>

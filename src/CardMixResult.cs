@@ -613,9 +613,9 @@ public class CardMixResult : PageBase
 		okButtonLabel.text = text;
 	}
 
-	public void SetShowResultSkipFlag(bool flag)
+	public void SetShowResultSkipFlag(bool skip)
 	{
-		isShowResultSkip = flag;
+		isShowResultSkip = skip;
 	}
 
 	public void SetOkButtonEnable(bool enable)

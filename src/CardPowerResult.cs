@@ -787,9 +787,9 @@ public class CardPowerResult : PageBase
     /// Okボタンを押しても演出をスキップされないフラグをセットする
     /// </summary>
     /// <param name="flag"></param>
-    public void SetShowResultSkipFlag(bool flag)
+    public void SetShowResultSkipFlag(bool skip)
     {
-        isShowResultSkip = flag;
+        isShowResultSkip = skip;
     }
 
     public void SetOkButtonEnable(bool enable)
@@ -1255,12 +1255,12 @@ public class CardPowerResult : PageBase
         // The result is (now - start) / (end - start) only when now is above start, for example
         // 150 in 100..300 gives 0.25; a value at or below start is returned as the raw difference,
         // zero or negative, and start equal to end with now above gives infinity.
-        var powerValue = nowValue - startValue;
-        if (powerValue > 0f)
+        var progress = nowValue - startValue;
+        if (progress > 0f)
         {
-            powerValue /= (endValue - startValue);
+            progress /= (endValue - startValue);
         }
-        return powerValue;
+        return progress;
     }
 
     /// <summary>
