@@ -786,7 +786,7 @@ public class CardPowerResult : PageBase
     /// <summary>
     /// Okボタンを押しても演出をスキップされないフラグをセットする
     /// </summary>
-    /// <param name="flag"></param>
+    /// <param name="skip"></param>
     public void SetShowResultSkipFlag(bool skip)
     {
         isShowResultSkip = skip;
