@@ -331,10 +331,10 @@ public class CardListSceneController : SceneController
 		removeDeckButton  = gameObject.SearchChild("RemoveDeckButton");
 		if (removeDeckButton != null) 
 		{
-			CardSpriteComponent cs = removeDeckButton.GetComponent<CardSpriteComponent>();
-			if (cs != null) 
+			CardSpriteComponent removeDeckSprite = removeDeckButton.GetComponent<CardSpriteComponent>();
+			if (removeDeckSprite != null) 
 			{
-				cs.OnCardSpriteShortTapAction = onRemoveDeckButtonClickEvent;
+				removeDeckSprite.OnCardSpriteShortTapAction = onRemoveDeckButtonClickEvent;
 			}
 			
 			StartCoroutine(SingletonMonoBehaviour<AssetBundleResources>.Instance.LoadSprite(UiAssetPath, ResourceName.RemoveDeckButtonFile, (r) => {
@@ -723,7 +723,7 @@ public class CardListSceneController : SceneController
 			
 			if (createStartPosition < ActiveUserCard.Count) {
 				
-				GameObject cpsp = (GameObject)Resources.Load("Card/Prefabs/CardSprite");
+				GameObject cardSpritePrefab = (GameObject)Resources.Load("Card/Prefabs/CardSprite");
 				
 				CardSpriteComponent cardSpriteComp = null;
 				
@@ -734,7 +734,7 @@ public class CardListSceneController : SceneController
 												
 					for(int c=0; c<cardUiTable.columns; c++)
 					{
-						cardSpriteComp = cardModel.CreateEmptyCardSpriteComponents(cpsp);
+						cardSpriteComp = cardModel.CreateEmptyCardSpriteComponents(cardSpritePrefab);
 						cardSpriteComp.transform.parent = cardUiTable.transform;
 						cardSpriteComp.transform.localScale = Vector3.one;
 						
@@ -743,7 +743,7 @@ public class CardListSceneController : SceneController
 						CardSpriteComponentList.Add(cardSpriteComp);
 					}
 				}
-				cpsp = null;
+				cardSpritePrefab = null;
 				// The table is laid out once after all new children are attached instead of once
 				// per child.
 				cardUiTable.Reposition();
@@ -756,10 +756,10 @@ public class CardListSceneController : SceneController
 	/// </summary>
 	private static void createCardComponents(int count)
 	{
-		GameObject cpsp = (GameObject)Resources.Load("Card/Prefabs/CardSprite");
+		GameObject cardSpritePrefab = (GameObject)Resources.Load("Card/Prefabs/CardSprite");
 		for (int i = CardSpriteComponentList.Count; i < count; i += cardUiTable.columns) {
 			for (int c = 0; c < cardUiTable.columns; c++) {
-				CardSpriteComponent cardSpriteComp = cardModel.CreateEmptyCardSpriteComponents(cpsp);
+				CardSpriteComponent cardSpriteComp = cardModel.CreateEmptyCardSpriteComponents(cardSpritePrefab);
 				cardSpriteComp.transform.parent = cardUiTable.transform;
 				cardSpriteComp.transform.localScale = Vector3.one;
 				cardSpriteComp.OnCardSpriteShortTapAction = onCardSpriteTap;
