@@ -225,13 +225,13 @@ public class RaidDeckEdit : PageBase
 	{
 		if (!isBackButton)
 		{
-			Home component = GetComponentInParent<Home>();
-			component.GetComponent<Home>().playSe_Button();
+			Home home = GetComponentInParent<Home>();
+			home.GetComponent<Home>().playSe_Button();
 			// The flag blocks a second back tap from changing the page again; _onShortTap also
 			// sets it so back taps are ignored while the card list is open, until SetEndTap or
 			// settingObjects clears it.
 			isBackButton = true;
-			component.changePage(Home.E_PAGE.RAID_MENU);
+			home.changePage(Home.E_PAGE.RAID_MENU);
 			isBackButton = false;
 			ePhase = PageBase.E_PHASE.ACT_OUT;
 		}
@@ -250,8 +250,8 @@ public class RaidDeckEdit : PageBase
 			showDeckSelectErrorDialog(string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_Deck_NotExistLeaderCard"), Singleton<MC_CommonText>.getInstance.Get("Close"), "Win_Deck_Error_Leader");
 			return;
 		}
-		Home component = GetComponentInParent<Home>();
-		component.GetComponent<Home>().playSe_Button();
+		Home home = GetComponentInParent<Home>();
+		home.GetComponent<Home>().playSe_Button();
 		// The button stays disabled until the deck list is rebuilt, so only one change request is
 		// sent.
 		mDeck.DisaleChangeMainDeckButton();
@@ -262,8 +262,8 @@ public class RaidDeckEdit : PageBase
 
 	public void OnMultiSelectButtonClick()
 	{
-		Home component = GetComponentInParent<Home>();
-		component.GetComponent<Home>().playSe_Button();
+		Home home = GetComponentInParent<Home>();
+		home.GetComponent<Home>().playSe_Button();
 		SetActive(false);
 		if (CardListObj == null)
 		{
@@ -301,24 +301,24 @@ public class RaidDeckEdit : PageBase
 		mCardList.SelectedUserCardList = new List<UserCard>();
 		// mainDeckId was just set to the selected deck's id, so this finds the view of the deck
 		// being edited, not necessarily the main deck.
-		GameObject gameObject = GameObject.Find("DeckContents").transform.Find("DeckView").transform.Find("DeckScrollView")
+		GameObject deckView = GameObject.Find("DeckContents").transform.Find("DeckView").transform.Find("DeckScrollView")
 			.transform.Find("Content")
 			.transform.Find("Deck" + mainDeckId)
 			.gameObject;
-		if (gameObject != null)
+		if (deckView != null)
 		{
-			int num = 1;
-			Transform transform = null;
+			int cardNumber = 1;
+			Transform cardTransform = null;
 			CardSprite cardSprite = null;
-			List<int> list = new List<int>();
+			List<int> cardIds = new List<int>();
 			// Slots are read as Card1, Card2, ... until the first name that isn't found, so a gap
 			// in the numbering ends the scan early; empty slots (no CardData) are skipped.
-			while ((transform = gameObject.transform.Find("Card" + num++)) != null)
+			while ((cardTransform = deckView.transform.Find("Card" + cardNumber++)) != null)
 			{
-				cardSprite = transform.gameObject.GetComponent<CardSprite>();
+				cardSprite = cardTransform.gameObject.GetComponent<CardSprite>();
 				if (cardSprite != null && cardSprite.CardData != null)
 				{
-					list.Add(cardSprite.CardData.Id);
+					cardIds.Add(cardSprite.CardData.Id);
 					mCardList.SelectedUserCardList.Add(cardSprite.CardData);
 				}
 			}
@@ -350,9 +350,9 @@ public class RaidDeckEdit : PageBase
 
 	public void onDeckMultiSelectFooterOkButtonClick()
 	{
-		Home component = GetComponentInParent<Home>();
-		component.GetComponent<Home>().playSe_Button();
-		List<int> list = new List<int>();
+		Home home = GetComponentInParent<Home>();
+		home.GetComponent<Home>().playSe_Button();
+		List<int> cardIds = new List<int>();
 		// Confirming with nothing selected shows an error and sends nothing.
 		if (mCardList.SelectedUserCardList == null || mCardList.SelectedUserCardList.Count == 0)
 		{
@@ -367,20 +367,20 @@ public class RaidDeckEdit : PageBase
 			{
 				if (mCardList.SelectedUserCardList[i] == null)
 				{
-					list.Add(-1);
+					cardIds.Add(-1);
 				}
 				else
 				{
-					list.Add(mCardList.SelectedUserCardList[i].Id);
+					cardIds.Add(mCardList.SelectedUserCardList[i].Id);
 				}
 			}
 		}
-		SetUserRaidDeckMultiAPI api = new SetUserRaidDeckMultiAPI(editDeckId, list, _onSetUserRaidDeckMultiAPI);
+		SetUserRaidDeckMultiAPI api = new SetUserRaidDeckMultiAPI(editDeckId, cardIds, _onSetUserRaidDeckMultiAPI);
 		Singleton<MC_ApiMng>.getInstance.createApi("SetUserRaidDeckMultiAPI", api);
 		Singleton<MC_ApiMng>.getInstance.request("SetUserRaidDeckMultiAPI");
 	}
 
-	private void showDeckSelectErrorDialog(string titleText, string message, string yesButtonLabelText, string error)
+	private void showDeckSelectErrorDialog(string titleText, string message, string yesButtonLabelText, string windowName)
 	{
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
 		dictionary.Add(MC_WindowMng.KEY_TITLE, titleText);
@@ -388,7 +388,7 @@ public class RaidDeckEdit : PageBase
 		dictionary.Add(MC_WindowMng.KEY_C_BTN, yesButtonLabelText);
 		// Every button of the dialog goes to onWindowClick, which picks what to do from the dialog
 		// name passed as error.
-		Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, error, dictionary, MC_WindowMng.E_BTN_TYPE.ONE, 0f, onWindowClick, onWindowClick, onWindowClick, onWindowClick);
+		Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, windowName, dictionary, MC_WindowMng.E_BTN_TYPE.ONE, 0f, onWindowClick, onWindowClick, onWindowClick, onWindowClick);
 	}
 
 	public void SwitchShowCardList(bool isShowCardList)
@@ -420,8 +420,8 @@ public class RaidDeckEdit : PageBase
 
 	private void onCardListBackButtonClick()
 	{
-		Home component = GetComponentInParent<Home>();
-		component.GetComponent<Home>().playSe_Button();
+		Home home = GetComponentInParent<Home>();
+		home.GetComponent<Home>().playSe_Button();
 		SwitchShowCardList(false);
 	}
 
@@ -435,35 +435,35 @@ public class RaidDeckEdit : PageBase
 
 	public void onCardTap(GameObject go)
 	{
-		Home component = GetComponentInParent<Home>();
-		component.GetComponent<Home>().playSe_Button();
-		CardSprite component2 = go.GetComponent<CardSprite>();
-		UserCard cardData = component2.CardData;
-		if (!component2.AllowSelect)
+		Home home = GetComponentInParent<Home>();
+		home.GetComponent<Home>().playSe_Button();
+		CardSprite cardSprite = go.GetComponent<CardSprite>();
+		UserCard cardData = cardSprite.CardData;
+		if (!cardSprite.AllowSelect)
 		{
 			return;
 		}
 		if (isMultiSelect)
 		{
-			mCardList.SelectCardTapEvent(component2);
+			mCardList.SelectCardTapEvent(cardSprite);
 			return;
 		}
 		// Tapping the card that is already in the slot being edited sends nothing.
-		if (editDeckCardId != -1 && component2.CardData.Id == editDeckCardId)
+		if (editDeckCardId != -1 && cardSprite.CardData.Id == editDeckCardId)
 		{
 			return;
 		}
 		int deckId = -1;
-		int num = -1;
-		if (component2.CardData.DeckIdBit != -1 && component2.CardData.IsExistDeck(mDeck.SelectDeckId))
+		int deckOrder = -1;
+		if (cardSprite.CardData.DeckIdBit != -1 && cardSprite.CardData.IsExistDeck(mDeck.SelectDeckId))
 		{
 			deckId = mDeck.SelectDeckId;
-			num = component2.CardData.GetDeckOrder(deckId);
+			deckOrder = cardSprite.CardData.GetDeckOrder(deckId);
 		}
 		// A card sitting in slot 1 of the main deck may not be placed by tapping it while an empty
 		// slot is being filled, because that would take it out of the leader slot; only a swap for
 		// an existing card (editDeckCardId set) gets past this.
-		if (editDeckId == mainDeckId && num == 1 && editDeckCardId == -1)
+		if (editDeckId == mainDeckId && deckOrder == 1 && editDeckCardId == -1)
 		{
 			showDeckSelectErrorDialog(string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_Deck_NotRemoveLeaderCard"), Singleton<MC_CommonText>.getInstance.Get("Close"), "Win_Deck_Error_Change_Leader");
 		}
@@ -472,7 +472,7 @@ public class RaidDeckEdit : PageBase
 			// One request covers a swap: the slot being edited with its current card (-1 for an
 			// empty slot) and, if the tapped card already sits in this deck, its own deck and slot
 			// (-1 otherwise), so the server can exchange the two.
-			SetUserRaidDeckAPI api = new SetUserRaidDeckAPI(mDeck.SelectDeckId, editDeckOrder, editDeckCardId, deckId, num, component2.CardData.Id, _onSetUserRaidDeckAPI);
+			SetUserRaidDeckAPI api = new SetUserRaidDeckAPI(mDeck.SelectDeckId, editDeckOrder, editDeckCardId, deckId, deckOrder, cardSprite.CardData.Id, _onSetUserRaidDeckAPI);
 			Singleton<MC_ApiMng>.getInstance.createApi("SetUserRaidDeckAPI", api);
 			Singleton<MC_ApiMng>.getInstance.request("SetUserRaidDeckAPI");
 		}
@@ -481,11 +481,11 @@ public class RaidDeckEdit : PageBase
 	public void _onShortTap(GameObject go)
 	{
 		isBackButton = true;
-		Home component = GetComponentInParent<Home>();
-		component.GetComponent<Home>().playSe_Button();
+		Home home = GetComponentInParent<Home>();
+		home.GetComponent<Home>().playSe_Button();
 		SetActive(false);
-		CardSprite component2 = go.GetComponent<CardSprite>();
-		UserCard cardData = component2.CardData;
+		CardSprite cardSprite = go.GetComponent<CardSprite>();
+		UserCard cardData = cardSprite.CardData;
 		LastSelectedDeckId = Singleton<MC_GameMaster>.getInstance.LastSelectedDeckId = mDeck.SelectDeckId;
 		editDeckId = mDeck.SelectDeckId;
 		// Slot order is taken from the tapped object's name, so deck slots must be named "Card"
@@ -493,11 +493,11 @@ public class RaidDeckEdit : PageBase
 		editDeckOrder = int.Parse(go.name.Replace("Card", string.Empty));
 		editDeckCardId = -1;
 		mainDeckId = mDeck.MainDeckId;
-		int num = 0;
+		int tappedCardCost = 0;
 		if (cardData != null)
 		{
 			editDeckCardId = cardData.Id;
-			num = cardData.Cost;
+			tappedCardCost = cardData.Cost;
 		}
 		if (CardListObj == null)
 		{
@@ -516,8 +516,8 @@ public class RaidDeckEdit : PageBase
 		mCardList.SelectedCardMaxCount = 1;
 		// Cost left for the replacement card: the deck's max cost minus the deck's total without
 		// the tapped card. With max 100, total 85 and a tapped card of cost 20, 100 - (85 - 20) =
-		// 35 is allowed; an empty slot keeps num at 0, so only 15 is allowed.
-		int allowCardCost = mDeck.DeckMaxCost - (mDeck.GetUserDeckStatus(mDeck.SelectDeckId).TotalCost - num);
+		// 35 is allowed; an empty slot keeps tappedCardCost at 0, so only 15 is allowed.
+		int allowCardCost = mDeck.DeckMaxCost - (mDeck.GetUserDeckStatus(mDeck.SelectDeckId).TotalCost - tappedCardCost);
 		mCardList.AllowCardCost = allowCardCost;
 		mCardList.ClearSelectedCards();
 		if (editDeckCardId != -1)
@@ -553,8 +553,8 @@ public class RaidDeckEdit : PageBase
 		{
 			return;
 		}
-		Home component = GetComponentInParent<Home>();
-		component.GetComponent<Home>().playSe_Button();
+		Home home = GetComponentInParent<Home>();
+		home.GetComponent<Home>().playSe_Button();
 		SetActive(false);
 		if (CardDetailObj == null)
 		{
@@ -565,12 +565,12 @@ public class RaidDeckEdit : PageBase
 		}
 		CardDetailObj.SetActive(true);
 		mCardDetail = CardDetailObj.GetComponent<CardDetail>();
-		CardSprite component2 = go.GetComponent<CardSprite>();
-		if (component2 != null && component2.CardData != null)
+		CardSprite cardSprite = go.GetComponent<CardSprite>();
+		if (cardSprite != null && cardSprite.CardData != null)
 		{
 			LastSelectedDeckId = Singleton<MC_GameMaster>.getInstance.LastSelectedDeckId = mDeck.SelectDeckId;
 			mCardDetail.eCardListType = MC_CardList.CardListType.RaidEditDeck;
-			mCardDetail.ShowCardDetail(component2.CardData, true);
+			mCardDetail.ShowCardDetail(cardSprite.CardData, true);
 			mCardDetail.IsShowFavoriteButton = true;
 		}
 	}
@@ -615,7 +615,7 @@ public class RaidDeckEdit : PageBase
 		{
 			return;
 		}
-		List<U_DECK> list = Singleton<MC_LocalData>.getInstance.loadData<U_DECK>();
+		List<U_DECK> decks = Singleton<MC_LocalData>.getInstance.loadData<U_DECK>();
 		// Status 0 is success and 100 means over the cost limit; on any status the local deck
 		// lists are registered again and the list closed, and an error dialog is shown on top.
 		switch (Singleton<MC_Config>.getInstance.STATUS)
