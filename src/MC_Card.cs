@@ -765,10 +765,10 @@ public class MC_Card : MonoBehaviour
 			specialObj.transform.SetParent(obj.transform);
 			specialObj.transform.localScale = Vector3.one;
 
-			var vector3 = new Vector3(0,1,0);
-			specialObj.GetComponent<RectTransform>().anchorMin = vector3;
-			specialObj.GetComponent<RectTransform>().anchorMax = vector3;
-			specialObj.GetComponent<RectTransform>().pivot     = vector3;
+			var topLeftAnchor = new Vector3(0,1,0);
+			specialObj.GetComponent<RectTransform>().anchorMin = topLeftAnchor;
+			specialObj.GetComponent<RectTransform>().anchorMax = topLeftAnchor;
+			specialObj.GetComponent<RectTransform>().pivot     = topLeftAnchor;
 
 			specialObj.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,-30);
 			specialObj.name = "Icon_Special";
