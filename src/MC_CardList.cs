@@ -719,9 +719,9 @@ public class MC_CardList : MonoBehaviour
 	void Awake()
 	{
 		if( StockCardNumLabelsObject != null ) {
-			Transform t = StockCardNumLabelsObject.gameObject.transform.Find( StockCardNumLabelObjectName );
-			if( t != null ) {
-				stockCardNumLabel = t.GetComponent<Text>();
+			Transform labelTransform = StockCardNumLabelsObject.gameObject.transform.Find( StockCardNumLabelObjectName );
+			if( labelTransform != null ) {
+				stockCardNumLabel = labelTransform.GetComponent<Text>();
 			}
 		}
 
@@ -885,16 +885,16 @@ public class MC_CardList : MonoBehaviour
 
 		// The disabled sprite is the tab's "on" image; the active tab is made non-interactable
 		// below so that image shows.
-		var so = new UnityEngine.UI.SpriteState();
+		var tabSpriteState = new UnityEngine.UI.SpriteState();
 		sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", "card_tab_off") );
 		transform.Find ("CardButton").GetComponent<Image> ().sprite = sprite;
-		so.disabledSprite = sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", "card_tab_on") );
-		transform.Find ("CardButton").GetComponent<Button> ().spriteState = so;
+		tabSpriteState.disabledSprite = sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", "card_tab_on") );
+		transform.Find ("CardButton").GetComponent<Button> ().spriteState = tabSpriteState;
 
 		sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", "sozai_tab_off") );
 		transform.Find ("MaterialButton").GetComponent<Image> ().sprite = sprite;
-		so.disabledSprite = sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", "sozai_tab_on") );
-		transform.Find ("MaterialButton").GetComponent<Button> ().spriteState = so;
+		tabSpriteState.disabledSprite = sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", "sozai_tab_on") );
+		transform.Find ("MaterialButton").GetComponent<Button> ().spriteState = tabSpriteState;
 
 
 		if (nTabId == 1) {
@@ -1747,29 +1747,29 @@ public class MC_CardList : MonoBehaviour
     /// 限界突破の素材にできるカードのリストを取る
     /// </summary>
     /// <returns></returns>
-    public List<UserCard> GetUserLimitBreakTargetCardList(int iD,int cardId,MC_CardList.CardRarity rare)
+    public List<UserCard> GetUserLimitBreakTargetCardList(int targetUserCardId,int cardId,MC_CardList.CardRarity rare)
     {
         List<UserCard> userCardList = new List<UserCard>();
 
-        List<UserCard> tmp = GetUserCardList();
+        List<UserCard> allCards = GetUserCardList();
 
-        if (tmp != null && tmp.Count > 0)
+        if (allCards != null && allCards.Count > 0)
         {
-            for (int i = 0; i < tmp.Count; i++)
+            for (int i = 0; i < allCards.Count; i++)
             {
                 // DeckIdBit and PvPDeckIdBit of -1 mean the card is in no deck; cards in a deck or
                 // PvP deck are never offered as fodder.
-                if (tmp[i].DeckIdBit == -1 && tmp[i].PvPDeckIdBit == -1)
+                if (allCards[i].DeckIdBit == -1 && allCards[i].PvPDeckIdBit == -1)
                 {
                     // Fodder is either another Normal copy of the same card, never the target
                     // itself, or a LimitBreak card of the same rarity.
-                    if (tmp[i].CardId == cardId && (CardCategory)tmp[i].Category == CardCategory.Normal && tmp[i].Id != iD)
+                    if (allCards[i].CardId == cardId && (CardCategory)allCards[i].Category == CardCategory.Normal && allCards[i].Id != targetUserCardId)
                     {
-                        userCardList.Add(tmp[i]);
+                        userCardList.Add(allCards[i]);
                     }
-                    else if ((CardCategory)tmp[i].Category == CardCategory.LimitBreak && (CardRarity)tmp[i].Rarity == rare)
+                    else if ((CardCategory)allCards[i].Category == CardCategory.LimitBreak && (CardRarity)allCards[i].Rarity == rare)
                     {
-                        userCardList.Add(tmp[i]);
+                        userCardList.Add(allCards[i]);
                     }
                 }
             }
@@ -2349,10 +2349,10 @@ public class MC_CardList : MonoBehaviour
 	private bool IsExistPvPDeck( int cardId )
 	{
         List<int> pvpList = new List<int>();
-        GameObject object1 = GameObject.Find( "PvPDeckEdit" );
+        GameObject pvpDeckEdit = GameObject.Find( "PvPDeckEdit" );
 		bool isExist = false;
-		if( object1 != null ) {
-            pvpList = object1.GetComponent< MC_PvPDeck >().UserPvPDeckCardIds;
+		if( pvpDeckEdit != null ) {
+            pvpList = pvpDeckEdit.GetComponent< MC_PvPDeck >().UserPvPDeckCardIds;
 		} else {
 			return isExist;
 		}
@@ -2667,15 +2667,15 @@ public class MC_CardList : MonoBehaviour
 
 		CardDetailObj.SetActive( true );
 
-		CardDetail cd = CardDetailObj.GetComponent< CardDetail > ();
-		UserCard tmp = go.GetComponent<CardSprite> ().CardData;
-        cd.eCardListType = eCardListType;
-        cd.IsShowFavoriteButton = IsShowCardDetailFavoriteButton;
+		CardDetail cardDetail = CardDetailObj.GetComponent< CardDetail > ();
+		UserCard cardData = go.GetComponent<CardSprite> ().CardData;
+        cardDetail.eCardListType = eCardListType;
+        cardDetail.IsShowFavoriteButton = IsShowCardDetailFavoriteButton;
         if (this.eCardListType == CardListType.CardBook)
         {
-			cd.ShowCardDetail(tmp, false);
+			cardDetail.ShowCardDetail(cardData, false);
 		} else {
-			cd.ShowCardDetail( tmp, true );
+			cardDetail.ShowCardDetail( cardData, true );
 		}
 	}
 
@@ -2713,26 +2713,26 @@ public class MC_CardList : MonoBehaviour
 		}
 		CardDetailObj.SetActive( true );
 
-		CardDetail cd = CardDetailObj.GetComponent< CardDetail >();
-		UserCard tmp = go.GetComponent<CardSprite> ().CardData;
+		CardDetail cardDetail = CardDetailObj.GetComponent< CardDetail >();
+		UserCard cardData = go.GetComponent<CardSprite> ().CardData;
         // Deck edit lists open the detail as their Select variant.
         if(eCardListType == CardListType.EditDeck || eCardListType == CardListType.EditDeckMulti)
         {
-            cd.eCardListType = CardListType.EditDeckSelect;
+            cardDetail.eCardListType = CardListType.EditDeckSelect;
         }
         else if (eCardListType == CardListType.PvPEditDeck || eCardListType == CardListType.PvPEditDeckMulti)
         {
-            cd.eCardListType = CardListType.PvPEditDeckSelect;
+            cardDetail.eCardListType = CardListType.PvPEditDeckSelect;
         }
         else
         {
-            cd.eCardListType = eCardListType;
+            cardDetail.eCardListType = eCardListType;
         }
-		cd.IsShowFavoriteButton = IsShowCardDetailFavoriteButton;
+		cardDetail.IsShowFavoriteButton = IsShowCardDetailFavoriteButton;
         if (this.eCardListType == CardListType.CardBook) {
-			cd.ShowCardDetail( tmp, false );
+			cardDetail.ShowCardDetail( cardData, false );
 		} else {
-			cd.ShowCardDetail( tmp, true );
+			cardDetail.ShowCardDetail( cardData, true );
 		}
     }
 
@@ -2850,92 +2850,92 @@ public class MC_CardList : MonoBehaviour
 
 		if ( CardSelectFooter != null ) {
 			//決定ボタン設置
-			GameObject t = null;
-			t = CardSelectFooter.transform.Find("OkButton").gameObject;
-			if ( t != null ) {
+			GameObject child = null;
+			child = CardSelectFooter.transform.Find("OkButton").gameObject;
+			if ( child != null ) {
                 sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.UIDialogSButtonYes) );
-                t.GetComponent<Image>().sprite = sprite;
-				t = t.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("OK");
+                child.GetComponent<Image>().sprite = sprite;
+				child = child.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("OK");
 					}
 				}
 			}
 			//取消ボタン設置
-			t = CardSelectFooter.transform.Find("ClearButton").gameObject;
-			if ( t != null ) {
+			child = CardSelectFooter.transform.Find("ClearButton").gameObject;
+			if ( child != null ) {
                 sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.UIDialogSButtonNo) );
-                t.GetComponent<Image>().sprite = sprite;
-				t = t.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("Reset");
+                child.GetComponent<Image>().sprite = sprite;
+				child = child.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("Reset");
 					}
 				}
 			}
 			//背景画像設置
-			t = CardSelectFooter.transform.Find("Background").gameObject;
-			if ( t != null ) {
+			child = CardSelectFooter.transform.Find("Background").gameObject;
+			if ( child != null ) {
                  sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.CardFooterBackground) );
-                  t.GetComponent<Image>().sprite = sprite;
+                  child.GetComponent<Image>().sprite = sprite;
 			}
-			Transform a = CardSelectFooter.transform.Find("Expense");
-			if (a != null) {
-				t = a.transform.Find("Value").gameObject;
-				if ( t != null ) {
-					cardSelectExpenseValueLabel = t.GetComponentInChildren<Text>();
+			Transform expense = CardSelectFooter.transform.Find("Expense");
+			if (expense != null) {
+				child = expense.transform.Find("Value").gameObject;
+				if ( child != null ) {
+					cardSelectExpenseValueLabel = child.GetComponentInChildren<Text>();
 				}
-				t = a.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("ComposeExpense");
+				child = expense.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("ComposeExpense");
 					}
 				}
 			}
-			Transform b = CardSelectFooter.transform.Find("GetExp");
-			if (b != null) {
-				t = b.transform.Find("Value").gameObject;
-				if ( t != null ) {
-					cardSelectGetExpValueLabel = t.GetComponentInChildren<Text>();
+			Transform getExp = CardSelectFooter.transform.Find("GetExp");
+			if (getExp != null) {
+				child = getExp.transform.Find("Value").gameObject;
+				if ( child != null ) {
+					cardSelectGetExpValueLabel = child.GetComponentInChildren<Text>();
 				}
-				t = b.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("GetExp");
+				child = getExp.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("GetExp");
 					}
 				}
 			}
-			Transform c = CardSelectFooter.transform.Find("AfterLevel");
-			if (c != null) {
-				t = c.transform.Find("Value").gameObject;
-				if ( t != null ) {
-					cardSelectAfterLevelValueLabel = t.GetComponentInChildren<Text>();
+			Transform afterLevel = CardSelectFooter.transform.Find("AfterLevel");
+			if (afterLevel != null) {
+				child = afterLevel.transform.Find("Value").gameObject;
+				if ( child != null ) {
+					cardSelectAfterLevelValueLabel = child.GetComponentInChildren<Text>();
 				}
-				t = c.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("LevelHead");
+				child = afterLevel.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("LevelHead");
 					}
 				}
 			}
 		}
 		if ( CardInfoFooter != null ) {
-			GameObject t = null;
-			t = CardInfoFooter.transform.Find(StockCardNumLabelObjectName).gameObject;
-			if ( t != null ) {
-				cardInfoFooterLabel = t.GetComponent<Text>();
+			GameObject child = null;
+			child = CardInfoFooter.transform.Find(StockCardNumLabelObjectName).gameObject;
+			if ( child != null ) {
+				cardInfoFooterLabel = child.GetComponent<Text>();
 			}
 			//背景画像設置
-			t = CardInfoFooter.transform.Find("Background").gameObject;
-			if ( t != null ) {
+			child = CardInfoFooter.transform.Find("Background").gameObject;
+			if ( child != null ) {
 				sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.CardFooterBackground) );
-				t.GetComponent<Image>().sprite = sprite;
+				child.GetComponent<Image>().sprite = sprite;
 			}
 
 		}
@@ -2943,119 +2943,119 @@ public class MC_CardList : MonoBehaviour
 		// field.
 		CardSellFooter = GameObject.Find ("CardSellFooter");
 		if ( CardSellFooter != null ) {
-			GameObject t = null;
+			GameObject child = null;
 			//決定ボタン設置
-			t = CardSellFooter.transform.Find("OkButton").gameObject;
-			if ( t != null ) {
+			child = CardSellFooter.transform.Find("OkButton").gameObject;
+			if ( child != null ) {
                 sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.UIDialogSButtonYes) );
-                t.GetComponent<Image>().sprite = sprite;
-				t = t.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("OK");
+                child.GetComponent<Image>().sprite = sprite;
+				child = child.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("OK");
 					}
 				}
 			}
 			//取消ボタン設置
-			t = CardSellFooter.transform.Find("ClearButton").gameObject;
-			if ( t != null ) {
+			child = CardSellFooter.transform.Find("ClearButton").gameObject;
+			if ( child != null ) {
                 sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.UIDialogSButtonNo) );
-                t.GetComponent<Image>().sprite = sprite;
-				t = t.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("Reset");
+                child.GetComponent<Image>().sprite = sprite;
+				child = child.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("Reset");
 					}
 				}
 			}
 			//背景画像設置
-			t = CardSellFooter.transform.Find("Background").gameObject;
-			if ( t != null ) {
+			child = CardSellFooter.transform.Find("Background").gameObject;
+			if ( child != null ) {
                 sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.CardFooterBackground) );
-                t.GetComponent<Image>().sprite = sprite;
+                child.GetComponent<Image>().sprite = sprite;
 			}
-			Transform a = CardSellFooter.transform.Find("CardSelect");
-			if (a != null) {
-				t = a.transform.Find("Value").gameObject;
-				if ( t != null ) {
-					cardSellSelectValueLabel = t.GetComponentInChildren<Text>();
+			Transform cardSelect = CardSellFooter.transform.Find("CardSelect");
+			if (cardSelect != null) {
+				child = cardSelect.transform.Find("Value").gameObject;
+				if ( child != null ) {
+					cardSellSelectValueLabel = child.GetComponentInChildren<Text>();
 				}
-				t = a.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("SelectCnt");
+				child = cardSelect.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("SelectCnt");
 					}
 				}
 			}
-			Transform b = CardSellFooter.transform.Find("CardSellPrice");
-			if (b != null) {
-				t = b.transform.Find("Value").gameObject;
-				if ( t != null ) {
-					cardSellPriceValueLabel = t.GetComponentInChildren<Text>();
+			Transform cardSellPrice = CardSellFooter.transform.Find("CardSellPrice");
+			if (cardSellPrice != null) {
+				child = cardSellPrice.transform.Find("Value").gameObject;
+				if ( child != null ) {
+					cardSellPriceValueLabel = child.GetComponentInChildren<Text>();
 				}
-				t = b.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("CardSellPrice");
+				child = cardSellPrice.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("CardSellPrice");
 					}
 				}
 			}
-			Transform c = CardSellFooter.transform.Find("CardSellMedal");
-			if (c != null) {
-				t = c.transform.Find("Value").gameObject;
-				if ( t != null ) {
-					cardSellMedalValueLabel = t.GetComponentInChildren<Text>();
+			Transform cardSellMedal = CardSellFooter.transform.Find("CardSellMedal");
+			if (cardSellMedal != null) {
+				child = cardSellMedal.transform.Find("Value").gameObject;
+				if ( child != null ) {
+					cardSellMedalValueLabel = child.GetComponentInChildren<Text>();
 				}
-				t = c.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("CardSellMedal");
+				child = cardSellMedal.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("CardSellMedal");
 					}
 				}
 			}
 		}
 		if ( DeckMultiSelectFooter != null ) {
-			GameObject t = null;
+			GameObject child = null;
 			//決定ボタン設置
-			t = DeckMultiSelectFooter.transform.Find("OkButton").gameObject;
-			if ( t != null ) {
+			child = DeckMultiSelectFooter.transform.Find("OkButton").gameObject;
+			if ( child != null ) {
                 sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.UIDialogSButtonYes) );
-                t.GetComponent<Image>().sprite = sprite;
-				t = t.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("OK");
+                child.GetComponent<Image>().sprite = sprite;
+				child = child.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("OK");
 					}
 				}
 			}
 			//取消ボタン設置
-			t = DeckMultiSelectFooter.transform.Find("ClearButton").gameObject;
-			if ( t != null ) {
+			child = DeckMultiSelectFooter.transform.Find("ClearButton").gameObject;
+			if ( child != null ) {
                 sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.UIDialogSButtonNo) );
-                t.GetComponent<Image>().sprite = sprite;
-				t = t.transform.Find(StockCardNumLabelObjectName).gameObject;
-				if ( t != null ) {
-					Text l = t.GetComponentInChildren<Text>();
-					if ( l != null ) {
-                        l.text = Singleton<MC_CommonText>.getInstance.Get("Reset");
+                child.GetComponent<Image>().sprite = sprite;
+				child = child.transform.Find(StockCardNumLabelObjectName).gameObject;
+				if ( child != null ) {
+					Text label = child.GetComponentInChildren<Text>();
+					if ( label != null ) {
+                        label.text = Singleton<MC_CommonText>.getInstance.Get("Reset");
 					}
 				}
 			}
 			//背景画像設置
-			t = DeckMultiSelectFooter.transform.Find("Background").gameObject;
-			if ( t != null ) {
+			child = DeckMultiSelectFooter.transform.Find("Background").gameObject;
+			if ( child != null ) {
                 sprite = ab.LoadAsset<Sprite>( string.Format("{0}.png", ResourceName.CardFooterBackground) );
-                t.GetComponent<Image>().sprite = sprite;
+                child.GetComponent<Image>().sprite = sprite;
 			}
-			t = DeckMultiSelectFooter.transform.Find(StockCardNumLabelObjectName).gameObject;
-			if ( t != null ) {
-				deckMultiSelectLabel = t.GetComponentInChildren<Text>();
+			child = DeckMultiSelectFooter.transform.Find(StockCardNumLabelObjectName).gameObject;
+			if ( child != null ) {
+				deckMultiSelectLabel = child.GetComponentInChildren<Text>();
 
 				if ( deckMultiSelectLabel != null ) {
                     deckMultiSelectLabel.text = Singleton<MC_CommonText>.getInstance.Get("Message_Deck_MultiSelectFooter");
@@ -3485,7 +3485,7 @@ public class MC_CardList : MonoBehaviour
 	public void setCardSelectPlus(CardSprite cardSpriteComponent)
 	{
 		int matCount = 0;
-		bool flg = false;
+		bool alreadySelected = false;
 		L_ITEM_LIST kind = new L_ITEM_LIST();
 		// Maps the material's card id to its item id through the enum pairs; an unknown id leaves
 		// kind empty, so nothing can be added.
@@ -3550,12 +3550,12 @@ public class MC_CardList : MonoBehaviour
 		{
 			if(pair.Key == kind.ITEM_ID)
 			{
-				flg = true;
+				alreadySelected = true;
 				matCount = pair.Value;
 			}
 		}
 		// The first unit needs stock of at least one.
-		if( flg == false ) {
+		if( alreadySelected == false ) {
 			matCount += 1;
 			if( materialList.ContainsKey( kind.ITEM_ID ) ) {
 				if( eSceneId == E_CARD_SCENE.LIMITBREAK_SELECT ) {
@@ -3621,7 +3621,7 @@ public class MC_CardList : MonoBehaviour
 	public void setCardSelectMinus(CardSprite cardSpriteComponent)
 	{
 		int matCount = 0;
-		bool flg = false;
+		bool alreadySelected = false;
 		L_ITEM_LIST kind = new L_ITEM_LIST();
 		switch (cardSpriteComponent.CardData.CardId) {
 		case 1000004:
@@ -3684,12 +3684,12 @@ public class MC_CardList : MonoBehaviour
 		{
 			if(pair.Key == kind.ITEM_ID)
 			{
-				flg = true;
+				alreadySelected = true;
 				matCount = pair.Value;
 			}
 		}
 		// Nothing goes below zero; footers are refreshed only when the count actually dropped.
-		if( flg == true ) {
+		if( alreadySelected == true ) {
 			if( matCount > 0 ) {
 				matCount -= 1;
 				SelectedUserMaterialList[kind.ITEM_ID] = matCount;
@@ -3726,31 +3726,31 @@ public class MC_CardList : MonoBehaviour
 	public void setCardSelectMark(CardSprite cardSpriteComponent)
 	{
 
-		bool flg = false;
-		int cardId = 0;
+		bool alreadySelected = false;
+		int markIndex = 0;
 		for( int i = 0; i < SelectedUserCardList.Count; i ++ ) {
 			if( SelectedUserCardList[i].Id == cardSpriteComponent.CardData.Id ) {
-				flg = true;
-				cardId = i;
+				alreadySelected = true;
+				markIndex = i;
 				break;
 			}
 		}
 		// A card already in the list keeps its position; only a new card is appended.
-		if( flg == false ) {
-			CardSprite tmp = cardSpriteComponent;
-			tmp.IsSelected = true;
-			tmp.CardData.IsSelected = true;
-			tmp.AllowSelect = true;
+		if( alreadySelected == false ) {
+			CardSprite selectedSprite = cardSpriteComponent;
+			selectedSprite.IsSelected = true;
+			selectedSprite.CardData.IsSelected = true;
+			selectedSprite.AllowSelect = true;
 
-			SelectedCardSpriteComponentList.Add( tmp );
-			SelectedUserCardList.Add( tmp.CardData );
+			SelectedCardSpriteComponentList.Add( selectedSprite );
+			SelectedUserCardList.Add( selectedSprite.CardData );
 
 			// The mark index is the card's position in SelectedUserCardList, used as the shown
 			// selection order.
-			cardId = SelectedUserCardList.Count - 1;
+			markIndex = SelectedUserCardList.Count - 1;
 		}
 
-		cardSpriteComponent.gameObject.GetComponent< MC_Card >().SetCheckedMark( cardSpriteComponent.gameObject, CheckedMark, cardId, true );
+		cardSpriteComponent.gameObject.GetComponent< MC_Card >().SetCheckedMark( cardSpriteComponent.gameObject, CheckedMark, markIndex, true );
 
 		// The remaining cost is reduced on every call, including for a card that was already
 		// selected.
@@ -3765,25 +3765,25 @@ public class MC_CardList : MonoBehaviour
 	/// <param name="cardSpriteComponent">未チェック状態にするカード</param>
 	private void unsetCardSelectMark(CardSprite cardSpriteComponent) {
 		if( cardSpriteComponent != null ) {
-			int targetId = CardSpriteComponentList.FindIndex ((CardSprite obj) => obj.Equals (cardSpriteComponent));
-			if ( targetId != -1 ) {
+			int index = CardSpriteComponentList.FindIndex ((CardSprite obj) => obj.Equals (cardSpriteComponent));
+			if ( index != -1 ) {
 
 				// Cost is given back before the card leaves the selection so the allowance matches
 				// the remaining picks.
 				if( IsCostCheck ) {
-					AllowCardCost += CardSpriteComponentList[targetId].CardData.Cost;
+					AllowCardCost += CardSpriteComponentList[index].CardData.Cost;
 				}
 
-				CardSpriteComponentList[targetId].gameObject.GetComponent< MC_Card >().SetCheckedMark( CardSpriteComponentList[targetId].gameObject, CheckedMark, targetId, false );
+				CardSpriteComponentList[index].gameObject.GetComponent< MC_Card >().SetCheckedMark( CardSpriteComponentList[index].gameObject, CheckedMark, index, false );
 
 				//SelectedUserCardList を更新する
-				targetId = SelectedUserCardList.FindIndex ((UserCard obj) => obj.Id == cardSpriteComponent.CardData.Id);
+				index = SelectedUserCardList.FindIndex ((UserCard obj) => obj.Id == cardSpriteComponent.CardData.Id);
 
 				cardSpriteComponent.IsSelected = false;
 				cardSpriteComponent.CardData.IsSelected = false;
 
-				if( SelectedUserCardList.Count > targetId && targetId != -1 ) {
-					SelectedUserCardList.RemoveAt( targetId );
+				if( SelectedUserCardList.Count > index && index != -1 ) {
+					SelectedUserCardList.RemoveAt( index );
 				}
 
 				// Remaining selections shift down after a removal, so each still-selected sprite
@@ -3878,13 +3878,13 @@ public class MC_CardList : MonoBehaviour
 						// enabled, so their counts can still be lowered.
 						if ( nTabId == 2 ) {
 							for( int i = 0; i < CardSpriteComponentList.Count; i ++ ) {
-								bool flg = false;
+								bool stayEnabled = false;
 								if( SelectedUserMaterialList != null && CardSpriteComponentList [i].CardData != null && SelectedUserMaterialList.ContainsKey( GetCardIdtoMaterialId(CardSpriteComponentList [i].CardData.CardId) ) ) {
-									flg = true;
+									stayEnabled = true;
 									CardSpriteComponentList[i].gameObject.GetComponent< MC_Card >().setGrayout( false );
 									CardSpriteComponentList[i].AllowSelect = true;
 								}
-								if( flg == false ) {
+								if( stayEnabled == false ) {
 									CardSpriteComponentList[i].gameObject.GetComponent< MC_Card >().setGrayout( true );
 									CardSpriteComponentList[i].AllowSelect = false;
 								}
@@ -3893,16 +3893,16 @@ public class MC_CardList : MonoBehaviour
 							// At the limit in the card tab only selected cards stay enabled, so
 							// they can still be unchecked.
 							for( int i = 0; i < CardSpriteComponentList.Count; i ++ ) {
-								bool flg = false;
+								bool stayEnabled = false;
 								for( int j = 0; j < SelectedUserCardList.Count; j ++ ) {
 									if( CardSpriteComponentList[i].CardData != null && SelectedUserCardList[j].Id == CardSpriteComponentList[i].CardData.Id ) {
-										flg = true;
+										stayEnabled = true;
 										CardSpriteComponentList[i].gameObject.GetComponent< MC_Card >().setGrayout( false );
 										CardSpriteComponentList[i].AllowSelect = true;
 										break;
 									}
 								}
-								if( flg == false ) {
+								if( stayEnabled == false ) {
 									CardSpriteComponentList[i].gameObject.GetComponent< MC_Card >().setGrayout( true );
 									CardSpriteComponentList[i].AllowSelect = false;
 								}
@@ -4160,18 +4160,18 @@ public class MC_CardList : MonoBehaviour
 	/// <summary>
 	/// カードの所持数ラベルを設定する
 	/// </summary>
-	/// <param name="val">表示枚数</param>
+	/// <param name="stockCount">表示枚数</param>
 	/// <param name="max">最大枚数 (-1 は不明)</param>
-	public void SetStockCardNumLabelText( int val, int max ) {
+	public void SetStockCardNumLabelText( int stockCount, int max ) {
 		// A max of -1 shows "???". In the plain case the count is padded to the width of the max.
 		// Example: 7 of 200 shows as "  7" against "200".
 		if( stockCardNumLabel != null ) {
 			string maxText = ( max == -1 ) ? "???" : max.ToString();
 			// When the list is filtered, the text is marked as a filtered search.
-			if( ActiveUserCard.Count != val && eCardListType != CardListType.CardBook && nTabId != 2 ) {
-				stockCardNumLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + Singleton< MC_CommonText >.getInstance.Get( StockCardNumText, val.ToString(), max.ToString() ) + "（絞り込み検索中）");
+			if( ActiveUserCard.Count != stockCount && eCardListType != CardListType.CardBook && nTabId != 2 ) {
+				stockCardNumLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + Singleton< MC_CommonText >.getInstance.Get( StockCardNumText, stockCount.ToString(), max.ToString() ) + "（絞り込み検索中）");
 			} else {
-				stockCardNumLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + Singleton< MC_CommonText >.getInstance.Get( StockCardNumText, val.ToString().PadLeft( maxText.Length, ' ' ), maxText ));
+				stockCardNumLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + Singleton< MC_CommonText >.getInstance.Get( StockCardNumText, stockCount.ToString().PadLeft( maxText.Length, ' ' ), maxText ));
 			}
 		}
 	}
@@ -4224,39 +4224,39 @@ public class MC_CardList : MonoBehaviour
 		}
 	}
 
-	public void SetCardSelectExpenseValue( int val ) {
+	public void SetCardSelectExpenseValue( int expense ) {
 		if( cardSelectExpenseValueLabel != null ) {
-			cardSelectExpenseValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + val.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Gp" ));
+			cardSelectExpenseValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + expense.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Gp" ));
 		}
 	}
 
-	public void SetCardSelectGetExpValue( int val ) {
+	public void SetCardSelectGetExpValue( int getExp ) {
 		if( cardSelectGetExpValueLabel != null ) {
-			cardSelectGetExpValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + val.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Exp" ));
+			cardSelectGetExpValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + getExp.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Exp" ));
 		}
 	}
 
-	public void SetCardSelectAfterLevelValue( int val ) {
+	public void SetCardSelectAfterLevelValue( int afterLevel ) {
 		if( cardSelectAfterLevelValueLabel != null ) {
-			cardSelectAfterLevelValueLabel.text = val.ToString();
+			cardSelectAfterLevelValueLabel.text = afterLevel.ToString();
 		}
 	}
 
-	public void SetCardSellSelectValue( int val ) {
+	public void SetCardSellSelectValue( int selectCount ) {
 		if( cardSellSelectValueLabel != null ) {
-			cardSellSelectValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + val.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Per" ));
+			cardSellSelectValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + selectCount.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Per" ));
 		}
 	}
 
-	public void SetCardSellPriceValue( int val ) {
+	public void SetCardSellPriceValue( int sellPrice ) {
 		if( cardSellPriceValueLabel != null ) {
-			cardSellPriceValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + val.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Gp" ));
+			cardSellPriceValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + sellPrice.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Gp" ));
 		}
 	}
 
-	public void SetCardSellMedalValue( int val ) {
+	public void SetCardSellMedalValue( int sellMedal ) {
 		if( cardSellMedalValueLabel != null ) {
-			cardSellMedalValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + val.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Per" ));
+			cardSellMedalValueLabel.text = (string)(StringOperationUtil.OptimizedStringOperation.i + sellMedal.ToString() + Singleton< MC_CommonText >.getInstance.Get( "Unit_Per" ));
 		}
 	}
 
@@ -4329,7 +4329,7 @@ public class MC_CardList : MonoBehaviour
 		}
 		foreach( KeyValuePair<int, int> id2num in materialCardDataList ) {
 			int exp = 0;
-			int num = id2num.Value;
+			int count = id2num.Value;
 			// Gold types always use a bonus of 1.0; Metal types read BONUS_MIX_CHARACTER again for
 			// each entry. Example with a bonus of 1.5: {811: 3} gives floor(720 × 3 × 1.5) = 3240,
 			// while {820: 2} gives 192 × 2 = 384 whatever the setting.
@@ -4377,7 +4377,7 @@ public class MC_CardList : MonoBehaviour
 			}
 			// The bonus is applied to the whole stack before flooring, so rounding happens once
 			// per material kind, not once per unit.
-			totalExp += Mathf.FloorToInt( (float)exp * (float)num * bonus );
+			totalExp += Mathf.FloorToInt( (float)exp * (float)count * bonus );
 		}
 		return totalExp;
 	}
