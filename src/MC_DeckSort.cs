@@ -612,7 +612,7 @@ public class MC_DeckSort : MonoBehaviour
 		GameObject CardAttributeTypeGroup = DeckSortWindowObj.transform.Find(WindowObjectName).transform.Find(CardAttributeTypeGroupObjectName).gameObject;
 		if (CardAttributeTypeGroup != null)
 		{
-			Transform CardTypeObj;
+			Transform CardAttributeTypeObj;
 			GameObject objImage = null;
 			CardAttributeTypeComponent _cardAttributeTypeComponnet;
 
@@ -620,10 +620,10 @@ public class MC_DeckSort : MonoBehaviour
 			int cnt = CardAttributeTypeObjectStartNum;
 			do
 			{
-				CardTypeObj = CardAttributeTypeGroup.transform.Find(CardAttributeTypeObjectName + cnt.ToString());
-				if (CardTypeObj != null)
+				CardAttributeTypeObj = CardAttributeTypeGroup.transform.Find(CardAttributeTypeObjectName + cnt.ToString());
+				if (CardAttributeTypeObj != null)
 				{
-					objImage = CardTypeObj.gameObject;
+					objImage = CardAttributeTypeObj.gameObject;
 
 					_cardAttributeTypeComponnet = objImage.GetComponent<CardAttributeTypeComponent>();
 					cardAttributeTypeComponentList.Add(_cardAttributeTypeComponnet);
@@ -663,7 +663,7 @@ public class MC_DeckSort : MonoBehaviour
 
 					cnt++;
 				}
-			} while (CardTypeObj != null);
+			} while (CardAttributeTypeObj != null);
 		}
 
 		sprite = null;
@@ -1131,10 +1131,10 @@ public class MC_DeckSort : MonoBehaviour
 
 		if (target != null)
 		{
-			GameObject objImage = target.transform.Find(CheckIconObjectName).gameObject;
-			if (objImage != null)
+			GameObject checkIcon = target.transform.Find(CheckIconObjectName).gameObject;
+			if (checkIcon != null)
 			{
-				objImage.SetActive(enable);
+				checkIcon.SetActive(enable);
 			}
 
 
@@ -1472,10 +1472,10 @@ public class MC_DeckSort : MonoBehaviour
 			return false;
 		}
 
-		int cnt = 0;
+		int unselectedCount = 0;
 		// Numbering starts at 1 to match CardTypeObjectStartNum; the loop stops at the first
 		// missing number, so a gap in the names hides later buttons.
-		int num = 1;
+		int typeNumber = 1;
 		GameObject CardTypeGroup = DeckSortWindowObj.transform.Find(WindowObjectName).transform.Find(CardTypeGroupObjectName).gameObject;
 
 		if (CardTypeGroup != null)
@@ -1483,7 +1483,7 @@ public class MC_DeckSort : MonoBehaviour
 			Transform CardTypeObj;
 			do
 			{
-				CardTypeObj = CardTypeGroup.transform.Find(CardTypeObjectName + num.ToString());
+				CardTypeObj = CardTypeGroup.transform.Find(CardTypeObjectName + typeNumber.ToString());
 				if (CardTypeObj != null)
 				{
 					// Every numbered icon must have a Checker child; when it is absent, gameObject
@@ -1493,15 +1493,15 @@ public class MC_DeckSort : MonoBehaviour
 					// 未選択なら加算
 					if (!checkerObj.activeSelf)
 					{
-						cnt++;
+						unselectedCount++;
 					}
 				}
-				num++;
+				typeNumber++;
 			} while (CardTypeObj != null);
 		}
 
 		// 未選択が6つの場合は除外不可
-		if (cnt == 6)
+		if (unselectedCount == 6)
 		{
 			return false;
 		}
