@@ -931,12 +931,12 @@ public class MC_QuestDeck
     /// </summary>
     private void _updateCoolTime(int nIdx)
     {
-        int score = cardInfo[nIdx].card.TEMP_COOL_TIME + cardInfo[nIdx].card.EX_COOL_TIME;
+        int totalCoolTime = cardInfo[nIdx].card.TEMP_COOL_TIME + cardInfo[nIdx].card.EX_COOL_TIME;
 
-        if (0 < score)
+        if (0 < totalCoolTime)
         {
             cardInfo[nIdx].goBattleCard.transform.Find("CardUnit/CoolTime").gameObject.SetActive(true);
-            cardInfo[nIdx].goBattleCard.transform.Find("CardUnit/CoolTime").GetComponent<Text>().text = string.Format("あと{0}", score);
+            cardInfo[nIdx].goBattleCard.transform.Find("CardUnit/CoolTime").GetComponent<Text>().text = string.Format("あと{0}", totalCoolTime);
 
             if (0 < cardInfo[nIdx].card.EX_COOL_TIME)
             {
@@ -1777,8 +1777,8 @@ public class MC_QuestDeck
 
         if (nCoolTime != 0)
         {
-            string str = (0 < nCoolTime) ? string.Format("{0}+{1}", MC_QuestDef.FEY_MESS_COOLTIME, nCoolTime) : string.Format("{0}{1}", MC_QuestDef.FEY_MESS_COOLTIME, nCoolTime);
-            cQuest.cFryMess.create(str, cQuest.getEnemyAttackPoint(nTargetIdx), MC_QuestFryMess.E_DRAW_PATTERN.UP_MOVE, 0.5f, 24, 0.5f, MC_QuestFryMess.E_FONT_COLOR.NORMAL, 0f);
+            string coolTimeText = (0 < nCoolTime) ? string.Format("{0}+{1}", MC_QuestDef.FEY_MESS_COOLTIME, nCoolTime) : string.Format("{0}{1}", MC_QuestDef.FEY_MESS_COOLTIME, nCoolTime);
+            cQuest.cFryMess.create(coolTimeText, cQuest.getEnemyAttackPoint(nTargetIdx), MC_QuestFryMess.E_DRAW_PATTERN.UP_MOVE, 0.5f, 24, 0.5f, MC_QuestFryMess.E_FONT_COLOR.NORMAL, 0f);
         }
         _updateCoolTime(infoCard.nIdx);
     }
