@@ -1281,9 +1281,9 @@ public class MC_RaidDeck : MonoBehaviour {
         if (GameObject.Find("MultiSelectButton") != null) {
             tmp = GameObject.Find("MultiSelectButton");
             if (tmp != null) {
-                UnityEngine.UI.Text text2 = tmp.GetComponentInChildren<UnityEngine.UI.Text>();
-                if (text2 != null) {
-                    text2.text = Singleton<MC_CommonText>.getInstance.Get("DeckMultiSelectButton");
+                UnityEngine.UI.Text multiSelectText = tmp.GetComponentInChildren<UnityEngine.UI.Text>();
+                if (multiSelectText != null) {
+                    multiSelectText.text = Singleton<MC_CommonText>.getInstance.Get("DeckMultiSelectButton");
 
                 }
                 tmpImage = ab.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.MultiSelectButton));
@@ -1744,19 +1744,19 @@ public class MC_RaidDeck : MonoBehaviour {
                                 // A single value is either "id:lv", which needs that card at least
                                 // at that level, or "id", which only needs the card somewhere in
                                 // the deck.
-                                string[] userlv = LimitValue[masters].Split(':');
-                                if (userlv.Length > 1) {
-                                    int handle = int.Parse(userlv[0]);
-                                    int lv = int.Parse(userlv[1]);
-                                    if (Array.IndexOf(cards_int, handle) != -1 && cards_lv[Array.IndexOf(cards_int, handle)] >= lv) {
+                                string[] idAndLevel = LimitValue[masters].Split(':');
+                                if (idAndLevel.Length > 1) {
+                                    int limitCardId = int.Parse(idAndLevel[0]);
+                                    int lv = int.Parse(idAndLevel[1]);
+                                    if (Array.IndexOf(cards_int, limitCardId) != -1 && cards_lv[Array.IndexOf(cards_int, limitCardId)] >= lv) {
 
                                     } else {
                                         result = false;
                                         setGrayOutCard(deckIndex);
                                     }
                                 } else {
-                                    int handle = int.Parse(userlv[0]);
-                                    if (Array.IndexOf(cards_int, handle) != -1) {
+                                    int limitCardId = int.Parse(idAndLevel[0]);
+                                    if (Array.IndexOf(cards_int, limitCardId) != -1) {
 
                                     } else {
                                         result = false;
