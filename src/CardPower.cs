@@ -1686,17 +1686,17 @@ public class CardPower : PageBase
     /// </summary>
     private void _createErrorDialog(string name, int eErrorDetail, string title, string message, MC_WindowMng.E_BTN_TYPE type, Dictionary<string, string> _buttondic)
     {
-        Dictionary<string, string> windowTexts = new Dictionary<string, string>();
-        windowTexts.Add(MC_WindowMng.KEY_TITLE, title);
-        windowTexts.Add(MC_WindowMng.KEY_MESSAGE, message);
+        Dictionary<string, string> parameters = new Dictionary<string, string>();
+        parameters.Add(MC_WindowMng.KEY_TITLE, title);
+        parameters.Add(MC_WindowMng.KEY_MESSAGE, message);
         if (_buttondic != null)
         {
             foreach (string key in _buttondic.Keys)
             {
-                windowTexts.Add(key, _buttondic[key]);
+                parameters.Add(key, _buttondic[key]);
             }
         }
-        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, name, windowTexts, type, 0f, new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick));
+        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, name, parameters, type, 0f, new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick));
     }
 
     public void onWindowClick(GameObject go, MC_WindowMng.E_BTN_TYPE eBtnType)
