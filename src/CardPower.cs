@@ -147,8 +147,8 @@ public class CardPower : PageBase
         this.mCardList = this.CardListObj.GetComponent<MC_CardList>();
         Singleton<GX_Sprite>.getInstance.add("MC_SP_Mission", Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts").LoadAssetWithSubAssets<Sprite>("MC_SP_Mission"), GX_Sprite.E_LOAD_TYPE.GAME);
         this.mCardList.SetCardInfoFooterMessage(Singleton<MC_CommonText>.getInstance.Get("Message_Card_FooterInfo", new string[] { Singleton<MC_CommonText>.getInstance.Get("CardPower_FooterInfo", new string[0]) }));
-        Text component = GameObject.Find("NavigationBar").transform.Find("Text").GetComponent<Text>();
-        component.text = Singleton<MC_CommonText>.getInstance.Get("Title_CardPower", new string[0]);
+        Text titleText = GameObject.Find("NavigationBar").transform.Find("Text").GetComponent<Text>();
+        titleText.text = Singleton<MC_CommonText>.getInstance.Get("Title_CardPower", new string[0]);
     }
 
     // Update is called once per frame
@@ -200,9 +200,9 @@ public class CardPower : PageBase
     /// </summary>
     public void Init()
     {
-        GameObject obj2;
+        GameObject materialCard;
         Transform cardTransform;
-        GameObject gameObj;
+        GameObject child;
         // All three ids are re-added with zero every time, so earlier counts never carry over into
         // a new Init.
         this.dicL_ItemList = new Dictionary<int, L_ITEM_LIST>();
@@ -220,19 +220,19 @@ public class CardPower : PageBase
         this.dicCardPowerList.Add(0x323, 0);
         AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
         this.onLongTap(GameObject.Find("CardGraphicSprite"));
-        GameObject gameObject = this.gameObject.transform.Find("NavigationBar").gameObject;
+        GameObject navigationBar = this.gameObject.transform.Find("NavigationBar").gameObject;
         AssetBundle bundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
         Sprite sprite = bundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Background"));
         if (sprite != null)
         {
-            gameObject.GetComponent<Image>().sprite = sprite;
+            navigationBar.GetComponent<Image>().sprite = sprite;
         }
-        gameObject.transform.Find("Text").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_ConfirmCardPower", new string[0]);
-        GameObject obj6 = gameObject.transform.Find("BackButton").gameObject;
+        navigationBar.transform.Find("Text").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_ConfirmCardPower", new string[0]);
+        GameObject backButton = navigationBar.transform.Find("BackButton").gameObject;
         sprite = bundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button_Back"));
         if (sprite != null)
         {
-            obj6.GetComponent<Image>().sprite = sprite;
+            backButton.GetComponent<Image>().sprite = sprite;
         }
         this.mCardList.OnCardSelectOkButtonClickAction = new Action(this.onCardSelectFooterOkButtonClick);
         // Material slots are redrawn from zeroed counts only when not coming back. Their visuals
@@ -245,134 +245,134 @@ public class CardPower : PageBase
                 this.SetMaterialCard(i);
             }
         }
-        GameObject obj3 = GameObject.Find("CardDataTexts");
-        if (obj3 != null)
+        GameObject cardDataTexts = GameObject.Find("CardDataTexts");
+        if (cardDataTexts != null)
         {
-            gameObj = obj3.transform.Find("Level").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Level").gameObject;
+            if (child != null)
             {
-                Text text2 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text2 != null)
+                Text levelText = child.transform.Find("Text").GetComponent<Text>();
+                if (levelText != null)
                 {
-                    text2.text = Singleton<MC_CommonText>.getInstance.Get("LevelHead", new string[0]);
+                    levelText.text = Singleton<MC_CommonText>.getInstance.Get("LevelHead", new string[0]);
                 }
-                this.levelValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                Image image2 = gameObj.GetComponent<Image>();
-                if (image2 != null)
+                this.levelValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                Image levelImage = child.GetComponent<Image>();
+                if (levelImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image2.sprite = sprite;
+                    levelImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Attack").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Attack").gameObject;
+            if (child != null)
             {
-                Text text3 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text3 != null)
+                Text attackText = child.transform.Find("Text").GetComponent<Text>();
+                if (attackText != null)
                 {
-                    text3.text = Singleton<MC_CommonText>.getInstance.Get("Attack", new string[0]);
+                    attackText.text = Singleton<MC_CommonText>.getInstance.Get("Attack", new string[0]);
                 }
-                this.attackValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                this.attackFadeValueLabel = gameObj.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
-                this.attackPowerValueLabel = gameObj.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
-                Image image3 = gameObj.GetComponent<Image>();
-                if (image3 != null)
+                this.attackValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                this.attackFadeValueLabel = child.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
+                this.attackPowerValueLabel = child.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
+                Image attackImage = child.GetComponent<Image>();
+                if (attackImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image3.sprite = sprite;
+                    attackImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Defense").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Defense").gameObject;
+            if (child != null)
             {
-                Text text4 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text4 != null)
+                Text defenseText = child.transform.Find("Text").GetComponent<Text>();
+                if (defenseText != null)
                 {
-                    text4.text = Singleton<MC_CommonText>.getInstance.Get("Defense", new string[0]);
+                    defenseText.text = Singleton<MC_CommonText>.getInstance.Get("Defense", new string[0]);
                 }
-                this.defenseValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                this.defenseFadeValueLabel = gameObj.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
-                this.defensePowerValueLabel = gameObj.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
-                Image image4 = gameObj.GetComponent<Image>();
-                if (image4 != null)
+                this.defenseValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                this.defenseFadeValueLabel = child.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
+                this.defensePowerValueLabel = child.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
+                Image defenseImage = child.GetComponent<Image>();
+                if (defenseImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image4.sprite = sprite;
+                    defenseImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("HP").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("HP").gameObject;
+            if (child != null)
             {
-                Text text5 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text5 != null)
+                Text hpText = child.transform.Find("Text").GetComponent<Text>();
+                if (hpText != null)
                 {
-                    text5.text = Singleton<MC_CommonText>.getInstance.Get("HP", new string[0]);
+                    hpText.text = Singleton<MC_CommonText>.getInstance.Get("HP", new string[0]);
                 }
-                this.hpValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                this.hpFadeValueLabel = gameObj.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
-                this.hpPowerValueLabel = gameObj.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
-                Image image5 = gameObj.GetComponent<Image>();
-                if (image5 != null)
+                this.hpValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                this.hpFadeValueLabel = child.transform.Find("Fade").transform.Find("Value").GetComponent<Text>();
+                this.hpPowerValueLabel = child.transform.Find("Fade").transform.Find("PowerValue").GetComponent<Text>();
+                Image hpImage = child.GetComponent<Image>();
+                if (hpImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image5.sprite = sprite;
+                    hpImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Exp").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Exp").gameObject;
+            if (child != null)
             {
-                Text text6 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text6 != null)
+                Text expText = child.transform.Find("Text").GetComponent<Text>();
+                if (expText != null)
                 {
-                    text6.text = Singleton<MC_CommonText>.getInstance.Get("Exp", new string[0]);
+                    expText.text = Singleton<MC_CommonText>.getInstance.Get("Exp", new string[0]);
                 }
-                this.expValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                Image image6 = gameObj.GetComponent<Image>();
-                if (image6 != null)
+                this.expValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                Image expImage = child.GetComponent<Image>();
+                if (expImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image6.sprite = sprite;
+                    expImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Cost").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Cost").gameObject;
+            if (child != null)
             {
-                Text text7 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text7 != null)
+                Text costText = child.transform.Find("Text").GetComponent<Text>();
+                if (costText != null)
                 {
-                    text7.text = Singleton<MC_CommonText>.getInstance.Get("CostJP", new string[0]);
+                    costText.text = Singleton<MC_CommonText>.getInstance.Get("CostJP", new string[0]);
                 }
-                this.costValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                Image image7 = gameObj.GetComponent<Image>();
-                if (image7 != null)
+                this.costValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                Image costImage = child.GetComponent<Image>();
+                if (costImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image7.sprite = sprite;
+                    costImage.sprite = sprite;
                 }
             }
-            gameObj = obj3.transform.Find("Skill").gameObject;
-            if (gameObj != null)
+            child = cardDataTexts.transform.Find("Skill").gameObject;
+            if (child != null)
             {
-                Text text8 = gameObj.transform.Find("Text").GetComponent<Text>();
-                if (text8 != null)
+                Text skillText = child.transform.Find("Text").GetComponent<Text>();
+                if (skillText != null)
                 {
-                    text8.text = Singleton<MC_CommonText>.getInstance.Get("SkillLevel", new string[0]);
+                    skillText.text = Singleton<MC_CommonText>.getInstance.Get("SkillLevel", new string[0]);
                 }
-                this.skillValueLabel = gameObj.transform.Find("Value").GetComponent<Text>();
-                Image image8 = gameObj.GetComponent<Image>();
-                if (image8 != null)
+                this.skillValueLabel = child.transform.Find("Value").GetComponent<Text>();
+                Image skillImage = child.GetComponent<Image>();
+                if (skillImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_CostDetail_Background"));
-                    image8.sprite = sprite;
+                    skillImage.sprite = sprite;
                 }
             }
         }
         // powerCardSpriteComponent must be found before SetMixCard, which does nothing while it is
         // null.
-        gameObj = GameObject.Find("CardData").transform.Find("CardGraphicSprite").gameObject;
-        if (gameObj != null)
+        child = GameObject.Find("CardData").transform.Find("CardGraphicSprite").gameObject;
+        if (child != null)
         {
-            this.powerCardSpriteComponent = gameObj.GetComponentInChildren<CardSprite>();
+            this.powerCardSpriteComponent = child.GetComponentInChildren<CardSprite>();
         }
         // SetMixCard also sets nMaxValue from the limit break count. The slider maxValue
         // assignment further down depends on this order.
@@ -382,115 +382,115 @@ public class CardPower : PageBase
         }
         if (this.MaterialCards != null)
         {
-            gameObj = this.MaterialCards.gameObject;
-            if (gameObj != null)
+            child = this.MaterialCards.gameObject;
+            if (child != null)
             {
-                Image image9 = gameObj.GetComponent<Image>();
-                if (image9 != null)
+                Image materialCardsImage = child.GetComponent<Image>();
+                if (materialCardsImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "sozai_bg"));
-                    image9.sprite = sprite;
+                    materialCardsImage.sprite = sprite;
                 }
             }
         }
         this.CardPowerFooter = GameObject.Find("CardMixFooter");
         if (this.CardPowerFooter != null)
         {
-            gameObj = this.CardPowerFooter.transform.Find("Background").gameObject;
-            if (gameObj != null)
+            child = this.CardPowerFooter.transform.Find("Background").gameObject;
+            if (child != null)
             {
-                Image image10 = gameObj.GetComponent<Image>();
-                if (image10 != null)
+                Image footerBackgroundImage = child.GetComponent<Image>();
+                if (footerBackgroundImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Background"));
-                    image10.sprite = sprite;
+                    footerBackgroundImage.sprite = sprite;
                 }
             }
-            gameObj = this.CardPowerFooter.transform.Find("MixCardButton").gameObject;
-            this.MixCardButtonObj = gameObj;
-            if (gameObj != null)
+            child = this.CardPowerFooter.transform.Find("MixCardButton").gameObject;
+            this.MixCardButtonObj = child;
+            if (child != null)
             {
-                Image image11 = gameObj.GetComponent<Image>();
-                if (image11 != null)
+                Image mixButtonImage = child.GetComponent<Image>();
+                if (mixButtonImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_Yes"));
-                    image11.sprite = sprite;
+                    mixButtonImage.sprite = sprite;
                 }
-                gameObj = gameObj.transform.Find("Text").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Text").gameObject;
+                if (child != null)
                 {
-                    Text text9 = gameObj.GetComponent<Text>();
-                    if (text9 != null)
+                    Text mixButtonText = child.GetComponent<Text>();
+                    if (mixButtonText != null)
                     {
-                        text9.text = Singleton<MC_CommonText>.getInstance.Get("CardPower_FooterButton", new string[0]);
+                        mixButtonText.text = Singleton<MC_CommonText>.getInstance.Get("CardPower_FooterButton", new string[0]);
                     }
                 }
             }
-            gameObj = this.CardPowerFooter.transform.Find("ResetButton").gameObject;
-            this.ResetButtonObj = gameObj;
-            if (gameObj != null)
+            child = this.CardPowerFooter.transform.Find("ResetButton").gameObject;
+            this.ResetButtonObj = child;
+            if (child != null)
             {
-                Image image12 = gameObj.GetComponent<Image>();
-                if (image12 != null)
+                Image resetButtonImage = child.GetComponent<Image>();
+                if (resetButtonImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_No"));
-                    image12.sprite = sprite;
+                    resetButtonImage.sprite = sprite;
                 }
-                gameObj = gameObj.transform.Find("Text").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Text").gameObject;
+                if (child != null)
                 {
-                    Text text10 = gameObj.GetComponent<Text>();
-                    if (text10 != null)
+                    Text resetButtonText = child.GetComponent<Text>();
+                    if (resetButtonText != null)
                     {
-                        text10.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
+                        resetButtonText.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
                     }
                 }
             }
-            Transform transform = this.CardPowerFooter.transform.Find("Expense");
-            if (transform != null)
+            Transform expense = this.CardPowerFooter.transform.Find("Expense");
+            if (expense != null)
             {
-                gameObj = transform.transform.Find("Background").gameObject;
-                if (gameObj != null)
+                child = expense.transform.Find("Background").gameObject;
+                if (child != null)
                 {
-                    Image image13 = gameObj.GetComponent<Image>();
-                    if (image13 != null)
+                    Image expenseBackgroundImage = child.GetComponent<Image>();
+                    if (expenseBackgroundImage != null)
                     {
                         sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_Cost_Frame"));
-                        image13.sprite = sprite;
+                        expenseBackgroundImage.sprite = sprite;
                     }
                 }
-                gameObj = transform.transform.Find("Coin").gameObject;
-                if (gameObj != null)
+                child = expense.transform.Find("Coin").gameObject;
+                if (child != null)
                 {
-                    Image image14 = gameObj.GetComponent<Image>();
-                    if (image14 != null)
+                    Image coinImage = child.GetComponent<Image>();
+                    if (coinImage != null)
                     {
                         sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_Enhance_Card_Icon_Coin"));
-                        image14.sprite = sprite;
+                        coinImage.sprite = sprite;
                     }
-                    gameObj = transform.transform.Find("Value").gameObject;
-                    if (gameObj != null)
+                    child = expense.transform.Find("Value").gameObject;
+                    if (child != null)
                     {
-                        this.cardPowerExpenseValueLabel = gameObj.GetComponent<Text>();
+                        this.cardPowerExpenseValueLabel = child.GetComponent<Text>();
                     }
                 }
             }
         }
         // The Expense label starts at "0" here, and setFooterLabel then overwrites it with the
         // cost from dicGpList, which is zero right after the reset above.
-        GameObject obj4 = GameObject.Find("CardMixFooter");
-        if (obj4 != null)
+        GameObject footer = GameObject.Find("CardMixFooter");
+        if (footer != null)
         {
-            gameObj = obj4.transform.Find("Expense").gameObject;
-            if (gameObj != null)
+            child = footer.transform.Find("Expense").gameObject;
+            if (child != null)
             {
-                gameObj = gameObj.transform.Find("Value").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Value").gameObject;
+                if (child != null)
                 {
-                    Text text11 = gameObj.GetComponent<Text>();
-                    if (text11 != null)
+                    Text expenseText = child.GetComponent<Text>();
+                    if (expenseText != null)
                     {
-                        text11.text = Convert.ToString(0);
+                        expenseText.text = Convert.ToString(0);
                     }
                 }
             }
@@ -505,53 +505,53 @@ public class CardPower : PageBase
         }
         if (this.CardPowerWindowObj != null)
         {
-            gameObj = this.CardPowerWindowObj.gameObject;
-            if (gameObj != null)
+            child = this.CardPowerWindowObj.gameObject;
+            if (child != null)
             {
-                Image image15 = gameObj.GetComponent<Image>();
-                if (image15 != null)
+                Image windowImage = child.GetComponent<Image>();
+                if (windowImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "sozai_bg2"));
-                    image15.sprite = sprite;
+                    windowImage.sprite = sprite;
                 }
             }
             this.CardPowerWindowObj.transform.Find("MinusBtn").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "button_minus.png");
             this.CardPowerWindowObj.transform.Find("PlusBtn").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "button_plus.png");
-            gameObj = this.CardPowerWindowObj.transform.Find("CancelButton").gameObject;
-            if (gameObj != null)
+            child = this.CardPowerWindowObj.transform.Find("CancelButton").gameObject;
+            if (child != null)
             {
-                Image image17 = gameObj.GetComponent<Image>();
-                if (image17 != null)
+                Image cancelButtonImage = child.GetComponent<Image>();
+                if (cancelButtonImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_No"));
-                    image17.sprite = sprite;
+                    cancelButtonImage.sprite = sprite;
                 }
-                gameObj = gameObj.transform.Find("Text").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Text").gameObject;
+                if (child != null)
                 {
-                    Text text12 = gameObj.GetComponent<Text>();
-                    if (text12 != null)
+                    Text cancelButtonText = child.GetComponent<Text>();
+                    if (cancelButtonText != null)
                     {
-                        text12.text = Singleton<MC_CommonText>.getInstance.Get("Cancel", new string[0]);
+                        cancelButtonText.text = Singleton<MC_CommonText>.getInstance.Get("Cancel", new string[0]);
                     }
                 }
             }
-            gameObj = this.CardPowerWindowObj.transform.Find("OKButton").gameObject;
-            if (gameObj != null)
+            child = this.CardPowerWindowObj.transform.Find("OKButton").gameObject;
+            if (child != null)
             {
-                Image image18 = gameObj.GetComponent<Image>();
-                if (image18 != null)
+                Image okButtonImage = child.GetComponent<Image>();
+                if (okButtonImage != null)
                 {
                     sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_Yes"));
-                    image18.sprite = sprite;
+                    okButtonImage.sprite = sprite;
                 }
-                gameObj = gameObj.transform.Find("Text").gameObject;
-                if (gameObj != null)
+                child = child.transform.Find("Text").gameObject;
+                if (child != null)
                 {
-                    Text text13 = gameObj.GetComponent<Text>();
-                    if (text13 != null)
+                    Text okButtonText = child.GetComponent<Text>();
+                    if (okButtonText != null)
                     {
-                        text13.text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
+                        okButtonText.text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
                     }
                 }
             }
@@ -563,14 +563,14 @@ public class CardPower : PageBase
         }
         // Only the three stat item ids are kept. Add throws if the local data holds two rows with
         // the same one of these ids.
-        List<L_ITEM_LIST> list = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(null, MC_LocalData.E_CONDITION.AND);
-        if (list != null)
+        List<L_ITEM_LIST> itemList = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(null, MC_LocalData.E_CONDITION.AND);
+        if (itemList != null)
         {
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < itemList.Count; j++)
             {
-                if (((list[j].ITEM_ID == 0x321) || (list[j].ITEM_ID == 0x322)) || (list[j].ITEM_ID == 0x323))
+                if (((itemList[j].ITEM_ID == 0x321) || (itemList[j].ITEM_ID == 0x322)) || (itemList[j].ITEM_ID == 0x323))
                 {
-                    this.dicL_ItemList.Add(list[j].ITEM_ID, list[j]);
+                    this.dicL_ItemList.Add(itemList[j].ITEM_ID, itemList[j]);
                 }
             }
         }
@@ -584,67 +584,67 @@ public class CardPower : PageBase
             this.dicCardPowerList[0x322] = l_card_power.DEF_ADD / 10;
             this.dicCardPowerList[0x323] = l_card_power.HP_ADD / 10;
         }
-        GameObject obj5 = this.MaterialCards.transform.Find("Cards").gameObject;
-        if (obj5 != null)
+        GameObject cards = this.MaterialCards.transform.Find("Cards").gameObject;
+        if (cards != null)
         {
             // Walks the children named "801", "802" and so on until one is missing. int.Parse("80"
             // + k) turns the name into the matching ITEM_ID, for example "801" into 801, which is
             // 0x321. Only k from 1 to 3 has a case below.
-            for (int k = 1; (cardTransform = obj5.transform.Find("80" + Convert.ToString(k))) != null; k++)
+            for (int k = 1; (cardTransform = cards.transform.Find("80" + Convert.ToString(k))) != null; k++)
             {
-                obj2 = cardTransform.gameObject;
-                int num4 = int.Parse("80" + k);
-                if (this.dicL_ItemList.ContainsKey(num4))
+                materialCard = cardTransform.gameObject;
+                int itemId = int.Parse("80" + k);
+                if (this.dicL_ItemList.ContainsKey(itemId))
                 {
-                    GameObject obj8 = obj2.transform.Find("Count").gameObject;
-                    obj8.GetComponent<Text>().text = "x " + Convert.ToString(this.dicL_ItemList[num4].NUM);
+                    GameObject countObject = materialCard.transform.Find("Count").gameObject;
+                    countObject.GetComponent<Text>().text = "x " + Convert.ToString(this.dicL_ItemList[itemId].NUM);
                     switch (k)
                     {
                         case 1:
                             // The slot is greyed out and made untappable when this stat's ADD
                             // equals 0x3e8 or the player owns none of the item. Otherwise its
                             // click is rebound to open the select window.
-                            if ((l_card_power.ATT_ADD == 0x3e8) || (this.dicL_ItemList[num4].NUM == 0))
+                            if ((l_card_power.ATT_ADD == 0x3e8) || (this.dicL_ItemList[itemId].NUM == 0))
                             {
-                                obj2.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
-                                obj2.GetComponent<Button>().interactable = false;
+                                materialCard.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
+                                materialCard.GetComponent<Button>().interactable = false;
                             }
                             else
                             {
-                                obj2.SetActive(true);
-                                obj2.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
-                                obj2.GetComponent<Button>().interactable = true;
-                                this.onShortTap(obj2);
+                                materialCard.SetActive(true);
+                                materialCard.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
+                                materialCard.GetComponent<Button>().interactable = true;
+                                this.onShortTap(materialCard);
                             }
                             break;
 
                         case 2:
-                            if ((l_card_power.DEF_ADD == 0x3e8) || (this.dicL_ItemList[num4].NUM == 0))
+                            if ((l_card_power.DEF_ADD == 0x3e8) || (this.dicL_ItemList[itemId].NUM == 0))
                             {
-                                obj2.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
-                                obj2.GetComponent<Button>().interactable = false;
+                                materialCard.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
+                                materialCard.GetComponent<Button>().interactable = false;
                             }
                             else
                             {
-                                obj2.SetActive(true);
-                                obj2.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
-                                obj2.GetComponent<Button>().interactable = true;
-                                this.onShortTap(obj2);
+                                materialCard.SetActive(true);
+                                materialCard.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
+                                materialCard.GetComponent<Button>().interactable = true;
+                                this.onShortTap(materialCard);
                             }
                             break;
 
                         case 3:
-                            if ((l_card_power.HP_ADD == 0x3e8) || (this.dicL_ItemList[num4].NUM == 0))
+                            if ((l_card_power.HP_ADD == 0x3e8) || (this.dicL_ItemList[itemId].NUM == 0))
                             {
-                                obj2.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
-                                obj2.GetComponent<Button>().interactable = false;
+                                materialCard.GetComponent<Image>().color = new Color32(0x80, 0x80, 0x80, 0x80);
+                                materialCard.GetComponent<Button>().interactable = false;
                             }
                             else
                             {
-                                obj2.SetActive(true);
-                                obj2.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
-                                obj2.GetComponent<Button>().interactable = true;
-                                this.onShortTap(obj2);
+                                materialCard.SetActive(true);
+                                materialCard.GetComponent<Image>().color = new Color32(0xff, 0xff, 0xff, 0xff);
+                                materialCard.GetComponent<Button>().interactable = true;
+                                this.onShortTap(materialCard);
                             }
                             break;
                     }
@@ -673,7 +673,7 @@ public class CardPower : PageBase
     /// </summary>
     public void ShowSelectWindow()
     {
-        int num = this.dicL_ItemList[this.nMaterialId].NUM;
+        int ownedCount = this.dicL_ItemList[this.nMaterialId].NUM;
         this.CardPowerWindowObj.SetActive(true);
         this.MixCardButtonObj.GetComponent<Button>().interactable = false;
         this.ResetButtonObj.GetComponent<Button>().interactable = false;
@@ -693,13 +693,13 @@ public class CardPower : PageBase
             // break 1 gives nMaxValue 40, and 15 are already applied, so 25 remain. Owning 30
             // items then gives max 25, while owning 10 gives max 10. If applied exceeds nMaxValue,
             // the max goes negative.
-            if (num >= (this.nMaxValue - this.dicCardPowerList[this.nMaterialId]))
+            if (ownedCount >= (this.nMaxValue - this.dicCardPowerList[this.nMaterialId]))
             {
                 this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = this.nMaxValue - this.dicCardPowerList[this.nMaterialId];
             }
             else
             {
-                this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = num;
+                this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = ownedCount;
             }
         }
         else
@@ -712,13 +712,13 @@ public class CardPower : PageBase
             {
                 this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().value = 0f;
             }
-            if (num >= this.nMaxValue)
+            if (ownedCount >= this.nMaxValue)
             {
                 this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = this.nMaxValue;
             }
             else
             {
-                this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = num;
+                this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().maxValue = ownedCount;
             }
         }
         if (this.dicL_ItemList.ContainsKey(this.nMaterialId))
@@ -784,26 +784,26 @@ public class CardPower : PageBase
 
     /// <summary>
     /// Slider change handler. It records the count for cost in dicGpList and previews the stat.
-    /// Each item adds 10 points. Example: Attack 500 with 15 already applied and num 5 shows 550
+    /// Each item adds 10 points. Example: Attack 500 with 15 already applied and count 5 shows 550
     /// and "(+ 200)".
     /// </summary>
     public void ChangeSliderValue()
     {
         if (this.CardPowerWindowObj.transform.Find("Value") != null)
         {
-            int num = (int) this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().value;
+            int count = (int) this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>().value;
             if (this.dicGpList.ContainsKey(this.nMaterialId))
             {
-                this.dicGpList[this.nMaterialId] = num;
+                this.dicGpList[this.nMaterialId] = count;
             }
-            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(num);
+            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(count);
             switch (this.nMaterialId)
             {
                 case 0x321:
-                    this.setmixCardAttackValue(mixCardData.Attack + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardAttackValue(mixCardData.Attack + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     // The preview animation runs when either this selection or an earlier boost is
                     // non-zero. It is off only when both are zero.
-                    if ((num != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
+                    if ((count != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
                     {
                         this.bAttackAnimation = true;
                     }
@@ -813,13 +813,13 @@ public class CardPower : PageBase
                     }
                     if (this.bAttackAnimation)
                     {
-                        this.setmixCardAttackPowerValue(mixCardData.Attack + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                        this.setmixCardAttackPowerValue(mixCardData.Attack + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     }
                     break;
 
                 case 0x322:
-                    this.setmixCardDefenseValue(mixCardData.Defense + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
-                    if ((num != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
+                    this.setmixCardDefenseValue(mixCardData.Defense + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
+                    if ((count != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
                     {
                         this.bdefenseAnimation = true;
                     }
@@ -829,13 +829,13 @@ public class CardPower : PageBase
                     }
                     if (this.bdefenseAnimation)
                     {
-                        this.setmixCardDefensePowerValue(mixCardData.Defense + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                        this.setmixCardDefensePowerValue(mixCardData.Defense + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     }
                     break;
 
                 case 0x323:
-                    this.setmixCardHpValue(mixCardData.Hp + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
-                    if ((num != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
+                    this.setmixCardHpValue(mixCardData.Hp + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
+                    if ((count != 0) || (this.dicCardPowerList[this.nMaterialId] != 0))
                     {
                         this.bhpAnimation = true;
                     }
@@ -845,7 +845,7 @@ public class CardPower : PageBase
                     }
                     if (this.bhpAnimation)
                     {
-                        this.setmixCardHpPowerValue(mixCardData.Hp + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                        this.setmixCardHpPowerValue(mixCardData.Hp + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     }
                     break;
             }
@@ -855,7 +855,7 @@ public class CardPower : PageBase
     }
 
     /// <summary>
-    /// Raises the slider by one. The Slider clamps the value to its maxValue, so num never passes
+    /// Raises the slider by one. The Slider clamps the value to its maxValue, so count never passes
     /// the cap. Only the value label and stat preview are updated here, not dicGpList or the
     /// footer.
     /// </summary>
@@ -863,22 +863,22 @@ public class CardPower : PageBase
     {
         if (this.CardPowerWindowObj.transform.Find("Value") != null)
         {
-            Slider component = this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>();
-            component.value++;
-            int num = (int) component.value;
-            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(num);
+            Slider slider = this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>();
+            slider.value++;
+            int count = (int) slider.value;
+            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(count);
             switch (this.nMaterialId)
             {
                 case 0x321:
-                    this.setmixCardAttackValue(mixCardData.Attack + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardAttackValue(mixCardData.Attack + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
 
                 case 0x322:
-                    this.setmixCardDefenseValue(mixCardData.Defense + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardDefenseValue(mixCardData.Defense + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
 
                 case 0x323:
-                    this.setmixCardHpValue(mixCardData.Hp + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardHpValue(mixCardData.Hp + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
             }
         }
@@ -891,22 +891,22 @@ public class CardPower : PageBase
     {
         if (this.CardPowerWindowObj.transform.Find("Value") != null)
         {
-            Slider component = this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>();
-            component.value--;
-            int num = (int) component.value;
-            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(num);
+            Slider slider = this.CardPowerWindowObj.transform.Find("Slider").GetComponent<Slider>();
+            slider.value--;
+            int count = (int) slider.value;
+            this.CardPowerWindowObj.transform.Find("Value").GetComponent<Text>().text = Convert.ToString(count);
             switch (this.nMaterialId)
             {
                 case 0x321:
-                    this.setmixCardAttackValue(mixCardData.Attack + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardAttackValue(mixCardData.Attack + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
 
                 case 0x322:
-                    this.setmixCardDefenseValue(mixCardData.Defense + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardDefenseValue(mixCardData.Defense + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
 
                 case 0x323:
-                    this.setmixCardHpValue(mixCardData.Hp + (num * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (num * 10));
+                    this.setmixCardHpValue(mixCardData.Hp + (count * 10), (this.dicCardPowerList[this.nMaterialId] * 10) + (count * 10));
                     break;
             }
         }
@@ -963,15 +963,15 @@ public class CardPower : PageBase
             this.powerCardSpriteComponent.SetCardData(cardData);
             this.powerCardSpriteComponent.gameObject.GetComponent<MC_Card>().setup(MC_Def.E_CARD_TYPE.CARD_M, int.Parse(cardData.AssetName));
             MC_Master.createAttributeIcon((int) cardData.Attribute, "m", this.powerCardSpriteComponent.gameObject, SpriteAlignment.TopLeft, 0f, 0f, 46f);
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
+            int attackAdd = 0;
+            int defenseAdd = 0;
+            int hpAdd = 0;
             if (Singleton<MC_GameData>.getInstance.dicL_CardPower.ContainsKey(Convert.ToString(cardData.Id)))
             {
                 L_CARD_POWER l_card_power = Singleton<MC_GameData>.getInstance.dicL_CardPower[Convert.ToString(cardData.Id)];
-                num = l_card_power.ATT_ADD;
-                num2 = l_card_power.DEF_ADD;
-                num3 = l_card_power.HP_ADD;
+                attackAdd = l_card_power.ATT_ADD;
+                defenseAdd = l_card_power.DEF_ADD;
+                hpAdd = l_card_power.HP_ADD;
             }
             // The cap uses mixCardData, not the cardData argument: 20 items per limit break step
             // plus 20, from 20 at count 0 to 100 at count 4. Any other count leaves nMaxValue
@@ -999,31 +999,31 @@ public class CardPower : PageBase
                     break;
             }
             this.setmixCardLevelValue(cardData.Level);
-            this.setmixCardAttackValue(cardData.Attack, num);
-            if (num != 0)
+            this.setmixCardAttackValue(cardData.Attack, attackAdd);
+            if (attackAdd != 0)
             {
                 this.bAttackAnimation = true;
-                this.setmixCardAttackPowerValue(cardData.Attack, num);
+                this.setmixCardAttackPowerValue(cardData.Attack, attackAdd);
             }
             else
             {
                 this.bAttackAnimation = false;
             }
-            this.setmixCardDefenseValue(cardData.Defense, num2);
-            if (num2 != 0)
+            this.setmixCardDefenseValue(cardData.Defense, defenseAdd);
+            if (defenseAdd != 0)
             {
                 this.bdefenseAnimation = true;
-                this.setmixCardDefensePowerValue(cardData.Defense, num2);
+                this.setmixCardDefensePowerValue(cardData.Defense, defenseAdd);
             }
             else
             {
                 this.bdefenseAnimation = false;
             }
-            this.setmixCardHpValue(cardData.Hp, num3);
-            if (num3 != 0)
+            this.setmixCardHpValue(cardData.Hp, hpAdd);
+            if (hpAdd != 0)
             {
                 this.bhpAnimation = true;
-                this.setmixCardHpPowerValue(cardData.Hp, num3);
+                this.setmixCardHpPowerValue(cardData.Hp, hpAdd);
             }
             else
             {
@@ -1046,8 +1046,8 @@ public class CardPower : PageBase
         Sprite sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Card_NoSelect_Background_S"));
         if (this.MaterialCards != null)
         {
-            Transform transform = this.MaterialCards.transform.Find("Cards").transform.GetChild(index);
-            if (transform != null)
+            Transform slot = this.MaterialCards.transform.Find("Cards").transform.GetChild(index);
+            if (slot != null)
             {
                 int itemId = 0;
                 Dictionary<string, object> dicJoinKeyValue = new Dictionary<string, object>();
@@ -1070,14 +1070,14 @@ public class CardPower : PageBase
                     dicJoinKeyValue.Add("ITEM_ID", itemId);
                 }
                 // With a filter on ITEM_ID, at most the matching rows come back. A non-null but
-                // empty list makes list[0] throw.
-                List<L_ITEM_LIST> list = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(dicJoinKeyValue, MC_LocalData.E_CONDITION.AND);
-                if (list != null)
+                // empty list makes itemList[0] throw.
+                List<L_ITEM_LIST> itemList = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(dicJoinKeyValue, MC_LocalData.E_CONDITION.AND);
+                if (itemList != null)
                 {
-                    transform.gameObject.GetComponent<MC_ImageLoader>().setup_assetBundle(0, list[0].ASSET_PATH.ToLower(), list[0].ASSET_NAME);
+                    slot.gameObject.GetComponent<MC_ImageLoader>().setup_assetBundle(0, itemList[0].ASSET_PATH.ToLower(), itemList[0].ASSET_NAME);
                 }
-                transform.transform.Find("Background").GetComponent<Image>().sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "item_number_bg"));
-                transform.transform.Find("Num").GetComponent<Text>().text = Convert.ToString(this.dicMaterialList[itemId]);
+                slot.transform.Find("Background").GetComponent<Image>().sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "item_number_bg"));
+                slot.transform.Find("Num").GetComponent<Text>().text = Convert.ToString(this.dicMaterialList[itemId]);
             }
         }
     }
@@ -1126,9 +1126,9 @@ public class CardPower : PageBase
         Home home = base.GetComponentInParent<Home>();
         home.GetComponent<Home>().playSe_Button(true);
         this.mCardList.eCardListType = MC_CardList.CardListType.CardPowerConfirm;
-        CardSprite component = go.GetComponent<CardSprite>();
-        UserCard cardData = component.CardData;
-        if ((this.mCardList != null) && component.AllowSelect)
+        CardSprite cardSprite = go.GetComponent<CardSprite>();
+        UserCard cardData = cardSprite.CardData;
+        if ((this.mCardList != null) && cardSprite.AllowSelect)
         {
             this.mCardList.SaveScrollBarValue();
             SetCardData(cardData);
@@ -1140,20 +1140,20 @@ public class CardPower : PageBase
 
     public void onCardTap(GameObject go)
     {
-        CardSprite component = go.GetComponent<CardSprite>();
+        CardSprite cardSprite = go.GetComponent<CardSprite>();
         if (this.mCardList != null)
         {
             Home home = base.GetComponentInParent<Home>();
             home.GetComponent<Home>().playSe_Button(true);
-            this.mCardList.SelectCardTapEvent(component);
+            this.mCardList.SelectCardTapEvent(cardSprite);
             this.mCardList.SetCardSelectFooterLabel(mixCardData.MixGold);
         }
     }
 
     public void onCardListBackButtonClick()
     {
-        Home component = base.GetComponentInParent<Home>();
-        component.changePage(Home.E_PAGE.CARD_LIMIT, null);
+        Home home = base.GetComponentInParent<Home>();
+        home.changePage(Home.E_PAGE.CARD_LIMIT, null);
     }
 
     public void TurnOnCardMixFooter()
@@ -1193,45 +1193,45 @@ public class CardPower : PageBase
     /// </summary>
     public float CalcUiSliderValue(float nowValue, float startValue, float endValue)
     {
-        float num = nowValue - startValue;
-        if (num > 0f)
+        float progress = nowValue - startValue;
+        if (progress > 0f)
         {
-            num /= endValue - startValue;
+            progress /= endValue - startValue;
         }
-        return num;
+        return progress;
     }
 
     public string GetExpText(UserCard cardData)
     {
-        string str = string.Empty;
+        string expText = string.Empty;
         if (cardData != null)
         {
             // At max level the exp text is replaced by the ExpMax text instead of "exp/end".
             if (cardData.Level == cardData.MaxLevel)
             {
-                str = Singleton<MC_CommonText>.getInstance.Get("ExpMax", new string[0]);
+                expText = Singleton<MC_CommonText>.getInstance.Get("ExpMax", new string[0]);
             }
             else
             {
-                str = Convert.ToString(cardData.Exp) + "/" + Convert.ToString(cardData.LevelEndExp);
+                expText = Convert.ToString(cardData.Exp) + "/" + Convert.ToString(cardData.LevelEndExp);
             }
         }
-        return str;
+        return expText;
     }
 
-    public void SetCardMixExpenseValue(int val)
+    public void SetCardMixExpenseValue(int expense)
     {
         if (this.cardPowerExpenseValueLabel != null)
         {
-            this.cardPowerExpenseValueLabel.text = Convert.ToString(val);
+            this.cardPowerExpenseValueLabel.text = Convert.ToString(expense);
         }
     }
 
-    public void SetCardMixGetExpValue(int val)
+    public void SetCardMixGetExpValue(int getExp)
     {
         if (this.cardPowerGetExpValueLabel != null)
         {
-            this.cardPowerGetExpValueLabel.text = Convert.ToString(val);
+            this.cardPowerGetExpValueLabel.text = Convert.ToString(getExp);
         }
     }
 
@@ -1334,11 +1334,11 @@ public class CardPower : PageBase
     }
 
     /// <summary>
-    /// Sends the boost request for mixCardData. Each entry in val is "itemId,count".
+    /// Sends the boost request for mixCardData. Each entry in itemCounts is "itemId,count".
     /// </summary>
-    private void cardPower(List<string> val)
+    private void cardPower(List<string> itemCounts)
     {
-        PowerUserCardAPI api = new PowerUserCardAPI(mixCardData.Id, val, new MC_ApiBase.OnSuccess(this._onPowerUserCardAPI));
+        PowerUserCardAPI api = new PowerUserCardAPI(mixCardData.Id, itemCounts, new MC_ApiBase.OnSuccess(this._onPowerUserCardAPI));
         Singleton<MC_ApiMng>.getInstance.createApi("PowerUserCardAPI", api);
         Singleton<MC_ApiMng>.getInstance.request("PowerUserCardAPI");
     }
@@ -1351,33 +1351,33 @@ public class CardPower : PageBase
     {
         // The check uses committed counts, but the cost below uses dicGpList, the last slider
         // positions.
-        int num = (this.dicMaterialList[0x321] + this.dicMaterialList[0x322]) + this.dicMaterialList[0x323];
+        int selectedCount = (this.dicMaterialList[0x321] + this.dicMaterialList[0x322]) + this.dicMaterialList[0x323];
         this.mCardList.eCardListType = MC_CardList.CardListType.CardPowerConfirm;
-        Dictionary<string, string> dictionary = new Dictionary<string, string>();
-        if (num < 1)
+        Dictionary<string, string> buttons = new Dictionary<string, string>();
+        if (selectedCount < 1)
         {
-            dictionary.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Close", new string[0]));
-            this._createErrorDialog("Message_NoSelectMaterial", 0, string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_NoSelectMaterial", new string[0]), MC_WindowMng.E_BTN_TYPE.ONE, dictionary);
+            buttons.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Close", new string[0]));
+            this._createErrorDialog("Message_NoSelectMaterial", 0, string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_NoSelectMaterial", new string[0]), MC_WindowMng.E_BTN_TYPE.ONE, buttons);
         }
         else
         {
-            List<U_STATUS> list = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND);
+            List<U_STATUS> statusList = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND);
             // Gold per item comes from the common settings. A missing or non-numeric value makes
             // int.Parse throw. Example: 100 gold with 5 and 3 items selected costs 800.
-            int num2 = int.Parse(Singleton<MC_CommonSetting>.getInstance.Get("POWER_UP_MATERIAL_USE_GOLD", new string[0]));
-            int num3 = num2 * ((this.dicGpList[0x321] + this.dicGpList[0x322]) + this.dicGpList[0x323]);
+            int goldPerItem = int.Parse(Singleton<MC_CommonSetting>.getInstance.Get("POWER_UP_MATERIAL_USE_GOLD", new string[0]));
+            int cost = goldPerItem * ((this.dicGpList[0x321] + this.dicGpList[0x322]) + this.dicGpList[0x323]);
             // Only the first U_STATUS row is read. The comparison is strict, so a cost equal to
             // the player's gold passes.
-            if (num3 > list[0].GOLD)
+            if (cost > statusList[0].GOLD)
             {
-                dictionary.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Close", new string[0]));
-                this._createErrorDialog("Message_OverBudget", 0, string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_OverBudget", new string[0]), MC_WindowMng.E_BTN_TYPE.ONE, dictionary);
+                buttons.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("Close", new string[0]));
+                this._createErrorDialog("Message_OverBudget", 0, string.Empty, Singleton<MC_CommonText>.getInstance.Get("Message_OverBudget", new string[0]), MC_WindowMng.E_BTN_TYPE.ONE, buttons);
             }
             else
             {
-                dictionary.Add(MC_WindowMng.KEY_L_BTN, Singleton<MC_CommonText>.getInstance.Get("No", new string[0]));
-                dictionary.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("Yes", new string[0]));
-                this._createErrorDialog("Message_CommonConfirm", 0, Singleton<MC_CommonText>.getInstance.Get("Message_CommonConfirm", new string[0]), Singleton<MC_CommonText>.getInstance.Get("Message_ConfirmCardPower", new string[0]), MC_WindowMng.E_BTN_TYPE.TWO, dictionary);
+                buttons.Add(MC_WindowMng.KEY_L_BTN, Singleton<MC_CommonText>.getInstance.Get("No", new string[0]));
+                buttons.Add(MC_WindowMng.KEY_R_BTN, Singleton<MC_CommonText>.getInstance.Get("Yes", new string[0]));
+                this._createErrorDialog("Message_CommonConfirm", 0, Singleton<MC_CommonText>.getInstance.Get("Message_CommonConfirm", new string[0]), Singleton<MC_CommonText>.getInstance.Get("Message_ConfirmCardPower", new string[0]), MC_WindowMng.E_BTN_TYPE.TWO, buttons);
             }
         }
     }
@@ -1435,8 +1435,8 @@ public class CardPower : PageBase
     /// </summary>
     private void setFooterLabel()
     {
-        int num = int.Parse(Singleton<MC_CommonSetting>.getInstance.Get("POWER_UP_MATERIAL_USE_GOLD", new string[0]));
-        int newExpense = num * ((this.dicGpList[0x321] + this.dicGpList[0x322]) + this.dicGpList[0x323]);
+        int goldPerItem = int.Parse(Singleton<MC_CommonSetting>.getInstance.Get("POWER_UP_MATERIAL_USE_GOLD", new string[0]));
+        int newExpense = goldPerItem * ((this.dicGpList[0x321] + this.dicGpList[0x322]) + this.dicGpList[0x323]);
         this.SetCardMixExpenseValue(newExpense);
         this.mCardList.SetCardSelectExpenseValue(newExpense);
     }
@@ -1487,10 +1487,10 @@ public class CardPower : PageBase
                 this.CardDetailObj.GetComponent<RectTransform>().sizeDelta = new Vector2(0f, 0f);
             }
             this.CardDetailObj.SetActive(true);
-            CardDetail component = this.CardDetailObj.GetComponent<CardDetail>();
-            component.eCardListType = this.mCardList.eCardListType;
-            component.ShowCardDetail(obj.GetComponent<CardSprite>().CardData, true);
-            component.IsShowFavoriteButton = true;
+            CardDetail cardDetail = this.CardDetailObj.GetComponent<CardDetail>();
+            cardDetail.eCardListType = this.mCardList.eCardListType;
+            cardDetail.ShowCardDetail(obj.GetComponent<CardSprite>().CardData, true);
+            cardDetail.IsShowFavoriteButton = true;
         }
     }
 
@@ -1500,9 +1500,9 @@ public class CardPower : PageBase
     /// </summary>
     private void onShortTap(GameObject obj)
     {
-        Button component = obj.GetComponent<Button>();
-        component.onClick.RemoveAllListeners();
-        component.onClick.AddListener(delegate {
+        Button button = obj.GetComponent<Button>();
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(delegate {
             this.onMaterialCardTap(obj);
         });
     }
@@ -1545,9 +1545,9 @@ public class CardPower : PageBase
         }
     }
 
-    private void setmixCardLevelValue(int val)
+    private void setmixCardLevelValue(int level)
     {
-        this.levelValueLabel.text = Convert.ToString(val);
+        this.levelValueLabel.text = Convert.ToString(level);
     }
 
     /// <summary>
@@ -1555,10 +1555,10 @@ public class CardPower : PageBase
     /// fade text is cleared. Otherwise the label is narrowed and shifted left to make room for the
     /// "+" text.
     /// </summary>
-    private void setmixCardAttackValue(int val, int plus)
+    private void setmixCardAttackValue(int attack, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
-        this.attackValueLabel.text = Convert.ToString(val);
+        int remaining = (this.nMaxValue * 10) - plus;
+        this.attackValueLabel.text = Convert.ToString(attack);
         if (plus == 0)
         {
             this.attackValueLabel.GetComponent<RectTransform>().sizeDelta = new Vector2(130f, 30f);
@@ -1581,23 +1581,23 @@ public class CardPower : PageBase
     /// Shows the room left under the cap in stat points, nMaxValue*10 - plus. Example: nMaxValue 40
     /// with plus 200 shows 200.
     /// </summary>
-    private void setmixCardAttackPowerValue(int val, int plus)
+    private void setmixCardAttackPowerValue(int attack, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
+        int remaining = (this.nMaxValue * 10) - plus;
         if (plus == 0)
         {
             this.attackPowerValueLabel.text = string.Empty;
         }
         else
         {
-            this.attackPowerValueLabel.text = "<color='red'>(あと " + num + ")</color>";
+            this.attackPowerValueLabel.text = "<color='red'>(あと " + remaining + ")</color>";
         }
     }
 
-    private void setmixCardDefenseValue(int val, int plus)
+    private void setmixCardDefenseValue(int defense, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
-        this.defenseValueLabel.text = Convert.ToString(val);
+        int remaining = (this.nMaxValue * 10) - plus;
+        this.defenseValueLabel.text = Convert.ToString(defense);
         if (plus == 0)
         {
             this.defenseValueLabel.GetComponent<RectTransform>().sizeDelta = new Vector2(130f, 30f);
@@ -1616,23 +1616,23 @@ public class CardPower : PageBase
         }
     }
 
-    private void setmixCardDefensePowerValue(int val, int plus)
+    private void setmixCardDefensePowerValue(int defense, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
+        int remaining = (this.nMaxValue * 10) - plus;
         if (plus == 0)
         {
             this.defensePowerValueLabel.text = string.Empty;
         }
         else
         {
-            this.defensePowerValueLabel.text = "<color='red'>(あと " + num + ")</color>";
+            this.defensePowerValueLabel.text = "<color='red'>(あと " + remaining + ")</color>";
         }
     }
 
-    private void setmixCardHpValue(int val, int plus)
+    private void setmixCardHpValue(int hp, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
-        this.hpValueLabel.text = Convert.ToString(val);
+        int remaining = (this.nMaxValue * 10) - plus;
+        this.hpValueLabel.text = Convert.ToString(hp);
         if (plus == 0)
         {
             this.hpValueLabel.GetComponent<RectTransform>().sizeDelta = new Vector2(130f, 30f);
@@ -1651,32 +1651,32 @@ public class CardPower : PageBase
         }
     }
 
-    private void setmixCardHpPowerValue(int val, int plus)
+    private void setmixCardHpPowerValue(int hp, int plus)
     {
-        int num = (this.nMaxValue * 10) - plus;
+        int remaining = (this.nMaxValue * 10) - plus;
         if (plus == 0)
         {
             this.hpPowerValueLabel.text = string.Empty;
         }
         else
         {
-            this.hpPowerValueLabel.text = "<color='red'>(あと " + num + ")</color>";
+            this.hpPowerValueLabel.text = "<color='red'>(あと " + remaining + ")</color>";
         }
     }
 
-    private void setmixCardExpValue(int val)
+    private void setmixCardExpValue(int exp)
     {
-        this.expValueLabel.text = Convert.ToString(val);
+        this.expValueLabel.text = Convert.ToString(exp);
     }
 
-    private void setmixCardCostValue(int val)
+    private void setmixCardCostValue(int cost)
     {
-        this.costValueLabel.text = Convert.ToString(val);
+        this.costValueLabel.text = Convert.ToString(cost);
     }
 
-    private void setmixCardSkillValue(int val)
+    private void setmixCardSkillValue(int skillLevel)
     {
-        this.skillValueLabel.text = Convert.ToString(val);
+        this.skillValueLabel.text = Convert.ToString(skillLevel);
     }
 
     /// <summary>
@@ -1686,23 +1686,23 @@ public class CardPower : PageBase
     /// </summary>
     private void _createErrorDialog(string name, int eErrorDetail, string title, string message, MC_WindowMng.E_BTN_TYPE type, Dictionary<string, string> _buttondic)
     {
-        Dictionary<string, string> dictionary = new Dictionary<string, string>();
-        dictionary.Add(MC_WindowMng.KEY_TITLE, title);
-        dictionary.Add(MC_WindowMng.KEY_MESSAGE, message);
+        Dictionary<string, string> parameters = new Dictionary<string, string>();
+        parameters.Add(MC_WindowMng.KEY_TITLE, title);
+        parameters.Add(MC_WindowMng.KEY_MESSAGE, message);
         if (_buttondic != null)
         {
-            foreach (string str in _buttondic.Keys)
+            foreach (string key in _buttondic.Keys)
             {
-                dictionary.Add(str, _buttondic[str]);
+                parameters.Add(key, _buttondic[key]);
             }
         }
-        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, name, dictionary, type, 0f, new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick));
+        Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, name, parameters, type, 0f, new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick));
     }
 
     public void onWindowClick(GameObject go, MC_WindowMng.E_BTN_TYPE eBtnType)
     {
         string name = go.name;
-        List<string> val = new List<string>();
+        List<string> itemCounts = new List<string>();
         switch (name)
         {
             case "Win_Error":
@@ -1728,11 +1728,11 @@ public class CardPower : PageBase
                     {
                         while (enumerator.MoveNext())
                         {
-                            KeyValuePair<int, int> current = enumerator.Current;
-                            val.Add(current.Key + "," + current.Value);
+                            KeyValuePair<int, int> pair = enumerator.Current;
+                            itemCounts.Add(pair.Key + "," + pair.Value);
                         }
                     }
-                    this.cardPower(val);
+                    this.cardPower(itemCounts);
                 }
                 break;
 
@@ -1740,15 +1740,15 @@ public class CardPower : PageBase
                 Singleton<MC_WindowMng>.getInstance.closeWindow(0);
                 if (eBtnType == MC_WindowMng.E_BTN_TYPE.ONE)
                 {
-                    using (Dictionary<int, int>.Enumerator enumerator2 = this.dicMaterialList.GetEnumerator())
+                    using (Dictionary<int, int>.Enumerator enumerator = this.dicMaterialList.GetEnumerator())
                     {
-                        while (enumerator2.MoveNext())
+                        while (enumerator.MoveNext())
                         {
-                            KeyValuePair<int, int> pair2 = enumerator2.Current;
-                            val.Add(pair2.Key + "," + pair2.Value);
+                            KeyValuePair<int, int> pair = enumerator.Current;
+                            itemCounts.Add(pair.Key + "," + pair.Value);
                         }
                     }
-                    this.cardPower(val);
+                    this.cardPower(itemCounts);
                 }
                 break;
 
@@ -1756,15 +1756,15 @@ public class CardPower : PageBase
                 Singleton<MC_WindowMng>.getInstance.closeWindow(0);
                 if (eBtnType == MC_WindowMng.E_BTN_TYPE.ONE)
                 {
-                    using (Dictionary<int, int>.Enumerator enumerator3 = this.dicMaterialList.GetEnumerator())
+                    using (Dictionary<int, int>.Enumerator enumerator = this.dicMaterialList.GetEnumerator())
                     {
-                        while (enumerator3.MoveNext())
+                        while (enumerator.MoveNext())
                         {
-                            KeyValuePair<int, int> pair3 = enumerator3.Current;
-                            val.Add(pair3.Key + "," + pair3.Value);
+                            KeyValuePair<int, int> pair = enumerator.Current;
+                            itemCounts.Add(pair.Key + "," + pair.Value);
                         }
                     }
-                    this.cardPower(val);
+                    this.cardPower(itemCounts);
                 }
                 break;
 
@@ -1774,16 +1774,16 @@ public class CardPower : PageBase
                 {
                     return;
                 }
-                val = new List<string>();
-                using (Dictionary<int, int>.Enumerator enumerator4 = this.dicMaterialList.GetEnumerator())
+                itemCounts = new List<string>();
+                using (Dictionary<int, int>.Enumerator enumerator = this.dicMaterialList.GetEnumerator())
                 {
-                    while (enumerator4.MoveNext())
+                    while (enumerator.MoveNext())
                     {
-                        KeyValuePair<int, int> pair = enumerator4.Current;
-                        val.Add(pair.Key + "," + pair.Value);
+                        KeyValuePair<int, int> pair = enumerator.Current;
+                        itemCounts.Add(pair.Key + "," + pair.Value);
                     }
                 }
-                this.cardPower(val);
+                this.cardPower(itemCounts);
                 break;
         }
     }
@@ -1796,8 +1796,8 @@ public class CardPower : PageBase
     {
         if (bConnect)
         {
-            Home component = base.GetComponentInParent<Home>();
-            component.UpdateUserStatus();
+            Home home = base.GetComponentInParent<Home>();
+            home.UpdateUserStatus();
             this.resultCardMix();
         }
     }
@@ -1806,8 +1806,8 @@ public class CardPower : PageBase
     {
         if (bConnect)
         {
-            Home component = base.GetComponentInParent<Home>();
-            component.UpdateUserStatus();
+            Home home = base.GetComponentInParent<Home>();
+            home.UpdateUserStatus();
             this.resultCardMix();
         }
     }
