@@ -400,10 +400,10 @@ public class MC_AvatarList : MonoBehaviour
 		this.InitLoadView();
 		if (this.StockAvatarNumLabelsObject != null)
 		{
-			Transform transform = this.StockAvatarNumLabelsObject.gameObject.transform.Find("Text");
-			if (transform != null)
+			Transform stockNumTextTransform = this.StockAvatarNumLabelsObject.gameObject.transform.Find("Text");
+			if (stockNumTextTransform != null)
 			{
-				this.stockAvatarNumLabel = transform.GetComponent<UnityEngine.UI.Text>();
+				this.stockAvatarNumLabel = stockNumTextTransform.GetComponent<UnityEngine.UI.Text>();
 			}
 		}
 		this.IsTempMoveScene = false;
@@ -442,10 +442,10 @@ public class MC_AvatarList : MonoBehaviour
 		}
 		this.AvatarSpriteComponentList = new List<AvatarSprite>();
 		// The no-avatar message requires the child path Content/NoAvatarDialog.
-		GameObject gameObject = base.gameObject.transform.Find("Content").transform.Find("NoAvatarDialog").gameObject;
-		if (gameObject != null)
+		GameObject noAvatarDialogObj = base.gameObject.transform.Find("Content").transform.Find("NoAvatarDialog").gameObject;
+		if (noAvatarDialogObj != null)
 		{
-			this.setLabelText(gameObject, Singleton<MC_CommonText>.getInstance.Get("Message_NoAvatar", new string[0]));
+			this.setLabelText(noAvatarDialogObj, Singleton<MC_CommonText>.getInstance.Get("Message_NoAvatar", new string[0]));
 		}
 		// The sell confirmation dialog is hidden on screens that do not show the sell footer.
 		if (!this.IsShowAvatarSellFooter && GameObject.Find("AvatarSellConfirmDialog") != null)
@@ -479,10 +479,10 @@ public class MC_AvatarList : MonoBehaviour
 		this.checkUiScrollBar();
 		this.instantiateMemberVariable();
 		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
-		Sprite sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Number_Background"));
+		Sprite numberBackgroundSprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Number_Background"));
 		if (this.StockAvatarNumLabelsObject != null)
 		{
-			this.StockAvatarNumLabelsObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+			this.StockAvatarNumLabelsObject.GetComponent<UnityEngine.UI.Image>().sprite = numberBackgroundSprite;
 		}
 		// settingObjects runs only on the first Init of each instance, which binds the static
 		// value labels once.
@@ -556,23 +556,23 @@ public class MC_AvatarList : MonoBehaviour
 
 	private void InitLoadView()
 	{
-		GameObject gameObject = GameObject.Find("RecycleConfirmDialog");
-		if (gameObject == null)
+		GameObject recycleConfirmDialog = GameObject.Find("RecycleConfirmDialog");
+		if (recycleConfirmDialog == null)
 		{
 			return;
 		}
 		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
 		Sprite sprite = null;
 		sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_L_Background"));
-		gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
-		gameObject.transform.Find("Label01RecyleDialogTitle").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Costume_Recycle_MessageConfirmation", new string[0]);
-		gameObject.transform.Find("Label02RecyleDialogMessage").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Costume_Recycle_DialogMessage", new string[0]);
+		recycleConfirmDialog.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		recycleConfirmDialog.transform.Find("Label01RecyleDialogTitle").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Costume_Recycle_MessageConfirmation", new string[0]);
+		recycleConfirmDialog.transform.Find("Label02RecyleDialogMessage").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Costume_Recycle_DialogMessage", new string[0]);
 		sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_Button_No"));
-		gameObject.transform.Find("Button01Cancel").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
-		gameObject.transform.Find("Button01Cancel").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Cancel", new string[0]);
+		recycleConfirmDialog.transform.Find("Button01Cancel").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		recycleConfirmDialog.transform.Find("Button01Cancel").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("Cancel", new string[0]);
 		sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_Button_Yes"));
-		gameObject.transform.Find("Button02OK").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
-		gameObject.transform.Find("Button02OK").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
+		recycleConfirmDialog.transform.Find("Button02OK").GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+		recycleConfirmDialog.transform.Find("Button02OK").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
 		this.RecycleResultDialogClusterObj.SetActive(false);
 		this.RecycleConfirmDialogClusterObj.SetActive(false);
 	}
@@ -593,10 +593,10 @@ public class MC_AvatarList : MonoBehaviour
 		}
 		if (this.AvatarSpriteComponentList.Count == 0)
 		{
-			AvatarSprite[] componentsInChildren = this.AvatarTableObj.GetComponentsInChildren<AvatarSprite>();
-			for (int i = 0; i < componentsInChildren.Length; i++)
+			AvatarSprite[] avatarSprites = this.AvatarTableObj.GetComponentsInChildren<AvatarSprite>();
+			for (int i = 0; i < avatarSprites.Length; i++)
 			{
-				this.AvatarSpriteComponentList.Add(componentsInChildren[i]);
+				this.AvatarSpriteComponentList.Add(avatarSprites[i]);
 			}
 		}
 	}
@@ -707,12 +707,12 @@ public class MC_AvatarList : MonoBehaviour
 	public void OnOptionButtonClick()
 	{
 		this.isTapStatus = true;
-		GameObject gameObject = base.gameObject;
+		GameObject listObject = base.gameObject;
 		this.AvatarBoxSortMenu = UnityEngine.Object.Instantiate<GameObject>(this.SortBoxPrefab);
 		this.AvatarBoxSortMenu.GetComponent<AvatarBoxSortMenu>().pageParent = this.sSceneName;
 		this.AvatarBoxSortMenu.name = "AvatarBoxSortMenu";
 		this.AvatarBoxSortMenu.SetActive(true);
-		this.AvatarBoxSortMenu.transform.SetParent(gameObject.transform);
+		this.AvatarBoxSortMenu.transform.SetParent(listObject.transform);
 		this.AvatarBoxSortMenu.transform.localScale = Vector3.one;
 		// The sort menu is parented under this list and shifted 45 units down from its prefab
 		// position.
@@ -732,8 +732,8 @@ public class MC_AvatarList : MonoBehaviour
 
 	public List<UserAvatar> SetSort()
 	{
-		List<UserAvatar> list = new List<UserAvatar>();
-		List<L_USER_AVATAR_ITEM> list2 = new List<L_USER_AVATAR_ITEM>();
+		List<UserAvatar> avatarList = new List<UserAvatar>();
+		List<L_USER_AVATAR_ITEM> userAvatarItems = new List<L_USER_AVATAR_ITEM>();
 		if (this.cSceneName == SceneNames.AvatarChange)
 		{
 			if (this.costumeBoxSort == null)
@@ -770,38 +770,38 @@ public class MC_AvatarList : MonoBehaviour
 			// not the one defaulted above.
 			this.costumeBoxSort = base.GetComponent<AvatarChange>().costumeBoxSort;
 		}
-		List<int> list3 = new List<int>();
+		List<int> characterIds = new List<int>();
 		// The character bits map to ids as follows: SortCharacter[0] to [5] select character ids 1
 		// to 6, and SortCharacter[6] selects id 20. Example: bits {1,0,1,0,0,0,1} give [1, 3, 20].
 		if (this.costumeBoxSort.SortCharacter[0] == 1)
 		{
-			list3.Add(1);
+			characterIds.Add(1);
 		}
 		if (this.costumeBoxSort.SortCharacter[1] == 1)
 		{
-			list3.Add(2);
+			characterIds.Add(2);
 		}
 		if (this.costumeBoxSort.SortCharacter[2] == 1)
 		{
-			list3.Add(3);
+			characterIds.Add(3);
 		}
 		if (this.costumeBoxSort.SortCharacter[3] == 1)
 		{
-			list3.Add(4);
+			characterIds.Add(4);
 		}
 		if (this.costumeBoxSort.SortCharacter[4] == 1)
 		{
-			list3.Add(5);
+			characterIds.Add(5);
 		}
 		if (this.costumeBoxSort.SortCharacter[5] == 1)
 		{
-			list3.Add(6);
+			characterIds.Add(6);
 		}
 		if (this.costumeBoxSort.SortCharacter[6] == 1)
 		{
-			list3.Add(20);
+			characterIds.Add(20);
 		}
-		int[] charactarIdToTargetSetIds = base.GetComponent<MC_AvatarItem>().GetCharactarIdToTargetSetIds(list3);
+		int[] charactarIdToTargetSetIds = base.GetComponent<MC_AvatarItem>().GetCharactarIdToTargetSetIds(characterIds);
 		// When no set id matches, the array becomes a single 0, so only items whose TARGET_SET_ID
 		// is 0 pass the filter below. Array.IndexOf finds nothing in an empty array, so without
 		// this nothing would pass.
@@ -809,22 +809,22 @@ public class MC_AvatarList : MonoBehaviour
 		{
 			charactarIdToTargetSetIds = new int[1];
 		}
-		List<int> list4 = new List<int>();
+		List<int> itemTypes = new List<int>();
 		if (this.cSceneName != SceneNames.AvatarChange)
 		{
 			// SortItme[2] selects two item types, 3 and 4, at once.
 			if (this.costumeBoxSort.SortItme[0] == 1)
 			{
-				list4.Add(1);
+				itemTypes.Add(1);
 			}
 			if (this.costumeBoxSort.SortItme[1] == 1)
 			{
-				list4.Add(2);
+				itemTypes.Add(2);
 			}
 			if (this.costumeBoxSort.SortItme[2] == 1)
 			{
-				list4.Add(3);
-				list4.Add(4);
+				itemTypes.Add(3);
+				itemTypes.Add(4);
 			}
 		}
 		if (this.cSceneName == SceneNames.AvatarChange && this.costumeBoxSort.SortType != null)
@@ -834,53 +834,53 @@ public class MC_AvatarList : MonoBehaviour
 			// zeroed above, so it adds nothing on this screen.
 			if (this.costumeBoxSort.SortType[0] == 1)
 			{
-				list4.Add(1);
+				itemTypes.Add(1);
 			}
 			if (this.costumeBoxSort.SortType[1] == 1)
 			{
-				list4.Add(2);
+				itemTypes.Add(2);
 			}
 			if (this.costumeBoxSort.SortType[2] == 1)
 			{
-				list4.Add(4);
+				itemTypes.Add(4);
 			}
 			if (this.costumeBoxSort.SortType[3] == 1)
 			{
-				list4.Add(3);
+				itemTypes.Add(3);
 			}
 		}
 		// With no type selected, the list holds only 0, so only items of type 0 pass.
-		if (list4.Count <= 0)
+		if (itemTypes.Count <= 0)
 		{
-			list4.Add(0);
+			itemTypes.Add(0);
 		}
 		if (Singleton<MC_GameData>.getInstance.listL_UserAvatarItem != null)
 		{
 			if (Singleton<MC_GameData>.getInstance.listL_UserAvatarItem.Count > 0)
 			{
-				list2 = Singleton<MC_GameData>.getInstance.listL_UserAvatarItem;
+				userAvatarItems = Singleton<MC_GameData>.getInstance.listL_UserAvatarItem;
 			}
 			else
 			{
-				list2 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
+				userAvatarItems = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
 			}
 		}
 		else
 		{
-			list2 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
+			userAvatarItems = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
 		}
-		foreach (L_USER_AVATAR_ITEM item in list2)
+		foreach (L_USER_AVATAR_ITEM item in userAvatarItems)
 		{
-			if (Array.IndexOf<int>(charactarIdToTargetSetIds, item.TARGET_SET_ID) != -1 && list4.IndexOf(item.AVATAR_ITEM_TYPE) != -1)
+			if (Array.IndexOf<int>(charactarIdToTargetSetIds, item.TARGET_SET_ID) != -1 && itemTypes.IndexOf(item.AVATAR_ITEM_TYPE) != -1)
 			{
-				list.Add(new UserAvatar(item));
+				avatarList.Add(new UserAvatar(item));
 			}
 		}
 		// CostumeMax takes the size of the first filtered result and keeps it on later calls while
 		// it is non-zero.
 		if (this.CostumeMax == 0)
 		{
-			this.CostumeMax = list.Count;
+			this.CostumeMax = avatarList.Count;
 		}
 		Order order;
 		// SortSetting 0 is ascending; any other value is descending.
@@ -892,8 +892,8 @@ public class MC_AvatarList : MonoBehaviour
 		{
 			order = Order.Desc;
 		}
-		string text = Singleton<MC_CommonText>.getInstance.Get("Sort", new string[0]) + "\n";
-		string text2 = string.Empty;
+		string sortLabel = Singleton<MC_CommonText>.getInstance.Get("Sort", new string[0]) + "\n";
+		string columnLabel = string.Empty;
 		this.isCostSort = false;
 		// SortColumn 0 orders by Id, 1 by ItemCost, 2 by Rank and 3 by Favorite, and the label key
 		// changes to match. Only cost ordering sets isCostSort, which makes the tiles show the
@@ -901,150 +901,150 @@ public class MC_AvatarList : MonoBehaviour
 		switch (this.costumeBoxSort.SortColumn)
 		{
 		case 0:
-			text2 = Singleton<MC_CommonText>.getInstance.Get("GotDateSort", new string[0]);
+			columnLabel = Singleton<MC_CommonText>.getInstance.Get("GotDateSort", new string[0]);
 			if (order == Order.Asc)
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.Id - mca2.Id);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.Id - mca2.Id);
 			}
 			else
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.Id - mca1.Id);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.Id - mca1.Id);
 			}
 			break;
 		case 1:
-			text2 = Singleton<MC_CommonText>.getInstance.Get("Costume_Cost", new string[0]);
+			columnLabel = Singleton<MC_CommonText>.getInstance.Get("Costume_Cost", new string[0]);
 			this.isCostSort = true;
 			if (order == Order.Asc)
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.ItemCost - mca2.ItemCost);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.ItemCost - mca2.ItemCost);
 			}
 			else
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.ItemCost - mca1.ItemCost);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.ItemCost - mca1.ItemCost);
 			}
 			break;
 		case 2:
-			text2 = Singleton<MC_CommonText>.getInstance.Get("Costume_Rank", new string[0]);
+			columnLabel = Singleton<MC_CommonText>.getInstance.Get("Costume_Rank", new string[0]);
 			if (order == Order.Asc)
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.Rank - mca2.Rank);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.Rank - mca2.Rank);
 			}
 			else
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.Rank - mca1.Rank);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.Rank - mca1.Rank);
 			}
 			break;
 		case 3:
-			text2 = Singleton<MC_CommonText>.getInstance.Get("Favorite", new string[0]);
+			columnLabel = Singleton<MC_CommonText>.getInstance.Get("Favorite", new string[0]);
 			if (order == Order.Asc)
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.Favorite - mca2.Favorite);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.AvatarItemId - mca2.AvatarItemId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.Favorite - mca2.Favorite);
 			}
 			else
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.Favorite - mca1.Favorite);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.AvatarItemId - mca1.AvatarItemId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.Favorite - mca1.Favorite);
 			}
 			break;
 		}
 		// The option button label is the Sort text and the column name, on two lines.
-		this.OptionButtomLabel = text + text2;
-		return list;
+		this.OptionButtomLabel = sortLabel + columnLabel;
+		return avatarList;
 	}
 
 	public List<UserAvatar> SetSortMaster()
 	{
-		List<UserAvatar> list = new List<UserAvatar>();
-		List<M_AVATAR_ITEM> list2 = new List<M_AVATAR_ITEM>();
-		List<L_USER_AVATAR_BOOK> list3 = new List<L_USER_AVATAR_BOOK>();
-		List<int> list4 = new List<int>();
+		List<UserAvatar> avatarList = new List<UserAvatar>();
+		List<M_AVATAR_ITEM> masterItems = new List<M_AVATAR_ITEM>();
+		List<L_USER_AVATAR_BOOK> filteredBooks = new List<L_USER_AVATAR_BOOK>();
+		List<int> characterIds = new List<int>();
 		if (this.costumeBoxSort.SortCharacter[0] == 1)
 		{
-			list4.Add(1);
+			characterIds.Add(1);
 		}
 		if (this.costumeBoxSort.SortCharacter[1] == 1)
 		{
-			list4.Add(2);
+			characterIds.Add(2);
 		}
 		if (this.costumeBoxSort.SortCharacter[2] == 1)
 		{
-			list4.Add(3);
+			characterIds.Add(3);
 		}
 		if (this.costumeBoxSort.SortCharacter[3] == 1)
 		{
-			list4.Add(4);
+			characterIds.Add(4);
 		}
 		if (this.costumeBoxSort.SortCharacter[4] == 1)
 		{
-			list4.Add(5);
+			characterIds.Add(5);
 		}
 		if (this.costumeBoxSort.SortCharacter[5] == 1)
 		{
-			list4.Add(6);
+			characterIds.Add(6);
 		}
 		if (this.costumeBoxSort.SortCharacter[6] == 1)
 		{
-			list4.Add(20);
+			characterIds.Add(20);
 		}
-		int[] charactarIdToTargetSetIds = base.GetComponent<MC_AvatarItem>().GetCharactarIdToTargetSetIds(list4);
+		int[] charactarIdToTargetSetIds = base.GetComponent<MC_AvatarItem>().GetCharactarIdToTargetSetIds(characterIds);
 		if (charactarIdToTargetSetIds.Length == 0)
 		{
 			charactarIdToTargetSetIds = new int[1];
 		}
-		List<int> list5 = new List<int>();
+		List<int> itemTypes = new List<int>();
 		if (this.costumeBoxSort.SortItme[0] == 1)
 		{
-			list5.Add(1);
+			itemTypes.Add(1);
 		}
 		if (this.costumeBoxSort.SortItme[1] == 1)
 		{
-			list5.Add(2);
+			itemTypes.Add(2);
 		}
 		if (this.costumeBoxSort.SortItme[2] == 1)
 		{
-			list5.Add(3);
-			list5.Add(4);
+			itemTypes.Add(3);
+			itemTypes.Add(4);
 		}
-		if (list5.Count <= 0)
+		if (itemTypes.Count <= 0)
 		{
-			list5.Add(0);
+			itemTypes.Add(0);
 		}
-		list2 = Singleton<MC_LocalData>.getInstance.loadData<M_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
-		List<L_USER_AVATAR_BOOK> list6 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_BOOK>(null, MC_LocalData.E_CONDITION.AND);
-		if (list2 != null)
+		masterItems = Singleton<MC_LocalData>.getInstance.loadData<M_AVATAR_ITEM>(null, MC_LocalData.E_CONDITION.AND);
+		List<L_USER_AVATAR_BOOK> userBooks = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_BOOK>(null, MC_LocalData.E_CONDITION.AND);
+		if (masterItems != null)
 		{
-			foreach (M_AVATAR_ITEM mavatarItem in list2)
+			foreach (M_AVATAR_ITEM masterItem in masterItems)
 			{
 				// Master items that pass the filter are listed whether the player owns them or
 				// not. Book entries are collected separately and are used only for the count.
-				if (Array.IndexOf<int>(charactarIdToTargetSetIds, mavatarItem.TARGET_SET_ID) != -1 && list5.IndexOf(mavatarItem.AVATAR_ITEM_TYPE) != -1)
+				if (Array.IndexOf<int>(charactarIdToTargetSetIds, masterItem.TARGET_SET_ID) != -1 && itemTypes.IndexOf(masterItem.AVATAR_ITEM_TYPE) != -1)
 				{
-					list.Add(new UserAvatar(mavatarItem));
+					avatarList.Add(new UserAvatar(masterItem));
 				}
 			}
 		}
-		if (list6 != null)
+		if (userBooks != null)
 		{
-			foreach (L_USER_AVATAR_BOOK luseravatarBook in list6)
+			foreach (L_USER_AVATAR_BOOK userBook in userBooks)
 			{
-				if (Array.IndexOf<int>(charactarIdToTargetSetIds, luseravatarBook.TARGET_SET_ID) != -1 && list5.IndexOf(luseravatarBook.AVATAR_ITEM_TYPE) != -1)
+				if (Array.IndexOf<int>(charactarIdToTargetSetIds, userBook.TARGET_SET_ID) != -1 && itemTypes.IndexOf(userBook.AVATAR_ITEM_TYPE) != -1)
 				{
-					list3.Add(luseravatarBook);
+					filteredBooks.Add(userBook);
 				}
 			}
 		}
 		// CostumeMax counts every master item whatever the filter, while getItemCnt counts only
 		// the book entries that pass it. The book header shows getItemCnt/CostumeMax, for example
 		// 12/80.
-		this.CostumeMax = list2.Count;
-		this.getItemCnt = list3.Count;
+		this.CostumeMax = masterItems.Count;
+		this.getItemCnt = filteredBooks.Count;
 		Order order;
 		if (this.costumeBoxSort.SortSetting == 0)
 		{
@@ -1054,29 +1054,29 @@ public class MC_AvatarList : MonoBehaviour
 		{
 			order = Order.Desc;
 		}
-		string text = Singleton<MC_CommonText>.getInstance.Get("Sort", new string[0]) + "\n";
-		string text2 = string.Empty;
+		string sortLabel = Singleton<MC_CommonText>.getInstance.Get("Sort", new string[0]) + "\n";
+		string columnLabel = string.Empty;
 		int sortColumn = this.costumeBoxSort.SortColumn;
 		// Only SortColumn 0 reorders the catalogue. Any other column keeps the load order but
 		// shows the same label.
 		if (sortColumn == 0)
 		{
-			text2 = Singleton<MC_CommonText>.getInstance.Get("SortMenu_CostumeID", new string[0]);
+			columnLabel = Singleton<MC_CommonText>.getInstance.Get("SortMenu_CostumeID", new string[0]);
 			if (order == Order.Asc)
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.BookId - mca2.BookId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca1.BookId - mca2.BookId);
 			}
 			else
 			{
-				list.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.BookId - mca1.BookId);
+				avatarList.Sort((UserAvatar mca1, UserAvatar mca2) => mca2.BookId - mca1.BookId);
 			}
 		}
 		else
 		{
-			text2 = Singleton<MC_CommonText>.getInstance.Get("SortMenu_CostumeID", new string[0]);
+			columnLabel = Singleton<MC_CommonText>.getInstance.Get("SortMenu_CostumeID", new string[0]);
 		}
-		this.OptionButtomLabel = text + text2;
-		return list;
+		this.OptionButtomLabel = sortLabel + columnLabel;
+		return avatarList;
 	}
 
 	/// <summary>
@@ -1131,11 +1131,11 @@ public class MC_AvatarList : MonoBehaviour
 		if (this.eAvatarListType == AvatarListType.AvatarBook)
 		{
 			cardObject.GetComponent<UnityEngine.UI.Image>().sprite = null;
-			string text = string.Empty;
-			text = this.ShowAvatarList[index].AvatarItemId.ToString() + "_Icon";
+			string iconName = string.Empty;
+			iconName = this.ShowAvatarList[index].AvatarItemId.ToString() + "_Icon";
 			cardObject.GetComponent<AvatarBoxItem>().ItemId = this.ShowAvatarList[index].AvatarItemId;
 			cardObject.GetComponent<AvatarBoxItem>().ParentSceneName = base.gameObject.name;
-			cardObject.GetComponent<MC_AvatarIcon>().setup(this.ShowAvatarList[index].AvatarItemId.ToString(), text, SceneNames.AvatarBook);
+			cardObject.GetComponent<MC_AvatarIcon>().setup(this.ShowAvatarList[index].AvatarItemId.ToString(), iconName, SceneNames.AvatarBook);
 			cardObject.GetComponent<LongPress>().enabled = true;
 			L_USER_AVATAR_BOOK uAvatarBook = new L_USER_AVATAR_BOOK();
 			// TryGetValue sets uAvatarBook to null when the item id has no book entry, so the
@@ -1152,8 +1152,8 @@ public class MC_AvatarList : MonoBehaviour
 	/// </summary>
 	public void setupAvatarListObject(GameObject cardObject)
 	{
-		AvatarSprite component = cardObject.GetComponent<AvatarSprite>();
-		if (component.AvatarData == null)
+		AvatarSprite avatarSprite = cardObject.GetComponent<AvatarSprite>();
+		if (avatarSprite.AvatarData == null)
 		{
 			return;
 		}
@@ -1161,25 +1161,25 @@ public class MC_AvatarList : MonoBehaviour
 		// number shown is that avatar's position in SelectedUserAvatarList.
 		for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
 		{
-			if (this.SelectedUserAvatarList[i].Id == component.AvatarData.Id)
+			if (this.SelectedUserAvatarList[i].Id == avatarSprite.AvatarData.Id)
 			{
-				component.IsSelected = true;
-				component.AvatarData.IsSelected = true;
-				component.AllowSelect = true;
+				avatarSprite.IsSelected = true;
+				avatarSprite.AvatarData.IsSelected = true;
+				avatarSprite.AllowSelect = true;
 				break;
 			}
 		}
-		if (component.AvatarData.IsSelected)
+		if (avatarSprite.AvatarData.IsSelected)
 		{
 			if (this.SelectedUserAvatarList != null)
 			{
 				for (int j = 0; j < this.SelectedUserAvatarList.Count; j++)
 				{
-					if (this.SelectedUserAvatarList[j].Id == component.AvatarData.Id)
+					if (this.SelectedUserAvatarList[j].Id == avatarSprite.AvatarData.Id)
 					{
-						component.IsSelected = true;
-						component.AvatarData.IsSelected = true;
-						component.AllowSelect = true;
+						avatarSprite.IsSelected = true;
+						avatarSprite.AvatarData.IsSelected = true;
+						avatarSprite.AllowSelect = true;
 						cardObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(cardObject, this.CheckedMark, j, true);
 						break;
 					}
@@ -1188,21 +1188,21 @@ public class MC_AvatarList : MonoBehaviour
 		}
 		else
 		{
-			component.IsSelected = false;
-			component.AvatarData.IsSelected = false;
-			component.AllowSelect = true;
+			avatarSprite.IsSelected = false;
+			avatarSprite.AvatarData.IsSelected = false;
+			avatarSprite.AllowSelect = true;
 			cardObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(cardObject, this.CheckedMark, 0, false);
 		}
-		this.setupAvatarSpriteComponent(component);
+		this.setupAvatarSpriteComponent(avatarSprite);
 		// On the rankup screen, avatars at max rank are grayed.
 		if (this.cSceneName == SceneNames.AvatarRankup)
 		{
-			if (component.AvatarData != null && component.AvatarData.Rank == component.AvatarData.MaxRank)
+			if (avatarSprite.AvatarData != null && avatarSprite.AvatarData.Rank == avatarSprite.AvatarData.MaxRank)
 			{
-				component.gameObject.GetComponent<MC_AvatarIcon>().setGrayout(true);
+				avatarSprite.gameObject.GetComponent<MC_AvatarIcon>().setGrayout(true);
 			}
 		}
-		this.SetUiSprite(cardObject, component.AvatarData, this.isCostSort);
+		this.SetUiSprite(cardObject, avatarSprite.AvatarData, this.isCostSort);
 	}
 
 	/// <summary>
@@ -1211,7 +1211,7 @@ public class MC_AvatarList : MonoBehaviour
 	/// </summary>
 	public void SetUiSprite(GameObject Obj, UserAvatar vAvatarItem, bool isCostSort)
 	{
-		bool flag = false;
+		bool isGrayOut = false;
 		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
 		Sprite sprite = null;
 		Obj.GetComponent<UnityEngine.UI.Button>().interactable = true;
@@ -1255,17 +1255,17 @@ public class MC_AvatarList : MonoBehaviour
 			{
 				Obj.transform.Find("Lock").gameObject.SetActive(false);
 			}
-			List<int> list = new List<int>();
-			list.Add(vAvatarItem.TargetSetId);
-			int[] targetSetIdToCharacterIds = base.GetComponent<MC_AvatarItem>().GetTargetSetIdToCharacterIds(list.ToArray());
-			// flag2 becomes true when the item's target set includes AvatarChange's current
+			List<int> targetSetIds = new List<int>();
+			targetSetIds.Add(vAvatarItem.TargetSetId);
+			int[] targetSetIdToCharacterIds = base.GetComponent<MC_AvatarItem>().GetTargetSetIdToCharacterIds(targetSetIds.ToArray());
+			// fitsCharacter becomes true when the item's target set includes AvatarChange's current
 			// character.
-			bool flag2 = false;
+			bool fitsCharacter = false;
 			for (int i = 0; i < targetSetIdToCharacterIds.Length; i++)
 			{
 				if (targetSetIdToCharacterIds[i] == base.GetComponent<AvatarChange>().characterId)
 				{
-					flag2 = true;
+					fitsCharacter = true;
 					break;
 				}
 			}
@@ -1277,8 +1277,8 @@ public class MC_AvatarList : MonoBehaviour
 			{
 				Obj.transform.Find("Wear").gameObject.SetActive(true);
 				Obj.transform.Find("Character").gameObject.SetActive(true);
-				int num = Obj.GetComponent<MC_AvatarIcon>().SetCharacterIcon(vAvatarItem.AvatarItemType, vAvatarItem.Id);
-				if (num == base.GetComponent<AvatarChange>().characterId)
+				int wornCharacterId = Obj.GetComponent<MC_AvatarIcon>().SetCharacterIcon(vAvatarItem.AvatarItemType, vAvatarItem.Id);
+				if (wornCharacterId == base.GetComponent<AvatarChange>().characterId)
 				{
 					base.GetComponent<AvatarChange>().turnIconsDisplay(Obj, true);
 					if (this.SelectedId == 0)
@@ -1297,7 +1297,7 @@ public class MC_AvatarList : MonoBehaviour
 				Obj.transform.Find("Character").gameObject.SetActive(false);
 				// Owned items that are not worn (Status 1) show their icons only when their set
 				// fits the current character.
-				if (flag2)
+				if (fitsCharacter)
 				{
 					base.GetComponent<AvatarChange>().turnIconsDisplay(Obj, true);
 				}
@@ -1336,7 +1336,7 @@ public class MC_AvatarList : MonoBehaviour
 				Obj.GetComponent<MC_AvatarIcon>().SetCharacterIcon(vAvatarItem.AvatarItemType, vAvatarItem.Id);
 				if (this.cSceneName == SceneNames.AvatarRecycle)
 				{
-					flag = true;
+					isGrayOut = true;
 				}
 			}
 			else if (vAvatarItem.Isnew == 1)
@@ -1356,12 +1356,12 @@ public class MC_AvatarList : MonoBehaviour
 				// non-interactable; on the rankup screen, max-rank items are.
 				if (this.cSceneName == SceneNames.AvatarRecycle)
 				{
-					flag = true;
+					isGrayOut = true;
 				}
 			}
 			if (this.cSceneName == SceneNames.AvatarRankup && vAvatarItem.Rank == vAvatarItem.MaxRank)
 			{
-				flag = true;
+				isGrayOut = true;
 			}
 			Obj.transform.Find("CostRankText").gameObject.SetActive(true);
 			if (isCostSort)
@@ -1372,7 +1372,7 @@ public class MC_AvatarList : MonoBehaviour
 			{
 				Obj.transform.Find("CostRankText").GetComponent<UnityEngine.UI.Text>().text = "★" + vAvatarItem.Rank;
 			}
-			if (flag)
+			if (isGrayOut)
 			{
 				Obj.GetComponent<UnityEngine.UI.Button>().interactable = false;
 				Obj.GetComponent<MC_AvatarIcon>().setGrayout(true);
@@ -1392,28 +1392,28 @@ public class MC_AvatarList : MonoBehaviour
 	/// </summary>
 	public void SetUiSprite(GameObject Obj, UserAvatar mItem, L_USER_AVATAR_BOOK uBook)
 	{
-		string text = "uiparts";
-		string text2 = "Card_Card_Box_Secret";
+		string assetPath = "uiparts";
+		string iconName = "Card_Card_Box_Secret";
 		// Without a book entry, the tile shows Card_Card_Box_Secret from uiparts. With an entry,
 		// the icon bundle path is lower-cased, and the max-rank icon is used when IS_MAX_RANK is
 		// 1.
 		if (uBook != null)
 		{
-			text = uBook.ICON_ASSET_PATH.ToLower();
+			assetPath = uBook.ICON_ASSET_PATH.ToLower();
 			if (uBook.IS_MAX_RANK == 1)
 			{
-				text2 = uBook.AVATAR_ITEM_ID.ToString() + "_Max_Icon";
+				iconName = uBook.AVATAR_ITEM_ID.ToString() + "_Max_Icon";
 			}
 			else
 			{
-				text2 = uBook.AVATAR_ITEM_ID.ToString() + "_Icon";
+				iconName = uBook.AVATAR_ITEM_ID.ToString() + "_Icon";
 			}
 		}
-		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(text);
+		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(assetPath);
 		Sprite sprite = null;
 		if (assetBundle != null)
 		{
-			sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", text2));
+			sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", iconName));
 		}
 		if (sprite != null)
 		{
@@ -1430,15 +1430,15 @@ public class MC_AvatarList : MonoBehaviour
 			Obj.GetComponent<UnityEngine.UI.Button>().enabled = true;
 		}
 		// Placeholder tiles lose long press and their Loading child.
-		if (text2 == "Card_Card_Box_Secret")
+		if (iconName == "Card_Card_Box_Secret")
 		{
 			Obj.GetComponent<LongPress>().enabled = false;
 			if (Obj.transform.Find("Loading") != null)
 			{
-				GameObject gameObject = Obj.transform.Find("Loading").gameObject;
-				if (gameObject != null)
+				GameObject loadingObj = Obj.transform.Find("Loading").gameObject;
+				if (loadingObj != null)
 				{
-					UnityEngine.Object.Destroy(gameObject);
+					UnityEngine.Object.Destroy(loadingObj);
 				}
 			}
 		}
@@ -1467,7 +1467,7 @@ public class MC_AvatarList : MonoBehaviour
 
 	public void setup()
 	{
-		int num = 0;
+		int highestIndex = 0;
 		this.selectedUserAvatarDic = new Dictionary<int, UserAvatar>();
 		// The id dictionary is rebuilt from SelectedUserAvatarList on every setup, and a duplicate
 		// id is added only once. The sprite dictionary keeps its old entries and gets a null value
@@ -1504,37 +1504,37 @@ public class MC_AvatarList : MonoBehaviour
 		{
 			if (j < this.AvatarSpriteComponentList.Count)
 			{
-				GameObject gameObject = this.AvatarSpriteComponentList[j].gameObject;
+				GameObject slotObject = this.AvatarSpriteComponentList[j].gameObject;
 				// The slot index is parsed from the GameObject name, so every slot must be named
 				// "AvatarSprite" followed by a number, or int.Parse throws. A slot shows the
 				// ShowAvatarList entry at that parsed index, not the entry at its position in
 				// AvatarSpriteComponentList.
-				int num2 = int.Parse(this.AvatarSpriteComponentList[j].gameObject.name.Replace("AvatarSprite", string.Empty));
-				if (num2 < this.ShowAvatarList.Count && num2 >= 0)
+				int slotIndex = int.Parse(this.AvatarSpriteComponentList[j].gameObject.name.Replace("AvatarSprite", string.Empty));
+				if (slotIndex < this.ShowAvatarList.Count && slotIndex >= 0)
 				{
-					gameObject.SetActive(true);
-					gameObject.GetComponent<UnityEngine.UI.Image>().sprite = null;
-					gameObject.GetComponent<AvatarBoxItem>().ParentSceneName = base.gameObject.name;
+					slotObject.SetActive(true);
+					slotObject.GetComponent<UnityEngine.UI.Image>().sprite = null;
+					slotObject.GetComponent<AvatarBoxItem>().ParentSceneName = base.gameObject.name;
 					if (this.eAvatarListType == AvatarListType.AvatarBook)
 					{
-						string text = string.Empty;
-						text = this.ShowAvatarList[num2].AvatarItemId.ToString() + "_Icon";
-						gameObject.GetComponent<AvatarBoxItem>().ItemId = this.ShowAvatarList[num2].AvatarItemId;
-						gameObject.GetComponent<MC_AvatarIcon>().setup(this.ShowAvatarList[num2].AvatarItemId.ToString(), text, SceneNames.AvatarBook);
-						gameObject.GetComponent<LongPress>().enabled = true;
+						string iconName = string.Empty;
+						iconName = this.ShowAvatarList[slotIndex].AvatarItemId.ToString() + "_Icon";
+						slotObject.GetComponent<AvatarBoxItem>().ItemId = this.ShowAvatarList[slotIndex].AvatarItemId;
+						slotObject.GetComponent<MC_AvatarIcon>().setup(this.ShowAvatarList[slotIndex].AvatarItemId.ToString(), iconName, SceneNames.AvatarBook);
+						slotObject.GetComponent<LongPress>().enabled = true;
 					}
 					else
 					{
-						string text2 = string.Empty;
+						string iconName = string.Empty;
 						// Owned tiles use the max-rank icon when Rank equals MaxRank, in the same
 						// way as the recycle dialogs.
-						if (this.ShowAvatarList[num2].Rank == this.ShowAvatarList[num2].MaxRank)
+						if (this.ShowAvatarList[slotIndex].Rank == this.ShowAvatarList[slotIndex].MaxRank)
 						{
-							text2 = this.ShowAvatarList[num2].AvatarItemId.ToString() + "_Max_Icon";
+							iconName = this.ShowAvatarList[slotIndex].AvatarItemId.ToString() + "_Max_Icon";
 						}
 						else
 						{
-							text2 = this.ShowAvatarList[num2].AvatarItemId.ToString() + "_Icon";
+							iconName = this.ShowAvatarList[slotIndex].AvatarItemId.ToString() + "_Icon";
 						}
 						string sceneNames = SceneNames.AvatarBox;
 						switch (this.eAvatarListType)
@@ -1546,14 +1546,14 @@ public class MC_AvatarList : MonoBehaviour
 							sceneNames = SceneNames.AvatarChange;
 							// AvatarChange slots get a ChangeItem on first use; later passes only
 							// update its ItemId.
-							if (gameObject.GetComponent<ChangeItem>() == null)
+							if (slotObject.GetComponent<ChangeItem>() == null)
 							{
-								gameObject.AddComponent<ChangeItem>();
-								gameObject.GetComponent<ChangeItem>().ItemId = this.ShowAvatarList[num2].Id;
+								slotObject.AddComponent<ChangeItem>();
+								slotObject.GetComponent<ChangeItem>().ItemId = this.ShowAvatarList[slotIndex].Id;
 							}
 							else
 							{
-								gameObject.GetComponent<ChangeItem>().ItemId = this.ShowAvatarList[num2].Id;
+								slotObject.GetComponent<ChangeItem>().ItemId = this.ShowAvatarList[slotIndex].Id;
 							}
 							break;
 						case AvatarListType.AvatarRankup:
@@ -1565,27 +1565,27 @@ public class MC_AvatarList : MonoBehaviour
 						}
 						// On owned lists ItemId holds the user item Id, while the book stores
 						// AvatarItemId.
-						gameObject.GetComponent<AvatarBoxItem>().ItemId = this.ShowAvatarList[num2].Id;
-						gameObject.GetComponent<MC_AvatarIcon>().setup(this.ShowAvatarList[num2].AvatarItemId.ToString(), text2, sceneNames);
+						slotObject.GetComponent<AvatarBoxItem>().ItemId = this.ShowAvatarList[slotIndex].Id;
+						slotObject.GetComponent<MC_AvatarIcon>().setup(this.ShowAvatarList[slotIndex].AvatarItemId.ToString(), iconName, sceneNames);
 					}
-					this.AvatarSpriteComponentList[j].SetAvatarData(this.ShowAvatarList[num2]);
-					this._setShortAction(gameObject);
-					this._setLongPressAction(gameObject);
+					this.AvatarSpriteComponentList[j].SetAvatarData(this.ShowAvatarList[slotIndex]);
+					this._setShortAction(slotObject);
+					this._setLongPressAction(slotObject);
 					this.setupAvatarSpriteComponent(this.AvatarSpriteComponentList[j]);
-					if (num < num2)
+					if (highestIndex < slotIndex)
 					{
-						num = num2;
+						highestIndex = slotIndex;
 					}
 				}
 			}
 		}
 		for (int k = 0; k < this.AvatarSpriteComponentList.Count; k++)
 		{
-			int num3 = int.Parse(this.AvatarSpriteComponentList[k].gameObject.name.Replace("AvatarSprite", string.Empty));
+			int slotIndex = int.Parse(this.AvatarSpriteComponentList[k].gameObject.name.Replace("AvatarSprite", string.Empty));
 			// Slots above the highest index filled in the loop above are emptied and hidden, and
 			// so is every slot when the list is empty. Example: five avatars fill AvatarSprite0 to
-			// AvatarSprite4, num ends at 4, and AvatarSprite5 and higher are hidden.
-			if (num3 > num || num3 < 0 || this.ShowAvatarList.Count == 0)
+			// AvatarSprite4, highestIndex ends at 4, and AvatarSprite5 and higher are hidden.
+			if (slotIndex > highestIndex || slotIndex < 0 || this.ShowAvatarList.Count == 0)
 			{
 				this.AvatarSpriteComponentList[k].SetAvatarData(null);
 				this.AvatarSpriteComponentList[k].gameObject.SetActive(false);
