@@ -1626,151 +1626,151 @@ public class MC_AvatarList : MonoBehaviour
 		Sprite sprite = null;
 		if (this.AvatarSelectFooter != null)
 		{
-			GameObject gameObject = null;
-			gameObject = this.AvatarSelectFooter.transform.Find("OkButton").gameObject;
-			if (gameObject != null)
+			GameObject footerPart = null;
+			footerPart = this.AvatarSelectFooter.transform.Find("OkButton").gameObject;
+			if (footerPart != null)
 			{
 				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_Yes"));
-				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
-				gameObject = gameObject.transform.Find("Text").gameObject;
-				if (gameObject != null)
+				footerPart.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				footerPart = footerPart.transform.Find("Text").gameObject;
+				if (footerPart != null)
 				{
-					UnityEngine.UI.Text componentInChildren = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
-					if (componentInChildren != null)
+					UnityEngine.UI.Text buttonText = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (buttonText != null)
 					{
-						componentInChildren.text = Singleton<MC_CommonText>.getInstance.Get("Costume_RecycleShortName", new string[0]);
+						buttonText.text = Singleton<MC_CommonText>.getInstance.Get("Costume_RecycleShortName", new string[0]);
 					}
 				}
 			}
-			gameObject = this.AvatarSelectFooter.transform.Find("ClearButton").gameObject;
-			if (gameObject != null)
+			footerPart = this.AvatarSelectFooter.transform.Find("ClearButton").gameObject;
+			if (footerPart != null)
 			{
 				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_No"));
-				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
-				gameObject = gameObject.transform.Find("Text").gameObject;
-				if (gameObject != null)
+				footerPart.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				footerPart = footerPart.transform.Find("Text").gameObject;
+				if (footerPart != null)
 				{
-					UnityEngine.UI.Text componentInChildren = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
-					if (componentInChildren != null)
+					UnityEngine.UI.Text buttonText = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (buttonText != null)
 					{
-						componentInChildren.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
+						buttonText.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
 					}
 				}
 			}
-			gameObject = this.AvatarSelectFooter.transform.Find("Background").gameObject;
-			if (gameObject != null)
+			footerPart = this.AvatarSelectFooter.transform.Find("Background").gameObject;
+			if (footerPart != null)
 			{
 				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Background"));
-				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				footerPart.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
 			}
 		}
 		if (this.AvatarInfoFooter != null)
 		{
-			GameObject gameObject;
-			gameObject = this.AvatarInfoFooter.transform.Find("Background").gameObject;
-			if (gameObject != null)
+			GameObject footerPart;
+			footerPart = this.AvatarInfoFooter.transform.Find("Background").gameObject;
+			if (footerPart != null)
 			{
 				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Background"));
-				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				footerPart.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
 			}
 		}
 		this.AvatarSellFooter = GameObject.Find("AvatarSellFooter");
 		if (this.AvatarSellFooter != null)
 		{
-			GameObject gameObject;
-			gameObject = this.AvatarSellFooter.transform.Find("OkButton").gameObject;
-			if (gameObject != null)
+			GameObject footerPart;
+			footerPart = this.AvatarSellFooter.transform.Find("OkButton").gameObject;
+			if (footerPart != null)
 			{
 				// The OK button starts disabled while nothing is selected.
 				if (this.SelectedUserAvatarList.Count == 0)
 				{
-					gameObject.GetComponent<UnityEngine.UI.Button>().interactable = false;
-					gameObject.transform.Find("Text").GetComponent<UnityEngine.UI.Outline>().enabled = false;
+					footerPart.GetComponent<UnityEngine.UI.Button>().interactable = false;
+					footerPart.transform.Find("Text").GetComponent<UnityEngine.UI.Outline>().enabled = false;
 				}
 				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_Yes"));
-				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
-				gameObject = gameObject.transform.Find("Text").gameObject;
-				if (gameObject != null)
+				footerPart.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				footerPart = footerPart.transform.Find("Text").gameObject;
+				if (footerPart != null)
 				{
-					UnityEngine.UI.Text componentInChildren2 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
-					if (componentInChildren2 != null)
+					UnityEngine.UI.Text buttonText = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (buttonText != null)
 					{
-						componentInChildren2.text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
+						buttonText.text = Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]);
 					}
 				}
 			}
-			gameObject = this.AvatarSellFooter.transform.Find("ClearButton").gameObject;
-			if (gameObject != null)
+			footerPart = this.AvatarSellFooter.transform.Find("ClearButton").gameObject;
+			if (footerPart != null)
 			{
 				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Button_No"));
-				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
-				gameObject = gameObject.transform.Find("Text").gameObject;
-				if (gameObject != null)
+				footerPart.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				footerPart = footerPart.transform.Find("Text").gameObject;
+				if (footerPart != null)
 				{
-					UnityEngine.UI.Text componentInChildren2 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
-					if (componentInChildren2 != null)
+					UnityEngine.UI.Text buttonText = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (buttonText != null)
 					{
-						componentInChildren2.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
+						buttonText.text = Singleton<MC_CommonText>.getInstance.Get("Reset", new string[0]);
 					}
 				}
 			}
-			gameObject = this.AvatarSellFooter.transform.Find("Background").gameObject;
-			if (gameObject != null)
+			footerPart = this.AvatarSellFooter.transform.Find("Background").gameObject;
+			if (footerPart != null)
 			{
 				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Dialog_S_Background"));
-				gameObject.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
+				footerPart.GetComponent<UnityEngine.UI.Image>().sprite = sprite;
 			}
-			Transform transform = this.AvatarSellFooter.transform.Find("AvatarSelect");
-			if (transform != null)
+			Transform avatarSelect = this.AvatarSellFooter.transform.Find("AvatarSelect");
+			if (avatarSelect != null)
 			{
-				gameObject = transform.transform.Find("Value").gameObject;
-				if (gameObject != null)
+				footerPart = avatarSelect.transform.Find("Value").gameObject;
+				if (footerPart != null)
 				{
-					cardSellSelectValueLabel = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					cardSellSelectValueLabel = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
 				}
-				gameObject = transform.transform.Find("Text").gameObject;
-				if (gameObject != null)
+				footerPart = avatarSelect.transform.Find("Text").gameObject;
+				if (footerPart != null)
 				{
-					UnityEngine.UI.Text componentInChildren3 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
-					if (componentInChildren3 != null)
+					UnityEngine.UI.Text selectCaption = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (selectCaption != null)
 					{
-						componentInChildren3.text = Singleton<MC_CommonText>.getInstance.Get("SelectCnt", new string[0]) + " : ";
+						selectCaption.text = Singleton<MC_CommonText>.getInstance.Get("SelectCnt", new string[0]) + " : ";
 					}
 				}
 			}
-			Transform transform2 = this.AvatarSellFooter.transform.Find("AvatarSellPrice");
-			if (transform2 != null)
+			Transform avatarSellPrice = this.AvatarSellFooter.transform.Find("AvatarSellPrice");
+			if (avatarSellPrice != null)
 			{
-				gameObject = transform2.transform.Find("Value").gameObject;
-				if (gameObject != null)
+				footerPart = avatarSellPrice.transform.Find("Value").gameObject;
+				if (footerPart != null)
 				{
-					cardSellPriceValueLabel = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					cardSellPriceValueLabel = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
 				}
-				gameObject = transform2.transform.Find("Text").gameObject;
-				if (gameObject != null)
+				footerPart = avatarSellPrice.transform.Find("Text").gameObject;
+				if (footerPart != null)
 				{
-					UnityEngine.UI.Text componentInChildren4 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
-					if (componentInChildren4 != null)
+					UnityEngine.UI.Text priceCaption = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (priceCaption != null)
 					{
-						componentInChildren4.text = Singleton<MC_CommonText>.getInstance.Get("AvatarSellPrice", new string[0]);
+						priceCaption.text = Singleton<MC_CommonText>.getInstance.Get("AvatarSellPrice", new string[0]);
 					}
 				}
 			}
-			Transform transform3 = this.AvatarSellFooter.transform.Find("AvatarSellMedal");
-			if (transform3 != null)
+			Transform avatarSellMedal = this.AvatarSellFooter.transform.Find("AvatarSellMedal");
+			if (avatarSellMedal != null)
 			{
-				gameObject = transform3.transform.Find("Value").gameObject;
-				if (gameObject != null)
+				footerPart = avatarSellMedal.transform.Find("Value").gameObject;
+				if (footerPart != null)
 				{
-					cardSellMedalValueLabel = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
+					cardSellMedalValueLabel = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
 				}
-				gameObject = transform3.transform.Find("Text").gameObject;
-				if (gameObject != null)
+				footerPart = avatarSellMedal.transform.Find("Text").gameObject;
+				if (footerPart != null)
 				{
-					UnityEngine.UI.Text componentInChildren5 = gameObject.GetComponentInChildren<UnityEngine.UI.Text>();
-					if (componentInChildren5 != null)
+					UnityEngine.UI.Text medalCaption = footerPart.GetComponentInChildren<UnityEngine.UI.Text>();
+					if (medalCaption != null)
 					{
-						componentInChildren5.text = Singleton<MC_CommonText>.getInstance.Get("AvatarSellMedal", new string[0]);
+						medalCaption.text = Singleton<MC_CommonText>.getInstance.Get("AvatarSellMedal", new string[0]);
 					}
 				}
 			}
@@ -1801,10 +1801,10 @@ public class MC_AvatarList : MonoBehaviour
 	private AvatarSprite getAvatarSpriteObjectFromPosition(Vector2 worldPos)
 	{
 		AvatarSprite result = null;
-		Collider2D collider2D = Physics2D.OverlapPoint(worldPos);
-		if (collider2D != null)
+		Collider2D hitCollider = Physics2D.OverlapPoint(worldPos);
+		if (hitCollider != null)
 		{
-			result = collider2D.gameObject.GetComponent<AvatarSprite>();
+			result = hitCollider.gameObject.GetComponent<AvatarSprite>();
 		}
 		return result;
 	}
@@ -1813,10 +1813,10 @@ public class MC_AvatarList : MonoBehaviour
 	{
 		if (obj != null)
 		{
-			UnityEngine.UI.Text componentInChildren = obj.GetComponentInChildren<UnityEngine.UI.Text>();
-			if (componentInChildren != null)
+			UnityEngine.UI.Text label = obj.GetComponentInChildren<UnityEngine.UI.Text>();
+			if (label != null)
 			{
-				componentInChildren.text = text;
+				label.text = text;
 			}
 		}
 	}
@@ -1874,9 +1874,9 @@ public class MC_AvatarList : MonoBehaviour
 	{
 		if (this.UiScrollView == null)
 		{
-			GameObject gameObject = GameObject.Find("AvatarTable");
+			GameObject avatarTable = GameObject.Find("AvatarTable");
 			// AvatarTable must carry a ScrollRect.
-			this.UiScrollView = gameObject.GetComponent<UnityEngine.UI.ScrollRect>();
+			this.UiScrollView = avatarTable.GetComponent<UnityEngine.UI.ScrollRect>();
 		}
 		return this.UiScrollView != null;
 	}
@@ -1894,10 +1894,10 @@ public class MC_AvatarList : MonoBehaviour
 	{
 		if (this.uiScrollBar == null)
 		{
-			GameObject gameObject = GameObject.Find("AvatarListScrollbar");
-			if (gameObject != null)
+			GameObject scrollbarObject = GameObject.Find("AvatarListScrollbar");
+			if (scrollbarObject != null)
 			{
-				this.uiScrollBar = gameObject.GetComponent<UnityEngine.UI.Scrollbar>();
+				this.uiScrollBar = scrollbarObject.GetComponent<UnityEngine.UI.Scrollbar>();
 			}
 		}
 		return this.uiScrollBar != null;
@@ -1953,12 +1953,12 @@ public class MC_AvatarList : MonoBehaviour
 		List<L_USER_AVATAR_BOOK> list = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_BOOK>(null, MC_LocalData.E_CONDITION.AND);
 		if (list != null && list.Count > 0)
 		{
-			foreach (L_USER_AVATAR_BOOK luseravatarBook in list)
+			foreach (L_USER_AVATAR_BOOK userBook in list)
 			{
 				// The first book entry for each AVATAR_ITEM_ID is kept.
-				if (!this.lAvatarItemBooks.ContainsKey(luseravatarBook.AVATAR_ITEM_ID))
+				if (!this.lAvatarItemBooks.ContainsKey(userBook.AVATAR_ITEM_ID))
 				{
-					this.lAvatarItemBooks.Add(luseravatarBook.AVATAR_ITEM_ID, luseravatarBook);
+					this.lAvatarItemBooks.Add(userBook.AVATAR_ITEM_ID, userBook);
 				}
 			}
 		}
@@ -2046,16 +2046,16 @@ public class MC_AvatarList : MonoBehaviour
 		// are ignored.
 		if (cardSpriteComponent.AllowSelect)
 		{
-			bool flag = false;
+			bool alreadySelected = false;
 			for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
 			{
 				if (this.SelectedUserAvatarList[i].Id == cardSpriteComponent.AvatarData.Id)
 				{
-					flag = true;
+					alreadySelected = true;
 					break;
 				}
 			}
-			if (flag)
+			if (alreadySelected)
 			{
 				this.unsetAvatarSelectMark(cardSpriteComponent);
 			}
@@ -2069,18 +2069,18 @@ public class MC_AvatarList : MonoBehaviour
 
 	public void setAvatarSelectMark(AvatarSprite cardSpriteComponent)
 	{
-		bool flag = false;
-		int num = 0;
+		bool alreadySelected = false;
+		int markNumber = 0;
 		for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
 		{
 			if (this.SelectedUserAvatarList[i].Id == cardSpriteComponent.AvatarData.Id)
 			{
-				flag = true;
-				num = i;
+				alreadySelected = true;
+				markNumber = i;
 				break;
 			}
 		}
-		if (!flag)
+		if (!alreadySelected)
 		{
 			AvatarSprite avatarSprite = cardSpriteComponent;
 			avatarSprite.IsSelected = true;
@@ -2090,9 +2090,9 @@ public class MC_AvatarList : MonoBehaviour
 			this.SelectedUserAvatarList.Add(avatarSprite.AvatarData);
 			// The check-mark number is the avatar's position in the selection, so the first pick
 			// gets 0.
-			num = this.SelectedUserAvatarList.Count - 1;
+			markNumber = this.SelectedUserAvatarList.Count - 1;
 		}
-		cardSpriteComponent.gameObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(cardSpriteComponent.gameObject, this.CheckedMark, num, true);
+		cardSpriteComponent.gameObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(cardSpriteComponent.gameObject, this.CheckedMark, markNumber, true);
 		// Any selection enables the sell footer's OK button and its text outline. AvatarSellFooter
 		// must already be bound.
 		if (this.SelectedUserAvatarList.Count > 0)
@@ -2106,16 +2106,16 @@ public class MC_AvatarList : MonoBehaviour
 	{
 		if (cardSpriteComponent != null)
 		{
-			int num = this.AvatarSpriteComponentList.FindIndex((AvatarSprite obj) => obj.Equals(cardSpriteComponent));
-			if (num != -1)
+			int index = this.AvatarSpriteComponentList.FindIndex((AvatarSprite obj) => obj.Equals(cardSpriteComponent));
+			if (index != -1)
 			{
-				this.AvatarSpriteComponentList[num].gameObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(this.AvatarSpriteComponentList[num].gameObject, this.CheckedMark, num, false);
-				num = this.SelectedUserAvatarList.FindIndex((UserAvatar obj) => obj.Id == cardSpriteComponent.AvatarData.Id);
+				this.AvatarSpriteComponentList[index].gameObject.GetComponent<MC_AvatarIcon>().SetCheckedMark(this.AvatarSpriteComponentList[index].gameObject, this.CheckedMark, index, false);
+				index = this.SelectedUserAvatarList.FindIndex((UserAvatar obj) => obj.Id == cardSpriteComponent.AvatarData.Id);
 				cardSpriteComponent.IsSelected = false;
 				cardSpriteComponent.AvatarData.IsSelected = false;
-				if (this.SelectedUserAvatarList.Count > num && num != -1)
+				if (this.SelectedUserAvatarList.Count > index && index != -1)
 				{
-					this.SelectedUserAvatarList.RemoveAt(num);
+					this.SelectedUserAvatarList.RemoveAt(index);
 				}
 				// The remaining selections are renumbered by their new positions. Example: with A,
 				// B and C selected as 0, 1 and 2, removing B gives C the number 1.
@@ -2173,17 +2173,17 @@ public class MC_AvatarList : MonoBehaviour
 					{
 						for (int j = 0; j < this.AvatarSpriteComponentList.Count; j++)
 						{
-							bool flag = false;
+							bool isInSelection = false;
 							for (int k = 0; k < this.SelectedUserAvatarList.Count; k++)
 							{
 								if (this.AvatarSpriteComponentList[j].AvatarData != null && this.SelectedUserAvatarList[k].Id == this.AvatarSpriteComponentList[j].AvatarData.Id)
 								{
-									flag = true;
+									isInSelection = true;
 									this.AvatarSpriteComponentList[j].gameObject.GetComponent<MC_AvatarIcon>().setGrayout(false);
 									break;
 								}
 							}
-							if (!flag)
+							if (!isInSelection)
 							{
 								this.AvatarSpriteComponentList[j].gameObject.GetComponent<MC_AvatarIcon>().setGrayout(true);
 							}
@@ -2214,8 +2214,8 @@ public class MC_AvatarList : MonoBehaviour
 		{
 			this.isAllowClick = false;
 			// The click sound comes from the Home component found in the parents.
-			Home componentInParent = base.GetComponentInParent<Home>();
-			componentInParent.GetComponent<Home>().playSe_Button(true);
+			Home home = base.GetComponentInParent<Home>();
+			home.GetComponent<Home>().playSe_Button(true);
 		}
 	}
 
@@ -2224,8 +2224,8 @@ public class MC_AvatarList : MonoBehaviour
 		if (this.isAllowClick)
 		{
 			this.isAllowClick = false;
-			Home componentInParent = base.GetComponentInParent<Home>();
-			componentInParent.GetComponent<Home>().playSe_Button(true);
+			Home home = base.GetComponentInParent<Home>();
+			home.GetComponent<Home>().playSe_Button(true);
 			this.ClearSelectedAvatars();
 			this.SetAvatarSellSelectValue(0);
 		}
@@ -2236,8 +2236,8 @@ public class MC_AvatarList : MonoBehaviour
 		if (this.isAllowClick)
 		{
 			this.isAllowClick = false;
-			Home componentInParent = base.GetComponentInParent<Home>();
-			componentInParent.GetComponent<Home>().playSe_Button(true);
+			Home home = base.GetComponentInParent<Home>();
+			home.GetComponent<Home>().playSe_Button(true);
 			this.ClearSelectedAvatars();
 			this.footerValIni();
 		}
@@ -2248,8 +2248,8 @@ public class MC_AvatarList : MonoBehaviour
 		if (this.isAllowClick)
 		{
 			this.isAllowClick = false;
-			Home componentInParent = base.GetComponentInParent<Home>();
-			componentInParent.GetComponent<Home>().playSe_Button(true);
+			Home home = base.GetComponentInParent<Home>();
+			home.GetComponent<Home>().playSe_Button(true);
 			this.OnRecycleViewButton();
 		}
 	}
@@ -2265,21 +2265,21 @@ public class MC_AvatarList : MonoBehaviour
 		// that SetSelectItems calls synchronously at its end puts it back.
 		Vector3 pos = this.RecycleConfirmDialogClusterObj.transform.localPosition;
 		this.isTapStatus = true;
-		List<int> list = new List<int>();
+		List<int> selectedIds = new List<int>();
 		for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
 		{
-			list.Add(this.SelectedUserAvatarList[i].Id);
+			selectedIds.Add(this.SelectedUserAvatarList[i].Id);
 		}
-		MC_AvatarItem component = base.GetComponent<MC_AvatarItem>();
-		int num = 0;
-		if (num == 0)
+		MC_AvatarItem avatarItem = base.GetComponent<MC_AvatarItem>();
+		int userId = 0;
+		if (userId == 0)
 		{
-			// num is still 0 at this check, so the user id always comes from the first U_STATUS
+			// userId is still 0 at this check, so the user id always comes from the first U_STATUS
 			// row. U_STATUS must hold at least one row.
-			U_STATUS u_STATUS = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND)[0];
-			num = u_STATUS.USER_ID;
+			U_STATUS userStatus = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND)[0];
+			userId = userStatus.USER_ID;
 		}
-		List<L_USER_AVATAR_ITEM> avatarItemsData = component.GetAvatarItemsData(num, list.ToArray(), true);
+		List<L_USER_AVATAR_ITEM> avatarItemsData = avatarItem.GetAvatarItemsData(userId, selectedIds.ToArray(), true);
 		this.SetSelectItems(this.RecycleConfirmDialogClusterObj, avatarItemsData, delegate
 		{
 			this.RecycleConfirmDialogClusterObj.transform.localPosition = pos;
@@ -2295,28 +2295,28 @@ public class MC_AvatarList : MonoBehaviour
 		{
 			return;
 		}
-		List<int> list = new List<int>();
+		List<int> selectedIds = new List<int>();
 		for (int i = 0; i < this.SelectedUserAvatarList.Count; i++)
 		{
-			list.Add(this.SelectedUserAvatarList[i].Id);
+			selectedIds.Add(this.SelectedUserAvatarList[i].Id);
 		}
 		// The selected ids go to RecycleAvatarItemAPI. The confirm dialog closes as soon as the
 		// request is sent, and the reply is handled in _onRecycleAvatarItemAPI.
-		this.RankUpAvatarItemApi(list);
+		this.RankUpAvatarItemApi(selectedIds);
 		this.RecycleConfirmDialogClusterObj.SetActive(false);
 	}
 
 	public void InitRecycleConfirmDialogCluster(GameObject obj)
 	{
-		GameObject gameObject = GameObject.Find("GridforCostumeThumbnails");
-		string str = string.Empty;
+		GameObject thumbnailGrid = GameObject.Find("GridforCostumeThumbnails");
+		string thumbnailName = string.Empty;
 		// All twenty thumbnails are reset to the shadow placeholder before the cluster is hidden,
 		// so the next confirmation starts from empty slots.
 		for (int i = 0; i < 20; i++)
 		{
-			int num = i + 1;
-			str = "CostumeThumbnail" + num.ToString("D2");
-			UnityEngine.UI.Image image = gameObject.transform.Find(str).GetComponent<UnityEngine.UI.Image>();
+			int thumbnailNo = i + 1;
+			thumbnailName = "CostumeThumbnail" + thumbnailNo.ToString("D2");
+			UnityEngine.UI.Image image = thumbnailGrid.transform.Find(thumbnailName).GetComponent<UnityEngine.UI.Image>();
 			if (image != null)
 			{
 				AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
@@ -2352,41 +2352,41 @@ public class MC_AvatarList : MonoBehaviour
 
 	public void ResultRecycle()
 	{
-		string text = string.Empty;
-		string text2 = Singleton<MC_CommonText>.getInstance.Get("Costume_Recycle", new string[0]) + Singleton<MC_CommonText>.getInstance.Get("Error", new string[0]);
-		bool flag = false;
-		bool flag2 = false;
+		string message = string.Empty;
+		string title = Singleton<MC_CommonText>.getInstance.Get("Costume_Recycle", new string[0]) + Singleton<MC_CommonText>.getInstance.Get("Error", new string[0]);
+		bool isSuccess = false;
+		bool isLimitOver = false;
 		// Codes 0 and 100 both count as success. Code 100 first shows a one-button window, and the
 		// rewards appear only after onWindowClick. Any other code only clears isTapStatus here.
 		switch (Singleton<MC_GameMaster>.getInstance.nAvatarErrCode)
 		{
 		case 0:
-			flag = true;
+			isSuccess = true;
 			break;
 		case 100:
-			flag = true;
-			flag2 = true;
-			text = Singleton<MC_CommonText>.getInstance.Get("Message_QuestClear_SystemLimitOver", new string[0]);
+			isSuccess = true;
+			isLimitOver = true;
+			message = Singleton<MC_CommonText>.getInstance.Get("Message_QuestClear_SystemLimitOver", new string[0]);
 			break;
 		case 608:
-			text = Singleton<MC_CommonText>.getInstance.Get("CostumeErrCodeRecycleIsSetOn", new string[0]);
+			message = Singleton<MC_CommonText>.getInstance.Get("CostumeErrCodeRecycleIsSetOn", new string[0]);
 			break;
 		case 609:
-			text = Singleton<MC_CommonText>.getInstance.Get("CostumeErrCodeRecycleIsLock", new string[0]);
+			message = Singleton<MC_CommonText>.getInstance.Get("CostumeErrCodeRecycleIsLock", new string[0]);
 			break;
 		default:
-			text = Singleton<MC_CommonText>.getInstance.Get("CostumeErrCodeRecycleNG", new string[0]) + " ErrorCode : " + Singleton<MC_GameMaster>.getInstance.nAvatarErrCode;
+			message = Singleton<MC_CommonText>.getInstance.Get("CostumeErrCodeRecycleNG", new string[0]) + " ErrorCode : " + Singleton<MC_GameMaster>.getInstance.nAvatarErrCode;
 			break;
 		}
-		if (flag)
+		if (isSuccess)
 		{
-			if (flag2)
+			if (isLimitOver)
 			{
-				Dictionary<string, string> dictionary = new Dictionary<string, string>();
-				dictionary.Add(MC_WindowMng.KEY_TITLE, text2);
-				dictionary.Add(MC_WindowMng.KEY_MESSAGE, text);
-				dictionary.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]));
-				Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, "RecycleResult", dictionary, MC_WindowMng.E_BTN_TYPE.ONE, 0f, new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick));
+				Dictionary<string, string> p_dic = new Dictionary<string, string>();
+				p_dic.Add(MC_WindowMng.KEY_TITLE, title);
+				p_dic.Add(MC_WindowMng.KEY_MESSAGE, message);
+				p_dic.Add(MC_WindowMng.KEY_C_BTN, Singleton<MC_CommonText>.getInstance.Get("OK", new string[0]));
+				Singleton<MC_WindowMng>.getInstance.addCommonPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, "RecycleResult", p_dic, MC_WindowMng.E_BTN_TYPE.ONE, 0f, new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick), new MC_WindowMng.OnButtonClick(this.onWindowClick));
 			}
 			else
 			{
@@ -2437,21 +2437,21 @@ public class MC_AvatarList : MonoBehaviour
 				{
 					TotalCnt++;
 				}
-				GameObject parent = this.InstantiateResultObject(Obj, TotalCnt);
+				GameObject stoneRow = this.InstantiateResultObject(Obj, TotalCnt);
 				AssetPath = "uiparts";
 				AssetName = "_UI_Item_MikuCoin_L";
 				Name = Singleton<MC_CommonText>.getInstance.Get("Stone", new string[0]);
 				Cnt = intList[0].KEY;
-				this.SetResultViewDetail(parent, AssetPath, AssetName, Name, Cnt, true, string.Empty, delegate
+				this.SetResultViewDetail(stoneRow, AssetPath, AssetName, Name, Cnt, true, string.Empty, delegate
 				{
 					EndCnt++;
 				});
 			}
 			if (uAvatarItem.Count > 0 && uAvatarItem.Count > 0)
 			{
-				foreach (L_USER_AVATAR_ITEM luseravatarItem in uAvatarItem)
+				foreach (L_USER_AVATAR_ITEM avatarItem in uAvatarItem)
 				{
-					if (luseravatarItem.ENABLE == 1)
+					if (avatarItem.ENABLE == 1)
 					{
 						if (TotalCnt < 0)
 						{
@@ -2461,20 +2461,20 @@ public class MC_AvatarList : MonoBehaviour
 						{
 							TotalCnt++;
 						}
-						GameObject parent2 = this.InstantiateResultObject(Obj, TotalCnt);
-						AssetPath = luseravatarItem.ICON_ASSET_PATH;
-						if (luseravatarItem.RANK == luseravatarItem.MAX_RANK)
+						GameObject avatarRow = this.InstantiateResultObject(Obj, TotalCnt);
+						AssetPath = avatarItem.ICON_ASSET_PATH;
+						if (avatarItem.RANK == avatarItem.MAX_RANK)
 						{
-							AssetName = luseravatarItem.AVATAR_ITEM_ID.ToString() + "_Max_Icon";
+							AssetName = avatarItem.AVATAR_ITEM_ID.ToString() + "_Max_Icon";
 						}
 						else
 						{
-							AssetName = luseravatarItem.AVATAR_ITEM_ID.ToString() + "_Icon";
+							AssetName = avatarItem.AVATAR_ITEM_ID.ToString() + "_Icon";
 						}
-						Name = luseravatarItem.ITEM_NAME;
+						Name = avatarItem.ITEM_NAME;
 						Cnt = 1;
 						EndCnt++;
-						this.SetResultViewDetail(parent2, AssetPath, AssetName, Name, Cnt, false, "avatar", delegate
+						this.SetResultViewDetail(avatarRow, AssetPath, AssetName, Name, Cnt, false, "avatar", delegate
 						{
 							EndCnt++;
 						});
@@ -2483,20 +2483,20 @@ public class MC_AvatarList : MonoBehaviour
 			}
 			if (uAvatarMaterial.Count > 0)
 			{
-				List<int> list = new List<int>();
-				foreach (L_USER_AVATAR_MATERIAL luseravatarMaterial in uAvatarMaterial)
+				List<int> enabledMaterialIds = new List<int>();
+				foreach (L_USER_AVATAR_MATERIAL material in uAvatarMaterial)
 				{
-					if (luseravatarMaterial.ENABLE == 1)
+					if (material.ENABLE == 1)
 					{
-						list.Add(luseravatarMaterial.MATERIAL_ID);
+						enabledMaterialIds.Add(material.MATERIAL_ID);
 					}
 				}
 				// Materials are listed only when at least one of them is enabled. Each row's
 				// amount comes from the CNT_LIST entry with the same ID, and a row whose amount
 				// stays 0 creates no object.
-				if (list.Count > 0)
+				if (enabledMaterialIds.Count > 0)
 				{
-					foreach (L_USER_AVATAR_MATERIAL luseravatarMaterial2 in uAvatarMaterial)
+					foreach (L_USER_AVATAR_MATERIAL material in uAvatarMaterial)
 					{
 						Cnt = 0;
 						if (TotalCnt < 0)
@@ -2507,22 +2507,22 @@ public class MC_AvatarList : MonoBehaviour
 						{
 							TotalCnt++;
 						}
-						foreach (CNT_LIST cnt_LIST in cntList)
+						foreach (CNT_LIST countRow in cntList)
 						{
 							// The first CNT_LIST entry with a matching ID supplies the amount.
-							if (cnt_LIST.ID == luseravatarMaterial2.ID)
+							if (countRow.ID == material.ID)
 							{
-								Cnt = cnt_LIST.CNT;
+								Cnt = countRow.CNT;
 								break;
 							}
 						}
 						if (Cnt != 0)
 						{
-							GameObject parent3 = this.InstantiateResultObject(Obj, TotalCnt);
-							AssetPath = luseravatarMaterial2.ASSET_PATH;
-							AssetName = luseravatarMaterial2.ASSET_NAME;
-							Name = luseravatarMaterial2.MATERIAL_NAME;
-							this.SetResultViewDetail(parent3, AssetPath, AssetName, Name, Cnt, false, string.Empty, delegate
+							GameObject materialRow = this.InstantiateResultObject(Obj, TotalCnt);
+							AssetPath = material.ASSET_PATH;
+							AssetName = material.ASSET_NAME;
+							Name = material.MATERIAL_NAME;
+							this.SetResultViewDetail(materialRow, AssetPath, AssetName, Name, Cnt, false, string.Empty, delegate
 							{
 								EndCnt++;
 							});
@@ -2542,12 +2542,12 @@ public class MC_AvatarList : MonoBehaviour
 				{
 					TotalCnt++;
 				}
-				GameObject parent4 = this.InstantiateResultObject(Obj, TotalCnt);
+				GameObject yellPointRow = this.InstantiateResultObject(Obj, TotalCnt);
 				AssetPath = "UIParts";
 				AssetName = "_UI_Item_YellP_L";
 				Name = Singleton<MC_CommonText>.getInstance.Get("YellP", new string[0]);
 				Cnt = intList[2].KEY;
-				this.SetResultViewDetail(parent4, AssetPath, AssetName, Name, Cnt, true, string.Empty, delegate
+				this.SetResultViewDetail(yellPointRow, AssetPath, AssetName, Name, Cnt, true, string.Empty, delegate
 				{
 					EndCnt++;
 				});
@@ -2562,12 +2562,12 @@ public class MC_AvatarList : MonoBehaviour
 				{
 					TotalCnt++;
 				}
-				GameObject parent5 = this.InstantiateResultObject(Obj, TotalCnt);
+				GameObject goldRow = this.InstantiateResultObject(Obj, TotalCnt);
 				AssetPath = "uiparts";
 				AssetName = "_UI_Item_GP_L";
 				Name = Singleton<MC_CommonText>.getInstance.Get("Gold", new string[0]);
 				Cnt = intList[1].KEY;
-				this.SetResultViewDetail(parent5, AssetPath, AssetName, Name, Cnt, true, "GP", delegate
+				this.SetResultViewDetail(goldRow, AssetPath, AssetName, Name, Cnt, true, "GP", delegate
 				{
 					EndCnt++;
 				});
@@ -2648,16 +2648,16 @@ public class MC_AvatarList : MonoBehaviour
 
 	private GameObject InstantiateResultObject(GameObject parent, int ResultCnt)
 	{
-		GameObject gameObject = GameObject.Find("GridForStoreTheResult");
-		GameObject gameObject2 = null;
-		gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.RecycleInsentiveClusterObj);
-		gameObject2.transform.parent = gameObject.transform;
-		gameObject2.transform.localScale = Vector3.one;
+		GameObject resultGrid = GameObject.Find("GridForStoreTheResult");
+		GameObject resultRow = null;
+		resultRow = UnityEngine.Object.Instantiate<GameObject>(this.RecycleInsentiveClusterObj);
+		resultRow.transform.parent = resultGrid.transform;
+		resultRow.transform.localScale = Vector3.one;
 		// "D3" pads the row number to three digits, so row 7 is named RecycleInsentiveCluster007.
 		// The name is recorded so the row can be destroyed after a reload.
-		gameObject2.name = "RecycleInsentiveCluster" + ResultCnt.ToString("D3");
-		this.ResultItemNames.Add(gameObject2.name);
-		return gameObject2;
+		resultRow.name = "RecycleInsentiveCluster" + ResultCnt.ToString("D3");
+		this.ResultItemNames.Add(resultRow.name);
+		return resultRow;
 	}
 
 	/// <summary>
@@ -2667,50 +2667,50 @@ public class MC_AvatarList : MonoBehaviour
 	{
 		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
 		Sprite sprite = null;
-		GameObject gameObject = GameObject.Find("GridforCostumeThumbnails");
-		string str = string.Empty;
-		string text = string.Empty;
-		string str2 = string.Empty;
+		GameObject thumbnailGrid = GameObject.Find("GridforCostumeThumbnails");
+		string thumbnailName = string.Empty;
+		string assetPath = string.Empty;
+		string iconName = string.Empty;
 		int rank = 0;
 		// There are twenty thumbnail slots, CostumeThumbnail01 to CostumeThumbnail20 ("D2" pads to
 		// two digits), matching RECYCLE_LIMIT_NUM. Slots past vItems.Count show the
 		// _UI_CardShadow_S placeholder, and items past the twentieth are not shown.
 		for (int i = 0; i < 20; i++)
 		{
-			int num = i + 1;
-			str = "CostumeThumbnail" + num.ToString("D2");
-			text = string.Empty;
-			str2 = string.Empty;
+			int thumbnailNo = i + 1;
+			thumbnailName = "CostumeThumbnail" + thumbnailNo.ToString("D2");
+			assetPath = string.Empty;
+			iconName = string.Empty;
 			rank = 0;
 			sprite = null;
-			if (num > vItems.Count)
+			if (thumbnailNo > vItems.Count)
 			{
-				text = "uiparts";
-				str2 = "_UI_CardShadow_S";
+				assetPath = "uiparts";
+				iconName = "_UI_CardShadow_S";
 				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_CardShadow_S"));
 			}
 			else
 			{
 				rank = vItems[i].RANK;
-				text = vItems[i].ICON_ASSET_PATH;
+				assetPath = vItems[i].ICON_ASSET_PATH;
 				// Max-rank items use their own icon name. Item 1234 at max rank uses
 				// "1234_Max_Icon"; at any other rank it uses "1234_Icon".
 				if (vItems[i].RANK == vItems[i].MAX_RANK)
 				{
-					str2 = vItems[i].AVATAR_ITEM_ID.ToString() + "_Max_Icon";
+					iconName = vItems[i].AVATAR_ITEM_ID.ToString() + "_Max_Icon";
 				}
 				else
 				{
-					str2 = vItems[i].AVATAR_ITEM_ID.ToString() + "_Icon";
+					iconName = vItems[i].AVATAR_ITEM_ID.ToString() + "_Icon";
 				}
 			}
 			// When the icon bundle is not loaded, the item id and icon name are handed to the
 			// slot's MC_AvatarIcon instead of loading the sprite directly.
-			if (Singleton<AssetBundleMng>.getInstance.isAssetBundle(text.ToLower()))
+			if (Singleton<AssetBundleMng>.getInstance.isAssetBundle(assetPath.ToLower()))
 			{
-				assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(text.ToLower());
-				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", str2));
-				UnityEngine.UI.Image image = gameObject.transform.Find(str).GetComponent<UnityEngine.UI.Image>();
+				assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(assetPath.ToLower());
+				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", iconName));
+				UnityEngine.UI.Image image = thumbnailGrid.transform.Find(thumbnailName).GetComponent<UnityEngine.UI.Image>();
 				if (image != null)
 				{
 					image.sprite = sprite;
@@ -2719,7 +2719,7 @@ public class MC_AvatarList : MonoBehaviour
 			}
 			else
 			{
-				gameObject.transform.Find(str).gameObject.GetComponent<MC_AvatarIcon>().setup(vItems[i].AVATAR_ITEM_ID.ToString(), str2, SceneNames.AvatarRecycle);
+				thumbnailGrid.transform.Find(thumbnailName).gameObject.GetComponent<MC_AvatarIcon>().setup(vItems[i].AVATAR_ITEM_ID.ToString(), iconName, SceneNames.AvatarRecycle);
 			}
 		}
 		callback();
@@ -2778,10 +2778,10 @@ public class MC_AvatarList : MonoBehaviour
 			// current.
 			this.ActiveUserAvatar = this.GetUserAvatarList();
 			// A max of -1, meaning no U_STATUS row, is displayed as "???".
-			string arg = (max != -1) ? max.ToString() : "???";
+			string maxText = (max != -1) ? max.ToString() : "???";
 			if (this.eAvatarListType == AvatarListType.AvatarBook)
 			{
-				this.stockAvatarNumLabel.text = Singleton<MC_CommonText>.getInstance.Get("Costume_BookColects", new string[0]) + val + "/" + arg;
+				this.stockAvatarNumLabel.text = Singleton<MC_CommonText>.getInstance.Get("Costume_BookColects", new string[0]) + val + "/" + maxText;
 			}
 			else if (this.ActiveUserAvatar.Count != val)
 			{
@@ -2795,8 +2795,8 @@ public class MC_AvatarList : MonoBehaviour
 			{
 				this.stockAvatarNumLabel.text = Singleton<MC_CommonText>.getInstance.Get(StockAvatarNumText, new string[]
 				{
-					val.ToString().PadLeft(arg.Length, ' '),
-					arg
+					val.ToString().PadLeft(maxText.Length, ' '),
+					maxText
 				});
 			}
 		}
@@ -2889,16 +2889,16 @@ public class MC_AvatarList : MonoBehaviour
 
 	public void onAvatarTap(GameObject cardSpriteComponent)
 	{
-		Home componentInParent = base.GetComponentInParent<Home>();
-		componentInParent.GetComponent<Home>().playSe_Button(true);
+		Home home = base.GetComponentInParent<Home>();
+		home.GetComponent<Home>().playSe_Button(true);
 		this.SelectAvatarTapEvent(cardSpriteComponent.GetComponent<AvatarSprite>());
 		this.SetAvatarSellFooterLabel();
 	}
 
 	private void _onShortTap(GameObject go)
 	{
-		Home componentInParent = base.GetComponentInParent<Home>();
-		string text = string.Empty;
+		Home home = base.GetComponentInParent<Home>();
+		string listName = string.Empty;
 		int itemId = 0;
 		itemId = go.GetComponent<AvatarBoxItem>().ItemId;
 		if (this.eAvatarListType == AvatarListType.AvatarChange)
@@ -2917,25 +2917,25 @@ public class MC_AvatarList : MonoBehaviour
 			{
 				// Rankup reuses an existing AvatarRankupDetail when there is one, and slides the
 				// AvatarRankup list off screen to x 3000.
-				GameObject gameObject = GameObject.Find("AvatarRankupDetail");
-				GameObject gameObject2;
-				if (gameObject == null)
+				GameObject existingDetail = GameObject.Find("AvatarRankupDetail");
+				GameObject rankupDetailObj;
+				if (existingDetail == null)
 				{
-					gameObject2 = (UnityEngine.Object.Instantiate(Resources.Load("Graphics/Avatar/Prefab/AvatarRankupDetail")) as GameObject);
+					rankupDetailObj = (UnityEngine.Object.Instantiate(Resources.Load("Graphics/Avatar/Prefab/AvatarRankupDetail")) as GameObject);
 				}
 				else
 				{
-					gameObject2 = gameObject;
+					rankupDetailObj = existingDetail;
 				}
-				gameObject2.transform.SetParent(componentInParent.goLayout.transform);
-				gameObject2.transform.localPosition = new Vector3(3000f, 0f, 0f);
-				gameObject2.transform.localScale = Vector3.one;
-				gameObject2.name = "AvatarRankupDetail";
+				rankupDetailObj.transform.SetParent(home.goLayout.transform);
+				rankupDetailObj.transform.localPosition = new Vector3(3000f, 0f, 0f);
+				rankupDetailObj.transform.localScale = Vector3.one;
+				rankupDetailObj.name = "AvatarRankupDetail";
 				GameObject.Find("AvatarRankup").transform.localPosition = new Vector3(3000f, 0f, 0f);
-				AvatarRankupDetail avatarRankupDetail = gameObject2.GetComponent<AvatarRankupDetail>();
+				AvatarRankupDetail avatarRankupDetail = rankupDetailObj.GetComponent<AvatarRankupDetail>();
 				if (avatarRankupDetail == null)
 				{
-					avatarRankupDetail = gameObject2.AddComponent<AvatarRankupDetail>();
+					avatarRankupDetail = rankupDetailObj.AddComponent<AvatarRankupDetail>();
 				}
 				avatarRankupDetail.ItemId = itemId;
 				avatarRankupDetail.Type = "AvatarRankup";
@@ -2946,46 +2946,46 @@ public class MC_AvatarList : MonoBehaviour
 		switch (this.eAvatarListType)
 		{
 		case AvatarListType.AvatarBook:
-			text = "AvatarBook";
+			listName = "AvatarBook";
 			break;
 		case AvatarListType.AvatarBox:
-			text = "AvatarBox";
+			listName = "AvatarBox";
 			break;
 		case AvatarListType.AvatarChange:
-			text = "AvatarChange";
+			listName = "AvatarChange";
 			break;
 		case AvatarListType.AvatarRankup:
-			text = "AvatarRankup";
+			listName = "AvatarRankup";
 			break;
 		case AvatarListType.AvatarRecycle:
-			text = "AvatarRecycle";
+			listName = "AvatarRecycle";
 			break;
 		}
-		GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Graphics/Avatar/Prefab/AvatarDetail") as GameObject);
-		gameObject3.GetComponent<AvatarDetail>().ItemId = itemId;
-		gameObject3.GetComponent<AvatarDetail>().Type = text;
-		gameObject3.transform.SetParent(componentInParent.goLayout.transform);
-		gameObject3.transform.localScale = Vector3.one;
-		gameObject3.name = "AvatarDetail";
+		GameObject detailObj = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Graphics/Avatar/Prefab/AvatarDetail") as GameObject);
+		detailObj.GetComponent<AvatarDetail>().ItemId = itemId;
+		detailObj.GetComponent<AvatarDetail>().Type = listName;
+		detailObj.transform.SetParent(home.goLayout.transform);
+		detailObj.transform.localScale = Vector3.one;
+		detailObj.name = "AvatarDetail";
 		// The new flag is cleared through the MC_AvatarItem on the GameObject named after the list
 		// type. The book clears it in the book data.
-		MC_AvatarItem component = GameObject.Find(text).GetComponent<MC_AvatarItem>();
+		MC_AvatarItem avatarItem = GameObject.Find(listName).GetComponent<MC_AvatarItem>();
 		if (this.eAvatarListType == AvatarListType.AvatarBook)
 		{
-			component.UpdateBookIsNewOff(itemId);
+			avatarItem.UpdateBookIsNewOff(itemId);
 		}
 		else
 		{
-			component.UpdateIsNewOff(itemId);
+			avatarItem.UpdateIsNewOff(itemId);
 		}
 	}
 
 	private void _onLongTap(GameObject go)
 	{
-		Home componentInParent = base.GetComponentInParent<Home>();
-		GameObject gameObject = GameObject.Find("AvatarDetail");
+		Home home = base.GetComponentInParent<Home>();
+		GameObject openDetail = GameObject.Find("AvatarDetail");
 		// A second long press while an AvatarDetail is open is ignored.
-		if (gameObject != null)
+		if (openDetail != null)
 		{
 			return;
 		}
@@ -2997,41 +2997,41 @@ public class MC_AvatarList : MonoBehaviour
 		{
 			base.GetComponent<Avatar>().avatarView(false);
 		}
-		string text = string.Empty;
+		string listName = string.Empty;
 		int itemId = 0;
 		switch (this.eAvatarListType)
 		{
 		case AvatarListType.AvatarBook:
-			text = "AvatarBook";
+			listName = "AvatarBook";
 			break;
 		case AvatarListType.AvatarBox:
-			text = "AvatarBox";
+			listName = "AvatarBox";
 			break;
 		case AvatarListType.AvatarChange:
-			text = "AvatarChange";
+			listName = "AvatarChange";
 			break;
 		case AvatarListType.AvatarRankup:
-			text = "AvatarRankup";
+			listName = "AvatarRankup";
 			break;
 		case AvatarListType.AvatarRecycle:
-			text = "AvatarRecycle";
+			listName = "AvatarRecycle";
 			break;
 		}
 		itemId = go.GetComponent<AvatarBoxItem>().ItemId;
-		GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Graphics/Avatar/Prefab/AvatarDetail") as GameObject);
-		gameObject2.GetComponent<AvatarDetail>().ItemId = itemId;
-		gameObject2.GetComponent<AvatarDetail>().Type = text;
-		gameObject2.transform.SetParent(componentInParent.goLayout.transform);
-		gameObject2.transform.localScale = Vector3.one;
-		gameObject2.name = "AvatarDetail";
-		MC_AvatarItem component = GameObject.Find(text).GetComponent<MC_AvatarItem>();
+		GameObject detailObj = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Graphics/Avatar/Prefab/AvatarDetail") as GameObject);
+		detailObj.GetComponent<AvatarDetail>().ItemId = itemId;
+		detailObj.GetComponent<AvatarDetail>().Type = listName;
+		detailObj.transform.SetParent(home.goLayout.transform);
+		detailObj.transform.localScale = Vector3.one;
+		detailObj.name = "AvatarDetail";
+		MC_AvatarItem avatarItem = GameObject.Find(listName).GetComponent<MC_AvatarItem>();
 		if (this.eAvatarListType == AvatarListType.AvatarBook)
 		{
-			component.UpdateBookIsNewOff(itemId);
+			avatarItem.UpdateBookIsNewOff(itemId);
 		}
 		else
 		{
-			component.UpdateIsNewOff(itemId);
+			avatarItem.UpdateIsNewOff(itemId);
 		}
 	}
 
@@ -3104,17 +3104,17 @@ public class MC_AvatarList : MonoBehaviour
 		}
 		// Reward rows are looked up by the names recorded in InstantiateResultObject and destroyed
 		// before the dialogs close. The name list is then emptied for the next recycle.
-		foreach (string str in this.ResultItemNames)
+		foreach (string rowName in this.ResultItemNames)
 		{
-			UnityEngine.Object.Destroy(this.GridForStoreTheResultObj.transform.Find(str).gameObject);
+			UnityEngine.Object.Destroy(this.GridForStoreTheResultObj.transform.Find(rowName).gameObject);
 		}
 		this.ResultItemNames.Clear();
 		this.RecycleResultDialogClusterObj.SetActive(false);
 		this.RecycleConfirmDialogClusterObj.SetActive(false);
 		this.ClearSelectedAvatars();
 		this.SetAvatarSellSelectValue(0);
-		Home componentInParent = base.GetComponentInParent<Home>();
-		componentInParent.UpdateUserStatus();
+		Home home = base.GetComponentInParent<Home>();
+		home.UpdateUserStatus();
 		if (this.ListType == "AvatarBook")
 		{
 			if (this.ActiveUserBook == null)
@@ -3154,8 +3154,8 @@ public class MC_AvatarList : MonoBehaviour
 		// loaded yet, it is downloaded first and _onGetAssetBundleMaterial continues from there.
 		if (!Singleton<AssetBundleMng>.getInstance.isAssetBundle("material"))
 		{
-			M_ASSET_BUNDLE_LIST_2 m_ASSET_BUNDLE_LIST_ = Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2["material"];
-			GetAssetBundleAPI api = new GetAssetBundleAPI(m_ASSET_BUNDLE_LIST_, new MC_ApiBase.OnAssetSuccess(this._onGetAssetBundleMaterial));
+			M_ASSET_BUNDLE_LIST_2 materialBundle = Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2["material"];
+			GetAssetBundleAPI api = new GetAssetBundleAPI(materialBundle, new MC_ApiBase.OnAssetSuccess(this._onGetAssetBundleMaterial));
 			Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_Material", api);
 			Singleton<MC_ApiAssetMng>.getInstance.request("GetAssetBundleAPI_Material");
 		}
