@@ -126,9 +126,9 @@ public class AvatarActionHome : ArcMonoBehaviour
             {
                 // The int overload of Range excludes the upper bound, so any index in the list can
                 // be chosen.
-                int num = UnityEngine.Random.Range(0, animatorClips.Count);
-				Log4u.Log ("@@@@__ Random : " + num);
-                isPlayingAnimator = animatorClips[num];
+                int clipIndex = UnityEngine.Random.Range(0, animatorClips.Count);
+				Log4u.Log ("@@@@__ Random : " + clipIndex);
+                isPlayingAnimator = animatorClips[clipIndex];
 
                 anim.SetBool(isPlayingAnimator, true);
             }
