@@ -242,8 +242,8 @@ public class AvatarDetail : MonoBehaviour {
 		graphArea.transform.Find("Button06MeikoIcon").GetComponent<Image>().color = Color.gray;
 		int[] targetSetIdAssem={targetSetId};
 		int[] setList = GetComponent<MC_AvatarItem>().GetTargetSetIdToCharacterIds(targetSetIdAssem);
-		foreach (int value in setList) {
-			switch (value) {
+		foreach (int characterId in setList) {
+			switch (characterId) {
 			case (int)characterList.Miku:
 				// Color components above 1 act as full white, so these values show the icon at
 				// full colour.
