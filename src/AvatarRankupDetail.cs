@@ -207,14 +207,14 @@ public class AvatarRankupDetail : MonoBehaviour
 
             if (item.RANK_UP_TYPE == rankUpType.MATERIAL)
             {
-                L_USER_AVATAR_MATERIAL item1 = null;
-                userMaterials.TryGetValue(item.MATERIAL_ID, out item1);
+                L_USER_AVATAR_MATERIAL userMaterial = null;
+                userMaterials.TryGetValue(item.MATERIAL_ID, out userMaterial);
                 AssetPath = item.MATERIAL_ASSET_PATH;
                 AssetName = item.MATERIAL_ASSET_NAME;
                 ItemName = item.MATERIAL_NAME;
-                if (item1 != null)
+                if (userMaterial != null)
                 {
-                    ItemCnt = item1.MATERIAL_CNT;
+                    ItemCnt = userMaterial.MATERIAL_CNT;
                 }
                 else
                 {
@@ -225,10 +225,10 @@ public class AvatarRankupDetail : MonoBehaviour
             }
             else if (item.RANK_UP_TYPE == rankUpType.AVATAR_ITEM)
             {
-                L_USER_AVATAR_ITEM item1 = null;
+                L_USER_AVATAR_ITEM userItem = null;
                 int Cnt = 0;
 
-                userItems.TryGetValue(item.MATERIAL_ID, out item1);
+                userItems.TryGetValue(item.MATERIAL_ID, out userItem);
                 userItemCnt.TryGetValue(item.MATERIAL_ID, out Cnt);
 
                 // The icon name comes from the id, for example 123 gives "123_Max_Icon" at max
@@ -705,31 +705,31 @@ public class AvatarRankupDetail : MonoBehaviour
                         List<L_USER_AVATAR_ITEM> avatarItem = this.GetComponent<MC_AvatarItem>().GetAvatarItemByAvatarItemIdRank(item.MATERIAL_ID, item.MATERIAL_RANK,false);
                         if (avatarItem != null && avatarItem.Count > 0)
                         {
-                            foreach (L_USER_AVATAR_ITEM item1 in avatarItem)
+                            foreach (L_USER_AVATAR_ITEM ownedCopy in avatarItem)
                             {
                                 // The costume being ranked up never counts as its own material.
-                                if (item1.ID != ItemId)
+                                if (ownedCopy.ID != ItemId)
                                 {
                                     // Only copies that are neither favourited nor worn count as
                                     // usable. Locked or worn copies still raise the flags below,
                                     // so the player can be told why they fall short.
-                                    if (item1.FAVORITE != 1 && item1.STATUS != 2)
+                                    if (ownedCopy.FAVORITE != 1 && ownedCopy.STATUS != 2)
                                     {
                                         cnt++;
 
-                                        L_USER_AVATAR_ITEM item2 = null;
-                                        userItems.TryGetValue(item.MATERIAL_ID, out item2);
+                                        L_USER_AVATAR_ITEM storedItem = null;
+                                        userItems.TryGetValue(item.MATERIAL_ID, out storedItem);
 
-                                        if (item2 != null)
+                                        if (storedItem != null)
                                         {
-                                            userItems.Add(item.MATERIAL_ID, item1);
+                                            userItems.Add(item.MATERIAL_ID, ownedCopy);
                                         }
                                     }
-                                    if (item1.FAVORITE == 1)
+                                    if (ownedCopy.FAVORITE == 1)
                                     {
                                         isFavorite = true;
                                     }
-                                    if (item1.STATUS == 2)
+                                    if (ownedCopy.STATUS == 2)
                                     {
                                         isWear = true;
                                     }
