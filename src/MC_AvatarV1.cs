@@ -310,9 +310,9 @@ public class MC_AvatarV1 : MC_Avatar
 		_init();
 
 		if (null != lUserAvatarItem) {
-			Dictionary<string, object> dictionary = new Dictionary<string, object>();
-			dictionary.Add ("ID", lUserAvatarItem.ID);
-			List<L_USER_AVATAR_CHANGE> listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(dictionary);
+			Dictionary<string, object> selectMap = new Dictionary<string, object>();
+			selectMap.Add ("ID", lUserAvatarItem.ID);
+			List<L_USER_AVATAR_CHANGE> listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(selectMap);
 			if (null != listModel && 0 < listModel.Count) {
 				// 進化チェック
 				if (1 == listModel [0].IS_CHANGE) {
@@ -399,7 +399,7 @@ public class MC_AvatarV1 : MC_Avatar
 	}
 
 	public override void setup(L_USER_AVATAR cUserAvatar){
-		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		Dictionary<string, object> selectMapItem = new Dictionary<string, object>();
 
 		_init();
 
@@ -409,24 +409,24 @@ public class MC_AvatarV1 : MC_Avatar
 		cAvatarInfo.nLeftId = cUserAvatar.LEFT_ID;
 		cAvatarInfo.nRightId = cUserAvatar.RIGHT_ID;
 
-		dictionary.Add ("ID", cAvatarInfo.nHairId);
-		List<L_USER_AVATAR_ITEM> listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(dictionary);
+		selectMapItem.Add ("ID", cAvatarInfo.nHairId);
+		List<L_USER_AVATAR_ITEM> listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(selectMapItem);
 		// listModel[0] needs at least one row for the id. An empty or null result throws here.
 		cAvatarInfo.nHairSp = listModel [0].SP_TYPE;
-		dictionary.Clear ();
+		selectMapItem.Clear ();
 		// listAvatarItem is filled in the order hair, clothe, right, left. The null entries at 485
 		// and 528 keep that order when a slot is empty.
 		listAvatarItem.Add (listModel [0]);
 		string sAssetPath;
-		Dictionary<string, object> dictionary2 = new Dictionary<string, object>();
-		dictionary2.Add ("ID", listModel [0].ID);
-		List<L_USER_AVATAR_CHANGE> listModel2 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(dictionary2);
-		if (null != listModel2)
+		Dictionary<string, object> selectMapHair = new Dictionary<string, object>();
+		selectMapHair.Add ("ID", listModel [0].ID);
+		List<L_USER_AVATAR_CHANGE> listHairChange = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(selectMapHair);
+		if (null != listHairChange)
 		{
 			// あった場合
-			if (0 < listModel2.Count) {
+			if (0 < listHairChange.Count) {
 				// 進化チェック
-				if (1 == listModel2 [0].IS_CHANGE) {
+				if (1 == listHairChange [0].IS_CHANGE) {
 					sAssetPath = listModel [0].ASSET_PATH.ToLower ();
 				} else {
 					sAssetPath = listModel [0].MAX_RANK_ASSET_PATH.ToLower ();
@@ -450,21 +450,21 @@ public class MC_AvatarV1 : MC_Avatar
 				sAssetPath = listModel [0].MAX_RANK_ASSET_PATH.ToLower ();
 			}
 		}
-		dictionary.Add ("ID", cAvatarInfo.nClotheId);
-		listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(dictionary);
+		selectMapItem.Add ("ID", cAvatarInfo.nClotheId);
+		listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(selectMapItem);
 		cAvatarInfo.nClotheSp = listModel [0].SP_TYPE;
-		dictionary.Clear ();
+		selectMapItem.Clear ();
 		listAvatarItem.Add (listModel [0]);
 		string sClotheAssetPath;
-		Dictionary<string, object> dictionary3 = new Dictionary<string, object>();
-		dictionary3.Add ("ID", listModel [0].ID);
-		List<L_USER_AVATAR_CHANGE> listModel3 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(dictionary3);
-		if (null != listModel3)
+		Dictionary<string, object> selectMapClothe = new Dictionary<string, object>();
+		selectMapClothe.Add ("ID", listModel [0].ID);
+		List<L_USER_AVATAR_CHANGE> listClotheChange = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(selectMapClothe);
+		if (null != listClotheChange)
 		{
 			// あった場合
-			if (0 < listModel3.Count) {
+			if (0 < listClotheChange.Count) {
 				// 進化チェック
-				if (1 == listModel3 [0].IS_CHANGE) {
+				if (1 == listClotheChange [0].IS_CHANGE) {
 					sClotheAssetPath = listModel [0].ASSET_PATH.ToLower ();
 				} else {
 					sClotheAssetPath = listModel [0].MAX_RANK_ASSET_PATH.ToLower ();
@@ -491,20 +491,20 @@ public class MC_AvatarV1 : MC_Avatar
 		// A right id of 0 or less means the slot is empty. An empty name makes the five-argument
 		// setup hide the slot and count it.
 		if(0 < cAvatarInfo.nRightId){
-			dictionary.Add ("ID", cAvatarInfo.nRightId);
-			listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(dictionary);
+			selectMapItem.Add ("ID", cAvatarInfo.nRightId);
+			listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(selectMapItem);
 			cAvatarInfo.nRightSp = listModel [0].SP_TYPE;
-			dictionary.Clear ();
+			selectMapItem.Clear ();
 			listAvatarItem.Add (listModel [0]);
-			Dictionary<string, object> dictionary5 = new Dictionary<string, object>();
-			dictionary5.Add ("ID", listModel [0].ID);
-			List<L_USER_AVATAR_CHANGE> listModel5 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(dictionary5);
-			if (null != listModel5)
+			Dictionary<string, object> selectMapRight = new Dictionary<string, object>();
+			selectMapRight.Add ("ID", listModel [0].ID);
+			List<L_USER_AVATAR_CHANGE> listRightChange = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(selectMapRight);
+			if (null != listRightChange)
 			{
 				// あった場合
-				if (0 < listModel5.Count) {
+				if (0 < listRightChange.Count) {
 					// 進化チェック
-					if (1 == listModel5 [0].IS_CHANGE) {
+					if (1 == listRightChange [0].IS_CHANGE) {
 						sRightName = listModel [0].ASSET_PATH.ToLower ();
 					} else {
 						sRightName = listModel [0].MAX_RANK_ASSET_PATH.ToLower ();
@@ -534,20 +534,20 @@ public class MC_AvatarV1 : MC_Avatar
 
 		string sLeftName;
 		if(0 < cAvatarInfo.nLeftId){
-			dictionary.Add ("ID", cAvatarInfo.nLeftId);
-			listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(dictionary);
+			selectMapItem.Add ("ID", cAvatarInfo.nLeftId);
+			listModel = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_ITEM>(selectMapItem);
 			cAvatarInfo.nLeftSp = listModel [0].SP_TYPE;
-			dictionary.Clear ();
+			selectMapItem.Clear ();
 			listAvatarItem.Add (listModel [0]);
-			Dictionary<string, object> dictionary4 = new Dictionary<string, object>();
-			dictionary4.Add ("ID", listModel [0].ID);
-			List<L_USER_AVATAR_CHANGE> listModel4 = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(dictionary4);
-			if (null != listModel4)
+			Dictionary<string, object> selectMapLeft = new Dictionary<string, object>();
+			selectMapLeft.Add ("ID", listModel [0].ID);
+			List<L_USER_AVATAR_CHANGE> listLeftChange = Singleton<MC_LocalData>.getInstance.loadData<L_USER_AVATAR_CHANGE>(selectMapLeft);
+			if (null != listLeftChange)
 			{
 				// あった場合
-				if (0 < listModel4.Count) {
+				if (0 < listLeftChange.Count) {
 					// 進化チェック
-					if (1 == listModel4 [0].IS_CHANGE) {
+					if (1 == listLeftChange [0].IS_CHANGE) {
 						sLeftName = listModel [0].ASSET_PATH.ToLower ();
 					} else {
 						sLeftName = listModel [0].MAX_RANK_ASSET_PATH.ToLower ();
