@@ -173,17 +173,17 @@ public class CostumeBoxSortMenuController : ArcMonoBehaviour
 	private void setButtonCollider(GameObject target, bool isSet)
 	{
 		target.GetComponent<BoxCollider>().enabled = isSet;
-		ButtonScaleComponent component = target.GetComponent<ButtonScaleComponent>();
+		ButtonScaleComponent buttonScale = target.GetComponent<ButtonScaleComponent>();
 		if (isSet)
 		{
-			if (component != null)
+			if (buttonScale != null)
 			{
-				target.GetComponent<UI2DSprite>().color = component.defaultColor;
+				target.GetComponent<UI2DSprite>().color = buttonScale.defaultColor;
 			}
 		}
-		else if (component != null)
+		else if (buttonScale != null)
 		{
-			target.GetComponent<UI2DSprite>().color = component.disabledColor;
+			target.GetComponent<UI2DSprite>().color = buttonScale.disabledColor;
 		}
 	}
 
@@ -193,32 +193,32 @@ public class CostumeBoxSortMenuController : ArcMonoBehaviour
 	/// </summary>
 	private bool checkCharacterSort()
 	{
-		int num = 0;
+		int offCount = 0;
 		if (costumeBoxSort.SortCharacter[0] == 0)
 		{
-			num++;
+			offCount++;
 		}
 		if (costumeBoxSort.SortCharacter[1] == 0)
 		{
-			num++;
+			offCount++;
 		}
 		if (costumeBoxSort.SortCharacter[2] == 0)
 		{
-			num++;
+			offCount++;
 		}
 		if (costumeBoxSort.SortCharacter[3] == 0)
 		{
-			num++;
+			offCount++;
 		}
 		if (costumeBoxSort.SortCharacter[4] == 0)
 		{
-			num++;
+			offCount++;
 		}
 		if (costumeBoxSort.SortCharacter[5] == 0)
 		{
-			num++;
+			offCount++;
 		}
-		if (num > 4)
+		if (offCount > 4)
 		{
 			return false;
 		}
@@ -231,20 +231,20 @@ public class CostumeBoxSortMenuController : ArcMonoBehaviour
 	/// </summary>
 	private bool checkItemSort()
 	{
-		int num = 0;
+		int offCount = 0;
 		if (costumeBoxSort.SortItme[0] == 0)
 		{
-			num++;
+			offCount++;
 		}
 		if (costumeBoxSort.SortItme[1] == 0)
 		{
-			num++;
+			offCount++;
 		}
 		if (costumeBoxSort.SortItme[2] == 0)
 		{
-			num++;
+			offCount++;
 		}
-		if (num > 1)
+		if (offCount > 1)
 		{
 			return false;
 		}
