@@ -232,16 +232,16 @@ public class CostumeRecycleView : ArcMonoBehaviour
 	/// </summary>
 	public void InitRecycleConfirmDialogCluster(GameObject obj)
 	{
-		GameObject gameObject = obj.SearchChild("GridforCostumeThumbnails");
-		string empty = string.Empty;
+		GameObject thumbnailGrid = obj.SearchChild("GridforCostumeThumbnails");
+		string thumbnailName = string.Empty;
 		for (int i = 0; i < 10; i++)
 		{
-			int num = i + 1;
-			empty = "CostumeThumbnail" + num.ToString("D2");
-			UI2DSprite component = gameObject.SearchChild(empty).GetComponent<UI2DSprite>();
-			if (component != null)
+			int thumbnailNo = i + 1;
+			thumbnailName = "CostumeThumbnail" + thumbnailNo.ToString("D2");
+			UI2DSprite thumbnail = thumbnailGrid.SearchChild(thumbnailName).GetComponent<UI2DSprite>();
+			if (thumbnail != null)
 			{
-				component.sprite2D = uiCardShadowS;
+				thumbnail.sprite2D = uiCardShadowS;
 			}
 		}
 		obj.SetActive(false);
@@ -254,7 +254,7 @@ public class CostumeRecycleView : ArcMonoBehaviour
 	public IEnumerator SetSelectItems(GameObject Obj, List<BrireFen.WebApi.L_USER_AVATAR_ITEM> vItems, Action callback)
 	{
 		Sprite temp2d = null;
-		GameObject obj = Obj.SearchChild("GridforCostumeThumbnails");
+		GameObject thumbnailGrid = Obj.SearchChild("GridforCostumeThumbnails");
 		string listName = string.Empty;
 		string path = string.Empty;
 		string name = string.Empty;
@@ -262,13 +262,13 @@ public class CostumeRecycleView : ArcMonoBehaviour
 		int counter = 0;
 		while (counter < 10)
 		{
-			int num = counter + 1;
-			listName = "CostumeThumbnail" + num.ToString("D2");
+			int thumbnailNo = counter + 1;
+			listName = "CostumeThumbnail" + thumbnailNo.ToString("D2");
 			path = string.Empty;
 			name = string.Empty;
 			rank = 0;
 			temp2d = null;
-			if (num > vItems.Count)
+			if (thumbnailNo > vItems.Count)
 			{
 				path = "UIParts";
 				name = "_UI_CardShadow_S";
@@ -293,7 +293,7 @@ public class CostumeRecycleView : ArcMonoBehaviour
 					temp2d = r;
 				}));
 			}
-			UI2DSprite tmpSprite2D = obj.SearchChild(listName).GetComponent<UI2DSprite>();
+			UI2DSprite tmpSprite2D = thumbnailGrid.SearchChild(listName).GetComponent<UI2DSprite>();
 			if (tmpSprite2D != null)
 			{
 				tmpSprite2D.sprite2D = temp2d;
@@ -367,16 +367,16 @@ public class CostumeRecycleView : ArcMonoBehaviour
 	{
 		base.gameObject.SearchChild("RecycleCountDisplay").SearchChild("Label02CountDigit").GetComponent<UILabel>()
 			.text = ItemNums;
-		GameObject gameObject = base.gameObject.SearchChild("RecycleCountDisplay").SearchChild("ButtonExecRecycle");
+		GameObject ExecBtn = base.gameObject.SearchChild("RecycleCountDisplay").SearchChild("ButtonExecRecycle");
 		if (isReset)
 		{
-			gameObject.GetComponent<BoxCollider>().enabled = false;
-			gameObject.GetComponent<UI2DSprite>().color = gameObject.GetComponent<ButtonScaleComponent>().disabledColor;
+			ExecBtn.GetComponent<BoxCollider>().enabled = false;
+			ExecBtn.GetComponent<UI2DSprite>().color = ExecBtn.GetComponent<ButtonScaleComponent>().disabledColor;
 		}
 		else
 		{
-			gameObject.GetComponent<BoxCollider>().enabled = true;
-			gameObject.GetComponent<UI2DSprite>().color = gameObject.GetComponent<ButtonScaleComponent>().defaultColor;
+			ExecBtn.GetComponent<BoxCollider>().enabled = true;
+			ExecBtn.GetComponent<UI2DSprite>().color = ExecBtn.GetComponent<ButtonScaleComponent>().defaultColor;
 		}
 	}
 
