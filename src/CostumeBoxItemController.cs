@@ -96,8 +96,8 @@ public class CostumeBoxItemController : ArcMonoBehaviour
 	/// </summary>
 	public void SetMoveToDetail()
 	{
-		GameObject name = GameObject.Find("CostumeDetail");
-		if (name != null)
+		GameObject openDetail = GameObject.Find("CostumeDetail");
+		if (openDetail != null)
 		{
 			return;
 		}
@@ -106,11 +106,11 @@ public class CostumeBoxItemController : ArcMonoBehaviour
 			// The outfit-change avatar is hidden so it does not show through the detail view.
 			SingletonMonoBehaviour<AvatarController>.Instance.avatarView(false);
 		}
-		GameObject gameObject = (GameObject)Resources.Load("Costume/Prefabs/Hierarchy/CostumeDetail");
+		GameObject detailPrefab = (GameObject)Resources.Load("Costume/Prefabs/Hierarchy/CostumeDetail");
 		// Assumes a "Scenes" object exists; without it the parent lookup yields null and this
 		// throws.
-		GameObject gameObject2 = GameObject.Find("Scenes");
-		CostumeDetail = UnityEngine.Object.Instantiate(gameObject, gameObject2.transform);
+		GameObject scenesRoot = GameObject.Find("Scenes");
+		CostumeDetail = UnityEngine.Object.Instantiate(detailPrefab, scenesRoot.transform);
 		CostumeDetail.name = "CostumeDetail";
 		CostumeDetail.GetComponent<CostumeDetailSceneController>().ItemId = ItemId;
 		CostumeDetail.GetComponent<CostumeDetailSceneController>().Type = ParentSceneName;
@@ -139,11 +139,11 @@ public class CostumeBoxItemController : ArcMonoBehaviour
 		CostumeEnhanceDetail = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Costume/Prefabs/Hierarchy/CostumeEnhanceDetail"));
 		CostumeEnhanceDetail.SearchChild("UIRoot").transform.localPosition = hidePos;
 		CostumeEnhanceDetail.name = "CostumeEnhanceDetail";
-		CostumeEnhanceDetailSceneController component = CostumeEnhanceDetail.GetComponent<CostumeEnhanceDetailSceneController>();
-		component.ItemId = ItemId;
-		component.Type = "CostumeEnhance";
-		component.Init();
-		StartCoroutine(component.StartToEnhanceDetail());
+		CostumeEnhanceDetailSceneController enhanceDetailController = CostumeEnhanceDetail.GetComponent<CostumeEnhanceDetailSceneController>();
+		enhanceDetailController.ItemId = ItemId;
+		enhanceDetailController.Type = "CostumeEnhance";
+		enhanceDetailController.Init();
+		StartCoroutine(enhanceDetailController.StartToEnhanceDetail());
 	}
 
 	public void SetMoveToRecycle()
@@ -323,26 +323,26 @@ public class CostumeBoxItemController : ArcMonoBehaviour
 	private bool CheckTap()
 	{
 		bool result = false;
-		GameObject gameObject = GameObject.Find(ParentSceneName);
+		GameObject parentScene = GameObject.Find(ParentSceneName);
 		if (ParentSceneName == "CostumeBox")
 		{
-			result = gameObject.GetComponent<CostumeBoxSceneController>().GetIsTap();
+			result = parentScene.GetComponent<CostumeBoxSceneController>().GetIsTap();
 		}
 		else if (ParentSceneName == "CostumeEnhance")
 		{
-			result = gameObject.GetComponent<CostumeEnhanceSceneController>().GetIsTap();
+			result = parentScene.GetComponent<CostumeEnhanceSceneController>().GetIsTap();
 		}
 		else if (ParentSceneName == "CostumeBook")
 		{
-			result = gameObject.GetComponent<CostumeBookSceneController>().GetIsTap();
+			result = parentScene.GetComponent<CostumeBookSceneController>().GetIsTap();
 		}
 		else if (ParentSceneName == "CostumeRecycle")
 		{
-			result = gameObject.GetComponent<CostumeRecycleSceneController>().GetIsTap();
+			result = parentScene.GetComponent<CostumeRecycleSceneController>().GetIsTap();
 		}
 		else if (ParentSceneName == "CostumeChange")
 		{
-			result = gameObject.GetComponent<CostumeChangeSceneController>().GetIsTap();
+			result = parentScene.GetComponent<CostumeChangeSceneController>().GetIsTap();
 		}
 		return result;
 	}
