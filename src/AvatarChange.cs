@@ -773,12 +773,12 @@ public class AvatarChange : PageBase
 	/// isFinalize is not read. The result only reports whether an AvatarDetail object exists.
 	/// </summary>
 	public bool SetEndDetails(bool isFinalize) {
-		bool flag = false;
+		bool isDetailOpen = false;
 		GameObject obj = GameObject.Find("AvatarDetail");
 		if(obj != null) {
-			flag = true;
+			isDetailOpen = true;
 		}
-		return flag;
+		return isDetailOpen;
 	}
 	
 	/// <summary>
