@@ -75,68 +75,68 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_SKILL_DETAIL m_SKILL_DETAIL = new M_SKILL_DETAIL();
-			JsonData value;
-			if (jsonData.TryGetValue("SKILL_DETAIL_ID", out value))
+			JsonData SKILLDETAILID;
+			if (jsonData.TryGetValue("SKILL_DETAIL_ID", out SKILLDETAILID))
 			{
 				// Key names are matched exactly and case-sensitively, and each differs from its
 				// field name by its underscores; a field whose key is not listed here is never
 				// filled.
-				m_SKILL_DETAIL.SKILLDETAILID = (int)value;
+				m_SKILL_DETAIL.SKILLDETAILID = (int)SKILLDETAILID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("SKILL_TYPE", out value2))
+			JsonData SKILLTYPE;
+			if (jsonData.TryGetValue("SKILL_TYPE", out SKILLTYPE))
 			{
-				m_SKILL_DETAIL.SKILLTYPE = (int)value2;
+				m_SKILL_DETAIL.SKILLTYPE = (int)SKILLTYPE;
 			}
-			JsonData value3;
-			if (jsonData.TryGetValue("TARGET_SET_ID", out value3))
+			JsonData TARGETSETID;
+			if (jsonData.TryGetValue("TARGET_SET_ID", out TARGETSETID))
 			{
-				m_SKILL_DETAIL.TARGETSETID = (int)value3;
+				m_SKILL_DETAIL.TARGETSETID = (int)TARGETSETID;
 			}
-			JsonData value4;
-			if (jsonData.TryGetValue("TARGET_AMOUNT_TYPE", out value4))
+			JsonData TARGETAMOUNTTYPE;
+			if (jsonData.TryGetValue("TARGET_AMOUNT_TYPE", out TARGETAMOUNTTYPE))
 			{
-				m_SKILL_DETAIL.TARGETAMOUNTTYPE = (int)value4;
+				m_SKILL_DETAIL.TARGETAMOUNTTYPE = (int)TARGETAMOUNTTYPE;
 			}
-			JsonData value5;
-			if (jsonData.TryGetValue("TARGET_PARAMATER", out value5))
+			JsonData TARGETPARAMATER;
+			if (jsonData.TryGetValue("TARGET_PARAMATER", out TARGETPARAMATER))
 			{
-				m_SKILL_DETAIL.TARGETPARAMATER = (int)value5;
+				m_SKILL_DETAIL.TARGETPARAMATER = (int)TARGETPARAMATER;
 			}
-			JsonData value6;
-			if (jsonData.TryGetValue("IS_CONTINUOUS", out value6))
+			JsonData ISCONTINUOUS;
+			if (jsonData.TryGetValue("IS_CONTINUOUS", out ISCONTINUOUS))
 			{
-				m_SKILL_DETAIL.ISCONTINUOUS = (int)value6;
+				m_SKILL_DETAIL.ISCONTINUOUS = (int)ISCONTINUOUS;
 			}
-			JsonData value7;
-			if (jsonData.TryGetValue("BASE_PARAMATER", out value7))
+			JsonData BASEPARAMATER;
+			if (jsonData.TryGetValue("BASE_PARAMATER", out BASEPARAMATER))
 			{
-				m_SKILL_DETAIL.BASEPARAMATER = (int)value7;
+				m_SKILL_DETAIL.BASEPARAMATER = (int)BASEPARAMATER;
 			}
-			JsonData value8;
-			if (jsonData.TryGetValue("IS_IGNORE_DEFENCE", out value8))
+			JsonData ISIGNOREDEFENCE;
+			if (jsonData.TryGetValue("IS_IGNORE_DEFENCE", out ISIGNOREDEFENCE))
 			{
-				m_SKILL_DETAIL.ISIGNOREDEFENCE = (int)value8;
+				m_SKILL_DETAIL.ISIGNOREDEFENCE = (int)ISIGNOREDEFENCE;
 			}
-			JsonData value9;
-			if (jsonData.TryGetValue("IS_FIXED_VALUE", out value9))
+			JsonData ISFIXEDVALUE;
+			if (jsonData.TryGetValue("IS_FIXED_VALUE", out ISFIXEDVALUE))
 			{
-				m_SKILL_DETAIL.ISFIXEDVALUE = (int)value9;
+				m_SKILL_DETAIL.ISFIXEDVALUE = (int)ISFIXEDVALUE;
 			}
-			JsonData value10;
-			if (jsonData.TryGetValue("IS_PERCENTAGE", out value10))
+			JsonData ISPERCENTAGE;
+			if (jsonData.TryGetValue("IS_PERCENTAGE", out ISPERCENTAGE))
 			{
-				m_SKILL_DETAIL.ISPERCENTAGE = (int)value10;
+				m_SKILL_DETAIL.ISPERCENTAGE = (int)ISPERCENTAGE;
 			}
-			JsonData value11;
-			if (jsonData.TryGetValue("SKILL_ORDER", out value11))
+			JsonData SKILLORDER;
+			if (jsonData.TryGetValue("SKILL_ORDER", out SKILLORDER))
 			{
-				m_SKILL_DETAIL.SKILLORDER = (int)value11;
+				m_SKILL_DETAIL.SKILLORDER = (int)SKILLORDER;
 			}
-			JsonData value12;
-			if (jsonData.TryGetValue("SKILL_GROWTH_ID", out value12))
+			JsonData SKILLGROWTHID;
+			if (jsonData.TryGetValue("SKILL_GROWTH_ID", out SKILLGROWTHID))
 			{
-				m_SKILL_DETAIL.SKILLGROWTHID = (int)value12;
+				m_SKILL_DETAIL.SKILLGROWTHID = (int)SKILLGROWTHID;
 			}
 			return m_SKILL_DETAIL;
 		}
@@ -185,63 +185,63 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_SKILL_GROWTH m_SKILL_GROWTH = new M_SKILL_GROWTH();
-			JsonData value;
-			if (jsonData.TryGetValue("SKILL_GROWTH_ID", out value))
+			JsonData SKILLGROWTHID;
+			if (jsonData.TryGetValue("SKILL_GROWTH_ID", out SKILLGROWTHID))
 			{
-				m_SKILL_GROWTH.SKILLGROWTHID = (int)value;
+				m_SKILL_GROWTH.SKILLGROWTHID = (int)SKILLGROWTHID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("SKILL_LV", out value2))
+			JsonData SKILLLV;
+			if (jsonData.TryGetValue("SKILL_LV", out SKILLLV))
 			{
-				m_SKILL_GROWTH.SKILLLV = (int)value2;
+				m_SKILL_GROWTH.SKILLLV = (int)SKILLLV;
 			}
-			JsonData value3;
-			if (jsonData.TryGetValue("VALUE_RANGE_MIN", out value3))
+			JsonData VALUERANGEMIN;
+			if (jsonData.TryGetValue("VALUE_RANGE_MIN", out VALUERANGEMIN))
 			{
 				// The null test covers a key that is present with a JSON null value, which
 				// TryGetValue can hand back as a null JsonData.
-				if (value3 != null && value3.IsDouble)
+				if (VALUERANGEMIN != null && VALUERANGEMIN.IsDouble)
 				{
-					m_SKILL_GROWTH.VALUERANGEMIN = (double)value3;
+					m_SKILL_GROWTH.VALUERANGEMIN = (double)VALUERANGEMIN;
 				}
-				else if (value3 != null && value3.IsInt)
+				else if (VALUERANGEMIN != null && VALUERANGEMIN.IsInt)
 				{
 					// LitJson keeps whole-number JSON as int and only fractional numbers as
 					// double, so both cases are read; a value such as 3 becomes 3.0. Any other
 					// kind, such as a string, long or JSON null, leaves the field at its default
 					// without throwing.
-					m_SKILL_GROWTH.VALUERANGEMIN = double.Parse(((int)value3).ToString());
+					m_SKILL_GROWTH.VALUERANGEMIN = double.Parse(((int)VALUERANGEMIN).ToString());
 				}
 			}
-			JsonData value4;
-			if (jsonData.TryGetValue("VALUE_RANGE_MAX", out value4))
+			JsonData VALUERANGEMAX;
+			if (jsonData.TryGetValue("VALUE_RANGE_MAX", out VALUERANGEMAX))
 			{
-				if (value4 != null && value4.IsDouble)
+				if (VALUERANGEMAX != null && VALUERANGEMAX.IsDouble)
 				{
-					m_SKILL_GROWTH.VALUERANGEMAX = (double)value4;
+					m_SKILL_GROWTH.VALUERANGEMAX = (double)VALUERANGEMAX;
 				}
-				else if (value4 != null && value4.IsInt)
+				else if (VALUERANGEMAX != null && VALUERANGEMAX.IsInt)
 				{
 					// Same int-to-double widening as VALUE_RANGE_MIN: an integer 12 from the
 					// server is stored as 12.0, and any other value kind leaves the field
 					// untouched.
-					m_SKILL_GROWTH.VALUERANGEMAX = double.Parse(((int)value4).ToString());
+					m_SKILL_GROWTH.VALUERANGEMAX = double.Parse(((int)VALUERANGEMAX).ToString());
 				}
 			}
-			JsonData value5;
-			if (jsonData.TryGetValue("DURATION", out value5))
+			JsonData DURATION;
+			if (jsonData.TryGetValue("DURATION", out DURATION))
 			{
-				m_SKILL_GROWTH.DURATION = (int)value5;
+				m_SKILL_GROWTH.DURATION = (int)DURATION;
 			}
-			JsonData value6;
-			if (jsonData.TryGetValue("FREQUENCY", out value6))
+			JsonData FREQUENCY;
+			if (jsonData.TryGetValue("FREQUENCY", out FREQUENCY))
 			{
-				m_SKILL_GROWTH.FREQUENCY = (int)value6;
+				m_SKILL_GROWTH.FREQUENCY = (int)FREQUENCY;
 			}
-			JsonData value7;
-			if (jsonData.TryGetValue("NORMALIZE_PROBABILITY", out value7))
+			JsonData NORMALIZEPROBABILITY;
+			if (jsonData.TryGetValue("NORMALIZE_PROBABILITY", out NORMALIZEPROBABILITY))
 			{
-				m_SKILL_GROWTH.NORMALIZEPROBABILITY = (int)value7;
+				m_SKILL_GROWTH.NORMALIZEPROBABILITY = (int)NORMALIZEPROBABILITY;
 			}
 			return m_SKILL_GROWTH;
 		}
@@ -286,15 +286,15 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_SKILL_TARGET m_SKILL_TARGET = new M_SKILL_TARGET();
-			JsonData value;
-			if (jsonData.TryGetValue("SKILL_TARGET_ID", out value))
+			JsonData SKILLTARGETID;
+			if (jsonData.TryGetValue("SKILL_TARGET_ID", out SKILLTARGETID))
 			{
-				m_SKILL_TARGET.SKILLTARGETID = (int)value;
+				m_SKILL_TARGET.SKILLTARGETID = (int)SKILLTARGETID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("TARGET", out value2))
+			JsonData TARGET;
+			if (jsonData.TryGetValue("TARGET", out TARGET))
 			{
-				m_SKILL_TARGET.TARGET = (int)value2;
+				m_SKILL_TARGET.TARGET = (int)TARGET;
 			}
 			return m_SKILL_TARGET;
 		}
@@ -343,20 +343,20 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_SOUND m_SOUND = new M_SOUND();
-			JsonData value;
-			if (jsonData.TryGetValue("ASSET_NAME", out value))
+			JsonData ASSETNAME;
+			if (jsonData.TryGetValue("ASSET_NAME", out ASSETNAME))
 			{
-				m_SOUND.ASSETNAME = (string)value;
+				m_SOUND.ASSETNAME = (string)ASSETNAME;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("ASSET_PATH", out value2))
+			JsonData ASSETPATH;
+			if (jsonData.TryGetValue("ASSET_PATH", out ASSETPATH))
 			{
-				m_SOUND.ASSETPATH = (string)value2;
+				m_SOUND.ASSETPATH = (string)ASSETPATH;
 			}
-			JsonData value3;
-			if (jsonData.TryGetValue("SOUND_TYPE", out value3))
+			JsonData SOUNDTYPE;
+			if (jsonData.TryGetValue("SOUND_TYPE", out SOUNDTYPE))
 			{
-				m_SOUND.SOUNDTYPE = (int)value3;
+				m_SOUND.SOUNDTYPE = (int)SOUNDTYPE;
 			}
 			return m_SOUND;
 		}
@@ -405,35 +405,35 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_STAGE m_STAGE = new M_STAGE();
-			JsonData value;
-			if (jsonData.TryGetValue("AREA_ID", out value))
+			JsonData AREAID;
+			if (jsonData.TryGetValue("AREA_ID", out AREAID))
 			{
-				m_STAGE.AREAID = (int)value;
+				m_STAGE.AREAID = (int)AREAID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("STAGE_ID", out value2))
+			JsonData STAGEID;
+			if (jsonData.TryGetValue("STAGE_ID", out STAGEID))
 			{
-				m_STAGE.STAGEID = (int)value2;
+				m_STAGE.STAGEID = (int)STAGEID;
 			}
-			JsonData value3;
-			if (jsonData.TryGetValue("NAME", out value3))
+			JsonData NAME;
+			if (jsonData.TryGetValue("NAME", out NAME))
 			{
-				m_STAGE.NAME = (string)value3;
+				m_STAGE.NAME = (string)NAME;
 			}
-			JsonData value4;
-			if (jsonData.TryGetValue("COMMENT", out value4))
+			JsonData COMMENT;
+			if (jsonData.TryGetValue("COMMENT", out COMMENT))
 			{
-				m_STAGE.COMMENT = (string)value4;
+				m_STAGE.COMMENT = (string)COMMENT;
 			}
-			JsonData value5;
-			if (jsonData.TryGetValue("RESOURCES_IMG_PATH", out value5))
+			JsonData RESOURCESIMGPATH;
+			if (jsonData.TryGetValue("RESOURCES_IMG_PATH", out RESOURCESIMGPATH))
 			{
-				m_STAGE.RESOURCESIMGPATH = (string)value5;
+				m_STAGE.RESOURCESIMGPATH = (string)RESOURCESIMGPATH;
 			}
-			JsonData value6;
-			if (jsonData.TryGetValue("RESOURCES_IMG_FILE_NAME", out value6))
+			JsonData RESOURCESIMGFILENAME;
+			if (jsonData.TryGetValue("RESOURCES_IMG_FILE_NAME", out RESOURCESIMGFILENAME))
 			{
-				m_STAGE.RESOURCESIMGFILENAME = (string)value6;
+				m_STAGE.RESOURCESIMGFILENAME = (string)RESOURCESIMGFILENAME;
 			}
 			return m_STAGE;
 		}
@@ -482,20 +482,20 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_SYSTEM_LIMIT m_SYSTEM_LIMIT = new M_SYSTEM_LIMIT();
-			JsonData value;
-			if (jsonData.TryGetValue("LIMIT_ID", out value))
+			JsonData LIMITID;
+			if (jsonData.TryGetValue("LIMIT_ID", out LIMITID))
 			{
-				m_SYSTEM_LIMIT.LIMITID = (int)value;
+				m_SYSTEM_LIMIT.LIMITID = (int)LIMITID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("LIMIT_VALUE", out value2))
+			JsonData LIMITVALUE;
+			if (jsonData.TryGetValue("LIMIT_VALUE", out LIMITVALUE))
 			{
-				m_SYSTEM_LIMIT.LIMITVALUE = (int)value2;
+				m_SYSTEM_LIMIT.LIMITVALUE = (int)LIMITVALUE;
 			}
-			JsonData value3;
-			if (jsonData.TryGetValue("COMMENT", out value3))
+			JsonData COMMENT;
+			if (jsonData.TryGetValue("COMMENT", out COMMENT))
 			{
-				m_SYSTEM_LIMIT.COMMENT = (string)value3;
+				m_SYSTEM_LIMIT.COMMENT = (string)COMMENT;
 			}
 			return m_SYSTEM_LIMIT;
 		}
@@ -540,15 +540,15 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_TARGET m_TARGET = new M_TARGET();
-			JsonData value;
-			if (jsonData.TryGetValue("TARGET_ID", out value))
+			JsonData TARGETID;
+			if (jsonData.TryGetValue("TARGET_ID", out TARGETID))
 			{
-				m_TARGET.TARGETID = (int)value;
+				m_TARGET.TARGETID = (int)TARGETID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("ATTRIBUTE_ID", out value2))
+			JsonData ATTRIBUTEID;
+			if (jsonData.TryGetValue("ATTRIBUTE_ID", out ATTRIBUTEID))
 			{
-				m_TARGET.ATTRIBUTEID = (int)value2;
+				m_TARGET.ATTRIBUTEID = (int)ATTRIBUTEID;
 			}
 			return m_TARGET;
 		}
@@ -597,60 +597,60 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_TARGET_CHARACTER m_TARGET_CHARACTER = new M_TARGET_CHARACTER();
-			JsonData value;
-			if (jsonData.TryGetValue("TARGET_SET_ID", out value))
+			JsonData TARGETSETID;
+			if (jsonData.TryGetValue("TARGET_SET_ID", out TARGETSETID))
 			{
-				m_TARGET_CHARACTER.TARGETSETID = (int)value;
+				m_TARGET_CHARACTER.TARGETSETID = (int)TARGETSETID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("TARGET_ID", out value2))
+			JsonData TARGETID;
+			if (jsonData.TryGetValue("TARGET_ID", out TARGETID))
 			{
-				m_TARGET_CHARACTER.TARGETID = (int)value2;
+				m_TARGET_CHARACTER.TARGETID = (int)TARGETID;
 			}
-			JsonData value3;
-			if (jsonData.TryGetValue("TARGET_SET_DESCRIPTION", out value3))
+			JsonData TARGETSETDESCRIPTION;
+			if (jsonData.TryGetValue("TARGET_SET_DESCRIPTION", out TARGETSETDESCRIPTION))
 			{
-				m_TARGET_CHARACTER.TARGETSETDESCRIPTION = (string)value3;
+				m_TARGET_CHARACTER.TARGETSETDESCRIPTION = (string)TARGETSETDESCRIPTION;
 			}
-			JsonData value4;
-			if (jsonData.TryGetValue("ATTRIBUTE_ID", out value4))
+			JsonData ATTRIBUTEID;
+			if (jsonData.TryGetValue("ATTRIBUTE_ID", out ATTRIBUTEID))
 			{
-				m_TARGET_CHARACTER.ATTRIBUTEID = (int)value4;
+				m_TARGET_CHARACTER.ATTRIBUTEID = (int)ATTRIBUTEID;
 			}
-			JsonData value5;
-			if (jsonData.TryGetValue("ATTRIBUTE_NAME", out value5))
+			JsonData ATTRIBUTENAME;
+			if (jsonData.TryGetValue("ATTRIBUTE_NAME", out ATTRIBUTENAME))
 			{
-				m_TARGET_CHARACTER.ATTRIBUTENAME = (string)value5;
+				m_TARGET_CHARACTER.ATTRIBUTENAME = (string)ATTRIBUTENAME;
 			}
-			JsonData value6;
-			if (jsonData.TryGetValue("CHARACTER_ID", out value6))
+			JsonData CHARACTERID;
+			if (jsonData.TryGetValue("CHARACTER_ID", out CHARACTERID))
 			{
-				m_TARGET_CHARACTER.CHARACTERID = (int)value6;
+				m_TARGET_CHARACTER.CHARACTERID = (int)CHARACTERID;
 			}
-			JsonData value7;
-			if (jsonData.TryGetValue("CHARACTER_NAME", out value7))
+			JsonData CHARACTERNAME;
+			if (jsonData.TryGetValue("CHARACTER_NAME", out CHARACTERNAME))
 			{
-				m_TARGET_CHARACTER.CHARACTERNAME = (string)value7;
+				m_TARGET_CHARACTER.CHARACTERNAME = (string)CHARACTERNAME;
 			}
-			JsonData value8;
-			if (jsonData.TryGetValue("FULL_NAME_JP", out value8))
+			JsonData FULLNAMEJP;
+			if (jsonData.TryGetValue("FULL_NAME_JP", out FULLNAMEJP))
 			{
-				m_TARGET_CHARACTER.FULLNAMEJP = (string)value8;
+				m_TARGET_CHARACTER.FULLNAMEJP = (string)FULLNAMEJP;
 			}
-			JsonData value9;
-			if (jsonData.TryGetValue("FULL_NAME_EN", out value9))
+			JsonData FULLNAMEEN;
+			if (jsonData.TryGetValue("FULL_NAME_EN", out FULLNAMEEN))
 			{
-				m_TARGET_CHARACTER.FULLNAMEEN = (string)value9;
+				m_TARGET_CHARACTER.FULLNAMEEN = (string)FULLNAMEEN;
 			}
-			JsonData value10;
-			if (jsonData.TryGetValue("GENDER", out value10))
+			JsonData GENDER;
+			if (jsonData.TryGetValue("GENDER", out GENDER))
 			{
-				m_TARGET_CHARACTER.GENDER = (int)value10;
+				m_TARGET_CHARACTER.GENDER = (int)GENDER;
 			}
-			JsonData value11;
-			if (jsonData.TryGetValue("DESCRIPTION", out value11))
+			JsonData DESCRIPTION;
+			if (jsonData.TryGetValue("DESCRIPTION", out DESCRIPTION))
 			{
-				m_TARGET_CHARACTER.DESCRIPTION = (string)value11;
+				m_TARGET_CHARACTER.DESCRIPTION = (string)DESCRIPTION;
 			}
 			return m_TARGET_CHARACTER;
 		}
@@ -695,20 +695,20 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_TARGET_SET m_TARGET_SET = new M_TARGET_SET();
-			JsonData value;
-			if (jsonData.TryGetValue("TARGET_SET_ID", out value))
+			JsonData TARGETSETID;
+			if (jsonData.TryGetValue("TARGET_SET_ID", out TARGETSETID))
 			{
-				m_TARGET_SET.TARGETSETID = (int)value;
+				m_TARGET_SET.TARGETSETID = (int)TARGETSETID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("TARGET_ID", out value2))
+			JsonData TARGETID;
+			if (jsonData.TryGetValue("TARGET_ID", out TARGETID))
 			{
-				m_TARGET_SET.TARGETID = (int)value2;
+				m_TARGET_SET.TARGETID = (int)TARGETID;
 			}
-			JsonData value3;
-			if (jsonData.TryGetValue("TARGET_SET_DESCRIPTION", out value3))
+			JsonData TARGETSETDESCRIPTION;
+			if (jsonData.TryGetValue("TARGET_SET_DESCRIPTION", out TARGETSETDESCRIPTION))
 			{
-				m_TARGET_SET.TARGETSETDESCRIPTION = (string)value3;
+				m_TARGET_SET.TARGETSETDESCRIPTION = (string)TARGETSETDESCRIPTION;
 			}
 			return m_TARGET_SET;
 		}
@@ -757,15 +757,15 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_TEXT m_TEXT = new M_TEXT();
-			JsonData value;
-			if (jsonData.TryGetValue("TEXT_ID", out value))
+			JsonData TEXTID;
+			if (jsonData.TryGetValue("TEXT_ID", out TEXTID))
 			{
-				m_TEXT.TEXTID = (string)value;
+				m_TEXT.TEXTID = (string)TEXTID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("MESSAGE", out value2))
+			JsonData MESSAGE;
+			if (jsonData.TryGetValue("MESSAGE", out MESSAGE))
 			{
-				m_TEXT.MESSAGE = (string)value2;
+				m_TEXT.MESSAGE = (string)MESSAGE;
 			}
 			return m_TEXT;
 		}
@@ -815,75 +815,75 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_TUTORIAL_NAVI_LIST m_TUTORIAL_NAVI_LIST = new M_TUTORIAL_NAVI_LIST();
-			JsonData value;
-			if (jsonData.TryGetValue("TUTORIAL_ID", out value))
+			JsonData TUTORIALID;
+			if (jsonData.TryGetValue("TUTORIAL_ID", out TUTORIALID))
 			{
-				m_TUTORIAL_NAVI_LIST.TUTORIALID = (int)value;
+				m_TUTORIAL_NAVI_LIST.TUTORIALID = (int)TUTORIALID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("TUTORIAL_SCENE", out value2))
+			JsonData TUTORIALSCENE;
+			if (jsonData.TryGetValue("TUTORIAL_SCENE", out TUTORIALSCENE))
 			{
-				m_TUTORIAL_NAVI_LIST.TUTORIALSCENE = (string)value2;
+				m_TUTORIAL_NAVI_LIST.TUTORIALSCENE = (string)TUTORIALSCENE;
 			}
-			JsonData value3;
-			if (jsonData.TryGetValue("TRIGGER_TYPE", out value3))
+			JsonData TRIGGERTYPE;
+			if (jsonData.TryGetValue("TRIGGER_TYPE", out TRIGGERTYPE))
 			{
-				m_TUTORIAL_NAVI_LIST.TRIGGERTYPE = (string)value3;
+				m_TUTORIAL_NAVI_LIST.TRIGGERTYPE = (string)TRIGGERTYPE;
 			}
-			JsonData value4;
-			if (jsonData.TryGetValue("NAVI_GROUP_ID", out value4))
+			JsonData NAVIGROUPID;
+			if (jsonData.TryGetValue("NAVI_GROUP_ID", out NAVIGROUPID))
 			{
-				m_TUTORIAL_NAVI_LIST.NAVIGROUPID = (int)value4;
+				m_TUTORIAL_NAVI_LIST.NAVIGROUPID = (int)NAVIGROUPID;
 			}
-			JsonData value5;
-			if (jsonData.TryGetValue("RELATION_ID", out value5))
+			JsonData RELATIONID;
+			if (jsonData.TryGetValue("RELATION_ID", out RELATIONID))
 			{
-				m_TUTORIAL_NAVI_LIST.RELATIONID = (int)value5;
+				m_TUTORIAL_NAVI_LIST.RELATIONID = (int)RELATIONID;
 			}
-			JsonData value6;
-			if (jsonData.TryGetValue("NAVI_ID", out value6))
+			JsonData NAVIID;
+			if (jsonData.TryGetValue("NAVI_ID", out NAVIID))
 			{
-				m_TUTORIAL_NAVI_LIST.NAVIID = (int)value6;
+				m_TUTORIAL_NAVI_LIST.NAVIID = (int)NAVIID;
 			}
-			JsonData value7;
-			if (jsonData.TryGetValue("NAVI_ORDER", out value7))
+			JsonData NAVIORDER;
+			if (jsonData.TryGetValue("NAVI_ORDER", out NAVIORDER))
 			{
-				m_TUTORIAL_NAVI_LIST.NAVIORDER = (int)value7;
+				m_TUTORIAL_NAVI_LIST.NAVIORDER = (int)NAVIORDER;
 			}
-			JsonData value8;
-			if (jsonData.TryGetValue("VIEW_POSITION", out value8))
+			JsonData VIEWPOSITION;
+			if (jsonData.TryGetValue("VIEW_POSITION", out VIEWPOSITION))
 			{
-				m_TUTORIAL_NAVI_LIST.VIEWPOSITION = (int)value8;
+				m_TUTORIAL_NAVI_LIST.VIEWPOSITION = (int)VIEWPOSITION;
 			}
-			JsonData value9;
-			if (jsonData.TryGetValue("NAVI_TYPE", out value9))
+			JsonData NAVITYPE;
+			if (jsonData.TryGetValue("NAVI_TYPE", out NAVITYPE))
 			{
-				m_TUTORIAL_NAVI_LIST.NAVITYPE = (int)value9;
+				m_TUTORIAL_NAVI_LIST.NAVITYPE = (int)NAVITYPE;
 			}
-			JsonData value10;
-			if (jsonData.TryGetValue("NAVI_TITLE", out value10))
+			JsonData NAVITITLE;
+			if (jsonData.TryGetValue("NAVI_TITLE", out NAVITITLE))
 			{
-				m_TUTORIAL_NAVI_LIST.NAVITITLE = (string)value10;
+				m_TUTORIAL_NAVI_LIST.NAVITITLE = (string)NAVITITLE;
 			}
-			JsonData value11;
-			if (jsonData.TryGetValue("NAVI_NAME_PLATE", out value11))
+			JsonData NAVINAMEPLATE;
+			if (jsonData.TryGetValue("NAVI_NAME_PLATE", out NAVINAMEPLATE))
 			{
-				m_TUTORIAL_NAVI_LIST.NAVINAMEPLATE = (string)value11;
+				m_TUTORIAL_NAVI_LIST.NAVINAMEPLATE = (string)NAVINAMEPLATE;
 			}
-			JsonData value12;
-			if (jsonData.TryGetValue("NAVI_MESSAGE", out value12))
+			JsonData NAVIMESSAGE;
+			if (jsonData.TryGetValue("NAVI_MESSAGE", out NAVIMESSAGE))
 			{
-				m_TUTORIAL_NAVI_LIST.NAVIMESSAGE = (string)value12;
+				m_TUTORIAL_NAVI_LIST.NAVIMESSAGE = (string)NAVIMESSAGE;
 			}
-			JsonData value13;
-			if (jsonData.TryGetValue("ASSET_NAME", out value13))
+			JsonData ASSETNAME;
+			if (jsonData.TryGetValue("ASSET_NAME", out ASSETNAME))
 			{
-				m_TUTORIAL_NAVI_LIST.ASSETNAME = (string)value13;
+				m_TUTORIAL_NAVI_LIST.ASSETNAME = (string)ASSETNAME;
 			}
-			JsonData value14;
-			if (jsonData.TryGetValue("ASSET_PATH", out value14))
+			JsonData ASSETPATH;
+			if (jsonData.TryGetValue("ASSET_PATH", out ASSETPATH))
 			{
-				m_TUTORIAL_NAVI_LIST.ASSETPATH = (string)value14;
+				m_TUTORIAL_NAVI_LIST.ASSETPATH = (string)ASSETPATH;
 			}
 			return m_TUTORIAL_NAVI_LIST;
 		}
@@ -931,15 +931,15 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			M_USER_MANAGEMENT m_USER_MANAGEMENT = new M_USER_MANAGEMENT();
-			JsonData value;
-			if (jsonData.TryGetValue("TABLE_ID", out value))
+			JsonData TABLEID;
+			if (jsonData.TryGetValue("TABLE_ID", out TABLEID))
 			{
-				m_USER_MANAGEMENT.TABLEID = (string)value;
+				m_USER_MANAGEMENT.TABLEID = (string)TABLEID;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("ID", out value2))
+			JsonData ID;
+			if (jsonData.TryGetValue("ID", out ID))
 			{
-				m_USER_MANAGEMENT.ID = (int)value2;
+				m_USER_MANAGEMENT.ID = (int)ID;
 			}
 			return m_USER_MANAGEMENT;
 		}
@@ -991,20 +991,20 @@ namespace BrireFen.WebApi
 				return null;
 			}
 			RESULT rESULT = new RESULT();
-			JsonData value;
-			if (jsonData.TryGetValue("CODE", out value))
+			JsonData CODE;
+			if (jsonData.TryGetValue("CODE", out CODE))
 			{
-				rESULT.CODE = (int)value;
+				rESULT.CODE = (int)CODE;
 			}
-			JsonData value2;
-			if (jsonData.TryGetValue("MESSAGE", out value2))
+			JsonData MESSAGE;
+			if (jsonData.TryGetValue("MESSAGE", out MESSAGE))
 			{
-				rESULT.MESSAGE = (string)value2;
+				rESULT.MESSAGE = (string)MESSAGE;
 			}
-			JsonData value3;
-			if (jsonData.TryGetValue("APP_VERSION", out value3))
+			JsonData APPVERSION;
+			if (jsonData.TryGetValue("APP_VERSION", out APPVERSION))
 			{
-				rESULT.APPVERSION = (string)value3;
+				rESULT.APPVERSION = (string)APPVERSION;
 			}
 			return rESULT;
 		}
