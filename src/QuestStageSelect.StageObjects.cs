@@ -74,7 +74,7 @@ public partial class QuestStageSelect : PageBase
 		// listL_StageStatus; entries past the array length are dropped by the guard further down,
 		// and unmatched slots stay null.
 		var questInfo = new QuestInfo[dicL_StageStatus.Count];
-		var num = 0;
+		var questInfoCount = 0;
 		// L_STAGE_STATUSを参照元に
 		for (var i = 0 ; i < listL_StageStatus.Count ; i++)
 		{
@@ -130,16 +130,16 @@ public partial class QuestStageSelect : PageBase
 					q.GetTreasureCount = u_quest_dtl_list_cnv[j].TREASURE_COUNT;
 					q.Attribute = m_quest_list_cnv[j].ENEMY_ATTRIBUTE;
 					// Only as many entries as the array holds are written; once it is full, each
-					// further match leaves the inner loop without advancing num.
-					if (questInfo.Length > num)
+					// further match leaves the inner loop without advancing questInfoCount.
+					if (questInfo.Length > questInfoCount)
 					{
-						questInfo[num] = q;
+						questInfo[questInfoCount] = q;
 					}
 					else
 					{
 						break;
 					}
-					num++;
+					questInfoCount++;
 					// Only the first detail row matching a stage status entry is used; duplicates
 					// later in the list are ignored.
 					break;
@@ -261,11 +261,11 @@ public partial class QuestStageSelect : PageBase
 				var areaWhere = new Dictionary<string, object>();
 				areaWhere.Add("EVENT_ID", UserSelectQuestInfo.SelectAreaId);
 				var m_event_quest_list = Singleton<MC_LocalData>.getInstance.loadData<M_EVENT_QUEST>(areaWhere, MC_LocalData.E_CONDITION.AND);
-				for (var num = 0; num < m_event_quest_list.Count; num++)
+				for (var i = 0; i < m_event_quest_list.Count; i++)
 				{
-					if (maxQuestId < m_event_quest_list[num].EVENT_QUEST_ID)
+					if (maxQuestId < m_event_quest_list[i].EVENT_QUEST_ID)
 					{
-						maxQuestId = m_event_quest_list[num].EVENT_QUEST_ID;
+						maxQuestId = m_event_quest_list[i].EVENT_QUEST_ID;
 					}
 				}
 			}
@@ -275,11 +275,11 @@ public partial class QuestStageSelect : PageBase
 				var m_quest_list = Singleton<MC_LocalData>.getInstance.loadData<M_QUEST>(null, MC_LocalData.E_CONDITION.AND);
 				// エリアIDで選択
 				m_quest_list = m_quest_list.FindAll(data => data.AREA_ID == UserSelectQuestInfo.SelectAreaId);
-				for (var num = 0; num < m_quest_list.Count; num++)
+				for (var i = 0; i < m_quest_list.Count; i++)
 				{
-					if (maxQuestId < m_quest_list[num].QUEST_ID)
+					if (maxQuestId < m_quest_list[i].QUEST_ID)
 					{
-						maxQuestId = m_quest_list[num].QUEST_ID;
+						maxQuestId = m_quest_list[i].QUEST_ID;
 					}
 				}
 				// The maximum computed above is overwritten, so normal areas always show stages 1
@@ -329,7 +329,7 @@ public partial class QuestStageSelect : PageBase
 			Sprite sprite = null;
 			Image image = null;
 			Text text = null;
-			for (var num = sum; num <= maxQuestId; num++)
+			for (var questNumber = sum; questNumber <= maxQuestId; questNumber++)
 			{
 				if (UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest)
 				{
@@ -342,14 +342,14 @@ public partial class QuestStageSelect : PageBase
 				else
 				{
 					// ステージ番号の5であるなら
-					if (maxQuestId == num)
+					if (maxQuestId == questNumber)
 					{
 						stageObject = UnityEngine.GameObject.Find("Stage_EX");
 					}
 					// それ以外であれば
 					else
 					{
-						stageObject = UnityEngine.GameObject.Find("Stage_" + num);
+						stageObject = UnityEngine.GameObject.Find("Stage_" + questNumber);
 					}
 				}
 
