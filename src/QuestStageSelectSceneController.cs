@@ -476,21 +476,21 @@ public class QuestStageSelectSceneController : SceneController
         var eventInfoDatas = new EventInfo[mEventMissionList.Count];
 
         int cnt = 0;
-        for (int num = 0; num < mEventMissionList.Count; num++)
+        for (int i = 0; i < mEventMissionList.Count; i++)
         {
 
             eventInfoDatas[cnt] = new EventInfo();
-            eventInfoDatas[cnt].EventId = mEventMissionList[num].EVENTID;
-            eventInfoDatas[cnt].EventMissionId = mEventMissionList[num].EVENTQUESTID;
-            eventInfoDatas[cnt].EventMissionSubId = mEventMissionList[num].EVENTQUESTSUBID;
-            eventInfoDatas[cnt].Title = mEventMissionList[num].NAME;
-            eventInfoDatas[cnt].UseStamina = mEventMissionList[num].STMUSE;
+            eventInfoDatas[cnt].EventId = mEventMissionList[i].EVENTID;
+            eventInfoDatas[cnt].EventMissionId = mEventMissionList[i].EVENTQUESTID;
+            eventInfoDatas[cnt].EventMissionSubId = mEventMissionList[i].EVENTQUESTSUBID;
+            eventInfoDatas[cnt].Title = mEventMissionList[i].NAME;
+            eventInfoDatas[cnt].UseStamina = mEventMissionList[i].STMUSE;
             // Each mission starts as new and not cleared; only a matching player detail row
             // changes that.
             eventInfoDatas[cnt].IsClear = false;
             eventInfoDatas[cnt].IsNew = true;
-            eventInfoDatas[cnt].AppearNoteCount = mEventMissionList[num].NOTEAPPEAR;
-            eventInfoDatas[cnt].AppearTreasureCount = mEventMissionList[num].TREASUREAPPEAR;
+            eventInfoDatas[cnt].AppearNoteCount = mEventMissionList[i].NOTEAPPEAR;
+            eventInfoDatas[cnt].AppearTreasureCount = mEventMissionList[i].TREASUREAPPEAR;
 
             // Special events never read player progress: every mission is shown as special and not
             // new, whatever the user detail list holds.
@@ -767,16 +767,16 @@ public class QuestStageSelectSceneController : SceneController
     {
         var questDetailStageDictionary = new Dictionary<int, Dictionary<int, BrireFen.WebApi.U_QUEST_DETAIL>>();
 
-        for (int num = 0; num < questDetailDataList.Count; num++)
+        for (int i = 0; i < questDetailDataList.Count; i++)
         {
-            if (!questDetailStageDictionary.ContainsKey(questDetailDataList[num].STAGEID))
+            if (!questDetailStageDictionary.ContainsKey(questDetailDataList[i].STAGEID))
             {
-                questDetailStageDictionary.Add(questDetailDataList[num].STAGEID, new Dictionary<int, BrireFen.WebApi.U_QUEST_DETAIL>());
+                questDetailStageDictionary.Add(questDetailDataList[i].STAGEID, new Dictionary<int, BrireFen.WebApi.U_QUEST_DETAIL>());
             }
 
             // Add throws ArgumentException if two rows share the same stage and quest id; each
             // pair must be unique.
-            questDetailStageDictionary[questDetailDataList[num].STAGEID].Add(questDetailDataList[num].QUESTID, questDetailDataList[num]);
+            questDetailStageDictionary[questDetailDataList[i].STAGEID].Add(questDetailDataList[i].QUESTID, questDetailDataList[i]);
         }
 
         return questDetailStageDictionary;
@@ -790,16 +790,16 @@ public class QuestStageSelectSceneController : SceneController
     {
         var mQuestDetailStageDictionary = new Dictionary<int, Dictionary<int, BrireFen.WebApi.M_QUEST>>();
 
-        for (int num = 0; num < mQuestList.Count; num++)
+        for (int i = 0; i < mQuestList.Count; i++)
         {
-            if (!mQuestDetailStageDictionary.ContainsKey(mQuestList[num].STAGEID))
+            if (!mQuestDetailStageDictionary.ContainsKey(mQuestList[i].STAGEID))
             {
-                mQuestDetailStageDictionary.Add(mQuestList[num].STAGEID, new Dictionary<int, BrireFen.WebApi.M_QUEST>());
+                mQuestDetailStageDictionary.Add(mQuestList[i].STAGEID, new Dictionary<int, BrireFen.WebApi.M_QUEST>());
             }
 
             // Add throws on a duplicate stage and quest id pair, so master rows must be unique per
             // pair.
-            mQuestDetailStageDictionary[mQuestList[num].STAGEID].Add(mQuestList[num].QUESTID, mQuestList[num]);
+            mQuestDetailStageDictionary[mQuestList[i].STAGEID].Add(mQuestList[i].QUESTID, mQuestList[i]);
         }
 
         return mQuestDetailStageDictionary;
@@ -809,17 +809,17 @@ public class QuestStageSelectSceneController : SceneController
     {
         var questDetailStageDictionary = new Dictionary<int, Dictionary<int, BrireFen.WebApi.U_EVENT_DETAIL>>();
 
-        for (int num = 0; num < questDetailDataList.Count; num++)
+        for (int i = 0; i < questDetailDataList.Count; i++)
         {
             // For events, the event quest id plays the role of the stage and the sub id the role
             // of the quest.
-            if (!questDetailStageDictionary.ContainsKey(questDetailDataList[num].EVENTQUESTID))
+            if (!questDetailStageDictionary.ContainsKey(questDetailDataList[i].EVENTQUESTID))
             {
-                questDetailStageDictionary.Add(questDetailDataList[num].EVENTQUESTID, new Dictionary<int, BrireFen.WebApi.U_EVENT_DETAIL>());
+                questDetailStageDictionary.Add(questDetailDataList[i].EVENTQUESTID, new Dictionary<int, BrireFen.WebApi.U_EVENT_DETAIL>());
             }
 
             // A repeated event quest id and sub id pair makes Add throw ArgumentException.
-            questDetailStageDictionary[questDetailDataList[num].EVENTQUESTID].Add(questDetailDataList[num].EVENTQUESTSUBID, questDetailDataList[num]);
+            questDetailStageDictionary[questDetailDataList[i].EVENTQUESTID].Add(questDetailDataList[i].EVENTQUESTSUBID, questDetailDataList[i]);
         }
 
         return questDetailStageDictionary;
@@ -829,16 +829,16 @@ public class QuestStageSelectSceneController : SceneController
     {
         var mQuestDetailStageDictionary = new Dictionary<int, Dictionary<int, BrireFen.WebApi.M_EVENT_QUEST>>();
 
-        for (int num = 0; num < mQuestList.Count; num++)
+        for (int i = 0; i < mQuestList.Count; i++)
         {
-            if (!mQuestDetailStageDictionary.ContainsKey(mQuestList[num].EVENTQUESTID))
+            if (!mQuestDetailStageDictionary.ContainsKey(mQuestList[i].EVENTQUESTID))
             {
-                mQuestDetailStageDictionary.Add(mQuestList[num].EVENTQUESTID, new Dictionary<int, BrireFen.WebApi.M_EVENT_QUEST>());
+                mQuestDetailStageDictionary.Add(mQuestList[i].EVENTQUESTID, new Dictionary<int, BrireFen.WebApi.M_EVENT_QUEST>());
             }
 
             // A repeated event quest id and sub id pair in master data makes Add throw
             // ArgumentException.
-            mQuestDetailStageDictionary[mQuestList[num].EVENTQUESTID].Add(mQuestList[num].EVENTQUESTSUBID, mQuestList[num]);
+            mQuestDetailStageDictionary[mQuestList[i].EVENTQUESTID].Add(mQuestList[i].EVENTQUESTSUBID, mQuestList[i]);
         }
 
         return mQuestDetailStageDictionary;
