@@ -124,7 +124,7 @@ public partial class QuestStageSelect : PageBase
 
 			//新しいButtonクラスの設定方法
 
-			UnityEngine.Events.UnityAction event1 =
+			UnityEngine.Events.UnityAction selectAction =
 				delegate ()
 			{
 				// The handler reads the friend id from the row object's name, the part before '#',
@@ -134,7 +134,7 @@ public partial class QuestStageSelect : PageBase
 
 			// AddListener adds to the listeners already there. If this runs again on the same rows
 			// without removing them, one tap runs the selection more than once.
-			settingUIButton(questselect_friendlist_buttonsymbol_bg, Singleton<MC_CommonText>.getInstance.Get("Select"), event1);
+			settingUIButton(questselect_friendlist_buttonsymbol_bg, Singleton<MC_CommonText>.getInstance.Get("Select"), selectAction);
 
 
 
@@ -902,7 +902,7 @@ public partial class QuestStageSelect : PageBase
 			questLimit = Singleton<MC_GameMaster>.getInstance.nQuestLimitFlag;
 		}
 
-		UnityAction event1 = null;
+		UnityAction dialogAction = null;
 
 		switch (questLimit)
 		{
@@ -914,7 +914,7 @@ public partial class QuestStageSelect : PageBase
 				ePhase = E_PHASE.DRAW;
 				isQuestStart = false;
 				isTap = false;
-				event1 = delegate ()
+				dialogAction = delegate ()
 					{
 						Singleton<MC_GameMain>.getInstance.changeScene(MC_GameMain.E_SCENE.TITLE);
 					};
@@ -924,7 +924,7 @@ public partial class QuestStageSelect : PageBase
 				Singleton<MC_CommonText>.getInstance.Get(MessageQuestLimitTitle),
 				Singleton<MC_CommonText>.getInstance.Get(MessageQuestLimitError),
 				1,
-				event1,
+				dialogAction,
 				null,
 				MessageQuestLimitTitle
 				);
@@ -956,7 +956,7 @@ public partial class QuestStageSelect : PageBase
 				Singleton<MC_CommonText>.getInstance.Get("EndEvent"),
 				Singleton<MC_CommonText>.getInstance.Get("OverTimeEvent"),
 				1,
-				event1,
+				dialogAction,
 				null,
 				"Win_EndEvent"
 				);
@@ -971,7 +971,7 @@ public partial class QuestStageSelect : PageBase
 				Singleton<MC_CommonText>.getInstance.Get(MessageRaidTitle),
 				Singleton<MC_CommonText>.getInstance.Get(MessageRaidBeatDown),
 				1,
-				event1,
+				dialogAction,
 				null,
 				"Win_Message_RaidTitle"
 				);
@@ -986,7 +986,7 @@ public partial class QuestStageSelect : PageBase
 				Singleton<MC_CommonText>.getInstance.Get(MessageRaidTitle),
 				Singleton<MC_CommonText>.getInstance.Get(MessageRaidTimeOver),
 				1,
-				event1,
+				dialogAction,
 				null,
 				string.Empty
 				);
@@ -1001,7 +1001,7 @@ public partial class QuestStageSelect : PageBase
 				Singleton<MC_CommonText>.getInstance.Get(MessageQuestLimitTitle),
 				Singleton<MC_CommonText>.getInstance.Get(MessageQuestLimitError),
 				1,
-				event1,
+				dialogAction,
 				null,
 				"Message_QuestLimitNg"
 				);
@@ -1016,7 +1016,7 @@ public partial class QuestStageSelect : PageBase
 				Singleton<MC_CommonText>.getInstance.Get("MessageQuestOneDayLimitTitle"),
 				Singleton<MC_CommonText>.getInstance.Get("MessageQuestOneDayLimitError"),
 				1,
-				event1,
+				dialogAction,
 				null,
 				"Message_QuestOneDayLimitNg"
 				);
