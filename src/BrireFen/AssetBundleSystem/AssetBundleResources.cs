@@ -132,8 +132,8 @@ namespace BrireFen.AssetBundleSystem
 			condition.Where( "CACHE_TYPE", 1 );
 			List<L_ASSET_BUNDLE_LIST> list_data = LocalDataController.GetData<L_ASSET_BUNDLE_LIST>( condition );
 
-			foreach( L_ASSET_BUNDLE_LIST list in list_data ){
-				yield return StartCoroutine( LoadAll( list.ASSETBUNDLENAME, ( object[] r ) =>
+			foreach( L_ASSET_BUNDLE_LIST data in list_data ){
+				yield return StartCoroutine( LoadAll( data.ASSETBUNDLENAME, ( object[] r ) =>
 	                                      {
 						tempObject = (UnityEngine.Object[])r;
 					}));
@@ -141,8 +141,8 @@ namespace BrireFen.AssetBundleSystem
 				// tempObject stays null if LoadAll's callback did not run, and then this loop
 				// would throw.
 				for( var i=0;i<tempObject.Length;i++ ){
-					if( !SpriteDsic.ContainsKey( list.ASSETBUNDLENAME + "/" + tempObject[i].name ) && tempObject[i].GetType() == typeof(Sprite) ){
-						SpriteDsic.Add( list.ASSETBUNDLENAME + "/" + tempObject[i].name, (Sprite)tempObject[i] );
+					if( !SpriteDsic.ContainsKey( data.ASSETBUNDLENAME + "/" + tempObject[i].name ) && tempObject[i].GetType() == typeof(Sprite) ){
+						SpriteDsic.Add( data.ASSETBUNDLENAME + "/" + tempObject[i].name, (Sprite)tempObject[i] );
 						if( seelect_count == 10 ){
 							seelect_count = 0;
 							yield return 0;
