@@ -989,16 +989,16 @@ public partial class MainSceneController : SingletonMonoBehaviour<MainSceneContr
     /// <summary>
     /// 背景変更
     /// </summary>
-    /// <param name="num">0：マイルーム、1：通常</param>
-    public void ChangeBackground(int num)
+    /// <param name="backgroundIndex">0：マイルーム、1：通常</param>
+    public void ChangeBackground(int backgroundIndex)
     {
         Log4u.Log("@@_ChangeBackground");
         // Asking for the index already in use does nothing, so repeated calls do not restart the
         // tween.
-        if (BackGroundNum != num)
+        if (BackGroundNum != backgroundIndex)
         {
-            BackGroundNum = num;
-            if (num == 0)
+            BackGroundNum = backgroundIndex;
+            if (backgroundIndex == 0)
             {
                 // MyRoom (0): Background01 slides to y 0 and Background02 slides up to 1.9, over
                 // 1.5 s. Index 1 does the reverse: 01 goes to -1.9 and 02 goes to 0.
