@@ -762,13 +762,13 @@ public class QuestAreaSelect : PageBase
                 }
             }
 
-            Transform characterObj2 = null;
+            Transform extraCharacterObj = null;
             int characterIndex = 0;
 
             //余剰分を走査して非アクティブにする処理
-            while ((characterObj2 = characterParentObj.gameObject.transform.Find(CharacterObjectName + (CharacterStartNum + areaInfo.AreaCharacterTypes.Length + characterIndex).ToString())) != null)
+            while ((extraCharacterObj = characterParentObj.gameObject.transform.Find(CharacterObjectName + (CharacterStartNum + areaInfo.AreaCharacterTypes.Length + characterIndex).ToString())) != null)
             {
-                characterObj2.gameObject.SetActive(false);
+                extraCharacterObj.gameObject.SetActive(false);
                 characterIndex++;
             }
         }
@@ -2003,12 +2003,12 @@ public class QuestAreaSelect : PageBase
 
                     if (dicL_AreaStatus.ContainsKey(areaInfoDatas[i].AreaId))
                     {
-                        float number1 = dicL_AreaStatus[areaInfoDatas[i].AreaId].AREA_GET_NOTE_TOTAL;
-                        float number2 = dicL_AreaStatus[areaInfoDatas[i].AreaId].AREA_NOTE_TOTAL;
+                        float gotNotes = dicL_AreaStatus[areaInfoDatas[i].AreaId].AREA_GET_NOTE_TOTAL;
+                        float totalNotes = dicL_AreaStatus[areaInfoDatas[i].AreaId].AREA_NOTE_TOTAL;
                         // Collection rate as a whole percent. For example, 3 of 8 notes shows as
                         // "38%". A total of 0 gives a non-numeric float result rather than an
                         // exception.
-                        string percent = (number1 / number2).ToString("P0");
+                        string percent = (gotNotes / totalNotes).ToString("P0");
 
                         if (dicL_AreaStatus[areaInfoDatas[i].AreaId].COMMING_SOON_FLAG == 1)
                         {
