@@ -509,8 +509,8 @@ public partial class QuestStageSelect : PageBase
 	{
 		// Only the part before '#' is used as the id. int.Parse throws if that part is not a
 		// number.
-		string[] text = friendID.Split('#');
-		Singleton<MC_GameMaster>.getInstance.TargetFriendId = int.Parse(text[0]);
+		string[] idParts = friendID.Split('#');
+		Singleton<MC_GameMaster>.getInstance.TargetFriendId = int.Parse(idParts[0]);
 
 		// ポップアップ開く（クエスト結果のみ）
 		if (SceneManager.GetActiveScene().name == "QuestResult")
@@ -521,7 +521,7 @@ public partial class QuestStageSelect : PageBase
 			{
 				// Writes the tapped friend into the first saved prepare record so the result
 				// screen's friend info matches the tap.
-				listLTempPrepare[0].FRIEND_ID = int.Parse(text[0]);
+				listLTempPrepare[0].FRIEND_ID = int.Parse(idParts[0]);
 				questContent.GetComponent<QuestResult>().cL_TempPrepare = listLTempPrepare[0];
 			}
 			questContent.GetComponent<QuestResult>()._createFriendInfo();
@@ -594,11 +594,11 @@ public partial class QuestStageSelect : PageBase
 			return;
 		}
 		isBackGroundTap = true;
-		string[] text = obj.name.Split('#');
+		string[] nameParts = obj.name.Split('#');
 		// フレンドIDを取得
-		if (null == text) return;
+		if (null == nameParts) return;
 		// 選択されたフレンドIDを保持
-		friendId = UserSelectQuestInfo.SelectFriendId = int.Parse(text[0]);
+		friendId = UserSelectQuestInfo.SelectFriendId = int.Parse(nameParts[0]);
 		// 選択されたフレンドIDをもとに、対象のフレンドカード情報を取得する
 		UserSelectQuestInfo.SelectFriendCardData = friendModel.GetFriendCardData(friendId);
 
