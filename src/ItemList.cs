@@ -113,13 +113,13 @@ public class ItemList : PageBase
 			this.eSubPhaseDataDL = ItemList.E_SUB_PHASE_DATADL.WAIT;
 			if (!Singleton<AssetBundleMng>.getInstance.isAssetBundle("eventpoint"))
 			{
-				Dictionary<string, object> dictionary = new Dictionary<string, object>();
-				dictionary.Add("ASSET_BUNDLE_NAME", "eventpoint");
-				List<M_ASSET_BUNDLE_LIST_2> list = Singleton<MC_LocalData>.getInstance.loadData<M_ASSET_BUNDLE_LIST_2>(dictionary, MC_LocalData.E_CONDITION.AND);
+				Dictionary<string, object> condition = new Dictionary<string, object>();
+				condition.Add("ASSET_BUNDLE_NAME", "eventpoint");
+				List<M_ASSET_BUNDLE_LIST_2> bundleRows = Singleton<MC_LocalData>.getInstance.loadData<M_ASSET_BUNDLE_LIST_2>(condition, MC_LocalData.E_CONDITION.AND);
 				// Assumes the local asset-bundle table has a row for "eventpoint"; an empty result
 				// throws here.
-				M_ASSET_BUNDLE_LIST_2 m_ASSET_BUNDLE_LIST_ = list[0];
-				GetAssetBundleAPI api = new GetAssetBundleAPI("renewal/" + this.platform + "/eventpoint", "eventpoint", m_ASSET_BUNDLE_LIST_.HASH, m_ASSET_BUNDLE_LIST_.CRC, m_ASSET_BUNDLE_LIST_.VERSION, new MC_ApiBase.OnAssetSuccess(this._onGetAssetBundleEventpoint));
+				M_ASSET_BUNDLE_LIST_2 bundleRow = bundleRows[0];
+				GetAssetBundleAPI api = new GetAssetBundleAPI("renewal/" + this.platform + "/eventpoint", "eventpoint", bundleRow.HASH, bundleRow.CRC, bundleRow.VERSION, new MC_ApiBase.OnAssetSuccess(this._onGetAssetBundleEventpoint));
 				Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_eventpoint", api);
 				Singleton<MC_ApiAssetMng>.getInstance.request("GetAssetBundleAPI_eventpoint");
 			}
@@ -137,19 +137,19 @@ public class ItemList : PageBase
 
 	private void createItems()
 	{
-		GameObject gameObject = this.itemTable.gameObject;
-		GameObject gameObject2 = null;
+		GameObject tableObj = this.itemTable.gameObject;
+		GameObject itemNode = null;
 		AssetBundle assetBundle = null;
-		Sprite sprite = null;
-		Sprite sprite2 = null;
-		Sprite sprite3 = null;
+		Sprite itemIconSprite = null;
+		Sprite backgroundSprite = null;
+		Sprite buttonSprite = null;
 		assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
-		sprite2 = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_WhitePanel_Short"));
-		sprite3 = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button_2"));
+		backgroundSprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_WhitePanel_Short"));
+		buttonSprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button_2"));
 		if (this.itemType == 1)
 		{
-			List<L_EVENT_POINT> list = Singleton<MC_LocalData>.getInstance.loadData<L_EVENT_POINT>(null, MC_LocalData.E_CONDITION.AND);
-			if (list == null || list.Count == 0)
+			List<L_EVENT_POINT> eventPoints = Singleton<MC_LocalData>.getInstance.loadData<L_EVENT_POINT>(null, MC_LocalData.E_CONDITION.AND);
+			if (eventPoints == null || eventPoints.Count == 0)
 			{
 				// An empty or missing list hides the table instead of showing an empty scroll
 				// area.
@@ -158,223 +158,223 @@ public class ItemList : PageBase
 			}
 			this.itemTable.gameObject.SetActive(true);
 			assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("eventpoint");
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < eventPoints.Count; i++)
 			{
-				gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.itemPrefab);
-				gameObject2.name = "Item" + i;
-				gameObject2.transform.SetParent(gameObject.transform);
-				gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-				if (sprite2 != null)
+				itemNode = UnityEngine.Object.Instantiate<GameObject>(this.itemPrefab);
+				itemNode.name = "Item" + i;
+				itemNode.transform.SetParent(tableObj.transform);
+				itemNode.transform.localScale = new Vector3(1f, 1f, 1f);
+				if (backgroundSprite != null)
 				{
-					gameObject2.GetComponent<Image>().sprite = sprite2;
+					itemNode.GetComponent<Image>().sprite = backgroundSprite;
 				}
-				if (sprite3 != null)
+				if (buttonSprite != null)
 				{
-					gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<Image>().sprite = sprite3;
-					gameObject2.transform.Find("ExtentionBtn").gameObject.GetComponent<Image>().sprite = sprite3;
+					itemNode.transform.Find("DetailBtn").gameObject.GetComponent<Image>().sprite = buttonSprite;
+					itemNode.transform.Find("ExtentionBtn").gameObject.GetComponent<Image>().sprite = buttonSprite;
 				}
-				gameObject2.transform.Find("Title").Find("Text").gameObject.GetComponent<Text>().text = list[i].EVENT_POINT_NAME;
-				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", list[i].ASSET_NAME.ToLower()));
-				gameObject2.transform.Find("ItemImg").gameObject.GetComponent<Image>().sprite = sprite;
-				if (string.IsNullOrEmpty(list[i].UNIT))
+				itemNode.transform.Find("Title").Find("Text").gameObject.GetComponent<Text>().text = eventPoints[i].EVENT_POINT_NAME;
+				itemIconSprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", eventPoints[i].ASSET_NAME.ToLower()));
+				itemNode.transform.Find("ItemImg").gameObject.GetComponent<Image>().sprite = itemIconSprite;
+				if (string.IsNullOrEmpty(eventPoints[i].UNIT))
 				{
 					// With no UNIT the count gets the fixed "個" suffix. "{0:#,0}" groups
 					// thousands, so 12345 shows as "12,345" and 0 shows as "0".
-					gameObject2.transform.Find("Quantity").Find("Text").gameObject.GetComponent<Text>().text = string.Format("{0:#,0}", list[i].TOTAL) + "個";
+					itemNode.transform.Find("Quantity").Find("Text").gameObject.GetComponent<Text>().text = string.Format("{0:#,0}", eventPoints[i].TOTAL) + "個";
 				}
 				else
 				{
-					gameObject2.transform.Find("Quantity").Find("Text").gameObject.GetComponent<Text>().text = string.Format("{0:#,0}", list[i].TOTAL) + list[i].UNIT;
+					itemNode.transform.Find("Quantity").Find("Text").gameObject.GetComponent<Text>().text = string.Format("{0:#,0}", eventPoints[i].TOTAL) + eventPoints[i].UNIT;
 				}
 				// The button is shown only when both dates are set and the current event-point
 				// time lies strictly between them; equal to either bound hides it. DateTime.Parse
 				// throws on a malformed date string, which aborts the whole list build.
-				if (!string.IsNullOrEmpty(list[i].BUTTON_START_DATE) && !string.IsNullOrEmpty(list[i].BUTTON_END_DATE) && DateTime.Parse(list[i].BUTTON_START_DATE) < DateTime.Parse(Singleton<MC_GameMaster>.getInstance.sEventPointNowDate) && DateTime.Parse(Singleton<MC_GameMaster>.getInstance.sEventPointNowDate) < DateTime.Parse(list[i].BUTTON_END_DATE) && !string.IsNullOrEmpty(list[i].MOVE_LABEL))
+				if (!string.IsNullOrEmpty(eventPoints[i].BUTTON_START_DATE) && !string.IsNullOrEmpty(eventPoints[i].BUTTON_END_DATE) && DateTime.Parse(eventPoints[i].BUTTON_START_DATE) < DateTime.Parse(Singleton<MC_GameMaster>.getInstance.sEventPointNowDate) && DateTime.Parse(Singleton<MC_GameMaster>.getInstance.sEventPointNowDate) < DateTime.Parse(eventPoints[i].BUTTON_END_DATE) && !string.IsNullOrEmpty(eventPoints[i].MOVE_LABEL))
 				{
 					int _itemId = 0;
-					string[] array = list[i].MOVE_LABEL.Split(new char[]
+					string[] moveLabels = eventPoints[i].MOVE_LABEL.Split(new char[]
 					{
 						','
 					});
-					string[] _listMoveValue = list[i].MOVE_VALUE.Split(new char[]
+					string[] _listMoveValue = eventPoints[i].MOVE_VALUE.Split(new char[]
 					{
 						','
 					});
 					// With two or more labels and values, label/value 0 go to ExtentionBtn and 1
 					// to DetailBtn; extra entries beyond two are ignored. Otherwise only DetailBtn
 					// is used, with entry 0, and moved into the freed slot.
-					if (array.Length >= 2 && _listMoveValue.Length >= 2)
+					if (moveLabels.Length >= 2 && _listMoveValue.Length >= 2)
 					{
-						gameObject2.transform.Find("ExtentionBtn").Find("Text").gameObject.GetComponent<Text>().text = array[0];
-						UnityEngine.Events.UnityAction call = delegate()
+						itemNode.transform.Find("ExtentionBtn").Find("Text").gameObject.GetComponent<Text>().text = moveLabels[0];
+						UnityEngine.Events.UnityAction extentionBtnAction = delegate()
 						{
 							// Captured per loop iteration because _itemId and _listMoveValue are
 							// declared inside the loop body; each node's buttons keep their own
 							// row's values.
 							this.OnClickTryButton(_itemId, _listMoveValue[0]);
 						};
-						gameObject2.transform.Find("ExtentionBtn").gameObject.GetComponent<Button>().onClick.AddListener(call);
-						gameObject2.transform.Find("DetailBtn").Find("Text").gameObject.GetComponent<Text>().text = array[1];
+						itemNode.transform.Find("ExtentionBtn").gameObject.GetComponent<Button>().onClick.AddListener(extentionBtnAction);
+						itemNode.transform.Find("DetailBtn").Find("Text").gameObject.GetComponent<Text>().text = moveLabels[1];
 						// _itemId is assigned after the first delegate is created but before any
 						// click, and both delegates capture the same variable, so both see
 						// EVENT_POINT_ID when invoked.
-						_itemId = list[i].EVENT_POINT_ID;
-						UnityEngine.Events.UnityAction call2 = delegate()
+						_itemId = eventPoints[i].EVENT_POINT_ID;
+						UnityEngine.Events.UnityAction detailBtnAction = delegate()
 						{
 							this.OnClickTryButton(_itemId, _listMoveValue[1]);
 						};
-						gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(call2);
+						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(detailBtnAction);
 					}
 					else
 					{
-						gameObject2.transform.Find("DetailBtn").Find("Text").gameObject.GetComponent<Text>().text = array[0];
-						_itemId = list[i].EVENT_POINT_ID;
-						UnityEngine.Events.UnityAction call3 = delegate()
+						itemNode.transform.Find("DetailBtn").Find("Text").gameObject.GetComponent<Text>().text = moveLabels[0];
+						_itemId = eventPoints[i].EVENT_POINT_ID;
+						UnityEngine.Events.UnityAction detailBtnAction = delegate()
 						{
 							this.OnClickTryButton(_itemId, _listMoveValue[0]);
 						};
-						gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(call3);
+						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(detailBtnAction);
 						// Both localPosition and anchoredPosition are set to the same point so the
 						// single button sits at (215, -17.5) regardless of its anchor setup.
-						gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<RectTransform>().localPosition = new Vector3(215f, -17.5f, 0f);
-						gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(215f, -17.5f);
-						gameObject2.transform.Find("ExtentionBtn").gameObject.SetActive(false);
+						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<RectTransform>().localPosition = new Vector3(215f, -17.5f, 0f);
+						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(215f, -17.5f);
+						itemNode.transform.Find("ExtentionBtn").gameObject.SetActive(false);
 					}
 				}
 				else
 				{
-					gameObject2.transform.Find("DetailBtn").gameObject.SetActive(false);
-					gameObject2.transform.Find("ExtentionBtn").gameObject.SetActive(false);
+					itemNode.transform.Find("DetailBtn").gameObject.SetActive(false);
+					itemNode.transform.Find("ExtentionBtn").gameObject.SetActive(false);
 				}
 			}
 		}
 		else
 		{
-			List<L_ITEM_LIST> list2 = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(null, MC_LocalData.E_CONDITION.AND);
-			if (list2 == null || list2.Count == 0)
+			List<L_ITEM_LIST> items = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(null, MC_LocalData.E_CONDITION.AND);
+			if (items == null || items.Count == 0)
 			{
 				this.itemTable.gameObject.SetActive(false);
 				return;
 			}
 			this.itemTable.gameObject.SetActive(true);
-			for (int j = 0; j < list2.Count; j++)
+			for (int j = 0; j < items.Count; j++)
 			{
-				gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.itemPrefab);
-				gameObject2.name = "Item" + j;
-				gameObject2.transform.SetParent(gameObject.transform);
-				gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-				if (sprite2 != null)
+				itemNode = UnityEngine.Object.Instantiate<GameObject>(this.itemPrefab);
+				itemNode.name = "Item" + j;
+				itemNode.transform.SetParent(tableObj.transform);
+				itemNode.transform.localScale = new Vector3(1f, 1f, 1f);
+				if (backgroundSprite != null)
 				{
-					gameObject2.GetComponent<Image>().sprite = sprite2;
+					itemNode.GetComponent<Image>().sprite = backgroundSprite;
 				}
-				if (sprite3 != null)
+				if (buttonSprite != null)
 				{
-					gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<Image>().sprite = sprite3;
-					gameObject2.transform.Find("ExtentionBtn").gameObject.GetComponent<Image>().sprite = sprite3;
+					itemNode.transform.Find("DetailBtn").gameObject.GetComponent<Image>().sprite = buttonSprite;
+					itemNode.transform.Find("ExtentionBtn").gameObject.GetComponent<Image>().sprite = buttonSprite;
 				}
-				gameObject2.transform.Find("Title").Find("Text").gameObject.GetComponent<Text>().text = list2[j].ITEM_NAME;
+				itemNode.transform.Find("Title").Find("Text").gameObject.GetComponent<Text>().text = items[j].ITEM_NAME;
 				// Each item names its own asset bundle through ASSET_PATH, lowercased to match
 				// bundle names; the bundle must already be loaded.
-				assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(list2[j].ASSET_PATH.ToLower());
-				sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", list2[j].ASSET_NAME.ToLower()));
-				gameObject2.transform.Find("ItemImg").gameObject.GetComponent<Image>().sprite = sprite;
+				assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(items[j].ASSET_PATH.ToLower());
+				itemIconSprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", items[j].ASSET_NAME.ToLower()));
+				itemNode.transform.Find("ItemImg").gameObject.GetComponent<Image>().sprite = itemIconSprite;
 				// Unlike the event-point branch there is no fallback suffix here; an empty UNIT
 				// leaves the bare number.
-				gameObject2.transform.Find("Quantity").Find("Text").gameObject.GetComponent<Text>().text = string.Format("{0:#,0}", list2[j].NUM) + list2[j].UNIT;
-				if (!string.IsNullOrEmpty(list2[j].BUTTON_START_DATE) && !string.IsNullOrEmpty(list2[j].BUTTON_END_DATE) && DateTime.Parse(list2[j].BUTTON_START_DATE) < DateTime.Parse(Singleton<MC_GameMaster>.getInstance.sEventPointNowDate) && DateTime.Parse(Singleton<MC_GameMaster>.getInstance.sEventPointNowDate) < DateTime.Parse(list2[j].BUTTON_END_DATE) && !string.IsNullOrEmpty(list2[j].MOVE_LABEL))
+				itemNode.transform.Find("Quantity").Find("Text").gameObject.GetComponent<Text>().text = string.Format("{0:#,0}", items[j].NUM) + items[j].UNIT;
+				if (!string.IsNullOrEmpty(items[j].BUTTON_START_DATE) && !string.IsNullOrEmpty(items[j].BUTTON_END_DATE) && DateTime.Parse(items[j].BUTTON_START_DATE) < DateTime.Parse(Singleton<MC_GameMaster>.getInstance.sEventPointNowDate) && DateTime.Parse(Singleton<MC_GameMaster>.getInstance.sEventPointNowDate) < DateTime.Parse(items[j].BUTTON_END_DATE) && !string.IsNullOrEmpty(items[j].MOVE_LABEL))
 				{
 					int itemId = 0;
-					string[] array2 = list2[j].MOVE_LABEL.Split(new char[]
+					string[] moveLabels = items[j].MOVE_LABEL.Split(new char[]
 					{
 						','
 					});
-					string[] _listMoveValue2 = list2[j].MOVE_VALUE.Split(new char[]
+					string[] _listMoveValue2 = items[j].MOVE_VALUE.Split(new char[]
 					{
 						','
 					});
-					if (array2.Length >= 2 && _listMoveValue2.Length >= 2)
+					if (moveLabels.Length >= 2 && _listMoveValue2.Length >= 2)
 					{
-						gameObject2.transform.Find("ExtentionBtn").Find("Text").gameObject.GetComponent<Text>().text = array2[0];
-						UnityEngine.Events.UnityAction call4 = delegate()
+						itemNode.transform.Find("ExtentionBtn").Find("Text").gameObject.GetComponent<Text>().text = moveLabels[0];
+						UnityEngine.Events.UnityAction extentionBtnAction = delegate()
 						{
 							this.OnClickTryButton(itemId, _listMoveValue2[0]);
 						};
-						gameObject2.transform.Find("ExtentionBtn").gameObject.GetComponent<Button>().onClick.AddListener(call4);
-						gameObject2.transform.Find("DetailBtn").Find("Text").gameObject.GetComponent<Text>().text = array2[1];
+						itemNode.transform.Find("ExtentionBtn").gameObject.GetComponent<Button>().onClick.AddListener(extentionBtnAction);
+						itemNode.transform.Find("DetailBtn").Find("Text").gameObject.GetComponent<Text>().text = moveLabels[1];
 						// Same capture rule as the event-point branch: itemId is set before any
 						// click, so both delegates send ITEM_ID.
-						itemId = list2[j].ITEM_ID;
-						UnityEngine.Events.UnityAction call5 = delegate()
+						itemId = items[j].ITEM_ID;
+						UnityEngine.Events.UnityAction detailBtnAction = delegate()
 						{
 							this.OnClickTryButton(itemId, _listMoveValue2[1]);
 						};
-						gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(call5);
+						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(detailBtnAction);
 					}
 					else
 					{
-						gameObject2.transform.Find("DetailBtn").Find("Text").gameObject.GetComponent<Text>().text = array2[0];
-						itemId = list2[j].ITEM_ID;
-						UnityEngine.Events.UnityAction call6 = delegate()
+						itemNode.transform.Find("DetailBtn").Find("Text").gameObject.GetComponent<Text>().text = moveLabels[0];
+						itemId = items[j].ITEM_ID;
+						UnityEngine.Events.UnityAction detailBtnAction = delegate()
 						{
 							this.OnClickTryButton(itemId, _listMoveValue2[0]);
 						};
-						gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(call6);
-						gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<RectTransform>().localPosition = new Vector3(215f, -17.5f, 0f);
-						gameObject2.transform.Find("DetailBtn").gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(215f, -17.5f);
-						gameObject2.transform.Find("ExtentionBtn").gameObject.SetActive(false);
+						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(detailBtnAction);
+						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<RectTransform>().localPosition = new Vector3(215f, -17.5f, 0f);
+						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(215f, -17.5f);
+						itemNode.transform.Find("ExtentionBtn").gameObject.SetActive(false);
 					}
 				}
 				else
 				{
-					gameObject2.transform.Find("DetailBtn").gameObject.SetActive(false);
-					gameObject2.transform.Find("ExtentionBtn").gameObject.SetActive(false);
+					itemNode.transform.Find("DetailBtn").gameObject.SetActive(false);
+					itemNode.transform.Find("ExtentionBtn").gameObject.SetActive(false);
 				}
 			}
 		}
 		// Clears the local sprite references; the assets themselves stay owned by their bundles.
-		sprite = null;
-		sprite2 = null;
-		sprite3 = null;
+		itemIconSprite = null;
+		backgroundSprite = null;
+		buttonSprite = null;
 	}
 
 	public void InitializeScene()
 	{
-		GameObject gameObject = base.gameObject.transform.Find("NavigationBar").gameObject;
+		GameObject navigationBar = base.gameObject.transform.Find("NavigationBar").gameObject;
 		AssetBundle assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
-		Sprite sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Background"));
-		if (sprite != null)
+		Sprite titleBackgroundSprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Background"));
+		if (titleBackgroundSprite != null)
 		{
-			gameObject.GetComponent<Image>().sprite = sprite;
+			navigationBar.GetComponent<Image>().sprite = titleBackgroundSprite;
 		}
-		gameObject.transform.Find("Text").gameObject.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_EventPoint", new string[0]);
-		GameObject gameObject2 = gameObject.transform.Find("BackButton").gameObject;
+		navigationBar.transform.Find("Text").gameObject.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Title_EventPoint", new string[0]);
+		GameObject backButton = navigationBar.transform.Find("BackButton").gameObject;
 		assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
-		Sprite sprite2 = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button_Back"));
-		if (sprite2 != null)
+		Sprite backButtonSprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button_Back"));
+		if (backButtonSprite != null)
 		{
-			gameObject2.GetComponent<Image>().sprite = sprite2;
+			backButton.GetComponent<Image>().sprite = backButtonSprite;
 		}
-		UnityEngine.Events.UnityAction call = delegate()
+		UnityEngine.Events.UnityAction backButtonAction = delegate()
 		{
 			this.OnBackButtonClick();
 		};
-		gameObject2.GetComponent<Button>().onClick.AddListener(call);
+		backButton.GetComponent<Button>().onClick.AddListener(backButtonAction);
 		// itemType is taken from the shared game master here, so a tab change must write
 		// eItemEventType before this page is rebuilt.
 		this.itemType = (int)Singleton<MC_GameMaster>.getInstance.eItemEventType;
 		Singleton<GX_Sprite>.getInstance.add("MC_SP_Mission", Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts").LoadAssetWithSubAssets<Sprite>("MC_SP_Mission"), GX_Sprite.E_LOAD_TYPE.GAME);
-		GameObject gameObject3 = base.gameObject.transform.Find("TabContainer").gameObject.transform.Find("Tab").gameObject;
-		GameObject gameObject4 = base.gameObject.transform.Find("TabContainer").gameObject.transform.Find("Background").gameObject;
-		GameObject gameObject5 = base.gameObject.transform.Find("border").gameObject;
-		gameObject3.transform.Find("daily_off").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_daily_off.png");
-		gameObject3.transform.Find("normal_off").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_normal_off.png");
-		gameObject3.transform.Find("event_off").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_event_off.png");
-		gameObject3.transform.Find("border").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_top.png");
-		gameObject3.transform.Find("daily_on").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_daily.png");
-		gameObject3.transform.Find("normal_on").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_normal.png");
-		gameObject3.transform.Find("event_on").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_event.png");
-		gameObject4.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_bg.png");
-		gameObject5.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_top.png");
+		GameObject tab = base.gameObject.transform.Find("TabContainer").gameObject.transform.Find("Tab").gameObject;
+		GameObject tabBackground = base.gameObject.transform.Find("TabContainer").gameObject.transform.Find("Background").gameObject;
+		GameObject border = base.gameObject.transform.Find("border").gameObject;
+		tab.transform.Find("daily_off").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_daily_off.png");
+		tab.transform.Find("normal_off").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_normal_off.png");
+		tab.transform.Find("event_off").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_event_off.png");
+		tab.transform.Find("border").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_top.png");
+		tab.transform.Find("daily_on").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_daily.png");
+		tab.transform.Find("normal_on").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_normal.png");
+		tab.transform.Find("event_on").gameObject.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_event.png");
+		tabBackground.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_bg.png");
+		border.GetComponent<Image>().sprite = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Mission", "tab_top.png");
 		// The tab is drawn before the list request; createItems runs later from the API callback.
 		this.changeTab();
 		GetEventPointListAPI api = new GetEventPointListAPI(this.itemType, new MC_ApiBase.OnSuccess(this._onGetEventPointListAPI));
@@ -395,48 +395,48 @@ public class ItemList : PageBase
 	private void OnClickTryButton(int itemId, string sMoveValue)
 	{
 		Singleton<MC_Sound>.getInstance.loadPlaySE("ClickSound_OK", string.Empty);
-		Home componentInParent = base.GetComponentInParent<Home>();
-		int num;
-		string text;
+		Home home = base.GetComponentInParent<Home>();
+		int moveType;
+		string moveValue;
 		if (this.itemType == 1)
 		{
-			Dictionary<string, object> dictionary = new Dictionary<string, object>();
-			dictionary.Add("EVENT_POINT_ID", itemId);
-			List<L_EVENT_POINT> list = Singleton<MC_LocalData>.getInstance.loadData<L_EVENT_POINT>(dictionary, MC_LocalData.E_CONDITION.AND);
-			L_EVENT_POINT l_EVENT_POINT = list[0];
-			num = l_EVENT_POINT.MOVE_TYPE;
-			text = sMoveValue;
+			Dictionary<string, object> eventPointCondition = new Dictionary<string, object>();
+			eventPointCondition.Add("EVENT_POINT_ID", itemId);
+			List<L_EVENT_POINT> eventPoints = Singleton<MC_LocalData>.getInstance.loadData<L_EVENT_POINT>(eventPointCondition, MC_LocalData.E_CONDITION.AND);
+			L_EVENT_POINT eventPoint = eventPoints[0];
+			moveType = eventPoint.MOVE_TYPE;
+			moveValue = sMoveValue;
 		}
 		else
 		{
-			Dictionary<string, object> dictionary2 = new Dictionary<string, object>();
-			dictionary2.Add("ITEM_ID", itemId);
-			List<L_ITEM_LIST> list2 = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(dictionary2, MC_LocalData.E_CONDITION.AND);
-			L_ITEM_LIST l_ITEM_LIST = list2[0];
-			num = l_ITEM_LIST.MOVE_TYPE;
-			text = sMoveValue;
+			Dictionary<string, object> itemCondition = new Dictionary<string, object>();
+			itemCondition.Add("ITEM_ID", itemId);
+			List<L_ITEM_LIST> items = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>(itemCondition, MC_LocalData.E_CONDITION.AND);
+			L_ITEM_LIST item = items[0];
+			moveType = item.MOVE_TYPE;
+			moveValue = sMoveValue;
 		}
 		// sUserId must be numeric text, since int.Parse throws otherwise.
-		string val = MC_User.ConvertDispUserID(int.Parse(Singleton<MC_Config>.getInstance.sUserId));
+		string dispUserId = MC_User.ConvertDispUserID(int.Parse(Singleton<MC_Config>.getInstance.sUserId));
 		string sUuId = Singleton<MC_Config>.getInstance.sUuId;
-		Dictionary<string, string> dictionary3 = new Dictionary<string, string>();
-		string text2;
+		Dictionary<string, string> webViewParams = new Dictionary<string, string>();
+		string url;
 		// Values starting with "http" are used as full URLs; anything else is appended to sWebUrl
 		// after a "/".
-		if (text.StartsWith("http"))
+		if (moveValue.StartsWith("http"))
 		{
-			text2 = text;
+			url = moveValue;
 		}
 		else
 		{
-			text2 = Singleton<MC_Config>.getInstance.sWebUrl + "/" + text;
+			url = Singleton<MC_Config>.getInstance.sWebUrl + "/" + moveValue;
 		}
-		switch (num)
+		switch (moveType)
 		{
 		case 1:
 		case 3:
 		case 4:
-			Application.OpenURL(text2);
+			Application.OpenURL(url);
 			break;
 		case 2:
 		case 8:
@@ -446,93 +446,93 @@ public class ItemList : PageBase
 			{
 				return;
 			}
-			dictionary3 = new Dictionary<string, string>
+			webViewParams = new Dictionary<string, string>
 			{
 				{
 					"WebViewURL",
-					text2
+					url
 				}
 			};
-			Singleton<MC_WindowMng>.getInstance.addLoadPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, "Win_WebView", "Graphics/Common/Prefab/", dictionary3, null, null, null, null);
+			Singleton<MC_WindowMng>.getInstance.addLoadPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, "Win_WebView", "Graphics/Common/Prefab/", webViewParams, null, null, null, null);
 			break;
 		case 9:
-			dictionary3 = new Dictionary<string, string>();
+			webViewParams = new Dictionary<string, string>();
 			// For type 9 the URL is a format string: {0} gets the display user id and {1} the
 			// UUID. Any other braces in it make string.Format throw.
-			text2 = string.Format(text2, new object[]
+			url = string.Format(url, new object[]
 			{
-				val,
+				dispUserId,
 				sUuId
 			});
-			dictionary3.Add("WebViewURL", text2);
-			Singleton<MC_WindowMng>.getInstance.addLoadPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, "Win_WebView", "Graphics/Common/Prefab/", dictionary3, null, null, null, null);
+			webViewParams.Add("WebViewURL", url);
+			Singleton<MC_WindowMng>.getInstance.addLoadPrefab(MC_WindowMng.E_ADD_MODE.CHANGE, "Win_WebView", "Graphics/Common/Prefab/", webViewParams, null, null, null, null);
 			break;
 		case 5:
 			// Type 5 treats the move value as a screen name; any unknown name falls through to the
 			// normal quest area screen.
-			switch (text)
+			switch (moveValue)
 			{
 			case "CardMenu":
 			case "CardMix":
 			case "CardStrengthen":
-				componentInParent.changePage(Home.E_PAGE.CARD_MENU, null);
+				home.changePage(Home.E_PAGE.CARD_MENU, null);
 				break;
 			case "Gacha":
-				componentInParent.changePage(Home.E_PAGE.GACHA, null);
+				home.changePage(Home.E_PAGE.GACHA, null);
 				break;
 			case "GachaTypeSelection":
 			case "GachaMenu":
-				componentInParent.changePage(Home.E_PAGE.GACHA_MENU, null);
+				home.changePage(Home.E_PAGE.GACHA_MENU, null);
 				break;
 			case "PremiumGachaMenu":
 			case "OtherGachaMenu":
-				componentInParent.changePage(Home.E_PAGE.GACHA_MENU, null);
+				home.changePage(Home.E_PAGE.GACHA_MENU, null);
 				break;
 			case "BoxGacha":
-				componentInParent.changePage(Home.E_PAGE.BOX_GACHA_DETAIL, null);
+				home.changePage(Home.E_PAGE.BOX_GACHA_DETAIL, null);
 				break;
 			case "MikucoinShop":
 			case "StoneShop":
-				componentInParent.changePage(Home.E_PAGE.MIKUCOIN_SHOP, null);
+				home.changePage(Home.E_PAGE.MIKUCOIN_SHOP, null);
 				break;
 			case "Exchange":
-				componentInParent.changePage(Home.E_PAGE.EXCHANGE, null);
+				home.changePage(Home.E_PAGE.EXCHANGE, null);
 				break;
 			case "MissionList":
 			case "Mission":
-				componentInParent.changePage(Home.E_PAGE.MISSION_LIST, null);
+				home.changePage(Home.E_PAGE.MISSION_LIST, null);
 				break;
 			case "PresentBox":
 			case "Present":
-				componentInParent.changePage(Home.E_PAGE.PRESENT_BOX, null);
+				home.changePage(Home.E_PAGE.PRESENT_BOX, null);
 				break;
 			case "GachaTicket":
 			case "LimitedGachaTicket":
 				// The clicked item id is stored so the ticket list screen knows which ticket to
 				// show.
 				Singleton<MC_GameMaster>.getInstance.nLimitedGachaTicketItemId = itemId;
-				componentInParent.changePage(Home.E_PAGE.LIMITED_GACHA_TICKET_LIST, null);
+				home.changePage(Home.E_PAGE.LIMITED_GACHA_TICKET_LIST, null);
 				break;
 			case "PvP":
-				componentInParent.changePage(Home.E_PAGE.PVP_MENU, null);
+				home.changePage(Home.E_PAGE.PVP_MENU, null);
 				break;
 			case "EventAreaSelect":
 			case "EventQuestAreaSelect":
 			case "EventQuest":
 				UserSelectQuestInfo.QuestType = QuestTypes.EventQuest;
-				componentInParent.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
+				home.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
 				break;
 			case "QuestAreaSelect":
 			case "Quest":
 			default:
 				UserSelectQuestInfo.QuestType = QuestTypes.NormalQuest;
-				componentInParent.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
+				home.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
 				break;
 			}
 			break;
 		case 6:
 			UserSelectQuestInfo.QuestType = QuestTypes.EventQuest;
-			componentInParent.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
+			home.changePage(Home.E_PAGE.QUEST_AREA_SELECT, null);
 			break;
 		case 7:
 		{
@@ -598,21 +598,21 @@ public class ItemList : PageBase
 
 	private void changeTab()
 	{
-		GameObject gameObject = base.gameObject.transform.Find("TabContainer").gameObject.transform.Find("Tab").gameObject;
+		GameObject tab = base.gameObject.transform.Find("TabContainer").gameObject.transform.Find("Tab").gameObject;
 		if (this.itemType == 0)
 		{
-			gameObject.transform.Find("normal_on").gameObject.SetActive(true);
-			gameObject.transform.Find("event_on").gameObject.SetActive(false);
+			tab.transform.Find("normal_on").gameObject.SetActive(true);
+			tab.transform.Find("event_on").gameObject.SetActive(false);
 		}
 		else if (this.itemType == 1)
 		{
-			gameObject.transform.Find("normal_on").gameObject.SetActive(false);
-			gameObject.transform.Find("event_on").gameObject.SetActive(true);
+			tab.transform.Find("normal_on").gameObject.SetActive(false);
+			tab.transform.Find("event_on").gameObject.SetActive(true);
 		}
 		else
 		{
-			gameObject.transform.Find("normal_on").gameObject.SetActive(true);
-			gameObject.transform.Find("event_on").gameObject.SetActive(false);
+			tab.transform.Find("normal_on").gameObject.SetActive(true);
+			tab.transform.Find("event_on").gameObject.SetActive(false);
 		}
 	}
 
