@@ -32,8 +32,8 @@ public class CheckAllLoginBonusAPI : global::MC_ApiBase
 	{
 		// isError is expected to fill dicJson on success; on error nothing below runs, so no
 		// cached table or counter changes and onConnected is never called.
-		bool num = isError(www, true);
-		if (num)
+		bool hasError = isError(www, true);
+		if (hasError)
 		{
 			eApiState = MC_ApiMng.E_API_STATE.ERROR;
 		}
@@ -254,7 +254,7 @@ public class CheckAllLoginBonusAPI : global::MC_ApiBase
 				// The locally cached item list is read before the new rows are saved. This
 				// snapshot is the base for the merge, so the load has to stay ahead of setParams
 				// and saveData.
-				List<L_ITEM_LIST> list = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>((Dictionary<string, object>)null, MC_LocalData.E_CONDITION.AND);
+				List<L_ITEM_LIST> cachedItemList = Singleton<MC_LocalData>.getInstance.loadData<L_ITEM_LIST>((Dictionary<string, object>)null, MC_LocalData.E_CONDITION.AND);
 				Singleton<MC_GameData>.getInstance.setParams<L_ITEM_LIST>((Dictionary<string, object>)dicJson["L_ITEM_LIST"]);
 				// The received rows are saved here on their own, and a few lines later they are
 				// overwritten by the merged list, so the merged list is the one that remains
@@ -267,26 +267,26 @@ public class CheckAllLoginBonusAPI : global::MC_ApiBase
 				for (int i = 0; i < Singleton<MC_GameData>.getInstance.listL_ItemList.Count; i++)
 				{
 					bool bFound = false;
-					for (int j = 0; j < list.Count; j++)
+					for (int j = 0; j < cachedItemList.Count; j++)
 					{
-						if (list[j].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[i].ITEM_ID)
+						if (cachedItemList[j].ITEM_ID == Singleton<MC_GameData>.getInstance.listL_ItemList[i].ITEM_ID)
 						{
 							// Cost is cached count times received count. Duplicate ids in the
 							// cache all get replaced; if the response repeats an id, the later row
 							// wins.
-							list[j] = Singleton<MC_GameData>.getInstance.listL_ItemList[i];
+							cachedItemList[j] = Singleton<MC_GameData>.getInstance.listL_ItemList[i];
 							bFound = true;
 						}
 					}
 					if (!bFound)
 					{
-						list.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[i]);
+						cachedItemList.Add(Singleton<MC_GameData>.getInstance.listL_ItemList[i]);
 					}
 				}
 				// The in-memory list now becomes the merged cache list, so callers see the full
 				// item set and not only the rows in this response.
-				Singleton<MC_GameData>.getInstance.listL_ItemList = list;
-				Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(list);
+				Singleton<MC_GameData>.getInstance.listL_ItemList = cachedItemList;
+				Singleton<MC_LocalData>.getInstance.saveData<L_ITEM_LIST>(cachedItemList);
 			}
 			// User status is applied after all bonus tables, so anything it triggers already sees
 			// the new bonus data.
