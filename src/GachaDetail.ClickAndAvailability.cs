@@ -559,11 +559,11 @@ public partial class GachaDetail : PageBase
         }
         // This runs after every handled button, not after a rejected tap, and removes any leftover
         // draw result display.
-        GameObject obj2 = GameObject.Find("GachaResult");
+        GameObject gachaResultObj = GameObject.Find("GachaResult");
         //ガチャ結果が有った場合は消す
-        if (obj2 != null)
+        if (gachaResultObj != null)
         {
-            Destroy(obj2);
+            Destroy(gachaResultObj);
         }
 
     }
