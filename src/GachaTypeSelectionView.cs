@@ -91,39 +91,39 @@ public class GachaTypeSelectionView : ArcMonoBehaviour
 		// Use the normal gacha button
         if (gachaEvents.GACHATYPE == gachaTypeNormal)
         {
-            GameObject _gObjGachaBannerCluster1 = (GameObject)Resources.Load(PrefabsNormalGachaBanner);
+            GameObject _gObjGachaBannerPrefab = (GameObject)Resources.Load(PrefabsNormalGachaBanner);
             // The clone is parented under "Table", and its renaming to the gacha ID below is what
             // BannerSpriteLoad searches for. Two entries with the same GACHAID would therefore
             // collide.
-            GameObject _gObjGachaBannerCluster2 = Instantiate(_gObjGachaBannerCluster1, default(Vector3), Quaternion.identity, _gObjTamble);
-            AdjustGachabannerPosition(_gObjGachaBannerCluster2);
-            _gObjGachaBannerCluster2.GetComponent<GachaTypeSelectionButtonController>()._gachaTypeSelectionViewInstance = gameObject.GetComponent<GachaTypeSelectionView>();
+            GameObject _gObjGachaBannerCluster = Instantiate(_gObjGachaBannerPrefab, default(Vector3), Quaternion.identity, _gObjTamble);
+            AdjustGachabannerPosition(_gObjGachaBannerCluster);
+            _gObjGachaBannerCluster.GetComponent<GachaTypeSelectionButtonController>()._gachaTypeSelectionViewInstance = gameObject.GetComponent<GachaTypeSelectionView>();
 			// Set label to the normal gacha button
-            _gObjGachaBannerCluster1.SearchChild("NormalGachaButton").SearchChild("Label").GetComponent<UILabel>().text = CommonText.Get("Gacha");
+            _gObjGachaBannerPrefab.SearchChild("NormalGachaButton").SearchChild("Label").GetComponent<UILabel>().text = CommonText.Get("Gacha");
 
             // Must run before BannerSpriteLoad starts, because that coroutine looks the cluster up
             // by this name synchronously on its first step.
-            _gObjGachaBannerCluster2.name = gachaEvents.GACHAID.ToString();
+            _gObjGachaBannerCluster.name = gachaEvents.GACHAID.ToString();
             StartCoroutine(BannerSpriteLoad(gachaEvents));
         }
         //// Use the rare gacha button
 		else
         {
 			// Button selection
-            GameObject _gObjGachaBannerCluster1 = (GameObject)Resources.Load(PrefabsRareGachaBanner);
-            GameObject _gObjGachaBannerCluster2 = Instantiate(_gObjGachaBannerCluster1, default(Vector3), Quaternion.identity, _gObjTamble);
+            GameObject _gObjGachaBannerPrefab = (GameObject)Resources.Load(PrefabsRareGachaBanner);
+            GameObject _gObjGachaBannerCluster = Instantiate(_gObjGachaBannerPrefab, default(Vector3), Quaternion.identity, _gObjTamble);
 			// The title of the rare gacha set
-            _gObjGachaBannerCluster2.SearchChild("RareGachaEventTitle").SearchChild("RareGachaEventTitleLabel").GetComponent<UILabel>().text = gachaEvents.TITLE.ToString();
-            AdjustGachabannerPosition(_gObjGachaBannerCluster2);
-            _gObjGachaBannerCluster2.GetComponent<GachaTypeSelectionButtonController>()._gachaTypeSelectionViewInstance = gameObject.GetComponent<GachaTypeSelectionView>();
+            _gObjGachaBannerCluster.SearchChild("RareGachaEventTitle").SearchChild("RareGachaEventTitleLabel").GetComponent<UILabel>().text = gachaEvents.TITLE.ToString();
+            AdjustGachabannerPosition(_gObjGachaBannerCluster);
+            _gObjGachaBannerCluster.GetComponent<GachaTypeSelectionButtonController>()._gachaTypeSelectionViewInstance = gameObject.GetComponent<GachaTypeSelectionView>();
 			// Set label to the rare gacha 1 times button
-            _gObjGachaBannerCluster2.SearchChild("01TimeRareGachaButton").SearchChild("Label").GetComponent<UILabel>().text = CommonText.Get("Gacha_RollGacha");
+            _gObjGachaBannerCluster.SearchChild("01TimeRareGachaButton").SearchChild("Label").GetComponent<UILabel>().text = CommonText.Get("Gacha_RollGacha");
 			// Setting the label to the rare gacha 11 times button
-            _gObjGachaBannerCluster2.SearchChild("10TimeRareGachaButton").SearchChild("Label").GetComponent<UILabel>().text = CommonText.Get("Gacha_RollTenTimesAndOneMore");
+            _gObjGachaBannerCluster.SearchChild("10TimeRareGachaButton").SearchChild("Label").GetComponent<UILabel>().text = CommonText.Get("Gacha_RollTenTimesAndOneMore");
 			// Setting the label to the rare gacha detail button
-            _gObjGachaBannerCluster2.SearchChild("GachaDetailButton").SearchChild("Label").GetComponent<UILabel>().text = CommonText.Get("Gacha_ShowProbability");
+            _gObjGachaBannerCluster.SearchChild("GachaDetailButton").SearchChild("Label").GetComponent<UILabel>().text = CommonText.Get("Gacha_ShowProbability");
 
-            _gObjGachaBannerCluster2.name = gachaEvents.GACHAID.ToString();
+            _gObjGachaBannerCluster.name = gachaEvents.GACHAID.ToString();
             StartCoroutine(BannerSpriteLoad(gachaEvents));
         }
     }
