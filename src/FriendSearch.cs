@@ -247,11 +247,11 @@ public class FriendSearch : PageBase
 	/// <returns>The UI input.</returns>
 	private Input getSearchTextUIInput()
 	{
-		Transform tempPS = base.gameObject.transform.Find("SearchInput");
+		Transform searchInputTransform = base.gameObject.transform.Find("SearchInput");
 
-		Transform tempPageSupport2 = tempPS.transform.Find("Text");
+		Transform searchTextTransform = searchInputTransform.transform.Find("Text");
 
-		Input tempSearchInput = tempPageSupport2.GetComponent<Input>();
+		Input tempSearchInput = searchTextTransform.GetComponent<Input>();
 		
 		return tempSearchInput;
 		
