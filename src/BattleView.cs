@@ -1253,39 +1253,39 @@ public class BattleView : ArcMonoBehaviour {
 	// 移動先を指定してダメージ表示を動かす
 	private void showDamages(CastModel.AddValue tempValue, Vector3 targetPos) {
 		if(tempValue != null) {
-			GameObject value = null;
+			GameObject valueObj = null;
 			Color topColor = Color.white;
 			Color botColor = Color.white;
 			string showValue = tempValue.Value.ToString();
 			switch(tempValue.ValueType) {
 				case CastModel.AddValueType.Heal :
-					value = Instantiate(healPref, targetPos, Quaternion.identity, CastInfoArea);
+					valueObj = Instantiate(healPref, targetPos, Quaternion.identity, CastInfoArea);
 					showValue = "♡ " + showValue;
 					break;
 				case CastModel.AddValueType.Buff :
-					value = Instantiate(addStrPref, targetPos, Quaternion.identity, CastInfoArea);
+					valueObj = Instantiate(addStrPref, targetPos, Quaternion.identity, CastInfoArea);
 					showValue = "♪ " + showValue;
 					break;
 				case CastModel.AddValueType.SkillPoint :
-					value = Instantiate(addPointPref, targetPos, Quaternion.identity, CastInfoArea);
+					valueObj = Instantiate(addPointPref, targetPos, Quaternion.identity, CastInfoArea);
 					showValue = "★ " + showValue;
 					break;
 				case CastModel.AddValueType.Miss :
 					topColor = BattleConfig.Color_Miss_Top;
 					botColor = BattleConfig.Color_Miss_Bottom;
-					value = Instantiate(damagePref, targetPos, Quaternion.identity, CastInfoArea);
+					valueObj = Instantiate(damagePref, targetPos, Quaternion.identity, CastInfoArea);
 					showValue = "Miss!";
 					break;
 				case CastModel.AddValueType.CoolTime :
 					topColor = BattleConfig.Color_Cooltime_Top;
 					botColor = BattleConfig.Color_Cooltime_Bottom;
-					value = Instantiate(damagePref, targetPos, Quaternion.identity, CastInfoArea);
+					valueObj = Instantiate(damagePref, targetPos, Quaternion.identity, CastInfoArea);
 					break;
 				case CastModel.AddValueType.Damage :
 				default :
 					topColor = BattleConfig.Color_Damage_Top;
 					botColor = BattleConfig.Color_Damage_Bottom;
-					value = Instantiate(damagePref, targetPos, Quaternion.identity, CastInfoArea);
+					valueObj = Instantiate(damagePref, targetPos, Quaternion.identity, CastInfoArea);
 					break;
 			}
 			float rootSize = 1.0f;
@@ -1298,12 +1298,12 @@ public class BattleView : ArcMonoBehaviour {
 			// Heal, buff and skill point keep the prefab's own gradient, since their colors stay
 			// white.
 			if(topColor != Color.white || botColor != Color.white){
-				value.GetComponentInChildren<UILabel>().gradientTop = topColor;
-				value.GetComponentInChildren<UILabel>().gradientBottom = botColor;
+				valueObj.GetComponentInChildren<UILabel>().gradientTop = topColor;
+				valueObj.GetComponentInChildren<UILabel>().gradientBottom = botColor;
 			}
-			value.GetComponentInChildren<UILabel>().text = showValue;
-			value.transform.localScale = new Vector3(rootSize, rootSize);
-			StartCoroutine(moveValue(value));
+			valueObj.GetComponentInChildren<UILabel>().text = showValue;
+			valueObj.transform.localScale = new Vector3(rootSize, rootSize);
+			StartCoroutine(moveValue(valueObj));
 
 		}
 	}
