@@ -265,9 +265,9 @@ public class BattleModel {
 	/// バトル時に必要なステージデータを保持する（エリアID）
 	/// </summary>
 	public void GetAreaData () {
-		List<BrireFen.WebApi.L_TEMP_STAGE> s = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STAGE>();
-		if (s.Count > 0) {
-			AreaID = s [0].AREAID;
+		List<BrireFen.WebApi.L_TEMP_STAGE> stages = LocalDataController.GetData<BrireFen.WebApi.L_TEMP_STAGE>();
+		if (stages.Count > 0) {
+			AreaID = stages [0].AREAID;
 		}
 	}
 	
