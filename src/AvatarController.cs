@@ -813,20 +813,20 @@ public class AvatarController : SingletonMonoBehaviour<AvatarController> {
         nowChanging.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
         nowChanging.SetActive(false);
 
-        Sprite texture = null;
-        // The code waits for the sprite load, so texture is assigned before the renderers use it.
+        Sprite curtainSprite = null;
+        // The code waits for the sprite load, so curtainSprite is assigned before the renderers use it.
         yield return StartCoroutine(AssetBundleResources.Instance.LoadSprite(NOW_CHANGING_PATH, "Curtain_2", false, (Sprite r) =>
         {
-            texture = r;
+            curtainSprite = r;
         }));
 
         var right = nowChanging.SearchChild("Curtain_Right");
-        right.GetComponent<SpriteRenderer>().sprite = texture;
-        right.GetComponent<SpriteRenderer>().sprite.name = texture.name;
+        right.GetComponent<SpriteRenderer>().sprite = curtainSprite;
+        right.GetComponent<SpriteRenderer>().sprite.name = curtainSprite.name;
 
         var left = nowChanging.SearchChild("Curtain_Left");
-        left.GetComponent<SpriteRenderer>().sprite = texture;
-        left.GetComponent<SpriteRenderer>().sprite.name = texture.name;
+        left.GetComponent<SpriteRenderer>().sprite = curtainSprite;
+        left.GetComponent<SpriteRenderer>().sprite.name = curtainSprite.name;
 
 
     }
