@@ -99,22 +99,22 @@ public class AvatarMaterialBox : MonoBehaviour {
         userId = uStatus[0].USER_ID;
 
         // テキスト初期化
-        Transform transform;
+        Transform materialText;
 
-        transform = MaerialLabelTableObj.transform.Find("MaterialLabelFrame01Scissors").transform.Find("MaterialText");
-        transform.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_Scissors");
+        materialText = MaerialLabelTableObj.transform.Find("MaterialLabelFrame01Scissors").transform.Find("MaterialText");
+        materialText.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_Scissors");
 
-        transform = MaerialLabelTableObj.transform.Find("MaterialLabelFrame02Strings").transform.Find("MaterialText");
-        transform.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_String");
+        materialText = MaerialLabelTableObj.transform.Find("MaterialLabelFrame02Strings").transform.Find("MaterialText");
+        materialText.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_String");
 
-        transform = MaerialLabelTableObj.transform.Find("MaterialLabelFrame03MagicGems").transform.Find("MaterialText");
-        transform.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_MagicGem");
+        materialText = MaerialLabelTableObj.transform.Find("MaterialLabelFrame03MagicGems").transform.Find("MaterialText");
+        materialText.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_MagicGem");
 
-        transform = MaerialLabelTableObj.transform.Find("MaterialLabelFrame04ShiningGems").transform.Find("MaterialText");
-        transform.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_ShiningGem");
+        materialText = MaerialLabelTableObj.transform.Find("MaterialLabelFrame04ShiningGems").transform.Find("MaterialText");
+        materialText.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_ShiningGem");
 
-        transform = MaerialLabelTableObj.transform.Find("MaterialLabelFrame05Souls").transform.Find("MaterialText");
-        transform.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_Soul");
+        materialText = MaerialLabelTableObj.transform.Find("MaterialLabelFrame05Souls").transform.Find("MaterialText");
+        materialText.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("CostumeMaterialBox_Soul");
 
         // 素材ラベル初期化
 
