@@ -54,7 +54,7 @@ public class DebugEffect : SceneBase
 		camera	= GameObject.Find( "Effect_Camera" ).GetComponent<Camera>();
 
 		// エフェクトのパスがついているもの以外は切る
-		List<M_EFFECT>	mEffect2	= new List<M_EFFECT>();
+		List<M_EFFECT>	effectsWithPath	= new List<M_EFFECT>();
 		// Rows with no EFFECT_PATH are dropped, so indexes count only effects that can be loaded.
 		for( int i = 0; i < mEffect.Count; i++ )
 		{
@@ -62,9 +62,9 @@ public class DebugEffect : SceneBase
 			{
 				continue;
 			}
-			mEffect2.Add( mEffect[i] );
+			effectsWithPath.Add( mEffect[i] );
 		}
-		mEffect	= mEffect2;
+		mEffect	= effectsWithPath;
 	}
 
 	GameObject spawnParticle()
@@ -122,9 +122,9 @@ public class DebugEffect : SceneBase
 
 		dicM_AssetBundleList2 = new Dictionary<string, M_ASSET_BUNDLE_LIST_2>();
 		List<M_ASSET_BUNDLE_LIST_2> list = Singleton<MC_LocalData>.getInstance.loadData<M_ASSET_BUNDLE_LIST_2>( null, MC_LocalData.E_CONDITION.AND );
-		foreach ( M_ASSET_BUNDLE_LIST_2 assetBundle in list )
+		foreach ( M_ASSET_BUNDLE_LIST_2 bundleInfo in list )
 		{
-			dicM_AssetBundleList2.Add( assetBundle.ASSET_BUNDLE_NAME, assetBundle );
+			dicM_AssetBundleList2.Add( bundleInfo.ASSET_BUNDLE_NAME, bundleInfo );
 		}
 
 		// Requests the domain server, and the bundle downloads start only once it replies
