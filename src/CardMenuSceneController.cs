@@ -103,13 +103,13 @@ public class CardMenuSceneController : SceneController
 	/// </summary>
 	private void setLabelText(string name, string text)
 	{
-		GameObject g = gameObject.SearchChild(name);
-		if(g != null)
+		GameObject child = gameObject.SearchChild(name);
+		if(child != null)
 		{
-			UILabel ui = g.GetComponentInChildren<UILabel>();
-			if(ui != null)
+			UILabel label = child.GetComponentInChildren<UILabel>();
+			if(label != null)
 			{
-				ui.text = text;
+				label.text = text;
 			}
 		}
 	}
