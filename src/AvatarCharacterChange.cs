@@ -53,24 +53,24 @@ public class AvatarCharacterChange : PageBase {
 
         GameObject NavigationBar = transform.Find("NavigationBar").gameObject;
         AssetBundle uiparts = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
-        Sprite sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Background"));
-        if (sprites != null)
+        Sprite sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Background"));
+        if (sprite != null)
         {
-            NavigationBar.GetComponent<Image>().sprite = sprites;
+            NavigationBar.GetComponent<Image>().sprite = sprite;
         }
 
         GameObject BackButton = NavigationBar.transform.Find("BackButton").gameObject;
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button_Back"));
-        if (sprites != null)
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button_Back"));
+        if (sprite != null)
         {
-            BackButton.GetComponent<Image>().sprite = sprites;
+            BackButton.GetComponent<Image>().sprite = sprite;
         }
 
         GameObject OptionButton = NavigationBar.transform.Find("OptionButton").gameObject;
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button"));
-        if (sprites != null)
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "_UI_Title_Button"));
+        if (sprite != null)
         {
-            OptionButton.GetComponent<Image>().sprite = sprites;
+            OptionButton.GetComponent<Image>().sprite = sprite;
         }
 
         // Init needs cHome, so it must stay after the GetComponentInParent call above.
@@ -128,8 +128,8 @@ public class AvatarCharacterChange : PageBase {
 
 		// Assumes at least one U_STATUS row exists locally; an empty result throws here before any
 		// UI is set up.
-		U_STATUS ae = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND)[0];
-		userId = ae.USER_ID; 
+		U_STATUS userStatus = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS>(null, MC_LocalData.E_CONDITION.AND)[0];
+		userId = userStatus.USER_ID; 
 			
 		// Confirm starts disabled because nothing has changed yet.
 		IsSetExecButton(false);
@@ -204,44 +204,44 @@ public class AvatarCharacterChange : PageBase {
     void InitLoad()
     {
         AssetBundle uiparts = Singleton<AssetBundleMng>.getInstance.getAssetBundle("uiparts");
-        Sprite sprites = null;
+        Sprite sprite = null;
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Background"));
-        gameObject.transform.Find("CharacterSelectionWindow").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Background"));
+        gameObject.transform.Find("CharacterSelectionWindow").GetComponent<Image>().sprite = sprite;
         gameObject.transform.Find("CharacterSelectionWindow").transform.Find("CharacterSelectionWindowText").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Costume_CharacterSelection");
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Miku"));
-        CharacterSelectionWindowGrid.transform.Find("Button01MikuIcon").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Miku"));
+        CharacterSelectionWindowGrid.transform.Find("Button01MikuIcon").GetComponent<Image>().sprite = sprite;
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Rin"));
-        CharacterSelectionWindowGrid.transform.Find("Button02RinIcon").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Rin"));
+        CharacterSelectionWindowGrid.transform.Find("Button02RinIcon").GetComponent<Image>().sprite = sprite;
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Len"));
-        CharacterSelectionWindowGrid.transform.Find("Button03LenIcon").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Len"));
+        CharacterSelectionWindowGrid.transform.Find("Button03LenIcon").GetComponent<Image>().sprite = sprite;
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Luka"));
-        CharacterSelectionWindowGrid.transform.Find("Button04LukaIcon").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Luka"));
+        CharacterSelectionWindowGrid.transform.Find("Button04LukaIcon").GetComponent<Image>().sprite = sprite;
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Kaito"));
-        CharacterSelectionWindowGrid.transform.Find("Button05KaitoIcon").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Kaito"));
+        CharacterSelectionWindowGrid.transform.Find("Button05KaitoIcon").GetComponent<Image>().sprite = sprite;
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Meiko"));
-        CharacterSelectionWindowGrid.transform.Find("Button06MeikoIcon").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Meiko"));
+        CharacterSelectionWindowGrid.transform.Find("Button06MeikoIcon").GetComponent<Image>().sprite = sprite;
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_IconFrame"));
-        CharacterSelectionWindowGrid.transform.Find("SelectedCursor").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_IconFrame"));
+        CharacterSelectionWindowGrid.transform.Find("SelectedCursor").GetComponent<Image>().sprite = sprite;
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Icon_Set"));
-        CharacterSelectionWindowGrid.transform.Find("SelectedCursor").transform.Find("SelectedCursorText").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_CharaChange_Icon_Set"));
+        CharacterSelectionWindowGrid.transform.Find("SelectedCursor").transform.Find("SelectedCursorText").GetComponent<Image>().sprite = sprite;
 
 
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Button_Circle"));
-        gameObject.transform.Find("CommitAvatarButton").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Button_Circle"));
+        gameObject.transform.Find("CommitAvatarButton").GetComponent<Image>().sprite = sprite;
         gameObject.transform.Find("CommitAvatarButton").transform.Find("ChangeCommitButtonText").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Costume_Commit");
 
         cHome.cHomeBg.drawStand(true);
-        sprites = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_ChangeOfClothes_Stand"));
-        GameObject.Find("Stand").GetComponent<Image>().sprite = sprites;
+        sprite = uiparts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_ChangeOfClothes_Stand"));
+        GameObject.Find("Stand").GetComponent<Image>().sprite = sprite;
 
         // Marks the page ready only after all sprites and texts are assigned; Init clears this
         // flag at its start.
