@@ -196,10 +196,10 @@ public class DeckSelectSceneController : SceneController
             condition.Where("AREA_ID", userArea);
             condition.Where("STAGE_ID", userStage);
             condition.Where("QUEST_ID", userQuest);
-            List<BrireFen.WebApi.M_QUEST> list = LocalDataController.GetData<BrireFen.WebApi.M_QUEST>(condition);
-            if (list != null && list.Count == 1)
+            List<BrireFen.WebApi.M_QUEST> quests = LocalDataController.GetData<BrireFen.WebApi.M_QUEST>(condition);
+            if (quests != null && quests.Count == 1)
             {
-                stamina = list[0].STMUSE;
+                stamina = quests[0].STMUSE;
             }
         }
         condition = null;
@@ -324,16 +324,16 @@ public class DeckSelectSceneController : SceneController
                 // The coin count is put into the message before the branch, so both dialogs show
                 // the same text. With zero coins, the second button leads to the shop instead of
                 // recovery.
-                var message1 = CommonText.Get(MessageQuestMikuCoin, userModel.GetUserStone().ToString());
+                var coinMessage = CommonText.Get(MessageQuestMikuCoin, userModel.GetUserStone().ToString());
                 if (userModel.GetUserStone() > 0)
                 {
                     // Cancel re-enables the Go button that OnClickQuestStart disabled; otherwise
                     // the screen would stay locked.
-                    CommonDialogs.CreateDoubleButtonDialogMedium(CommonText.Get(MessageNonStamina), message1, CommonText.Get("Cancel"), CommonText.Get("Recovery"), () => DeckViewInstance.EnableGoButton(), () => recoveryStamina());
+                    CommonDialogs.CreateDoubleButtonDialogMedium(CommonText.Get(MessageNonStamina), coinMessage, CommonText.Get("Cancel"), CommonText.Get("Recovery"), () => DeckViewInstance.EnableGoButton(), () => recoveryStamina());
                 }
                 else
                 {
-                    CommonDialogs.CreateDoubleButtonDialogMedium(CommonText.Get(MessageNonStamina), message1, CommonText.Get("Cancel"), CommonText.Get("ItemBuy"), () => DeckViewInstance.EnableGoButton(), () => SingletonMonoBehaviour<MainSceneController>.Instance.ChangeScene("StoneShop"));
+                    CommonDialogs.CreateDoubleButtonDialogMedium(CommonText.Get(MessageNonStamina), coinMessage, CommonText.Get("Cancel"), CommonText.Get("ItemBuy"), () => DeckViewInstance.EnableGoButton(), () => SingletonMonoBehaviour<MainSceneController>.Instance.ChangeScene("StoneShop"));
                 }
                 userModel = null;
                 break;
