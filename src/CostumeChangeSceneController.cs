@@ -764,15 +764,15 @@ public class CostumeChangeSceneController : SceneController
     /// </summary>
     public bool SetEndDetails(bool isFinalize)
     {
-        bool flg = false;
-        GameObject ob = GameObject.Find("CostumeDetail");
-        if (ob != null)
+        bool isEnded = false;
+        GameObject detailObj = GameObject.Find("CostumeDetail");
+        if (detailObj != null)
         {
-            CostumeDetailSceneController sceneControl = ob.GetComponent<CostumeDetailSceneController>();
+            CostumeDetailSceneController sceneControl = detailObj.GetComponent<CostumeDetailSceneController>();
             sceneControl.SetEnd(isFinalize);
-            flg = true;
+            isEnded = true;
         }
-        return flg;
+        return isEnded;
     }
 
     /// <summary>
