@@ -163,12 +163,12 @@ public class EnemyCastComponent : CastComponent
             obj.layer = layer;
 
             // Recursion reaches every depth, so grandchildren get the layer too.
-            foreach (Transform n in obj.transform)
+            foreach (Transform child in obj.transform)
             {
-                n.gameObject.layer = layer;
+                child.gameObject.layer = layer;
 
                 //さらに子に使えるように.
-                changeLayer(n.gameObject, layer);
+                changeLayer(child.gameObject, layer);
             }
         }
     }
