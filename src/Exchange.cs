@@ -191,9 +191,9 @@ public class Exchange : PageBase
 			if (!Singleton<AssetBundleMng>.getInstance.isAssetBundle(MaterialAssetPath)) {
 				// The indexer throws if the bundle list has no entry for this key, so the master
 				// data must list all three bundles.
-				var assetBundleInfo1 = Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2[MaterialAssetPath];
-				GetAssetBundleAPI getAssetBundleAPI1 = new GetAssetBundleAPI("renewal/" + sPlatform + "/material", MaterialAssetPath, assetBundleInfo1.HASH, assetBundleInfo1.CRC, assetBundleInfo1.VERSION, _onGetAssetBundleMaterial);
-				Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_material", getAssetBundleAPI1);
+				var materialBundleInfo = Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2[MaterialAssetPath];
+				GetAssetBundleAPI getMaterialBundleAPI = new GetAssetBundleAPI("renewal/" + sPlatform + "/material", MaterialAssetPath, materialBundleInfo.HASH, materialBundleInfo.CRC, materialBundleInfo.VERSION, _onGetAssetBundleMaterial);
+				Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_material", getMaterialBundleAPI);
 				Singleton<MC_ApiAssetMng>.getInstance.request("GetAssetBundleAPI_material");
 			} else {
 				eSubPhaseDataDL = E_SUB_PHASE_DATADL.API_GET_ASSET_BUNDLE_EVENTPOINT;
@@ -202,9 +202,9 @@ public class Exchange : PageBase
 		case E_SUB_PHASE_DATADL.API_GET_ASSET_BUNDLE_EVENTPOINT:
 			eSubPhaseDataDL = E_SUB_PHASE_DATADL.WAIT;
 			if (!Singleton<AssetBundleMng>.getInstance.isAssetBundle(EventPointAssetPath)) {
-				var assetBundleInfo2 = Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2[EventPointAssetPath];
-				GetAssetBundleAPI getAssetBundleAPI2 = new GetAssetBundleAPI("renewal/" + sPlatform + "/eventpoint", EventPointAssetPath, assetBundleInfo2.HASH, assetBundleInfo2.CRC, assetBundleInfo2.VERSION, _onGetAssetBundleEventpoint);
-				Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_eventpoint", getAssetBundleAPI2);
+				var eventPointBundleInfo = Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2[EventPointAssetPath];
+				GetAssetBundleAPI getEventPointBundleAPI = new GetAssetBundleAPI("renewal/" + sPlatform + "/eventpoint", EventPointAssetPath, eventPointBundleInfo.HASH, eventPointBundleInfo.CRC, eventPointBundleInfo.VERSION, _onGetAssetBundleEventpoint);
+				Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_eventpoint", getEventPointBundleAPI);
 				Singleton<MC_ApiAssetMng>.getInstance.request("GetAssetBundleAPI_eventpoint");
 			} else {
 				eSubPhaseDataDL = E_SUB_PHASE_DATADL.API_GET_ASSET_BUNDLE_BANNER;
@@ -213,9 +213,9 @@ public class Exchange : PageBase
 		case E_SUB_PHASE_DATADL.API_GET_ASSET_BUNDLE_BANNER:
 			eSubPhaseDataDL = E_SUB_PHASE_DATADL.WAIT;
 			if (!Singleton<AssetBundleMng>.getInstance.isAssetBundle(BannerAssetPath)) {
-				var assetBundleInfo3 = Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2[BannerAssetPath];
-				GetAssetBundleAPI getAssetBundleAPI3 = new GetAssetBundleAPI("renewal/" + sPlatform + "/exchange_banner", BannerAssetPath, assetBundleInfo3.HASH, assetBundleInfo3.CRC, assetBundleInfo3.VERSION, _onGetAssetBundleBanner);
-				Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_exchange_banner", getAssetBundleAPI3);
+				var bannerBundleInfo = Singleton<MC_GameData>.getInstance.dicM_AssetBundleList2[BannerAssetPath];
+				GetAssetBundleAPI getBannerBundleAPI = new GetAssetBundleAPI("renewal/" + sPlatform + "/exchange_banner", BannerAssetPath, bannerBundleInfo.HASH, bannerBundleInfo.CRC, bannerBundleInfo.VERSION, _onGetAssetBundleBanner);
+				Singleton<MC_ApiAssetMng>.getInstance.createApi("GetAssetBundleAPI_exchange_banner", getBannerBundleAPI);
 				Singleton<MC_ApiAssetMng>.getInstance.request("GetAssetBundleAPI_exchange_banner");
 			} else {
 				eSubPhaseDataDL = E_SUB_PHASE_DATADL.END;
