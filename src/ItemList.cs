@@ -288,16 +288,16 @@ public class ItemList : PageBase
 					{
 						','
 					});
-					string[] _listMoveValue2 = items[j].MOVE_VALUE.Split(new char[]
+					string[] _listMoveValue = items[j].MOVE_VALUE.Split(new char[]
 					{
 						','
 					});
-					if (moveLabels.Length >= 2 && _listMoveValue2.Length >= 2)
+					if (moveLabels.Length >= 2 && _listMoveValue.Length >= 2)
 					{
 						itemNode.transform.Find("ExtentionBtn").Find("Text").gameObject.GetComponent<Text>().text = moveLabels[0];
 						UnityEngine.Events.UnityAction extentionBtnAction = delegate()
 						{
-							this.OnClickTryButton(itemId, _listMoveValue2[0]);
+							this.OnClickTryButton(itemId, _listMoveValue[0]);
 						};
 						itemNode.transform.Find("ExtentionBtn").gameObject.GetComponent<Button>().onClick.AddListener(extentionBtnAction);
 						itemNode.transform.Find("DetailBtn").Find("Text").gameObject.GetComponent<Text>().text = moveLabels[1];
@@ -306,7 +306,7 @@ public class ItemList : PageBase
 						itemId = items[j].ITEM_ID;
 						UnityEngine.Events.UnityAction detailBtnAction = delegate()
 						{
-							this.OnClickTryButton(itemId, _listMoveValue2[1]);
+							this.OnClickTryButton(itemId, _listMoveValue[1]);
 						};
 						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(detailBtnAction);
 					}
@@ -316,7 +316,7 @@ public class ItemList : PageBase
 						itemId = items[j].ITEM_ID;
 						UnityEngine.Events.UnityAction detailBtnAction = delegate()
 						{
-							this.OnClickTryButton(itemId, _listMoveValue2[0]);
+							this.OnClickTryButton(itemId, _listMoveValue[0]);
 						};
 						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<Button>().onClick.AddListener(detailBtnAction);
 						itemNode.transform.Find("DetailBtn").gameObject.GetComponent<RectTransform>().localPosition = new Vector3(215f, -17.5f, 0f);
