@@ -67,20 +67,20 @@ public class MC_PvpPlayer
 	/// </summary>
 	private int _createId()
 	{
-		int num;
+		int id;
 		if (this.listEnpty.Count == 0)
 		{
 			// If an id other than the last is freed and no freed id is waiting, Count + 1 can
 			// equal an id still in use.
-			num = this.listEntry.Count + 1;
+			id = this.listEntry.Count + 1;
 		}
 		else
 		{
-			num = this.listEnpty[0];
+			id = this.listEnpty[0];
 			this.listEnpty.RemoveAt(0);
 		}
-		this.listEntry.Add(num);
-		return num;
+		this.listEntry.Add(id);
+		return id;
 	}
 
 	private void _removeId(int nId)
@@ -96,39 +96,39 @@ public class MC_PvpPlayer
 		// slot 1.
 		int index = this.listEntry.IndexOf(group.nLogInfo[1] / 3 + 1);
 		this.listPlayer[index].listGroup[group.nLogInfo[1] % 3].damage(group.nLogInfo[2]);
-		float num = 1f;
-		num = Singleton<MC_GameMaster>.getInstance.getAttribute_Ratio(group.nAttribute, this.listPlayer[index].listGroup[group.nLogInfo[1] % 3].nAttribute);
-		int num2;
+		float attributeRatio = 1f;
+		attributeRatio = Singleton<MC_GameMaster>.getInstance.getAttribute_Ratio(group.nAttribute, this.listPlayer[index].listGroup[group.nLogInfo[1] % 3].nAttribute);
+		int fontSize;
 		// The pop-up font size grows with the damage: 24 below 1000, then 28, 32, 38, and 48 at
 		// 20000 or more.
 		if (20000 <= group.nLogInfo[2])
 		{
-			num2 = 48;
+			fontSize = 48;
 		}
 		else if (10000 <= group.nLogInfo[2])
 		{
-			num2 = 38;
+			fontSize = 38;
 		}
 		else if (5000 <= group.nLogInfo[2])
 		{
-			num2 = 32;
+			fontSize = 32;
 		}
 		else if (1000 <= group.nLogInfo[2])
 		{
-			num2 = 28;
+			fontSize = 28;
 		}
 		else
 		{
-			num2 = 24;
+			fontSize = 24;
 		}
 		string text = string.Empty;
 		MC_PvpFryMess.E_FONT_COLOR color = MC_PvpFryMess.E_FONT_COLOR.DAMAGE;
-		if (1f < num)
+		if (1f < attributeRatio)
 		{
 			text = "WEAK\n";
 			color = MC_PvpFryMess.E_FONT_COLOR.DAMAGE_WEAK;
 		}
-		if (num < 1f)
+		if (attributeRatio < 1f)
 		{
 			text = "RESIST\n";
 			color = MC_PvpFryMess.E_FONT_COLOR.DAMAGE_RESIST;
@@ -139,7 +139,7 @@ public class MC_PvpPlayer
 			text = "CRITICAL!\n";
 			color = MC_PvpFryMess.E_FONT_COLOR.DAMAGE_CRITICAL;
 		}
-		this.cCardBattle.cFryMess.create(string.Format("{0}{1}", text, group.nLogInfo[2].ToString()), this.listPlayer[index].listGroup[group.nLogInfo[1] % 3].goCard.transform.position, MC_PvpFryMess.E_DRAW_PATTERN.RANDOM_MOVE, this.cCardBattle.fTimeDrawText, num2, 0.5f, color, 0f);
+		this.cCardBattle.cFryMess.create(string.Format("{0}{1}", text, group.nLogInfo[2].ToString()), this.listPlayer[index].listGroup[group.nLogInfo[1] % 3].goCard.transform.position, MC_PvpFryMess.E_DRAW_PATTERN.RANDOM_MOVE, this.cCardBattle.fTimeDrawText, fontSize, 0.5f, color, 0f);
 		group.fMoveStartTime = Time.time;
 		group.eAct = MC_PvPDef.E_ACT.ATTACK_BACK;
 	}
@@ -151,7 +151,7 @@ public class MC_PvpPlayer
 
 	public int setupDeck(L_TEMP_PVP_USER lPvpUser, List<L_TEMP_PVP_DECK> listPvpDeck)
 	{
-		int num = 0;
+		int orderIndex = 0;
 		PlayerInfo playerInfo = new PlayerInfo();
 		playerInfo.nId = this._createId();
 		playerInfo.cLPvpUser.copy(lPvpUser);
@@ -161,9 +161,9 @@ public class MC_PvpPlayer
 		{
 			if (listPvpDeck[i].PLAYER_ID == playerInfo.cLPvpUser.PLAYER_ID)
 			{
-				L_TEMP_PVP_DECK l_TEMP_PVP_DECK = new L_TEMP_PVP_DECK();
-				l_TEMP_PVP_DECK.copy(listPvpDeck[i]);
-				playerInfo.listPvpDeck.Add(l_TEMP_PVP_DECK);
+				L_TEMP_PVP_DECK pvpDeck = new L_TEMP_PVP_DECK();
+				pvpDeck.copy(listPvpDeck[i]);
+				playerInfo.listPvpDeck.Add(pvpDeck);
 			}
 		}
 		playerInfo.listGroup = new List<MC_PvpDeckGroup>();
@@ -176,12 +176,12 @@ public class MC_PvpPlayer
 			// DECK_ORDER is 1-based. Orders 1 to 3 go to group 0, 4 to 6 to group 1, and 7 to 9 to
 			// group 2. A card whose order leaves a remainder of 0 (1, 4 or 7) becomes the group
 			// leader.
-			num = playerInfo.listPvpDeck[i].DECK_ORDER - 1;
-			int index = num / 3;
+			orderIndex = playerInfo.listPvpDeck[i].DECK_ORDER - 1;
+			int index = orderIndex / 3;
 			// Cards with zero cost are skipped, so they add no stats and cannot become the leader.
 			if (playerInfo.listPvpDeck[i].COST > 0)
 			{
-				if (num % 3 == 0)
+				if (orderIndex % 3 == 0)
 				{
 					// Group id is slot + playerId * 3, so player 1 uses ids 3 to 5 and player 2
 					// uses 6 to 8. The log encoding depends on this layout.
@@ -254,8 +254,8 @@ public class MC_PvpPlayer
 		// while both lists are added to in the same order.
 		int index = this.listEntry.IndexOf(nPlayerId);
 		PlayerInfo playerInfo = this.listPlayer[index];
-		Object @object = SingletonMono<ResourceMng>.getInstance.load("DeckArea", "Graphics/Pvp/Prefab/DeckArea");
-		playerInfo.goDeckArea = (GameObject)UnityEngine.Object.Instantiate(@object);
+		Object prefab = SingletonMono<ResourceMng>.getInstance.load("DeckArea", "Graphics/Pvp/Prefab/DeckArea");
+		playerInfo.goDeckArea = (GameObject)UnityEngine.Object.Instantiate(prefab);
 		playerInfo.goDeckArea.transform.SetParent(goParent.transform);
 		playerInfo.goDeckArea.transform.localScale = Vector3.one;
 		if (playerInfo.cLPvpUser.TEAM_ID == 1)
@@ -284,7 +284,7 @@ public class MC_PvpPlayer
 				}
 			}, true);
 		}
-		@object = SingletonMono<ResourceMng>.getInstance.load("Card", "Graphics/Common/Prefab/CardUnit");
+		prefab = SingletonMono<ResourceMng>.getInstance.load("Card", "Graphics/Common/Prefab/CardUnit");
 		for (int i = 0; i < playerInfo.listGroup.Count; i++)
 		{
 			// The slot comes from the group id, which equals the list index because the id is slot
@@ -292,19 +292,19 @@ public class MC_PvpPlayer
 			index = playerInfo.listGroup[i].nId % 3;
 			if (playerInfo.listGroup[i].nCost > 0)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(@object);
-				gameObject.name = "CardUnit";
-				gameObject.transform.SetParent(playerInfo.goDeckArea.transform.Find("Deck/Card_" + index));
-				gameObject.transform.localScale = Vector3.one;
-				gameObject.GetComponent<RectTransform>().anchorMin = new Vector2(0f, 0f);
-				gameObject.GetComponent<RectTransform>().anchorMax = new Vector2(1f, 1f);
-				gameObject.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-				gameObject.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
-				gameObject.AddComponent<MC_ShakeObject>();
-				gameObject.GetComponent<MC_Card>().setup(MC_Def.E_CARD_TYPE.CARD_M, playerInfo.listGroup[i].nCardId);
-				gameObject.GetComponent<MC_Card>().SetAttributeIcon(gameObject, playerInfo.listGroup[i].nAttribute, MC_Def.CardSpriteSize.CardMix, true);
+				GameObject cardUnit = (GameObject)UnityEngine.Object.Instantiate(prefab);
+				cardUnit.name = "CardUnit";
+				cardUnit.transform.SetParent(playerInfo.goDeckArea.transform.Find("Deck/Card_" + index));
+				cardUnit.transform.localScale = Vector3.one;
+				cardUnit.GetComponent<RectTransform>().anchorMin = new Vector2(0f, 0f);
+				cardUnit.GetComponent<RectTransform>().anchorMax = new Vector2(1f, 1f);
+				cardUnit.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+				cardUnit.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
+				cardUnit.AddComponent<MC_ShakeObject>();
+				cardUnit.GetComponent<MC_Card>().setup(MC_Def.E_CARD_TYPE.CARD_M, playerInfo.listGroup[i].nCardId);
+				cardUnit.GetComponent<MC_Card>().SetAttributeIcon(cardUnit, playerInfo.listGroup[i].nAttribute, MC_Def.CardSpriteSize.CardMix, true);
 				playerInfo.listGroup[i].sPlayerName = playerInfo.goDeckArea.name;
-				playerInfo.listGroup[i].goCard = gameObject;
+				playerInfo.listGroup[i].goCard = cardUnit;
 			}
 		}
 		// Card slots that got no CardUnit are hidden, including slots whose group has zero total
@@ -338,7 +338,7 @@ public class MC_PvpPlayer
 	/// </summary>
 	public int createActOrder()
 	{
-		List<int> list = new List<int>();
+		List<int> listCost = new List<int>();
 		this.listActOrder.Clear();
 		for (int i = 0; i < this.listPlayer.Count; i++)
 		{
@@ -353,7 +353,7 @@ public class MC_PvpPlayer
 					if (this.listActOrder.Count == 0)
 					{
 						this.listActOrder.Add(actOrderInfo);
-						list.Add(this.listPlayer[i].listGroup[j].nCost);
+						listCost.Add(this.listPlayer[i].listGroup[j].nCost);
 					}
 					else
 					{
@@ -362,24 +362,24 @@ public class MC_PvpPlayer
 						{
 							// The strict less-than puts a new group after existing groups of equal
 							// cost, which keeps the sort stable.
-							if (this.listPlayer[i].listGroup[j].nCost < list[k])
+							if (this.listPlayer[i].listGroup[j].nCost < listCost[k])
 							{
 								this.listActOrder.Insert(k, actOrderInfo);
-								list.Insert(k, this.listPlayer[i].listGroup[j].nCost);
+								listCost.Insert(k, this.listPlayer[i].listGroup[j].nCost);
 								break;
 							}
 						}
 						if (k == this.listActOrder.Count)
 						{
 							this.listActOrder.Add(actOrderInfo);
-							list.Add(this.listPlayer[i].listGroup[j].nCost);
+							listCost.Add(this.listPlayer[i].listGroup[j].nCost);
 						}
 					}
 				}
 			}
 		}
-		list.Clear();
-		list = null;
+		listCost.Clear();
+		listCost = null;
 		return this.listActOrder.Count;
 	}
 
@@ -396,13 +396,13 @@ public class MC_PvpPlayer
 	public void createDamageOrder(int nActIdx)
 	{
 		int index = this.listEntry.IndexOf(this.listActOrder[nActIdx].nPlayerId);
-		int tEAM_ID = this.listPlayer[index].cLPvpUser.TEAM_ID;
+		int teamId = this.listPlayer[index].cLPvpUser.TEAM_ID;
 		this.listPlayer[index].listDamageOrder.Clear();
-		List<int> list = new List<int>();
+		List<int> listHpMax = new List<int>();
 		for (int i = 0; i < this.listPlayer.Count; i++)
 		{
 			PlayerInfo playerInfo = this.listPlayer[i];
-			if (tEAM_ID != playerInfo.cLPvpUser.TEAM_ID)
+			if (teamId != playerInfo.cLPvpUser.TEAM_ID)
 			{
 				for (int j = 0; j < playerInfo.listGroup.Count; j++)
 				{
@@ -413,29 +413,29 @@ public class MC_PvpPlayer
 					if (this.listPlayer[index].listDamageOrder.Count == 0)
 					{
 						this.listPlayer[index].listDamageOrder.Add(actOrderInfo);
-						list.Add(playerInfo.listGroup[j].nHpMax);
+						listHpMax.Add(playerInfo.listGroup[j].nHpMax);
 						continue;
 					}
 					int k;
 					for (k = 0; k < this.listPlayer[index].listDamageOrder.Count; k++)
 					{
-						if (playerInfo.listGroup[j].nHpMax < list[k])
+						if (playerInfo.listGroup[j].nHpMax < listHpMax[k])
 						{
 							this.listPlayer[index].listDamageOrder.Insert(k, actOrderInfo);
-							list.Insert(k, playerInfo.listGroup[j].nHpMax);
+							listHpMax.Insert(k, playerInfo.listGroup[j].nHpMax);
 							break;
 						}
 					}
 					if (k == this.listPlayer[index].listDamageOrder.Count)
 					{
 						this.listPlayer[index].listDamageOrder.Add(actOrderInfo);
-						list.Add(playerInfo.listGroup[j].nHpMax);
+						listHpMax.Add(playerInfo.listGroup[j].nHpMax);
 					}
 				}
 			}
 		}
-		list.Clear();
-		list = null;
+		listHpMax.Clear();
+		listHpMax = null;
 	}
 
 	public bool isAlive_Group(ActOrderInfo actOrder)
@@ -472,42 +472,42 @@ public class MC_PvpPlayer
 		List<ActOrderInfo> list = new List<ActOrderInfo>();
 		MC_PvpDeckGroup mC_PvpDeckGroup = this.listPlayer[index].listGroup[actOrder.nDeckIdx];
 		mC_PvpDeckGroup.eAct = MC_PvPDef.E_ACT.ATTACK;
-		ActOrderInfo atkTarget_Group = this.getAtkTarget_Group(actOrder);
+		ActOrderInfo targetOrder = this.getAtkTarget_Group(actOrder);
 		// The list can contain null when no target is alive.
-		list.Add(atkTarget_Group);
+		list.Add(targetOrder);
 		return list;
 	}
 
 	public L_TEMP_PVP_LOG output_actGroup(ActOrderInfo actOrder, ActOrderInfo targetOrder)
 	{
 		int index = this.listEntry.IndexOf(actOrder.nPlayerId);
-		L_TEMP_PVP_LOG l_TEMP_PVP_LOG = new L_TEMP_PVP_LOG();
-		MC_PvpDeckGroup mC_PvpDeckGroup = this.listPlayer[index].listGroup[actOrder.nDeckIdx];
-		int index2 = this.listEntry.IndexOf(targetOrder.nPlayerId);
-		MC_PvpDeckGroup mC_PvpDeckGroup2 = this.listPlayer[index2].listGroup[targetOrder.nDeckIdx];
-		switch (mC_PvpDeckGroup.eAct)
+		L_TEMP_PVP_LOG pvpLog = new L_TEMP_PVP_LOG();
+		MC_PvpDeckGroup actGroup = this.listPlayer[index].listGroup[actOrder.nDeckIdx];
+		int targetIndex = this.listEntry.IndexOf(targetOrder.nPlayerId);
+		MC_PvpDeckGroup targetGroup = this.listPlayer[targetIndex].listGroup[targetOrder.nDeckIdx];
+		switch (actGroup.eAct)
 		{
 		case MC_PvPDef.E_ACT.ATTACK:
 		{
 			// A critical hit multiplies damage by 1.5 and is logged as type 3 instead of type 2.
-			bool flag = MC_PvpMaster.checkprobability(MC_PvPDef.CRITICAL_RATE[(int)mC_PvpDeckGroup.eCri]);
-			float num = (!flag) ? 1f : 1.5f;
-			int num2 = MC_PvpMaster.calcDamage_normal(mC_PvpDeckGroup.nAtk, mC_PvpDeckGroup2.nDef, Singleton<MC_GameMaster>.getInstance.getAttribute_Ratio(mC_PvpDeckGroup.nAttribute, mC_PvpDeckGroup2.nAttribute), num);
+			bool isCritical = MC_PvpMaster.checkprobability(MC_PvPDef.CRITICAL_RATE[(int)actGroup.eCri]);
+			float criticalRatio = (!isCritical) ? 1f : 1.5f;
+			int damage = MC_PvpMaster.calcDamage_normal(actGroup.nAtk, targetGroup.nDef, Singleton<MC_GameMaster>.getInstance.getAttribute_Ratio(actGroup.nAttribute, targetGroup.nAttribute), criticalRatio);
 			// Damage is applied right away while the log is built. Playback in _charaAction
 			// applies the logged damage to the displayed groups again.
-			mC_PvpDeckGroup2.damage(num2);
-			l_TEMP_PVP_LOG.LOG_TYPE = ((!flag) ? 2 : 3);
+			targetGroup.damage(damage);
+			pvpLog.LOG_TYPE = ((!isCritical) ? 2 : 3);
 			// Group ids are slot + playerId * 3, so subtracting 3 gives an id where id / 3 + 1 is
 			// the player id and id % 3 the slot, which is how setupPlaylog and _charaAction decode
 			// it. Example: player 1, slot 2 has id 5 and is logged as 2.
-			l_TEMP_PVP_LOG.addLogData(actOrder.nId - 3);
-			l_TEMP_PVP_LOG.addLogData(targetOrder.nId - 3);
-			l_TEMP_PVP_LOG.addLogData(num2);
-			mC_PvpDeckGroup.eAct = MC_PvPDef.E_ACT.WAIT;
+			pvpLog.addLogData(actOrder.nId - 3);
+			pvpLog.addLogData(targetOrder.nId - 3);
+			pvpLog.addLogData(damage);
+			actGroup.eAct = MC_PvPDef.E_ACT.WAIT;
 			break;
 		}
 		}
-		return l_TEMP_PVP_LOG;
+		return pvpLog;
 	}
 
 	/// <summary>
@@ -516,7 +516,7 @@ public class MC_PvpPlayer
 	/// </summary>
 	public bool isAnnihilation(int nTeamId)
 	{
-		int num = 0;
+		int j = 0;
 		for (int i = 0; i < this.listPlayer.Count; i++)
 		{
 			PlayerInfo playerInfo = this.listPlayer[i];
@@ -524,9 +524,9 @@ public class MC_PvpPlayer
 			{
 				continue;
 			}
-			for (num = 0; num < playerInfo.listGroup.Count; num++)
+			for (j = 0; j < playerInfo.listGroup.Count; j++)
 			{
-				if (0 < playerInfo.listGroup[num].nHp)
+				if (0 < playerInfo.listGroup[j].nHp)
 				{
 					return false;
 				}
@@ -554,7 +554,7 @@ public class MC_PvpPlayer
 		case MC_PvPDef.E_LOG.GROUP_ATK_CRI:
 		{
 			int index = this.listEntry.IndexOf(nLogInfo[0] / 3 + 1);
-			int index2 = this.listEntry.IndexOf(nLogInfo[1] / 3 + 1);
+			int targetIndex = this.listEntry.IndexOf(nLogInfo[1] / 3 + 1);
 			this.listPlayer[index].listGroup[nLogInfo[0] % 3].setAtk();
 			this.listPlayer[index].listGroup[nLogInfo[0] % 3].nLogType = nLogType;
 			this.listPlayer[index].listGroup[nLogInfo[0] % 3].nLogInfo = nLogInfo;
@@ -565,52 +565,52 @@ public class MC_PvpPlayer
 
 	public void playLog()
 	{
-		foreach (PlayerInfo item in this.listPlayer)
+		foreach (PlayerInfo playerInfo in this.listPlayer)
 		{
-			for (int num = 0; num < item.listGroup.Count; num++)
+			for (int i = 0; i < playerInfo.listGroup.Count; i++)
 			{
-				MC_PvpDeckGroup mC_PvpDeckGroup = item.listGroup[num];
-				switch (mC_PvpDeckGroup.eAct)
+				MC_PvpDeckGroup group = playerInfo.listGroup[i];
+				switch (group.eAct)
 				{
 				case MC_PvPDef.E_ACT.ATTACK_SET:
 				{
 					// The forward move takes 0.2 s and the return takes 0.5 s. The progress ratio
 					// is not clamped, so the final frame is snapped to the end position.
-					float num2 = (Time.time - mC_PvpDeckGroup.fMoveStartTime) / 0.2f;
-					mC_PvpDeckGroup.vecPos.x = MC_Math.getBezPoint(mC_PvpDeckGroup.vecPosSt.x, mC_PvpDeckGroup.vecPosEd.x, mC_PvpDeckGroup.vecPosEd.x, num2);
-					mC_PvpDeckGroup.vecPos.y = MC_Math.getBezPoint(mC_PvpDeckGroup.vecPosSt.y, mC_PvpDeckGroup.vecPosEd.y, mC_PvpDeckGroup.vecPosEd.y, num2);
-					mC_PvpDeckGroup.fScale = Mathf.Lerp(mC_PvpDeckGroup.fScaleSt, mC_PvpDeckGroup.fScaleEd, num2);
-					if (this.cCardBattle.fTimeRatioMax <= num2)
+					float progress = (Time.time - group.fMoveStartTime) / 0.2f;
+					group.vecPos.x = MC_Math.getBezPoint(group.vecPosSt.x, group.vecPosEd.x, group.vecPosEd.x, progress);
+					group.vecPos.y = MC_Math.getBezPoint(group.vecPosSt.y, group.vecPosEd.y, group.vecPosEd.y, progress);
+					group.fScale = Mathf.Lerp(group.fScaleSt, group.fScaleEd, progress);
+					if (this.cCardBattle.fTimeRatioMax <= progress)
 					{
-						mC_PvpDeckGroup.vecPos = mC_PvpDeckGroup.vecPosEd;
-						mC_PvpDeckGroup.fScale = mC_PvpDeckGroup.fScaleEd;
-						mC_PvpDeckGroup.eAct = MC_PvPDef.E_ACT.ATTACK;
-						int index = this.listEntry.IndexOf(mC_PvpDeckGroup.nLogInfo[1] / 3 + 1);
+						group.vecPos = group.vecPosEd;
+						group.fScale = group.fScaleEd;
+						group.eAct = MC_PvPDef.E_ACT.ATTACK;
+						int index = this.listEntry.IndexOf(group.nLogInfo[1] / 3 + 1);
 						// When the card reaches its end point, the effect is started with
 						// _charaAction as its callback. That callback shows the damage and
 						// switches the group to ATTACK_BACK.
-						this.cCardBattle.cEffect.create("PlayerNormal", mC_PvpDeckGroup.vecPos, this.listPlayer[index].listGroup[mC_PvpDeckGroup.nLogInfo[1] % 3].goCard.transform.position, mC_PvpDeckGroup, this._charaAction, this.listPlayer[index].listGroup[mC_PvpDeckGroup.nLogInfo[1] % 3].goCard);
+						this.cCardBattle.cEffect.create("PlayerNormal", group.vecPos, this.listPlayer[index].listGroup[group.nLogInfo[1] % 3].goCard.transform.position, group, this._charaAction, this.listPlayer[index].listGroup[group.nLogInfo[1] % 3].goCard);
 					}
-					mC_PvpDeckGroup.goCard.transform.position = mC_PvpDeckGroup.vecPos;
-					mC_PvpDeckGroup.vefScale.x = (mC_PvpDeckGroup.vefScale.y = mC_PvpDeckGroup.fScale);
-					mC_PvpDeckGroup.goCard.transform.localScale = mC_PvpDeckGroup.vefScale;
+					group.goCard.transform.position = group.vecPos;
+					group.vefScale.x = (group.vefScale.y = group.fScale);
+					group.goCard.transform.localScale = group.vefScale;
 					break;
 				}
 				case MC_PvPDef.E_ACT.ATTACK_BACK:
 				{
-					float num2 = (Time.time - mC_PvpDeckGroup.fMoveStartTime) / 0.5f;
-					mC_PvpDeckGroup.vecPos.x = MC_Math.getBezPoint(mC_PvpDeckGroup.vecPosEd.x, mC_PvpDeckGroup.vecPosSt.x, mC_PvpDeckGroup.vecPosSt.x, num2);
-					mC_PvpDeckGroup.vecPos.y = MC_Math.getBezPoint(mC_PvpDeckGroup.vecPosEd.y, mC_PvpDeckGroup.vecPosSt.y, mC_PvpDeckGroup.vecPosSt.y, num2);
-					mC_PvpDeckGroup.fScale = Mathf.Lerp(mC_PvpDeckGroup.fScaleEd, mC_PvpDeckGroup.fScaleSt, num2);
-					if (this.cCardBattle.fTimeRatioMax <= num2)
+					float progress = (Time.time - group.fMoveStartTime) / 0.5f;
+					group.vecPos.x = MC_Math.getBezPoint(group.vecPosEd.x, group.vecPosSt.x, group.vecPosSt.x, progress);
+					group.vecPos.y = MC_Math.getBezPoint(group.vecPosEd.y, group.vecPosSt.y, group.vecPosSt.y, progress);
+					group.fScale = Mathf.Lerp(group.fScaleEd, group.fScaleSt, progress);
+					if (this.cCardBattle.fTimeRatioMax <= progress)
 					{
-						mC_PvpDeckGroup.vecPos = mC_PvpDeckGroup.vecPosSt;
-						mC_PvpDeckGroup.fScale = mC_PvpDeckGroup.fScaleSt;
-						mC_PvpDeckGroup.eAct = MC_PvPDef.E_ACT.WAIT;
+						group.vecPos = group.vecPosSt;
+						group.fScale = group.fScaleSt;
+						group.eAct = MC_PvPDef.E_ACT.WAIT;
 					}
-					mC_PvpDeckGroup.goCard.transform.position = mC_PvpDeckGroup.vecPos;
-					mC_PvpDeckGroup.vefScale.x = (mC_PvpDeckGroup.vefScale.y = mC_PvpDeckGroup.fScale);
-					mC_PvpDeckGroup.goCard.transform.localScale = mC_PvpDeckGroup.vefScale;
+					group.goCard.transform.position = group.vecPos;
+					group.vefScale.x = (group.vefScale.y = group.fScale);
+					group.goCard.transform.localScale = group.vefScale;
 					break;
 				}
 				}
@@ -620,13 +620,13 @@ public class MC_PvpPlayer
 
 	public bool isWait()
 	{
-		foreach (PlayerInfo item in this.listPlayer)
+		foreach (PlayerInfo playerInfo in this.listPlayer)
 		{
-			for (int i = 0; i < item.listGroup.Count; i++)
+			for (int i = 0; i < playerInfo.listGroup.Count; i++)
 			{
 				// The battle is idle only when every group is in state 0 and no card is still
 				// shaking.
-				if (item.listGroup[i].eAct != 0 || ((bool)item.listGroup[i].goCard && item.listGroup[i].goCard.GetComponent<MC_ShakeObject>().isShake()))
+				if (playerInfo.listGroup[i].eAct != 0 || ((bool)playerInfo.listGroup[i].goCard && playerInfo.listGroup[i].goCard.GetComponent<MC_ShakeObject>().isShake()))
 				{
 					return false;
 				}
