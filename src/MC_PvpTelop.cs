@@ -103,14 +103,14 @@ public class MC_PvpTelop
     public void release()
     {
         // Objects are destroyed and the table emptied, so load must run again before play.
-        foreach (KeyValuePair<string, Telop> obj1 in dicTelop)
+        foreach (KeyValuePair<string, Telop> data in dicTelop)
         {
-            if (obj1.Value.goTelop)
+            if (data.Value.goTelop)
             {
-                Object.Destroy(obj1.Value.goTelop);
-                obj1.Value.goTelop = null;
+                Object.Destroy(data.Value.goTelop);
+                data.Value.goTelop = null;
             }
-            obj1.Value.anim = null;
+            data.Value.anim = null;
         }
         dicTelop.Clear();
     }
@@ -120,15 +120,15 @@ public class MC_PvpTelop
     @retval なし */
     public void update()
     {
-        foreach (KeyValuePair<string, Telop> obj1 in dicTelop)
+        foreach (KeyValuePair<string, Telop> data in dicTelop)
         {
-            if (obj1.Value.goTelop.activeInHierarchy)
+            if (data.Value.goTelop.activeInHierarchy)
             {
                 // Once layer 0's current state reaches normalizedTime 1.0 (one full pass), the
                 // telop is hidden. ePlayTelop is cleared whichever telop finished.
-                if (1.0f <= obj1.Value.anim.GetCurrentAnimatorStateInfo(0).normalizedTime)
+                if (1.0f <= data.Value.anim.GetCurrentAnimatorStateInfo(0).normalizedTime)
                 {
-                    obj1.Value.goTelop.SetActive(false);
+                    data.Value.goTelop.SetActive(false);
                     ePlayTelop = E_TELOP.NONE;
                 }
             }
@@ -140,14 +140,14 @@ public class MC_PvpTelop
     @retval なし */
     public void setParent()
     {
-        foreach (KeyValuePair<string, Telop> obj1 in dicTelop)
+        foreach (KeyValuePair<string, Telop> data in dicTelop)
         {
             // SetParent keeps the world position by default, so the local transform is
             // recalculated against goParent. setup must have run first.
-            obj1.Value.goTelop.transform.SetParent(goParent.transform);
-            if (TELOP_INFO[(int)(obj1.Value.eTelop)].bScaleOne)
+            data.Value.goTelop.transform.SetParent(goParent.transform);
+            if (TELOP_INFO[(int)(data.Value.eTelop)].bScaleOne)
             {
-                obj1.Value.goTelop.transform.localScale = Vector3.one;
+                data.Value.goTelop.transform.localScale = Vector3.one;
             }
         }
     }
@@ -317,10 +317,10 @@ public class MC_PvpTelop
     @retval アニメーション完了状態 */
     public bool isAnimComplete()
     {
-        foreach (KeyValuePair<string, Telop> obj1 in dicTelop)
+        foreach (KeyValuePair<string, Telop> data in dicTelop)
         {
             // Complete means no loaded telop is active. This is also true when nothing is loaded.
-            if (obj1.Value.goTelop.activeInHierarchy)
+            if (data.Value.goTelop.activeInHierarchy)
             {
                 return false;
             }
