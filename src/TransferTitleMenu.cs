@@ -351,53 +351,53 @@ public class TransferTitleMenu : PageBase {
 
 			// 譲渡コード発行パスワード
 			GameObject Password = goTransferPublishIdConfirmBox.transform.Find("Password").gameObject;
-			GameObject background4 = Password.transform.Find("Background").gameObject;
-			GameObject text4 = background4.transform.Find("Text").gameObject;
-			text4.GetComponent<Text>().text = user_transfer[0].PASSWORD;
+			GameObject passwordBackground = Password.transform.Find("Background").gameObject;
+			GameObject passwordValueObj = passwordBackground.transform.Find("Text").gameObject;
+			passwordValueObj.GetComponent<Text>().text = user_transfer[0].PASSWORD;
 
 			// 譲渡コード発行コード
 			GameObject Code = goTransferPublishIdConfirmBox.transform.Find("Code").gameObject;
-			GameObject background5 = Code.transform.Find("Background").gameObject;
-			GameObject text5 = background5.transform.Find("Text").gameObject;
-			text5.GetComponent<Text>().text = transferCode;
+			GameObject codeBackground = Code.transform.Find("Background").gameObject;
+			GameObject codeValueObj = codeBackground.transform.Find("Text").gameObject;
+			codeValueObj.GetComponent<Text>().text = transferCode;
 
 			// 譲渡コード発行譲渡期限
 			GameObject CodeLimit = goTransferPublishIdConfirmBox.transform.Find("CodeLimit").gameObject;
-			GameObject background6 = CodeLimit.transform.Find("Background").gameObject;
-			GameObject text6 = background6.transform.Find("Text").gameObject;
-			text6.GetComponent<Text>().text = user_transfer[0].AVAILABLE_DATE;
+			GameObject codeLimitBackground = CodeLimit.transform.Find("Background").gameObject;
+			GameObject codeLimitValueObj = codeLimitBackground.transform.Find("Text").gameObject;
+			codeLimitValueObj.GetComponent<Text>().text = user_transfer[0].AVAILABLE_DATE;
 		}
 
 		// 譲渡コード発行説明文
 		GameObject Message = goTransferPublishIdConfirmBox.transform.Find("Message").gameObject;
-		GameObject text7 = Message.transform.Find("Text").gameObject;
-		text7.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Message_TransferPublish3");
+		GameObject messageObj = Message.transform.Find("Text").gameObject;
+		messageObj.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Message_TransferPublish3");
 
 		// 譲渡コード発行パスワードテキスト
 		GameObject PasswordText = goTransferPublishIdConfirmBox.transform.Find("Password").gameObject;
-		GameObject text8 = PasswordText.transform.Find("Text").gameObject;
-		text8.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Password");
+		GameObject passwordLabelObj = PasswordText.transform.Find("Text").gameObject;
+		passwordLabelObj.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Password");
 
 		// 譲渡コード発行コードテキスト
 		GameObject CodeText = goTransferPublishIdConfirmBox.transform.Find("Code").gameObject;
-		GameObject text9 = CodeText.transform.Find("Text").gameObject;
-		text9.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("TransferCode");
+		GameObject codeLabelObj = CodeText.transform.Find("Text").gameObject;
+		codeLabelObj.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("TransferCode");
 
 		// 譲渡コード発行注意事項
 		GameObject Attention = goTransferPublishIdConfirmBox.transform.Find("Attention").gameObject;
-		GameObject text10 = Attention.transform.Find("Text").gameObject;
-		text10.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Message_TransferAlert_TransferID");
+		GameObject attentionObj = Attention.transform.Find("Text").gameObject;
+		attentionObj.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Message_TransferAlert_TransferID");
 
 
 		// 譲渡コード発行期限テキスト
 		GameObject CodeLimitText = goTransferPublishIdConfirmBox.transform.Find("CodeLimit").gameObject;
-		GameObject text11 = CodeLimitText.transform.Find("Text").gameObject;
-		text11.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("TransferCodeLimit");
+		GameObject codeLimitLabelObj = CodeLimitText.transform.Find("Text").gameObject;
+		codeLimitLabelObj.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("TransferCodeLimit");
 
 		// 譲渡コードテキスト.決定ボタン
 		GameObject SubmitBtn = goTransferPublishIdConfirmBox.transform.Find("SubmitBtn").gameObject;
-		GameObject text12 = SubmitBtn.transform.Find("Text").gameObject;
-		text12.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("OK");
+		GameObject submitBtnObj = SubmitBtn.transform.Find("Text").gameObject;
+		submitBtnObj.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("OK");
 	}
 
 	public void onWindowClick(GameObject go, MC_WindowMng.E_BTN_TYPE eBtnType)
