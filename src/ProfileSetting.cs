@@ -189,23 +189,23 @@ public class ProfileSetting : PageBase
         DeckStatus deckStatus = gameObject.GetComponent<MC_Deck>().GetUserDeckStatus(s_u_Status.MAIN_DECK_ID);
 
 
-        UnityEngine.AssetBundle obj = null;
+        UnityEngine.AssetBundle assetBundle = null;
 		Sprite sp = null;
 
 		// Assumes the "uiparts" bundle is already loaded; a null bundle throws on the first
 		// LoadAsset.
-		obj = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UIAssetPath);
+		assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UIAssetPath);
 
 		// ナビゲーションバーの背景.
 		GameObject navi = this.gameObject.transform.Find( "NavigationBar" ).gameObject;
-		sp = obj.LoadAsset<Sprite>( string.Format("{0}.png", "_UI_Title_Background" ) );
+		sp = assetBundle.LoadAsset<Sprite>( string.Format("{0}.png", "_UI_Title_Background" ) );
 		if( null != sp ){
 			navi.GetComponent<Image>().sprite = sp;
 		}
 		// 戻るボタン.
 		GameObject goBackButton = navi.transform.Find( "BackButton" ).gameObject;
 		//　＜　(images : _UI_Title_Button_Back.png).
-		sp = obj.LoadAsset<Sprite>( string.Format("{0}.png", "_UI_Title_Button_Back" ) );
+		sp = assetBundle.LoadAsset<Sprite>( string.Format("{0}.png", "_UI_Title_Button_Back" ) );
 		if( null != sp ){
 			goBackButton.GetComponent<Image>().sprite = sp;
 		}
@@ -223,7 +223,7 @@ public class ProfileSetting : PageBase
 			Image img = this.profileBox.GetComponent<Image>();
 			if (img != null)
 			{
-				img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailBackground));
+				img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailBackground));
 			}
 		}
         // カード画像.
@@ -246,7 +246,7 @@ public class ProfileSetting : PageBase
             Image img = this.nameBox.GetComponent<Image>();
             if (img != null)
             {
-                img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailCommentBackground));
+                img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailCommentBackground));
             }
 
             // 取得した名前で表示を更新
@@ -263,7 +263,7 @@ public class ProfileSetting : PageBase
 			Image img = this.lvBox.GetComponent<Image>();
 			if (img != null) 
 			{
-				img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailCommentBackground));
+				img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailCommentBackground));
 			}
 
             // 取得したレベルで表示を更新
@@ -280,7 +280,7 @@ public class ProfileSetting : PageBase
 			Image img = this.attBox.GetComponent<Image>();
 			if (img != null) 
 			{
-				img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailStatusBackground));
+				img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailStatusBackground));
 			}
 
 			// タイトル.
@@ -303,7 +303,7 @@ public class ProfileSetting : PageBase
 			Image img = this.defBox.GetComponent<Image>();
 			if (img != null) 
 			{
-				img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailStatusBackground));
+				img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailStatusBackground));
 			}
 
             //タイトルなどを初期値に
@@ -327,7 +327,7 @@ public class ProfileSetting : PageBase
 			Image img = this.hpBox.GetComponent<Image>();
 			if (img != null) 
 			{
-				img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailStatusBackground));
+				img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailStatusBackground));
 			}
 
             // タイトルを"HP"で初期化
@@ -351,7 +351,7 @@ public class ProfileSetting : PageBase
             Image img = this.inviteBox.GetComponent<Image>();
             if (img != null)
             {
-                img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailStatusBackground));
+                img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailStatusBackground));
             }
 
 			Text text = this.inviteBox.transform.Find("Title").gameObject.GetComponent<Text>();
@@ -371,7 +371,7 @@ public class ProfileSetting : PageBase
 			Image img = this.commentBox.GetComponent<Image>();
 			if (img != null) 
 			{
-				img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailCommentBackground));
+				img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.PlayerDetailCommentBackground));
 			}
 			Text text = this.commentBox.transform.Find("Text").gameObject.GetComponent<Text>();
 			if (text != null) 
@@ -386,7 +386,7 @@ public class ProfileSetting : PageBase
             Image img = this.profileEditButton.GetComponent<Image>();
             if (img != null)
             {
-                img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.SortCardButtonBlue));
+                img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.SortCardButtonBlue));
             }
 
             Text text = this.profileEditButton.transform.Find("Text").gameObject.GetComponent<Text>();
@@ -402,7 +402,7 @@ public class ProfileSetting : PageBase
 			Image img = this.UserNameChangeButton.GetComponent<Image>();
 			if (img != null) 
 			{
-				img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.SortCardButtonBlue));
+				img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.SortCardButtonBlue));
 			}
 
 			Text text = this.UserNameChangeButton.transform.Find("Text").gameObject.GetComponent<Text>();
@@ -414,7 +414,7 @@ public class ProfileSetting : PageBase
 
         // From here on, sprites come from the "uiparts02" bundle, including the bubble background
         // below.
-        obj = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UIAssetPath02);
+        assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UIAssetPath02);
 
         //招待ボタン.
         if (invitationButton != null)
@@ -426,7 +426,7 @@ public class ProfileSetting : PageBase
                 Image img = invitationButton.GetComponent<Image>();
                 if (img != null)
                 {
-                    img.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.ButtonInvite));
+                    img.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.ButtonInvite));
                 }
 
                 Text text = invitationButton.transform.Find("Text").gameObject.GetComponent<Text>();
@@ -445,10 +445,10 @@ public class ProfileSetting : PageBase
         if (this.BackgroundBubble != null)
         {
 			// 背景.
-			Image img2 = this.BackgroundBubble.GetComponent<Image>();
-			if (img2 != null)
+			Image bubbleImage = this.BackgroundBubble.GetComponent<Image>();
+			if (bubbleImage != null)
 			{
-				img2.sprite = obj.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.BubbleTwoButton));
+				bubbleImage.sprite = assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", ResourceName.BubbleTwoButton));
             }
 
 		}
