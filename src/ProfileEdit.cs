@@ -202,19 +202,19 @@ public class ProfileEdit : PageBase
             numInputCount = nTalbNo + 2;
             nTalbCount = gUIInputComment.text.Length - numInputCount;
 
-            string hoge = gUIInputComment.text.Substring(numInputCount, nTalbCount);
+            string restText = gUIInputComment.text.Substring(numInputCount, nTalbCount);
 
             bool brak = false;
-            int hoge2 = 0;
+            int lineBreakIndex = 0;
             nTalbNo = 1;
             while (brak != true)
             {
-                hoge2 = hoge.IndexOf("\r\n");
-                if (hoge2 != -1)
+                lineBreakIndex = restText.IndexOf("\r\n");
+                if (lineBreakIndex != -1)
                 {
-                    numInputCount = hoge2 + 2;
-                    nTalbCount = nTalbCount - hoge2 - 2;
-                    hoge = hoge.Substring(numInputCount, nTalbCount);
+                    numInputCount = lineBreakIndex + 2;
+                    nTalbCount = nTalbCount - lineBreakIndex - 2;
+                    restText = restText.Substring(numInputCount, nTalbCount);
 
                     nTalbNo++;
                 }
