@@ -264,8 +264,8 @@ public class MikucoinShop : PageBase {
     private void loadSpritesForObjs()
     {
         LawsAndRegulationsObj.SetActive(true);
-        GameObject _buttonObj = GameObject.Find("TokusyouhouLinkButton").gameObject;
-        GameObject _buttonObj2 = GameObject.Find("KessaihouLinkButton").gameObject;
+        GameObject _tokusyouhouLinkButton = GameObject.Find("TokusyouhouLinkButton").gameObject;
+        GameObject _kessaihouLinkButton = GameObject.Find("KessaihouLinkButton").gameObject;
         GridShopNotesObj.SetActive(true);
         ListShopNotesObj.SetActive(true);
 
@@ -273,8 +273,8 @@ public class MikucoinShop : PageBase {
 		{
 			AssetBundle _assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(PAYMENT_LOGIN_BONUS_BANNER_ASSET_PATH);
 			Sprite _sprite = _assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "Gacha_Result_Button_OK"));
-            _buttonObj.GetComponent<Image>().sprite = _sprite;
-            _buttonObj2.GetComponent<Image>().sprite = _sprite;
+            _tokusyouhouLinkButton.GetComponent<Image>().sprite = _sprite;
+            _kessaihouLinkButton.GetComponent<Image>().sprite = _sprite;
 			_sprite = _assetBundle.LoadAsset<Sprite>(string.Format("{0}.png", "notes_bg"));
             GridShopNotesObj.GetComponent<Image>().sprite = _sprite;
 			GridShopNotesObj.GetComponent<Image>().type = Image.Type.Sliced;
@@ -305,8 +305,8 @@ public class MikucoinShop : PageBase {
 		else
 		{
 			Sprite _sprite_w84 = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Quest", string.Format("{0}.png", "Gacha_Result_Button_OK"));
-            _buttonObj.GetComponent<Image>().sprite = _sprite_w84;
-            _buttonObj2.GetComponent<Image>().sprite = _sprite_w84;
+            _tokusyouhouLinkButton.GetComponent<Image>().sprite = _sprite_w84;
+            _kessaihouLinkButton.GetComponent<Image>().sprite = _sprite_w84;
 			_sprite_w84 = Singleton<GX_Sprite>.getInstance.getSprite("MC_SP_Quest", string.Format("{0}.png", "notes_bg"));
             GridShopNotesObj.GetComponent<Image>().sprite = _sprite_w84;
 			GridShopNotesObj.GetComponent<Image>().type = Image.Type.Sliced;
@@ -316,8 +316,8 @@ public class MikucoinShop : PageBase {
 			ListShopNotesObj.transform.Find("Text").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Payment_Notes");
 		}
 
-        _buttonObj.transform.Find("Text").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("StoneShop_TokusyouhouLink");
-        _buttonObj2.transform.Find("Text").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("StoneShop_KessaihouLink");
+        _tokusyouhouLinkButton.transform.Find("Text").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("StoneShop_TokusyouhouLink");
+        _kessaihouLinkButton.transform.Find("Text").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("StoneShop_KessaihouLink");
     }
 
     //  商品リストを生成する処理
@@ -1012,7 +1012,7 @@ public class MikucoinShop : PageBase {
             // The date is shown only when the end is within 60 whole days. TimeSpan.Days rounds
             // toward zero, so 60 days and 23 hours still counts as 60 and is shown.
             TimeSpan dateDiff = endTime - nowTime;
-            string endtime2 = endTime.ToString("yyyy年MM月dd日 HH:mm:ss");
+            string endTimeText = endTime.ToString("yyyy年MM月dd日 HH:mm:ss");
 
             //経過日数
             if (dateDiff.Days > 60)
@@ -1021,7 +1021,7 @@ public class MikucoinShop : PageBase {
             }
             else if (dateDiff.Days <= 60)
             {
-                Countdowntext = Singleton<MC_CommonText>.getInstance.Get("Payment_Count", endtime2);
+                Countdowntext = Singleton<MC_CommonText>.getInstance.Get("Payment_Count", endTimeText);
             }
         }
         return Countdowntext;
