@@ -695,11 +695,11 @@ public class MC_UtageMng : Singleton<MC_UtageMng>
                 continue;
             }
 
-            foreach (Transform child2 in child.gameObject.transform)
+            foreach (Transform layerChild in child.gameObject.transform)
             {
                 // Unity destroys at the end of the frame, so the children stay in place while this
                 // loop walks over them.
-                Component.Destroy(child2.gameObject);
+                Component.Destroy(layerChild.gameObject);
             }
         }
 
