@@ -206,8 +206,8 @@ public class MiniScratch : SceneBase
 		if( nOpenCount <= 0 ) return;
 
 		// 番号を抜き出す.
-		int num = int.Parse( Regex.Replace( go.name, "[^0-9]", "" ) );
-		Debug.Log( num );
+		int massNumber = int.Parse( Regex.Replace( go.name, "[^0-9]", "" ) );
+		Debug.Log( massNumber );
 
 		// マスの削除.
 		Animator animMask = go.transform.Find( "Mask" ).GetComponent<Animator>();
