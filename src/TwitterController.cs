@@ -42,7 +42,7 @@ public class TwitterController : MonoBehaviour
 		List<M_TWITTER> listTwitterDate = new List<M_TWITTER>();
 		List<M_TWITTER> listTwitterDateNull = new List<M_TWITTER>();
 		System.DateTime nowDate = MC_Clock.getServerTime();
-		int num = 0;
+		int index = 0;
 
 		// ローカルデータの取得.
 		List<M_TWITTER> list = Singleton<MC_LocalData>.getInstance.loadData<M_TWITTER>( null, MC_LocalData.E_CONDITION.AND );
@@ -91,13 +91,13 @@ public class TwitterController : MonoBehaviour
 			if( listTwitterDate.Count > 0 )
 			{
 				// Dated entries inside their window always take priority over undated ones.
-				num = Random.Range( 0, listTwitterDate.Count );
-				ret = listTwitterDate[ num ];
+				index = Random.Range( 0, listTwitterDate.Count );
+				ret = listTwitterDate[ index ];
 			}
 			else
 			{
-				num = Random.Range( 0, listTwitterDateNull.Count );
-				ret = listTwitterDateNull[ num ];
+				index = Random.Range( 0, listTwitterDateNull.Count );
+				ret = listTwitterDateNull[ index ];
 			}
 		}
 		catch( System.Exception )
