@@ -1029,10 +1029,10 @@ public class SqlCondition
 	/// <summary>
 	/// limit
 	/// </summary>
-	/// <param name="num"></param>
-	public void Limit(int num)
+	/// <param name="count"></param>
+	public void Limit(int count)
 	{
-		limitClause = num.ToString();
+		limitClause = count.ToString();
 	}
 
 	/// <summary>
