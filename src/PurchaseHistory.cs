@@ -89,13 +89,13 @@ public class PurchaseHistory : PageBase
 	private void showMessageDialog()
 	{
 		// 購入履歴ボックス.
-		GameObject o = this.gameObject.transform.Find( "PurchaseHistoryBox" ).gameObject;
-		UnityEngine.AssetBundle obj = null;
+		GameObject purchaseHistoryBox = this.gameObject.transform.Find( "PurchaseHistoryBox" ).gameObject;
+		UnityEngine.AssetBundle assetBundle = null;
 		Sprite sp = null;
 
-		obj = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UIAssetPath);
-		sp = obj.LoadAsset<Sprite>( "_UI_StripePanel_LL_Background.png" );
-		o.GetComponent<Image>().sprite = sp;
+		assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UIAssetPath);
+		sp = assetBundle.LoadAsset<Sprite>( "_UI_StripePanel_LL_Background.png" );
+		purchaseHistoryBox.GetComponent<Image>().sprite = sp;
 	}
 
 	/// <summary>
@@ -117,19 +117,19 @@ public class PurchaseHistory : PageBase
 		this.isBackButton = false;
 		// ナビゲーションバーの背景.
 		GameObject navi = this.gameObject.transform.Find( "NavigationBar" ).gameObject;
-		UnityEngine.AssetBundle obj = null;
+		UnityEngine.AssetBundle assetBundle = null;
 		Sprite sp = null;
 
 		// Assumes the "uiparts" bundle is already loaded.
-		obj = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UIAssetPath);
-		sp = obj.LoadAsset<Sprite>( "_UI_Title_Background.png" );
+		assetBundle = Singleton<AssetBundleMng>.getInstance.getAssetBundle(UIAssetPath);
+		sp = assetBundle.LoadAsset<Sprite>( "_UI_Title_Background.png" );
 		if( null != sp ){
 			navi.GetComponent<Image>().sprite = sp;
 		}
 		// 戻るボタン.
 		GameObject goBackButton = navi.transform.Find( "BackButton" ).gameObject;
 		//　＜　(images : _UI_Title_Button_Back.png).
-		sp = obj.LoadAsset<Sprite>( "_UI_Title_Button_Back.png" );
+		sp = assetBundle.LoadAsset<Sprite>( "_UI_Title_Button_Back.png" );
 		if( null != sp ){
 			goBackButton.GetComponent<Image>().sprite = sp;
 		}
