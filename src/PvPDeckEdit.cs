@@ -401,7 +401,7 @@ public class PvPDeckEdit : PageBase
 
 		List<int> list = new List<int>();
 		List<U_PVP_DECK> dataList = Singleton<MC_LocalData>.getInstance.loadData<U_PVP_DECK>( null , MC_LocalData.E_CONDITION.AND );
-		bool isFlag = false;
+		bool isOtherGroup = false;
 		for( int i=0; i<dataList.Count; i++ ) {
 			if( dataList[i].DECK_ID == LastSelectedPvPDeckId ) {
 
@@ -412,33 +412,33 @@ public class PvPDeckEdit : PageBase
 					case 1:
 						if( dataList[i].DECK_ORDER >= 1 && dataList[i].DECK_ORDER <= 3 )
 						{
-							isFlag = false;
+							isOtherGroup = false;
 						}
 						else {
-							isFlag = true;
+							isOtherGroup = true;
 						}
 						break;
 					case 2:
 						if( dataList[i].DECK_ORDER >= 4 && dataList[i].DECK_ORDER <= 6 )
 						{
-							isFlag = false;
+							isOtherGroup = false;
 						}
 						else {
-							isFlag = true;
+							isOtherGroup = true;
 						}
 						break;
 					case 3:
 						if( dataList[i].DECK_ORDER >= 7 && dataList[i].DECK_ORDER <= 9 )
 						{
-							isFlag = false;
+							isOtherGroup = false;
 						}
 						else {
-							isFlag = true;
+							isOtherGroup = true;
 						}
 						break;
 				}
 
-				if (isFlag)
+				if (isOtherGroup)
 				{
 					list.Add(dataList[i].ID_CARD_ID);
 				}
