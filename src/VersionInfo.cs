@@ -48,10 +48,10 @@ public class VersionInfo
 							new AndroidJavaClass("android.content.pm.PackageManager"))
 							{
 								string packageName = context.Call<string>("getPackageName");
-								int flag = packageManagerClass.GetStatic<int>("GET_ACTIVITIES");
+								int getActivitiesFlag = packageManagerClass.GetStatic<int>("GET_ACTIVITIES");
 								
 								return packageManager.Call<AndroidJavaObject>
-									("getPackageInfo", packageName, flag);
+									("getPackageInfo", packageName, getActivitiesFlag);
 							}
 	}
 }
