@@ -168,8 +168,8 @@ public class MyPage : PageBase
 				// お知らせ
 				Dictionary<string, string> param = new Dictionary<string, string>();
 
-				string url2 = string.Format( Singleton<MC_CommonSetting>.getInstance.Get( "AnnounceURL" ), Singleton<MC_Config>.getInstance.sWebUrl + "/" );
-				param.Add( "WebViewURL", url2 );
+				string announceUrl = string.Format( Singleton<MC_CommonSetting>.getInstance.Get( "AnnounceURL" ), Singleton<MC_Config>.getInstance.sWebUrl + "/" );
+				param.Add( "WebViewURL", announceUrl );
 				Singleton<MC_WindowMng>.getInstance.addLoadPrefab( MC_WindowMng.E_ADD_MODE.CHANGE, "Win_WebView", "Graphics/Common/Prefab/", param );
 				break;
 
@@ -267,17 +267,17 @@ public class MyPage : PageBase
 		// ============
 		goCountIcon = goButton.transform.Find( "NewsBtn(DS)" ).gameObject.transform.Find( "CountIcon" ).gameObject;
 		// NEWS新着表示
-		string[] loginStrDate = us.NEWS_DISPLAY_DATE.Split( new Char[] { '-' } );
-		string str3 = loginStrDate[2].ToString();
-		string[] str3Time333 = str3.Split( new Char[] { ' ' } );
-		string[] str3Time22Minutes = str3Time333[1].Split( new Char[] { ':' } );
+		string[] newsDateParts = us.NEWS_DISPLAY_DATE.Split( new Char[] { '-' } );
+		string dayAndTime = newsDateParts[2].ToString();
+		string[] dayAndTimeParts = dayAndTime.Split( new Char[] { ' ' } );
+		string[] timeParts = dayAndTimeParts[1].Split( new Char[] { ':' } );
 
-		DateTime NEWSTime = new DateTime( int.Parse( loginStrDate[0] ), int.Parse( loginStrDate[1] ), int.Parse( str3Time333[0] ), int.Parse( str3Time22Minutes[0] ), int.Parse( str3Time22Minutes[1] ), int.Parse( str3Time22Minutes[2] ) );
+		DateTime NEWSTime = new DateTime( int.Parse( newsDateParts[0] ), int.Parse( newsDateParts[1] ), int.Parse( dayAndTimeParts[0] ), int.Parse( timeParts[0] ), int.Parse( timeParts[1] ), int.Parse( timeParts[2] ) );
 		DateTime nowSvr = MC_Clock.getServerTime();
 		string newsDispTime = Singleton<MC_CommonSetting>.getInstance.Get( "ANNOUNCE_NEW_DISPLAY_DAYS" );
 		int newsTimeHour = int.Parse( newsDispTime );
-		DateTime NEWSDECADECADE = NEWSTime.AddHours( newsTimeHour );
-		if( nowSvr >= NEWSTime && nowSvr <= NEWSDECADECADE )
+		DateTime newsDisplayEndTime = NEWSTime.AddHours( newsTimeHour );
+		if( nowSvr >= NEWSTime && nowSvr <= newsDisplayEndTime )
 		{
 			// 表示期間内なら新着表示
 			goCountIcon.transform.Find( "Text" ).GetComponent<Text>().text = "！";
