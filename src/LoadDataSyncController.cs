@@ -301,10 +301,10 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 			var masterRecord = LocalDataController.GetData<BrireFen.WebApi.M_MASTER_MANAGEMENT>().Find(master => master.TABLEID == serverMaster.TABLEID);
 			
 			Log4u.Log("GetMasterTableAPIController call, api=" + masterData.TABLEID);
-			GetMasterTableAPIController iii = new GetMasterTableAPIController(null, masterData.TABLEID, 1, 0);
+			GetMasterTableAPIController masterApiController = new GetMasterTableAPIController(null, masterData.TABLEID, 1, 0);
 
-			iii.RequestMethod = SaveData;
-			SingletonMonoBehaviour<WebApiController>.Instance.StackApi<GetMasterTableAPIResponse>(iii);
+			masterApiController.RequestMethod = SaveData;
+			SingletonMonoBehaviour<WebApiController>.Instance.StackApi<GetMasterTableAPIResponse>(masterApiController);
 		}
 		yield return null;
 
@@ -770,7 +770,7 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 		resultError = string.Empty;
 		//1つでも取得出来てないデータがあった場合→　resultErrorに[-1002]をいれ解決
 		var serverMaster = checkMasterTable.MMASTERMANAGEMENT;
-        var flg = true;
+        var isAllMatched = true;
 		for(int i = 0; i < serverMaster.Count; i++) {
 			Log4u.Log("マスタ整合チェック---" + serverMaster[i].TABLEID + "Ver:" + serverMaster[i].VERSION, false, LogErrorLevel.TIME);
 			var masterData = allMasterData.Find(mData => mData.TABLEID == serverMaster[i].TABLEID);
@@ -785,10 +785,10 @@ public class LoadDataSyncController : ArcMonoBehaviour {
 				LocalDataController.DeleteData<BrireFen.WebApi.M_MASTER_MANAGEMENT>( conditions );
 				
 				resultError = "[-1002]";
-				flg = false;
+				isAllMatched = false;
 			}
 		}
-		if(!flg) {
+		if(!isAllMatched) {
 			errorDialog();
 			return;
 		}
