@@ -794,38 +794,38 @@ public class PresentBox : PageBase
         nothingMessageObj.transform.Find("Text").gameObject.GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("Message_Present_Nothing");
     }
 
-    public IEnumerator InitReceiveItemObject(GameObject receiveItemObj, L_PRESENT lPRESENT)
+    public IEnumerator InitReceiveItemObject(GameObject receiveItemObj, L_PRESENT lPresent)
     {
-        receiveItemObj.transform.Find("Title").gameObject.transform.Find("Text").gameObject.GetComponent<Text>().text = lPRESENT.ITEM_NAME;
-        receiveItemObj.transform.Find("PostDate").gameObject.transform.Find("Text").gameObject.GetComponent<Text>().text = lPRESENT.POST_DATE;
-        receiveItemObj.transform.Find("Message").gameObject.transform.Find("Text").gameObject.GetComponent<Text>().text = lPRESENT.PRESENT_MESSAGE;
+        receiveItemObj.transform.Find("Title").gameObject.transform.Find("Text").gameObject.GetComponent<Text>().text = lPresent.ITEM_NAME;
+        receiveItemObj.transform.Find("PostDate").gameObject.transform.Find("Text").gameObject.GetComponent<Text>().text = lPresent.POST_DATE;
+        receiveItemObj.transform.Find("Message").gameObject.transform.Find("Text").gameObject.GetComponent<Text>().text = lPresent.PRESENT_MESSAGE;
         // The ID is stored on the button's component and also captured in the click delegate
         // below.
-        receiveItemObj.transform.Find("ReceiveBtn").gameObject.GetComponent<ReceiveItemInfoComponent>().presentId = lPRESENT.ID;
+        receiveItemObj.transform.Find("ReceiveBtn").gameObject.GetComponent<ReceiveItemInfoComponent>().presentId = lPresent.ID;
 
         GameObject receiveButton = receiveItemObj.transform.Find("ReceiveBtn").gameObject;
         // A local copy for the delegate, so each node's button claims its own gift.
-        int _presentId = lPRESENT.ID;
+        int _presentId = lPresent.ID;
 
         UnityEngine.Events.UnityAction _onClickAction = delegate () { OnClickReceiveButton(_presentId); };
         receiveButton.GetComponent<Button>().onClick.AddListener(_onClickAction);
 
-        if (lPRESENT.ASSET_PATH != null && lPRESENT.ASSET_NAME != null)
+        if (lPresent.ASSET_PATH != null && lPresent.ASSET_NAME != null)
         {
             // Type 201 is drawn as a small card with an attribute icon. ASSET_NAME must then parse
             // as an integer card ID.
-            if (lPRESENT.ITEM_TYPE_ID == 201)
+            if (lPresent.ITEM_TYPE_ID == 201)
             {
                 receiveItemObj.transform.Find("ItemImg").gameObject.AddComponent<MC_Card>();
-                receiveItemObj.transform.Find("ItemImg").gameObject.GetComponent<MC_Card>().setup(MC_Def.E_CARD_TYPE.CARD_S, int.Parse(lPRESENT.ASSET_NAME));
-                MC_Master.createAttributeIcon(lPRESENT.CARD_ATTRIBUTE_TYPE, "s", receiveItemObj.transform.Find("ItemImg").gameObject, SpriteAlignment.TopLeft, 0f, 0f, 20f);
+                receiveItemObj.transform.Find("ItemImg").gameObject.GetComponent<MC_Card>().setup(MC_Def.E_CARD_TYPE.CARD_S, int.Parse(lPresent.ASSET_NAME));
+                MC_Master.createAttributeIcon(lPresent.CARD_ATTRIBUTE_TYPE, "s", receiveItemObj.transform.Find("ItemImg").gameObject, SpriteAlignment.TopLeft, 0f, 0f, 20f);
             }
             else
             {
                 receiveItemObj.transform.Find("ItemImg").gameObject.AddComponent<MC_ImageLoader>();
                 // The asset path is lowercased before the bundle lookup. The name is passed as it
                 // stands.
-                receiveItemObj.transform.Find("ItemImg").gameObject.GetComponent<MC_ImageLoader>().setup_assetBundle(0, lPRESENT.ASSET_PATH.ToLower(), lPRESENT.ASSET_NAME);
+                receiveItemObj.transform.Find("ItemImg").gameObject.GetComponent<MC_ImageLoader>().setup_assetBundle(0, lPresent.ASSET_PATH.ToLower(), lPresent.ASSET_NAME);
             }
         }
         yield return null;
