@@ -350,7 +350,7 @@ public class NavigationController : SingletonMonoBehaviour<NavigationController>
         List<BrireFen.WebApi.U_TUTORIAL> uData = LocalDataController.GetData<BrireFen.WebApi.U_TUTORIAL>(tutorialEndCheck);
 
         // Rows are shown in ascending NAVIORDER; the subtraction is fine for small order values.
-        mData.Sort(delegate (BrireFen.WebApi.M_TUTORIAL_NAVI_LIST a, BrireFen.WebApi.M_TUTORIAL_NAVI_LIST b) { return a.NAVIORDER - b.NAVIORDER; });;
+        mData.Sort(delegate (BrireFen.WebApi.M_TUTORIAL_NAVI_LIST mca1, BrireFen.WebApi.M_TUTORIAL_NAVI_LIST mca2) { return mca1.NAVIORDER - mca2.NAVIORDER; });;
 
         if (uData !=null && uData.Count > 0)
         {
