@@ -215,7 +215,7 @@ public class AvatarBoxSortMenu : MonoBehaviour
 	/// </summary>
 	private void setButtonColor(GameObject target, Color color)
 	{
-		if (!(target != null))
+		if (target == null)
 		{
 			return;
 		}

@@ -753,7 +753,7 @@ public class CardMix : PageBase
 		for (int i = 0; i < MaterialCards.transform.Find("Scroll View").transform.Find("Cards").transform.childCount; i++)
 		{
 			Transform slot = MaterialCards.transform.Find("Scroll View").transform.Find("Cards").transform.GetChild(i);
-			if (!(slot != null))
+			if (slot == null)
 			{
 				continue;
 			}
@@ -814,7 +814,7 @@ public class CardMix : PageBase
 		home.GetComponent<Home>().playSe_Button();
 		CardSprite cardSprite = go.GetComponent<CardSprite>();
 		UserCard cardData = cardSprite.CardData;
-		if (!(mCardList == null) && cardSprite.AllowSelect)
+		if (mCardList != null && cardSprite.AllowSelect)
 		{
 			mCardList.eCardListType = MC_CardList.CardListType.CardStrengthenConfirm;
 			mCardList.SaveScrollBarValue();
@@ -828,7 +828,7 @@ public class CardMix : PageBase
 	public void onCardTap(GameObject go)
 	{
 		CardSprite cardSprite = go.GetComponent<CardSprite>();
-		if (!(mCardList == null) && cardSprite.AllowSelect)
+		if (mCardList != null && cardSprite.AllowSelect)
 		{
 			Home home = GetComponentInParent<Home>();
 			home.GetComponent<Home>().playSe_Button();
@@ -1302,7 +1302,7 @@ public class CardMix : PageBase
 	/// </summary>
 	private void SetLevelShake(bool isActive)
 	{
-		if (!(cardMixLvOnExpBarValueLabel == null))
+		if (cardMixLvOnExpBarValueLabel != null)
 		{
 			GameObject textObj = cardMixLvOnExpBarTextLabel.gameObject;
 			GameObject valueObj = cardMixLvOnExpBarValueLabel.gameObject;

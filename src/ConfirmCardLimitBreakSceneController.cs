@@ -234,7 +234,7 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 	private void setLabelText()
 	{
 		GameObject labels = GameObjectExtensions.SearchChild(base.gameObject, "CardDataLabels");
-		if (!(labels != null))
+		if (labels == null)
 		{
 			return;
 		}
@@ -455,7 +455,7 @@ public class ConfirmCardLimitBreakSceneController : CardSceneController
 		// raycast.
 		Vector3 position = Camera.main.ScreenToWorldPoint(tap.pos);
 		Collider2D collider2D = Physics2D.OverlapPoint(position);
-		if (!(collider2D != null))
+		if (collider2D == null)
 		{
 			return;
 		}

@@ -138,7 +138,7 @@ public class CostumeBoxSortMenuController : ArcMonoBehaviour
 	/// </summary>
 	private void setButtonColor(GameObject target, Color color)
 	{
-		if (!(target != null))
+		if (target == null)
 		{
 			return;
 		}
