@@ -88,8 +88,8 @@ public class CardBoxExpand : PageBase
         string text = Singleton<MC_CommonText>.getInstance.Get("CardBoxExpand_messageBefore", _u_status[0].CARD_MAX.ToString());
         // Only the exact fragments "を1枚" and "を5枚" are replaced; if the text table words them
         // differently the numbers stay unchanged. With a cost of 3 they read 3 and 15.
-        text = text.Replace("を1枚", "を" + howMuchCostToExpand.ToString() + "枚");
         text = text.Replace("を5枚", "を" + (howMuchCostToExpand * 5).ToString() + "枚");
+        text = text.Replace("を1枚", "を" + howMuchCostToExpand.ToString() + "枚");
         this.gameObject.transform.Find("MessageWindow").transform.Find("DescriptionText").GetComponent<Text>().text = text;
 
         this.gameObject.transform.Find("MessageWindow").transform.Find("ButtonOK").transform.Find("ButtonText").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("OK");
@@ -180,8 +180,8 @@ public class CardBoxExpand : PageBase
 		// callback.
 		List<U_STATUS> _u_status = Singleton<MC_LocalData>.getInstance.loadData<U_STATUS> ();
 		string text = Singleton<MC_CommonText>.getInstance.Get("CardBoxExpand_messageBefore", _u_status[0].CARD_MAX.ToString());
-        text = text.Replace("を1枚", "を" + howMuchCostToExpand.ToString() + "枚");
         text = text.Replace("を5枚", "を" + (howMuchCostToExpand * 5).ToString() + "枚");
+        text = text.Replace("を1枚", "を" + howMuchCostToExpand.ToString() + "枚");
 		this.gameObject.transform.Find("MessageWindow").transform.Find("DescriptionText").GetComponent<Text>().text = text;
 
 		isButtonPressed = false;
@@ -240,8 +240,8 @@ public class CardBoxExpand : PageBase
                  break;
              case gotLimit:
                  dialogMessage = Singleton<MC_CommonText>.getInstance.Get("CardBoxExpand_messageLimitFull", _u_status[0].CARD_MAX.ToString());
-                dialogMessage = dialogMessage.Replace("を1枚", "を" + howMuchCostToExpand.ToString() + "枚");
                 dialogMessage = dialogMessage.Replace("を5枚", "を" + (howMuchCostToExpand * 5).ToString() + "枚");
+                dialogMessage = dialogMessage.Replace("を1枚", "を" + howMuchCostToExpand.ToString() + "枚");
                 break;
             case plzDoRetry:
                  dialogMessage = Singleton<MC_CommonText>.getInstance.Get("Message_PlzDoRetry");
