@@ -38,7 +38,6 @@ public class MC_AvatarSort : MonoBehaviour
         goTable_Character.transform.Find("0201EquipmentCharacterTableText").GetComponent<Text>().text = Singleton<MC_CommonText>.getInstance.Get("SortMenu_Wear") + Singleton<MC_CommonText>.getInstance.Get("SortMenu_Character");
         // SPR_BG is reused from here on to hold each character icon in turn.
         SPR_BG = vAssetBundle_parts.LoadAsset<Sprite>(string.Format("{0}.png", "Costume_Detail_Icon_Miku"));
-        this.gameObject.GetComponent<Image>().sprite = SPR_BG;
         // 着せ替え用キャラインデックス.
         GameObject goTable_CharacterIcon = goTable_Character.transform.Find("0202CharacterIconTable").gameObject;
         goTable_CharacterIcon.transform.Find("01MikuIcon").GetComponent<Image>().sprite = SPR_BG;
