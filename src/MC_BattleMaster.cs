@@ -16,10 +16,6 @@ public class MC_BattleMaster
 
 	public static bool checkprobability(float fValue)
 	{
-		// Reseeding from the tick count on every call means two calls in the same millisecond draw
-		// the same value, and it also resets the shared UnityEngine.Random state that every other
-		// getRandom call uses.
-		UnityEngine.Random.InitState(Environment.TickCount);
 		// The test is inclusive, so a value of 1.0 always passes, and a value of 0 can still pass
 		// when Random.value returns exactly 0.
 		return UnityEngine.Random.value <= fValue;
