@@ -114,9 +114,9 @@ public class MC_TileDamageEffect : MC_TileBase {
 
             cQuest.cChara.playAction_forTile(cQuest.nPlayerId, eTile);
 
-            // IS_FIXED_VALUE 0 deals DAMAGE as a flat amount; otherwise DAMAGE is a percent, e.g.
-            // 25 gives a rate of 0.25.
-            if (0 == cQuest.cLTempDamageEffect[nDbIdx].IS_FIXED_VALUE)
+            // IS_FIXED_VALUE other than 0 deals DAMAGE as a flat amount; 0 reads DAMAGE as a percent,
+            // e.g. 25 gives a rate of 0.25.
+            if (0 != cQuest.cLTempDamageEffect[nDbIdx].IS_FIXED_VALUE)
             {
                 cQuest.damagePlayer(0, 0, (int)cQuest.cLTempDamageEffect[nDbIdx].DAMAGE, MC_QuestDef.E_ATK_TYPE.GIMMICK, 0f, false, true);
             }
