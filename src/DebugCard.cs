@@ -204,19 +204,16 @@ public class DebugCard : SceneBase
 		string ASSETBUNDLENAME = null;
 		List<M_ASSET_BUNDLE_LIST> sqlite_list = listM_AssetBundleList2;
 		M_ASSET_BUNDLE_LIST targetList = null;
-		// The first entry whose path contains "Android/" is chosen and the loop breaks at once, so
-		// the download branch below only runs on iterations before any match.
+		// Each entry whose path contains "Android/" is the target of its own pass, and the download
+		// branch below fetches it when it is not downloaded yet.
 		foreach (M_ASSET_BUNDLE_LIST List in sqlite_list) {
 			string fileDlPath = List.ASSET_BUNDLE_PATH;
 			string fileName = List.ASSET_BUNDLE_NAME;
+			targetList = null;
 			if (fileDlPath.IndexOf("Android/") != -1) {
 				ASSETBUNDLENAME = fileName;
 				ASSETBUNDLEPATH = fileDlPath;
-			}
-			if (ASSETBUNDLEPATH != null)
-			{
 				targetList = List;
-				break;
 			}
 
 			// 未ダウンロードのもののみ
