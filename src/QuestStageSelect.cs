@@ -673,7 +673,8 @@ public partial class QuestStageSelect : PageBase
     private IEnumerator WaitSyncBGM(string sBgmAssetPath, string sBgmAssetFileName)
     {
         // When the quest BGM flag is not set, the current BGM is stopped and the new one is
-        // loaded. Either way the event and normal views are switched to match the quest type.
+        // loaded. Either way the event and normal views (this page's children, found also when
+        // hidden) are switched to match the quest type.
         if(!age.isPlayQuestBGM)
         {
             //現在のBGM停止
@@ -681,16 +682,16 @@ public partial class QuestStageSelect : PageBase
 
             if(UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest)
             {
-                GameObject.Find("EventView").SetActive(true);
-                GameObject.Find(AreaNormalScrollViewObjectName).SetActive(false);
+                transform.Find("EventView").gameObject.SetActive(true);
+                transform.Find(AreaNormalScrollViewObjectName).gameObject.SetActive(false);
                 GameObject.Find("TwiceIcon").SetActive(false);
                 //再生(ロード完了時にコールバック)
                 Singleton<MC_Sound>.getInstance.loadPlayBGM(sBgmAssetFileName, sBgmAssetPath + "_Music", 0.4f);
             }
             else
             {
-                GameObject.Find("EventView").SetActive(false);
-                GameObject.Find(AreaNormalScrollViewObjectName).SetActive(true);
+                transform.Find("EventView").gameObject.SetActive(false);
+                transform.Find(AreaNormalScrollViewObjectName).gameObject.SetActive(true);
                 GameObject.Find("TwiceIcon").SetActive(true);
                 //再生(ロード完了時にコールバック)
                 Singleton<MC_Sound>.getInstance.loadPlayBGM(sBgmAssetFileName, sBgmAssetPath, 0.4f);
@@ -700,14 +701,14 @@ public partial class QuestStageSelect : PageBase
         {
             if(UserSelectQuestInfo.QuestType == QuestAreaSelect.E_QUEST_TYPES.EventQuest)
             {
-                GameObject.Find("EventView").SetActive(true);
-                GameObject.Find(AreaNormalScrollViewObjectName).SetActive(false);
+                transform.Find("EventView").gameObject.SetActive(true);
+                transform.Find(AreaNormalScrollViewObjectName).gameObject.SetActive(false);
                 GameObject.Find("TwiceIcon").SetActive(false);
             }
             else
             {
-                GameObject.Find("EventView").SetActive(false);
-                GameObject.Find(AreaNormalScrollViewObjectName).SetActive(true);
+                transform.Find("EventView").gameObject.SetActive(false);
+                transform.Find(AreaNormalScrollViewObjectName).gameObject.SetActive(true);
                 GameObject.Find("TwiceIcon").SetActive(true);
             }
 
