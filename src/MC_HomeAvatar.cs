@@ -206,7 +206,7 @@ public class MC_HomeAvatar
     {
         int   nCount;
         List<L_USER_AVATAR_HOME>    listL_UserAvatarHome;
-        int   nRemovePos = 0;
+        int   nRemovePos = -1;
         if( dicChara.ContainsKey( sKey ) )
         {
             for( nCount = 0; nCount < Singleton<MC_GameData>.getInstance.listL_UserAvatarHome.Count; nCount ++ )
@@ -223,13 +223,14 @@ public class MC_HomeAvatar
             for( nCount = 0; nCount < Singleton<MC_GameData>.getInstance.listL_UserAvatarHome.Count; nCount ++ )
             {
                 if( sKey != Singleton<MC_GameData>.getInstance.listL_UserAvatarHome[nCount].CHARACTER_NAME ) continue;
+                nRemovePos = nCount;
                 Singleton<MC_GameData>.getInstance.listL_UserAvatarHome.RemoveAt( nCount );
                 break;
             }
         }
         // Every nHomeId above the removed index is shifted down by one, so it still points at the
         // same list entry after RemoveAt.
-        if( 0 < nRemovePos )
+        if( 0 <= nRemovePos )
         {
             foreach( CharaInfo dataChara in dicChara.Values )
             {
