@@ -1332,7 +1332,7 @@ public class MC_PvPDeck : MonoBehaviour
     {
         bool cardExist = false;
 
-        for (int i = 0; i < lPvPDeckSpecialCard.Count; i++)
+        for (int i = 0; lPvPDeckSpecialCard != null && i < lPvPDeckSpecialCard.Count; i++)
         {
 
             switch (GroupId)
