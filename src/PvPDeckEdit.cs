@@ -933,8 +933,12 @@ public class PvPDeckEdit : PageBase
 				SwitchShowCardList( false );
 				break;
 			case CostOverErrorApiResponse:
+				showDeckSelectErrorDialog( string.Empty, Singleton<MC_CommonText>.getInstance.Get( "Message_Deck_DeckCostOver" ), Singleton<MC_CommonText>.getInstance.Get( CloseButtonLabel ), "Win_Deck_Error" );
+				SetActive( true );
 				break;
 			default:
+				showDeckSelectErrorDialog( string.Empty, Singleton<MC_CommonText>.getInstance.Get( "Message_Deck_SetDeckError" ), Singleton<MC_CommonText>.getInstance.Get( CloseButtonLabel ), "Win_Deck_Error" );
+				SetActive( true );
 				break;
 		}
 
