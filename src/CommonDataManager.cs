@@ -390,10 +390,6 @@ public static class CommonDataManager {
     public static void RemoveAllDataInMemory()
     {
         if (commonDataDic != null) {
-            foreach (Type type in commonDataDic.Keys) {
-                // Deletes each cached type's local file as well as clearing memory.
-                DeleteDataFile(type);
-            }
             commonDataDic.Clear();
             GC.Collect();
         }
