@@ -134,10 +134,10 @@ public class UserNameEditController : ArcMonoBehaviour
 				SingletonMonoBehaviour<TutorialSecondSceneController>.Instance.NextPage ("TutorialAssetLoad");
 				Destroy (this.gameObject);
 			} else {
-				SingletonMonoBehaviour<TutorialSecondSceneController>.Instance.NextPage ("TutorialAssetLoad");
 				Destroy (this.gameObject);
 			}
-			// Runs after the page switch and this object's destruction have been queued.
+			// Runs after the page switch (when the tutorial scene is there) and this object's
+			// destruction have been queued.
 			SingletonMonoBehaviour<NavigationController>.Instance.SetAllUserTutorialApi ();
 		});
 	}
