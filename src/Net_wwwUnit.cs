@@ -104,10 +104,11 @@ public class Net_wwwUnit
         yield return mono.StartCoroutine(_checkTimeout());
 
         // Disposal is checked first, so a cancelled or timed-out request reports only onDisposed,
-        // never onFail. eState changes only when the matching handler is registered.
+        // never onFail. DISPOSE and FAIL are set whether or not a handler is registered, so the
+        // manager removes the unit.
         if (bDisposed) {
+            eState = Net_wwwMng.E_WWW_STATE.DISPOSE;
             if (onDisposed != null) {
-                eState = Net_wwwMng.E_WWW_STATE.DISPOSE;
                 onDisposed();
             }
         }
@@ -118,8 +119,8 @@ public class Net_wwwUnit
             }
         }
         else {
+            eState = Net_wwwMng.E_WWW_STATE.FAIL;
             if (onFail != null) {
-                eState = Net_wwwMng.E_WWW_STATE.FAIL;
                 onFail(www);
             }
         }
@@ -135,9 +136,9 @@ public class Net_wwwUnit
 
         if (bDisposed)
         {
+            eState = Net_wwwMng.E_WWW_STATE.DISPOSE;
             if (onDisposed != null)
             {
-                eState = Net_wwwMng.E_WWW_STATE.DISPOSE;
                 onDisposed();
             }
         }
@@ -158,9 +159,9 @@ public class Net_wwwUnit
         }
         else
         {
+            eState = Net_wwwMng.E_WWW_STATE.FAIL;
             if (onFail != null)
             {
-                eState = Net_wwwMng.E_WWW_STATE.FAIL;
                 onFail(www);
             }
         }
