@@ -17,17 +17,19 @@ namespace UnityEngine
         byte[] data;
         string err;
 
-        public WWW(string url) : this(url, null) { }
-        public WWW(string url, byte[] postData)
+        public WWW(string url) : this(url, (byte[])null) { }
+        public WWW(string url, byte[] postData) : this(url, postData, "application/x-www-form-urlencoded") { }
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers["Content-Type"]) { }
+        WWW(string url, byte[] postData, string contentType)
         {
             this.url = url;
-            task = Task.Run(() => Fetch(url, postData));
+            task = Task.Run(() => Fetch(url, postData, contentType));
             Player.downloads.Add(task);
         }
         public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
         public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc) => new WWW(url);
 
-        async Task Fetch(string url, byte[] postData)
+        async Task Fetch(string url, byte[] postData, string contentType)
         {
             try
             {
@@ -44,7 +46,7 @@ namespace UnityEngine
                 if (postData != null)
                 {
                     req.Content = new ByteArrayContent(postData);
-                    req.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+                    req.Content.Headers.TryAddWithoutValidation("Content-Type", contentType);
                 }
                 using (var res = await http.SendAsync(req))
                 {
