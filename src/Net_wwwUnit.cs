@@ -5,8 +5,9 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// One request: PHP mode posts the encrypted parameter body, or GETs when none is set; ASSET mode
-/// downloads a bundle. Duplicate requests share this unit's result through setSameUnit.
+/// One request: PHP mode posts the encrypted parameter body, else the form when fields were added
+/// to it, else GETs; ASSET mode downloads a bundle. Duplicate requests share this unit's result
+/// through setSameUnit.
 /// </summary>
 public class Net_wwwUnit
 {
@@ -99,6 +100,7 @@ public class Net_wwwUnit
         Debug.Log("ApiRequest : " + sUrl);
 
         if (byteArray != null) www = new WWW(sUrl, byteArray);
+        else if (form.data.Length > 0) www = new WWW(sUrl, form);
         else www = new WWW(sUrl);
 
         yield return mono.StartCoroutine(_checkTimeout());
@@ -232,8 +234,8 @@ public class Net_wwwUnit
     }
 
     public void setBinary() {
-        // With no parameters byteArray is left unchanged, so the request stays a GET if no body
-        // was set before.
+        // With no parameters byteArray is left unchanged, so the request posts the form, or stays a
+        // GET, if no body was set before.
         if (dicParam.Count == 0) return;
 
         string sJson = MiniJSON_2.Json.Serialize(dicParam);
