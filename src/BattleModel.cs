@@ -253,7 +253,6 @@ public class BattleModel {
 		if (SoundDic.ContainsKey(keySEName)) {
 			List<string> tmpList = SoundDic[keySEName];
 			int tmpListCount = tmpList.Count;
-			UnityEngine.Random.seed = Environment.TickCount;
 			// The int overload of Range excludes the upper bound, so any index in the list can be
 			// picked. A key with no entries is never stored, so the list is not empty here.
 			tmp = tmpList[UnityEngine.Random.Range(0, tmpListCount)];
@@ -943,9 +942,6 @@ public class BattleModel {
 		if ((float)TempAttacker.ATK / (float)TempTarget.DEF < 1f) {
 			defRatio = (float)TempAttacker.ATK / (float)TempTarget.DEF;
 		}
-		// Reseeding from TickCount before each draw means calls within the same millisecond tick
-		// produce the same numbers.
-		UnityEngine.Random.seed = Environment.TickCount;
 		return Mathf.CeilToInt(TempAttacker.ATK * critical * defRatio * UnityEngine.Random.Range(minDeflection, maxDeflection));
 	}
 
@@ -954,7 +950,6 @@ public class BattleModel {
 	/// </summary>
 	/// <returns><c>true</c>, if succeeded, <c>false</c> otherwise.</returns>
 	private bool judgeTOF(int judgeTarget) {
-		UnityEngine.Random.seed = Environment.TickCount;
 		float value = UnityEngine.Random.value;
 		// Random.value lies in 0..1 and is rounded up to 0..100, so a ratio of 100 or more always
 		// succeeds. A ratio of 0 still succeeds when the draw rounds to 0.
@@ -966,7 +961,6 @@ public class BattleModel {
 	/// </summary>
 	/// <returns>The sort.</returns>
 	private static int randomSorter(CastModel a, CastModel b) {
-		UnityEngine.Random.seed = Environment.TickCount;
 		// The int overload of Range excludes 2, so the comparer returns -1, 0 or 1 at random.
 		return UnityEngine.Random.Range(-1, 2);
 	}
@@ -977,7 +971,6 @@ public class BattleModel {
 	/// <returns>The sort.</returns>
 	/// <param name="inList">In list.</param>
 	private List<CastModel> randomSort(List<CastModel> inList) {
-			UnityEngine.Random.seed = Environment.TickCount;
 		//各要素をランダムに決まったインデックスの要素と入れ替える
 		for(int i = 0; i < inList.Count; i++) {
 			CastModel tmp = inList[i];

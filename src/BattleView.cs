@@ -1312,9 +1312,6 @@ public class BattleView : ArcMonoBehaviour {
 		yield return new WaitForFixedUpdate();
 		Vector3 tmpPoint = obj.transform.position;
 		Vector3 objSize = obj.transform.localScale;
-		// Reseeds the global random from the tick count on every call, which affects all other
-		// users of UnityEngine.Random.
-		UnityEngine.Random.seed = System.Environment.TickCount;
 		// ランダム
 		iTween.MoveTo(obj, iTween.Hash("y", tmpPoint.y + ((objSize.y) * (UnityEngine.Random.Range(0.05f, 0.45f) * DamageMoveRate) * DamageMovePMY), "x", tmpPoint.x + ((objSize.x) * UnityEngine.Random.Range(-0.25f, 0.25f)), 
 		               "time", 0.35f, "islocal", false, "easetype", iTween.EaseType.easeOutCubic));

@@ -240,7 +240,6 @@ public class CastComponent : ArcMonoBehaviour
         }
         this.isSetPosition = true;
 
-        UnityEngine.Random.seed = Environment.TickCount;
         // Each axis gets a random sign of -1 or +1, so the shake goes to one diagonal and then the
         // opposite one.
         float randomX = quArr[UnityEngine.Random.Range(0, 2)];

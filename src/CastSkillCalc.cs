@@ -535,8 +535,6 @@ public class CastSkillCalc
             comboValue = 0.5F;
         }
 
-        // Reseeding from the tick count means calls in the same tick get the same rolls.
-        UnityEngine.Random.seed = Environment.TickCount;
         calcTarget = Mathf.Ceil(UnityEngine.Random.Range(baseParamMin, baseParamMax) * (UnityEngine.Random.Range(ValueRangeMin, ValueRangeMax) / 100.0F) * skillDetail.SkillUpper * comboValue);
         return calcTarget;
     }

@@ -100,6 +100,29 @@ public class BattleRuleTests : IDisposable
         Assert.Equal(500 - 64 - 120, enemy.HP);
     }
 
+    // Each attack draws its own deflection (the default 10%), so twenty attacks made back to back deal many different amounts.
+    [Fact]
+    public void AttacksMadeBackToBackDrawTheirOwnDeflection()
+    {
+        BattleConfig.NormalAttackDeflection = 10;
+        BattleConfig.DefaultCriticalRatio = 0;
+        var model = new BattleModel();
+        model.BattleInit();
+        var enemy = new EnemyCastModel(new L_TEMP_ENEMY_DETAIL { ENEMYID = 1, HP = 100000000, HPMAX = 100000000, ATT = 10, DEF = 10, COOLTIME = 1 }, new List<M_EFFECT>());
+        model.EnemyCastList.Add(enemy);
+        enemy.ReturnComponent = new GameObject("EnemyCast").AddComponent<CastComponent>().ReturnMe;
+        model.TempAttacker = new PlayerCastModel(new L_TEMP_DECK { CARDID = 1, HP = 100, ATT = 100000, DEF = 10, COOLTIME = 1, TEMPCOOLTIME = 0 }, new List<M_EFFECT>());
+
+        var damages = new HashSet<int>();
+        for (int i = 0; i < 20; i++)
+        {
+            int hp = enemy.HP;
+            model.Attack((detail, damage) => { });
+            damages.Add(hp - enemy.HP);
+        }
+        Assert.True(damages.Count > 10, damages.Count + " different amounts");
+    }
+
     [Fact]
     public void AvatarSkillUppersMultiplyTheRowsOfTheSkillsEffectCode()
     {
