@@ -206,11 +206,8 @@ public class DeckModel
 	/// </summary>
 	/// <returns>The user deck status.</returns>
 	public DeckStatus[] GetUserDeckStatusWithQuestCorrection(CharacterType[] questCharacterTypes){
-		// Quest bonuses are added onto the cached totals, so calling this again without reloading
-		// through GetUserDeckStatus() adds them a second time.
-		if(UserDeckStatus == null){
-			GetUserDeckStatus();
-		}
+		// The base totals are reloaded on every call, so the quest bonuses are added only once.
+		GetUserDeckStatus();
 		if(UserDeckCardDatas == null){
 			GetUserDeckCardData();
 		}

@@ -27,6 +27,23 @@ public class DeckAndBonusTests
         }
     }
 
+    // With a character bonus of 1.5 set, the quest-corrected deck totals are the same when asked for twice: the bonus is added once.
+    [Fact]
+    public void QuestCorrectedDeckStatusAskedTwiceAddsTheBonusOnce()
+    {
+        using (var play = new QuestPlay())
+        {
+            play.ToHome();
+            LocalDataController.SetData(new M_SETTING("CHARACTER_CARD_BONUS", "1.5"));
+            var types = (CharacterType[])System.Enum.GetValues(typeof(CharacterType));
+            var model = new DeckModel();
+            int baseHp = model.GetUserDeckStatus()[0].TotalHp;
+            int first = model.GetUserDeckStatusWithQuestCorrection(types)[0].TotalHp;
+            Assert.True(first > baseHp);
+            Assert.Equal(first, model.GetUserDeckStatusWithQuestCorrection(types)[0].TotalHp);
+        }
+    }
+
     // Quest 1 won: its second enemy's card is on the result's items and in the box, and the first clear opens area 2, whose quest
     // (9 stamina, the player has 8 left) is refused until stamina is recovered for a stone.
     [Fact]
