@@ -462,13 +462,14 @@ public class CostumeItemListController : SceneController
 		isInitEnd = true;
 		
 		yield return new WaitForSeconds(0.5f);
-		// Showing and labelling the option button is skipped while isRankUpNext is set.
+		// Showing and labelling the option button is skipped once, on the load right after a
+		// rank-up; the flag is then cleared so later loads show it.
 		if (!isRankUpNext)
 		{
 			SingletonMonoBehaviour<CommonRootController>.Instance.TurnOnOptionButton();
 			SingletonMonoBehaviour<CommonRootController>.Instance.SetLavelOnOpitonButton(OptionButtomLabel);
-			isRankUpNext = false;
 		}
+		isRankUpNext = false;
 
 		isTapStatus = false;
 

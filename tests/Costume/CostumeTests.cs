@@ -65,6 +65,18 @@ public class CostumeTests
         }
     }
 
+    // Back on the list after a rank-up, a sort by rank still shows its order on the option button.
+    [Fact]
+    public void ListSortedAfterARankUpShowsItsOrderOnTheOptionButton()
+    {
+        using (var play = AtCostumeMenu(2, "click Main/Scenes/CostumeEnhance/ItemListTable02/ItemIcon003", "call CostumeEnhanceDetailSceneController.OnRankUpButton",
+            "click DialogManager/BasicDialog(OneButton)/CenterButton", "click CommonRoot/GeneralUIRoot/NavigationBar/BackButton",
+            "click CommonRoot/GeneralUIRoot/NavigationBar/OptionButton", "call CostumeBoxSortMenuController.SetRank", "call CostumeBoxSortMenuController.SetOKButton"))
+        {
+            Assert.Contains("CommonRoot/GeneralUIRoot/NavigationBar/OptionButton = Sort\nRank", play.Run("screen"));
+        }
+    }
+
     // With nothing chosen the recycle is refused; the chosen spare dress goes for two scissors.
     [Fact]
     public void ChosenCostumeIsRecycledAndNoneChosenIsRefused()
