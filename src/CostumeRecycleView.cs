@@ -344,9 +344,6 @@ public class CostumeRecycleView : ArcMonoBehaviour
 			ExecBtn.GetComponent<UI2DSprite>().color = ExecBtn.GetComponent<ButtonScaleComponent>().defaultColor;
 		}
 		ExecBtn.SearchChild("Label").GetComponent<UILabel>().text = CommonText.Get("Costume_RecycleShortName");
-		// Sets the color again after the enabled check, so the button always shows the reset
-		// button's disabled color whatever ItemNum is; the collider state is unchanged.
-		ExecBtn.GetComponent<UI2DSprite>().color = ResetBtn.GetComponent<UIButton>().disabledColor;
 		base.gameObject.SearchChild("RecycleCountDisplay").SearchChild("Label01SelectedCount").GetComponent<UILabel>()
 			.text = CommonText.Get("SelectCnt") + " : ";
 		base.gameObject.SearchChild("RecycleCountDisplay").SearchChild("Label02CountDigit").GetComponent<UILabel>()
