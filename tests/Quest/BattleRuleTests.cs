@@ -81,16 +81,23 @@ public class BattleRuleTests : IDisposable
         Assert.Equal(60f, calc.CalcBaseValue(Detail(EffectBaseParamater.Defence, 0, 0)));
     }
 
-    [Fact]
-    public void NormalAttackIsCutByAHigherDefenceOnly()
+    // A battle against one enemy of the given HP and defence, with the given normal-attack deflection and no criticals.
+    static BattleModel OneEnemyBattle(int deflection, int hp, int def, out EnemyCastModel enemy)
     {
-        BattleConfig.NormalAttackDeflection = 0;
+        BattleConfig.NormalAttackDeflection = deflection;
         BattleConfig.DefaultCriticalRatio = 0;
         var model = new BattleModel();
         model.BattleInit();
-        var enemy = new EnemyCastModel(new L_TEMP_ENEMY_DETAIL { ENEMYID = 1, HP = 500, HPMAX = 500, ATT = 10, DEF = 100, COOLTIME = 1 }, new List<M_EFFECT>());
+        enemy = new EnemyCastModel(new L_TEMP_ENEMY_DETAIL { ENEMYID = 1, HP = hp, HPMAX = hp, ATT = 10, DEF = def, COOLTIME = 1 }, new List<M_EFFECT>());
         model.EnemyCastList.Add(enemy);
         enemy.ReturnComponent = new GameObject("EnemyCast").AddComponent<CastComponent>().ReturnMe;
+        return model;
+    }
+
+    [Fact]
+    public void NormalAttackIsCutByAHigherDefenceOnly()
+    {
+        var model = OneEnemyBattle(0, 500, 100, out var enemy);
         model.TempAttacker = new PlayerCastModel(new L_TEMP_DECK { CARDID = 1, HP = 100, ATT = 80, DEF = 10, COOLTIME = 1, TEMPCOOLTIME = 0 }, new List<M_EFFECT>());
 
         Assert.True(model.Attack((detail, damage) => { }));
@@ -104,13 +111,7 @@ public class BattleRuleTests : IDisposable
     [Fact]
     public void AttacksMadeBackToBackDrawTheirOwnDeflection()
     {
-        BattleConfig.NormalAttackDeflection = 10;
-        BattleConfig.DefaultCriticalRatio = 0;
-        var model = new BattleModel();
-        model.BattleInit();
-        var enemy = new EnemyCastModel(new L_TEMP_ENEMY_DETAIL { ENEMYID = 1, HP = 100000000, HPMAX = 100000000, ATT = 10, DEF = 10, COOLTIME = 1 }, new List<M_EFFECT>());
-        model.EnemyCastList.Add(enemy);
-        enemy.ReturnComponent = new GameObject("EnemyCast").AddComponent<CastComponent>().ReturnMe;
+        var model = OneEnemyBattle(10, 100000000, 10, out var enemy);
         model.TempAttacker = new PlayerCastModel(new L_TEMP_DECK { CARDID = 1, HP = 100, ATT = 100000, DEF = 10, COOLTIME = 1, TEMPCOOLTIME = 0 }, new List<M_EFFECT>());
 
         var damages = new HashSet<int>();
